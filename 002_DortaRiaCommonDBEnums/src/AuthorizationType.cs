@@ -1,0 +1,7 @@
+namespace DortaRia.Common.DB.Enums
+{
+    public enum AuthorizationType
+    {
+        Loading = 1
+    }
+}

@@ -1,0 +1,12 @@
+namespace DortaRia.Common.DB.Enums
+{
+    /// <summary>
+    /// Stored as a byte, so values must stay within 0 to 255.
+    /// </summary>
+    public enum BestellInfoFillType : byte
+    {
+        Unknown = 0,
+        Full = 1,
+        OrderedQuantity = 2,
+    }
+}

@@ -1,0 +1,7 @@
+namespace DortaRia.Common.DB.Enums;
+
+public enum CashBalanceType : byte
+{
+    Expense = 1,
+    BankTransfer = 2
+}

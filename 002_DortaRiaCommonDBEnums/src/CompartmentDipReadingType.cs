@@ -1,0 +1,11 @@
+namespace DortaRia.Common.DB.Enums
+{
+    public enum CompartmentDipReadingType : byte
+    {
+        TripStart = 1,
+        TripEnd = 2,
+        LoadingEnd = 3,
+        SaleEnd = 4,
+        Inventory = 5
+    }
+}

@@ -1,0 +1,14 @@
+namespace DortaRia.Common.DB.Enums
+{
+    /// <summary>
+    /// Stored as a byte.
+    /// </summary>
+    public enum DeviceFreightType : byte
+    {
+        Rundfracht = 1,
+
+        Stichfracht = 2,
+
+        AdBlue = 3,
+    }
+}

@@ -1,0 +1,11 @@
+namespace DortaRia.Common.DB.Enums
+{
+    using System;
+
+    [Flags]
+    public enum DriverRoles
+    {
+        None = 0,
+        Supervisor = 1
+    }
+}

@@ -1,0 +1,157 @@
+namespace DortaRia.Common.DB.Enums
+{
+    /// <summary>
+    /// Codes are grouped by source: trip events 1 to 16, PPC 51 on, GasStar 91 on, CAN 101 on, IO
+    /// pins 151 on.
+    /// </summary>
+    public enum ExtDeviceInfoTyp
+    {
+        Fehler = 1,
+        KmStand = 2,
+        SchichtBeginn = 3,
+        SchichtEnde = 4,
+        TourBeginn = 5,
+        TourEnde = 6,
+        AuftragBeginn = 7,
+        AuftragEnde = 8,
+        EntladungBeginn = 9,
+        EntladungEnde = 10,
+        BeladungBeginn = 11,
+        BeladungEnde = 12,
+        BordComputerEin = 13,
+        Kammerzustand = 14,
+        Zugriffstatus = 15,
+        Tankinhalt = 16,
+
+        /// <summary>
+        /// 51 &lt;&lt; 0 is just 51, and 91 &lt;&lt; 0 and 101 &lt;&lt; 0 are 91 and 101; the shift
+        /// changes nothing.
+        /// </summary>
+        PpcPower = 51 << 0,
+        PpcBatteryCharging = 52,
+        PpcCradled = 53, // eingedockt
+        PpcCheckForUpdateNewDataFound = 54, // ready for download
+        PpcUpdateTimeoutFileNotFound = 55, // verwendet
+        PpcUpdateReady = 56, // download ready
+        PpcUpdateNothingNew = 57, // nix neues
+        PpcFileTransferUploadSuccessful = 58, // upload erfolgreich
+        PpcFileTransferDownloadSuccessful = 59, // download erfolgreich
+        PpcFileTransferUploadFailed = 60, // upload NICHT erfolgreich
+        PpcFileTransferDownloadFailed = 61, // download NICHT erfolgreich
+        PpcUpdateInstalled = 62, // update installed
+        PpcFvEvent = 63, // tcp fv event
+        /// <summary>
+        /// Code 65 is not used between PpcRegisterEvent and PpcTurningPhoneOn.
+        /// </summary>
+        PpcRegisterEvent = 64, // tcp reg event
+        PpcTurningPhoneOn = 66, // tcp phone on
+        PpcTurningPhoneOff = 67, // tcp phone off
+        PpcFtpTransferErrorTryTurningPhoneOffOn = 68,
+        PpcLiveViewClientConnection = 69,
+        PpcUploadRequestFromFv = 70,
+        PpcDeviceRestartRequestet = 71,
+        PpcProgramStopRequested = 72,
+        PpcProgramRestartRequested = 73,
+        PpcBatteryLifePercent = 74,
+        PpcDevicePrepareSoftReset = 75,
+        PpcExternalBoxConnected = 76,
+        PpcSquarellEvent = 77,
+
+        GasStarTripStart = 91 << 0,
+        GasStarTripEnd = 92,
+        GasStarLoadStart = 93,
+        GasStarLoadEnd = 94,
+        GasStarDeliveryStart = 95,
+        GasStarDeliveryEnd = 96,
+        GasStarTripDelete = 97,
+        GasStarLoadDelete = 98,
+        GasStarDeliveryDelete = 99,
+
+        /// <summary>
+        /// CAN values 115 to 120 share their numbers with ExtDeviceValueTyp, so keep the two enums
+        /// in step.
+        /// </summary>
+        VehicleSpeed = 101 << 0,
+        AcceleratorPedalPos = 102,
+        TotalFuelUsed = 103,
+        FuelLevel = 104,
+        EngineSpeed = 105,
+        VehicleWeight = 106,
+        EngineHours = 107,
+        HighResDist = 108,
+        ServiceDist = 109,
+        EngineTemp = 110,
+        TemperatureSensor1 = 111,
+        TemperatureSensor2 = 112,
+        TemperatureSensor3 = 113,
+        PtoActive = 114,
+        CanDriver1ID = 115,
+        CanDriver2ID = 116,
+        CanDriver1WorkingState = 117,
+        CanDriver2WorkingState = 118,
+        CanDriver1TimeState = 119,
+        CanDriver2TimeState = 120,
+        IButton = 121,
+        ImmobilizerState = 122,
+
+        /// <summary>
+        /// IO pin codes match ExtDeviceValueTyp one for one; pin codes follow bank and position, so
+        /// B5 is 165 by pattern but stored as 151.
+        /// </summary>
+        IoPinB5_Zuendung = 151,
+
+        IoPinB7_Blaulicht = 152,
+
+        /// <summary>
+        /// Codes 165 and 167 are not used, since B5 and B7 have their own codes.
+        /// </summary>
+        IoPinB1 = 161, //dr Rückwärtsgang digital
+        IoPinB2 = 162,
+        IoPinB3 = 163, //EBS parking brake released ?
+        IoPinB4 = 164, //EBS parking brake ok ?
+        IoPinB6 = 166, //foot brake pressed
+
+        IoPinB8 = 168, //Geschwindigkeit auf 25, 5 oder 15% gesenkt!?
+
+        IoPinD1 = 171, //Öffentlicher IO ?
+        IoPinD2 = 172, //Öffentlicher IO ?
+        IoPinD3 = 173,
+        IoPinD4 = 174, //EBS parking brake released ?
+        IoPinD5 = 175,
+        IoPinD6 = 176,
+        IoPinD7 = 177,
+        IoPinD8 = 178,
+
+        IoPinE1 = 181,
+        IoPinE2 = 182,
+        IoPinE3 = 183,
+        IoPinE4 = 184,
+        IoPinE5 = 185,
+        IoPinE6 = 186,
+        IoPinE7 = 187,
+        IoPinE8 = 188,
+
+        IoPinF1 = 191,
+        IoPinF2 = 192,
+        IoPinF3 = 193,
+        IoPinF4 = 194,
+        IoPinF5 = 195,
+        IoPinF6 = 196,
+        IoPinF7 = 197,
+        IoPinF8 = 198,
+
+        KeyCommand = 200,
+        Fahrerwechsel = 201,
+        KmStandFahrer = 202,
+
+        RegionAlarm = 220,
+        RegionAlarmTrigger = 221,
+
+        /// <summary>
+        /// This is not an engine event. It is generated by our software.
+        /// </summary>
+        DeviceBasedAlarm = 222,
+
+        StarlinkManeuverNotification = 223
+    }
+}

@@ -1,0 +1,13 @@
+namespace DortaRia.Common.DB.Enums
+{
+    public enum IconShape
+    {
+        Circle = 0,
+        Rectangle = 1,
+        Diamond = 2,
+        Octagon = 3,
+        Triangle = 4,
+        Hexagon = 5,
+        Star = 6,
+    }
+}

@@ -1,0 +1,11 @@
+namespace DortaRia.Common.DB.Enums;
+
+public enum ImageType
+{
+    PocketPcColor = 0,
+    PocketPcBlackWhite = 1,
+    /// <summary>
+    /// Android images are 54 by 54 pixels.
+    /// </summary>
+    AndroidMdpi = 2, // 54 x 54
+}

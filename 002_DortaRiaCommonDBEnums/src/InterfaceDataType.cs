@@ -1,0 +1,7 @@
+namespace DortaRia.Common.DB.Enums
+{
+    public enum InterfaceDataType
+    {
+        Order = 1,
+    }
+}

@@ -1,0 +1,12 @@
+namespace DortaRia.Common.DB.Enums
+{
+    /// <summary>
+    /// Available is zero, so a fresh value means available.
+    /// </summary>
+    public enum UsageState : int
+    {
+        Available,
+        InUse,
+        Inactive
+    }
+}

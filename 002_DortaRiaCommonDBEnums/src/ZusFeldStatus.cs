@@ -1,0 +1,14 @@
+namespace DortaRia.Common.DB.Enums
+{
+    /// <summary>
+    /// unknown is zero, so an unset status reads as unknown.
+    /// </summary>
+    public enum ZusFeldStatus : byte
+    {
+        unknown = 0,
+        WertHostsystem = 1,
+        WertGeraetgeaendert = 2,
+        WertGeraetErstellt = 3,
+        WertGeraetAngelegtGeaendert = 4
+    }
+}

@@ -1,0 +1,11 @@
+namespace MobileDevicePortal
+{
+    public enum ConfigurationFileResponseState
+    {
+        Success,
+        ErrorUnknownCompanyName,
+        ErrorWrongCompanyPassword,
+        ErrorCompanyDataInvalid,
+        ErrorFileDoesntExist
+    }
+}

@@ -1,0 +1,14 @@
+namespace DortaRia.Common.DeviceDataUpdate
+{
+	/// <summary>
+	/// Kind of request a device sends to the server.
+	/// </summary>
+	public enum RequestType
+	{
+		Register,
+
+		UpdateAll,
+
+		UpdateSelected
+	}
+}

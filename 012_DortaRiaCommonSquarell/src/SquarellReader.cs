@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+
+namespace DortaRia.Common.Squarell
+{
+    /// <summary>
+    /// Sends each line to the first registered reader that recognises it.
+    /// </summary>
+    public class SquarellReader
+    {
+        public List<IFMSReader> FMSReaders;
+
+        public SquarellReader()
+        {
+            FMSReaders = new List<IFMSReader>();
+            AddList();
+        }
+
+        /// <summary>
+        /// Readers are tried in list order, so the first match wins. Returns null when no reader
+        /// accepts the line.
+        /// </summary>
+        public IFMS Read(string line)
+        {
+            foreach (var fmsReader in FMSReaders)
+            {
+                string[] values;
+                if (!fmsReader.CanInterpretLine(line, out values)) continue;
+                return fmsReader.InterpreteLine(values);
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Unrecognised lines are dropped silently, so the result can be shorter than the input.
+        /// </summary>
+        public List<IFMS> ReadList(List<string> lines)
+        {
+            var fmsList = new List<IFMS>();
+            foreach (var line in lines)
+            {
+                var fms = Read(line);
+                if (fms != null)
+                {
+                    fmsList.Add(fms);
+                }
+            }
+            return fmsList;
+        }
+
+        /// <summary>
+        /// Registration order sets matching priority. The version reader is tried last.
+        /// </summary>
+        private void AddList()
+        {
+            var reader1 = new FMS1Reader();
+            FMSReaders.Add(reader1);
+            var reader2 = new FMS2Reader();
+            FMSReaders.Add(reader2);
+            var reader3 = new FMS3Reader();
+            FMSReaders.Add(reader3);
+            var reader4 = new FMS4Reader();
+            FMSReaders.Add(reader4);
+            var reader5 = new VersionFMSReader();
+            FMSReaders.Add(reader5);
+        }
+    }
+
+}

@@ -1,0 +1,13 @@
+namespace DortaRia.Common.TripOptimize.AlkOptimization.Classes
+{
+    /// <summary>
+    /// Road class override choices, sent as their numbers.
+    /// </summary>
+    public enum ClassOverrides
+    {
+        None,
+        FiftyThreeFoot,
+        NationalNetwork,
+        FiftyThreeFootAndNationalNetwork
+    }
+}

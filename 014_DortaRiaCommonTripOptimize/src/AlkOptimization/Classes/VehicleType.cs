@@ -1,0 +1,12 @@
+namespace DortaRia.Common.TripOptimize.AlkOptimization.Classes
+{
+    /// <summary>
+    /// Vehicle class, sent as its number.
+    /// </summary>
+    public enum VehicleType
+    {
+        Truck,
+        LightTruck,
+        Auto
+    }
+}

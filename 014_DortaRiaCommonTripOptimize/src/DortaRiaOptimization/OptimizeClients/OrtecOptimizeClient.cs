@@ -1,0 +1,6 @@
+namespace DortaRia.Common.TripOptimize.DortaRiaOptimization.OptimizeClients
+{
+    public partial class OrtecOptimizeClient : IOptimizeClient
+    {
+    }
+}

@@ -1,0 +1,17 @@
+namespace DortaRia.Core.FVDB.DBEnum
+{
+    /// <summary>
+    /// Never is 0, the default.
+    /// </summary>
+    public enum AskForMileage
+    {
+        Never,
+        AlwaysExceptTourOrLoadingStartAfterLogin,
+        SessionStartEnd,
+        TourAndSessionStartEnd,
+        StoreFromExternal,
+        Always,
+        TourEnd,
+        TourStartEnd
+    }
+}

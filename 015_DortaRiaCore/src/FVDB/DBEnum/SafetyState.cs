@@ -1,0 +1,11 @@
+namespace DortaRia.Core.FVDB.DBEnum
+{
+    /// <summary>
+    /// Byte: egal 0, mussEnter 1.
+    /// </summary>
+    public enum SafetyState : byte
+    {
+        egal = 0,
+        mussEnter = 1
+    }
+}

@@ -1,0 +1,10 @@
+namespace DortaRia.Core.FVDB.DBEnum;
+
+/// <summary>
+/// None is 0, the default.
+/// </summary>
+public enum eLogServiceType
+{
+	None,
+	ISEeFleetSuite
+}

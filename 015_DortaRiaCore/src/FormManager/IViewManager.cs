@@ -1,0 +1,24 @@
+using DortaRia.Core.Forms;
+using DortaRia.Core.FVDB.Localize;
+
+namespace DortaRia.Core.FormManager
+{
+    public interface IViewManager
+    {
+        IWorkContext Context { get; }
+        /// <summary>
+        /// Separate from the two navigation calls; Context is the work context this manager
+        /// exposes.
+        /// </summary>
+        void Reset();
+
+        void ShowTourList();
+
+        void ShowTourOrCloseTourAndShowTourList();
+
+        /// <summary>
+        /// Takes the culture name together with the localization store used to relabel the GUI.
+        /// </summary>
+        void SetGuiCultureInfo(string ciName, LocalizeDB localizeDb);
+    }
+}

@@ -1,0 +1,7 @@
+namespace DortaRia.Core.Forms
+{
+    public interface IStatusBarNotify
+    {
+        void SetStatusText(string text);
+    }
+}

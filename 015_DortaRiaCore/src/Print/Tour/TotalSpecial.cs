@@ -1,0 +1,7 @@
+namespace DortaRia.Core.Print.Tour
+{
+    public enum TotalSpecial
+    {
+        HandlingType
+    }
+}

@@ -1,0 +1,8 @@
+namespace DortaRia.Core.Utils.ScanToPair
+{
+    public enum DeviceType
+    {
+        None,
+        Printer
+    }
+}

@@ -1,0 +1,11 @@
+namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
+{
+    /// <summary>
+    /// Icon shown next to an editable data field.
+    /// </summary>
+    public enum DataFieldIcon
+    {
+        Truck,
+        Person
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
+{
+    /// <summary>
+    /// The kind of value a field edits; Invalid marks an unusable type.
+    /// </summary>
+    public enum DataFieldValueType
+    {
+        Text,
+        Int,
+        Double,
+        Bool,
+        ComboBox,
+        SearchableComboBox,
+        Password,
+        Date,
+        Time,
+        Invalid
+    }
+}

@@ -1,0 +1,12 @@
+namespace DortaRia.Core.ViewContracts.Data
+{
+    /// <summary>
+    /// The visual state of a tour, which has three values: open, paused or closed.
+    /// </summary>
+    public enum TourVisualState
+    {
+        Open,
+        Paused,
+        Closed,
+    }
+}

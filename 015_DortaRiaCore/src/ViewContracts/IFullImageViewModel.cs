@@ -1,0 +1,8 @@
+namespace DortaRia.Core.ViewContracts
+{
+    public interface IFullImageViewModel : IViewModel
+    {
+        void GetNextImage();
+        void GetPreviousImage();
+    }
+}

@@ -1,0 +1,50 @@
+namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer
+{
+    /// <summary>
+    /// The transfer values start at 5: percent = (value - 5) * 5, so 15 is 50 percent.
+    /// </summary>
+    public enum UpdateStatus
+    {
+        NotQueued = 0,
+        Queue = 1,
+        CheckForUpdate = 2,
+        RequestUpdate = 3,
+        WaitForServerToGenerateUpdateFile = 4,
+        
+        Transfer00Percent = 5,
+        Transfer05Percent = 6,
+        Transfer10Percent = 7,
+        Transfer15Percent = 8,
+        Transfer20Percent = 9,
+        Transfer25Percent = 10,
+        Transfer30Percent = 11,
+        Transfer35Percent = 12,
+        Transfer40Percent = 13,
+        Transfer45Percent = 14,
+        Transfer50Percent = 15,
+        Transfer55Percent = 16,
+        Transfer60Percent = 17,
+        Transfer65Percent = 18,
+        Transfer70Percent = 19,
+        Transfer75Percent = 20,
+        Transfer80Percent = 21,
+        Transfer85Percent = 22,
+        Transfer90Percent = 23,
+        Transfer95Percent = 24,
+        
+        /// <summary>
+        /// Values from 25 upward are final; Finished_NoNewUpdate means nothing was downloaded.
+        /// </summary>
+        Finished = 25,
+        Finished_NoNewUpdate = 26,
+        Error_Canceled = 27,
+        Error_Unknown = 28,
+        Error_DeviceIdNotValid = 29,
+        Error_SendingUpdateRequest = 30,
+        Error_CantAccessAllUpdateFiles = 31,
+        /// <summary>
+        /// Reported when an update is requested while another one is running.
+        /// </summary>
+        Error_AlreadyRunningUpdate = 32
+    }
+}

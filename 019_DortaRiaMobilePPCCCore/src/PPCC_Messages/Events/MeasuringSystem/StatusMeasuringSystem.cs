@@ -1,0 +1,15 @@
+namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem
+{
+    /// <summary>
+    /// Numbered implicitly; the order runs from disconnected to active data transfer.
+    /// </summary>
+    public enum StatusMeasuringSystem
+    {
+        Disconnected,
+        TestingConnection,
+        Connecting,
+        Connected,
+        ConnectedReceivingData,
+        ConnectedSendingData
+    }
+}

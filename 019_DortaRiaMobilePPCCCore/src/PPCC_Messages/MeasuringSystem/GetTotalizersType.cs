@@ -1,0 +1,11 @@
+namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem
+{
+    /// <summary>
+    /// Normal is zero and so the default when nothing is specified.
+    /// </summary>
+    public enum GetTotalizersType
+    {
+        Normal,
+        DuringDelivery,
+    }
+}

@@ -1,0 +1,10 @@
+namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Remoting
+{
+    /// <summary>
+    /// Command with no payload; its type alone carries the meaning.
+    /// </summary>
+    public class RemotingOverFtpCheckNow : IPpccCmd
+    {
+
+    }
+}
