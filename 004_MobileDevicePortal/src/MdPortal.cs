@@ -136,7 +136,7 @@ namespace MobileDevicePortal
                     }
                     else
                     {
-                        companyNameFile = Path.GetFileNameWithoutExtension(file);
+                        companyNameFile = Path.GetFileName(file);
                     }
 
                     if (!string.IsNullOrEmpty(configFile) && !string.IsNullOrEmpty(companyNameFile))
@@ -227,7 +227,7 @@ namespace MobileDevicePortal
 
             string path = Path.Combine(GetCompanyPath(companyName), fileName);
             var canonicalFullPath = Path.GetFullPath(path);
-            if (!canonicalFullPath.StartsWith(_filesPath, StringComparison.OrdinalIgnoreCase))
+            if (!IsInsideFolder(_filesPath, canonicalFullPath))
             {
                 return null;
             }

@@ -25,9 +25,8 @@ namespace JaldeRo.Server.ReceiptSigning.Contract {
 		public string ReceiptDateStr
 		{
 			get => ReceiptDate.ToString("o");
-			// Parsing goes through DateTime and converts implicitly to DateTimeOffset; an
-			// unparseable value throws.
-			set => ReceiptDate = DateTime.ParseExact(value, "o", null);
+			// Parsed as DateTimeOffset so the written offset is kept; an unparseable value throws.
+			set => ReceiptDate = DateTimeOffset.ParseExact(value, "o", null);
 		}
 		[DataMember]
 		public bool Cancel { get; set; }

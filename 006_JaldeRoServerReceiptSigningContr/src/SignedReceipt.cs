@@ -40,7 +40,7 @@ namespace JaldeRo.Server.ReceiptSigning.Contract {
 		public string SignedReceiptDateStr
 		{
 			get => SignedReceiptDate.ToString("o");
-			set => SignedReceiptDate = DateTime.ParseExact(value, "o", null);
+			set => SignedReceiptDate = DateTimeOffset.ParseExact(value, "o", null);
 		}
 		
 		/// <summary>

@@ -16,10 +16,10 @@ namespace DortaRia.Common.MobileLogging
 
         public static void SetValue(this Exception ex, string key, object value)
         {
-            // DateTime uses a fixed pattern; other values are formatted with the invariant
-            // culture, and a null value becomes an empty string.
+            // Invariant culture throughout, a DateTime with a fixed pattern; a null value becomes
+            // an empty string.
             var valueString = value is DateTime dt
-                ? dt.ToString(DateTimeFormat)
+                ? dt.ToString(DateTimeFormat, CultureInfo.InvariantCulture)
                 : string.Format(CultureInfo.InvariantCulture, "{0}", value);
             ex.Data[KeyPrefix + key] = valueString;
         }

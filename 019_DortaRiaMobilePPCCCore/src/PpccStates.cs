@@ -47,7 +47,7 @@ namespace DortaRia.Mobile.Ppcc.Core
             RegisterStates.Clear();
             // Registers marked NotConfigured are left out, so they never count against the overall
             // state.
-            foreach (var register in Config.Settings.MeasurementSystemList.List.Where(r => r.Device != Devices.NotConfigured))
+            foreach (var register in Config.Settings.MeasurementSystemList.List.Where(r => r.Device != MeasurementSystemDevice.None))
             {
                 RegisterState = RegisterConnectionState.Unknown;
                 RegisterStates[register.Id] = RegisterConnectionState.Unknown;

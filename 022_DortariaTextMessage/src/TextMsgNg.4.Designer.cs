@@ -1107,6 +1107,15 @@ namespace Dortaria.TextMessage {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Msg_D_scan_waiting.
+        /// </summary>
+        public static string Msg_D_scan_waiting {
+            get {
+                return ResourceManager.GetString("Msg_D_scan_waiting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Prepare Data Packages.
         /// </summary>
         public static string Nachsenden_Start_LoadExportManager {

@@ -129,19 +129,19 @@ namespace DortaRia.Common.IxvaVan.Geocoding
         {
             // level 4
             if (matchQuality.City < 1 && matchQuality.PostalCode < 1 && matchQuality.Street[0] < 1)
-                return GeoStatus.PostalCodeCentroid;
+                return GeoStatus.CalculatedApproximate;
 
             // level 1 or 2
             if (matchLevel == MatchLevel.houseNumber && matchQuality.HouseNumber == 1)
                 return matchType == MatchType.pointAddress
-                    ? GeoStatus.AddressExact
-                    : GeoStatus.AddressInterpolated;
+                    ? GeoStatus.CalculatedExact
+                    : GeoStatus.CalculatedRangeInterpolated;
             // A street centroid needs every street component to score exactly 1; a null Street
             // list falls through to postal code.
             if ((matchLevel == MatchLevel.street || matchLevel == MatchLevel.houseNumber) && matchQuality.Street?.All(d => d == 1) == true)
-                return GeoStatus.StreetCentroid;
+                return GeoStatus.CalculatedGeometricCenter;
 
-            return GeoStatus.PostalCodeCentroid;
+            return GeoStatus.CalculatedApproximate;
         }
     }
 

@@ -21,6 +21,8 @@ namespace DortaRia.Common.IxvaVan.Geocoding
     {
         private static readonly object LockObject = new object();
 
+        public static string ServiceAddress { get; set; } = "https://maps.google.com/maps/api/geocode/xml";
+
         public static GeoCoordinatesWithQuality FindGeocoordinates(string search)
         {
             return FindGeocoordinates(search, string.Empty, string.Empty, string.Empty);
@@ -39,7 +41,7 @@ namespace DortaRia.Common.IxvaVan.Geocoding
             {
                 var wc = new WebClient();
                 var search = GeoExtensions.GenerateSearchString(street, zip, city, country);
-                var url = "https://maps.google.com/maps/api/geocode/xml?key=YOUR_GOOGLE_API_KEY&address="
+                var url = ServiceAddress + "?key=YOUR_GOOGLE_API_KEY&address="
                           + HttpUtility.UrlEncode(search) + "&sensor=false";
 
                 wc.Encoding = Encoding.UTF8;
@@ -73,7 +75,7 @@ namespace DortaRia.Common.IxvaVan.Geocoding
                             Latitude = lat,
                             Longitude = lon,
                             Quality = countResults > 1
-                                ? GeoStatus.PostalCodeCentroid
+                                ? GeoStatus.CalculatedApproximate
                                 : LocationTypeToGeoStatus(geotype?.Value)
                         };
                     }
@@ -91,13 +93,13 @@ namespace DortaRia.Common.IxvaVan.Geocoding
             switch (locationType)
             {
                 case "ROOFTOP":
-                    return GeoStatus.AddressExact;
+                    return GeoStatus.CalculatedExact;
                 case "RANGE_INTERPOLATED":
-                    return GeoStatus.AddressInterpolated;
+                    return GeoStatus.CalculatedRangeInterpolated;
                 case "GEOMETRIC_CENTER":
-                    return GeoStatus.StreetCentroid;
+                    return GeoStatus.CalculatedGeometricCenter;
                 default:
-                    return GeoStatus.PostalCodeCentroid;
+                    return GeoStatus.CalculatedApproximate;
             }
         }
     }

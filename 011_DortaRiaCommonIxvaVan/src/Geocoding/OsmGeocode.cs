@@ -17,12 +17,14 @@ namespace DortaRia.Common.IxvaVan.Geocoding
     /// </summary>
     public static class OsmGeocode
     {
+        public static string ServiceAddress { get; set; } = "http://nominatim.openstreetmap.org/search";
+
         public static GeoCoordinatesWithQuality FindGeocoordinates(string search)
         {
             search = HttpUtility.UrlEncode(search);
-            // Free-text searches are always rated AddressExact, since Nominatim returns no quality
+            // Free-text searches are always rated CalculatedExact, since Nominatim returns no quality
             // indicator here.
-            return FindGeocoordinatesFromQuery("q=" + search, GeoStatus.AddressExact);
+            return FindGeocoordinatesFromQuery("q=" + search, GeoStatus.CalculatedExact);
         }
 
         public static GeoCoordinatesWithQuality FindGeocoordinates(string street, string zip, string city)
@@ -40,12 +42,12 @@ namespace DortaRia.Common.IxvaVan.Geocoding
             // Without a street, the match can be no finer than a postal code centroid.
             var result = FindGeocoordinatesFromQuery(
                 "street=" + street + "&city=" + city + "&country=" + country + "&postalcode=" + zip,
-                string.IsNullOrEmpty(street) ? GeoStatus.PostalCodeCentroid : GeoStatus.AddressExact);
+                string.IsNullOrEmpty(street) ? GeoStatus.CalculatedApproximate : GeoStatus.CalculatedExact);
             // When the street search finds nothing, it retries with the city alone; the empty
-            // street stops further recursion.
+            // street stops further recursion. The city is passed decoded, since the call encodes it again.
             if (result == null && !string.IsNullOrWhiteSpace(street))
             {
-                result = FindGeocoordinates(string.Empty, string.Empty, city, string.Empty); 
+                result = FindGeocoordinates(string.Empty, string.Empty, HttpUtility.UrlDecode(city), string.Empty); 
             }
 
             return result;
@@ -54,7 +56,7 @@ namespace DortaRia.Common.IxvaVan.Geocoding
         private static GeoCoordinatesWithQuality FindGeocoordinatesFromQuery(string query, GeoStatus quality)
         {
             var wc = new WebClient();
-            var url = "http://nominatim.openstreetmap.org/search?" + query + "&format=xml" + "&limit=1";
+            var url = ServiceAddress + "?" + query + "&format=xml" + "&limit=1";
 
             wc.Encoding = Encoding.UTF8;
             var osmResult = wc.DownloadString(new Uri(url));

@@ -9,6 +9,8 @@ namespace DortaRia.Common.IxvaVan.Models
     public enum VehicleType
     {
         truck,
-        car
+        car,
+        // Leaves the choice of vehicle to the service.
+        Default
     }
 }

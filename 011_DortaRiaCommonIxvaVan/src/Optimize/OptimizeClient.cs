@@ -11,7 +11,13 @@ namespace DortaRia.Common.IxvaVan.Optimize
 {
     public class OptimizeClient : ClientBase
     {
-        public OptimizeClient(ApplicationInsightsIdentifier applicationInsightsIdentifier) : this("https://geo-api.example/api", "https://auth.example/oauth2/api1/v1/token", "YOUR_CLIENT_ID", "YOUR_CLIENT_SECRET", applicationInsightsIdentifier) { }
+        /// <summary>
+        /// Addresses the identifier-only constructor uses (the trip optimisation builds its clients that way).
+        /// </summary>
+        public static string DefaultApiEndPoint { get; set; } = "https://geo-api.example/api";
+        public static string DefaultTokenEndPoint { get; set; } = "https://auth.example/oauth2/api1/v1/token";
+
+        public OptimizeClient(ApplicationInsightsIdentifier applicationInsightsIdentifier) : this(DefaultApiEndPoint, DefaultTokenEndPoint, "YOUR_CLIENT_ID", "YOUR_CLIENT_SECRET", applicationInsightsIdentifier) { }
 
         public OptimizeClient(string apiEndPoint, string tokenEndpoint, string clientId, string clientSecret, ApplicationInsightsIdentifier applicationInsightsIdentifier) : base(apiEndPoint, tokenEndpoint, clientId, clientSecret, applicationInsightsIdentifier) { }
 
@@ -27,7 +33,7 @@ namespace DortaRia.Common.IxvaVan.Optimize
             // request, the tracking calls and the return.
             using var insightsTelemetry = StartTelemetryOperation(nameof(OptimizeAsync), pricingString);
 
-            var request = await GetFlurlRequestAsync("routes/waypointssequence");
+            var request = await GetFlurlRequestAsync("routes/waypointssequence", default);
             var requestObject = new
             {
                 options,

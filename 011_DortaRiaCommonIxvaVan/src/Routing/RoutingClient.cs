@@ -11,8 +11,14 @@ namespace DortaRia.Common.IxvaVan.Routing
 {
     public class RoutingClient : ClientBase
     {
+        /// <summary>
+        /// Addresses the identifier-only constructor uses (the trip optimisation builds its clients that way).
+        /// </summary>
+        public static string DefaultApiEndPoint { get; set; } = "https://geo-api.example/api";
+        public static string DefaultTokenEndPoint { get; set; } = "https://auth.example/oauth2/v1/token";
+
         public RoutingClient(ApplicationInsightsIdentifier applicationInsightsIdentifier) :
-            this("https://geo-api.example/api", "https://auth.example/oauth2/v1/token", "YOUR_CLIENT_ID", "YOUR_CLIENT_SECRET", applicationInsightsIdentifier)
+            this(DefaultApiEndPoint, DefaultTokenEndPoint, "YOUR_CLIENT_ID", "YOUR_CLIENT_SECRET", applicationInsightsIdentifier)
         {
         }
 

@@ -107,7 +107,7 @@ namespace DortaRia.Common.TripOptimize.OptitoolOptimization
             // The first two tests already keep the distance far below 50 m.
             if (Math.Abs(coords1Lon - coords2Lon) < 1e-07
                 && Math.Abs(coords1Lat - coords2Lat) < 1e-07
-                && GetDistanceKmSimple(coords1Lon, coords1Lat, coords2Lon, coords2Lat) < 0.05)
+                && GetDistanceKmSimple(coords1Lat, coords1Lon, coords2Lat, coords2Lon) < 0.05)
             {
                 return true;
             }

@@ -13,12 +13,16 @@ namespace DortaRia.Common.TripOptimize.OrtecOptimization
         public static string ApiName { get; set; } = DefaultApiName;
         public static string ApiKey { get; set; } = DefaultApiKey;
         public static string Profile { get; set; } = DefaultProfile;
+        /// <summary>
+        /// Scheme and host of the service; when null they follow from Env.
+        /// </summary>
+        public static string ServiceHost { get; set; }
 
         public static string GetServiceAddress()
         {
             // The key and profile go in the query string; async=true asks the service for a
             // response URI to poll instead of a direct result.
-            return $"https://{Env}.orteccloudservices.com/api/" +
+            return (ServiceHost ?? $"https://{Env}.orteccloudservices.com") + "/api/" +
                    $"{ApiVersion}/" +
                    $"{ApiName}" +
                    $"?key={ApiKey}" +

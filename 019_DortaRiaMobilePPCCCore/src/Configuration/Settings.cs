@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using DortaRia.Mobile.Ppcc.Core.Configuration.Constraints;
 using DortaRia.Mobile.Ppcc.Core.Configuration.Default;
 
 namespace DortaRia.Mobile.Ppcc.Core.Configuration

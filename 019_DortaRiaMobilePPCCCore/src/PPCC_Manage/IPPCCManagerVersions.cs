@@ -1,7 +1,6 @@
-using DortaRia.Mobile.Ppcc.Core.PPCC_Manage.ControllerSupport;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer;
-using DortaRia.Mobile.Ppcc.Core.PPCC_Manage.VersionsControl;
 
 namespace DortaRia.Mobile.Ppcc.Core.PPCC_Manage
 {

@@ -11,7 +11,7 @@ using DortaRia.Common.MobileLogging;
 using DortaRia.Common.TripOptimize.Contract;
 using DortaRia.Mobile.Ppcc.Core.Bluetooth;
 using DortaRia.Mobile.Ppcc.Core.Configuration;
-using DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
+using static DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
 using DortaRia.Mobile.Ppcc.Core.CustomerImages;
 using DortaRia.Mobile.Ppcc.Core.Helper;
 using DortaRia.Mobile.Ppcc.Core.MeasuringSystem.Tasks;

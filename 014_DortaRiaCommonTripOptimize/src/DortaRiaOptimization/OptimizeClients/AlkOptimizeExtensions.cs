@@ -120,10 +120,10 @@ namespace DortaRia.Common.TripOptimize.DortaRiaOptimization.OptimizeClients
                 minKnownETA = eta ?? minKnownETA;
                 DateTime waitTimeStart = previousEndTime;
                 var timeDiff = eta - previousEndTime;
-                // An unparsable ETA leaves the start equal to the previous end. For example, a
+                // An unparsable or earlier ETA leaves the start equal to the previous end. For example, a
                 // previous end of 08:00 and an ETA of 08:30 give a start of 08:30; with a 600 s
                 // duration the end is 08:40.
-                TimeSpan timeWait = (timeDiff == null ? TimeSpan.Zero : (TimeSpan)timeDiff);
+                TimeSpan timeWait = (timeDiff == null || timeDiff < TimeSpan.Zero ? TimeSpan.Zero : (TimeSpan)timeDiff);
                 waitTimeStart = waitTimeStart.Add(timeWait);
 
                 DateTime stopEnd = waitTimeStart.Add(stopDuration);

@@ -1,7 +1,6 @@
 using System.Net.Http;
 using System.Text.Json;
 using DortaRia.Common.IxvaVan;
-using DortaRia.Common.IxvaVan.Clients;
 using DortaRia.Common.IxvaVan.Models;
 using DortaRia.Common.StructuredLogging;
 

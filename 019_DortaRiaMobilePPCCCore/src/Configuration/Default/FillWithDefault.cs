@@ -1,4 +1,3 @@
-using DortaRia.Mobile.Ppcc.Core.Configuration.Constraints;
 
 namespace DortaRia.Mobile.Ppcc.Core.Configuration.Default
 {

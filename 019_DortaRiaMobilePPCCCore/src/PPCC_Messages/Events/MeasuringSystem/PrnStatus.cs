@@ -1,4 +1,3 @@
-using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.GlobalIDs.MeasuringSystem.MsPrinters;
 
 namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem
 {

@@ -15,7 +15,8 @@ namespace DortaRia.Mobile.Registers.Shared.IO.Registers.LCR
         LCRC_AUX = 3,
         LCRC_SHIFT = 4,
         LCRC_CALIBRATE = 5,
-        LCRC_PRINT = 6
+        LCRC_PRINT = 6,
+        LCR_MAXCOMMAND = LCRConstants.LCR_NUM_COMMANDS
     }
 
     /// <summary>

@@ -933,9 +933,12 @@ public class LCRProtocol : ILCRProtocol
                         lResult = ProcGetFieldParameter(lOut!, lOutLen);
                         lIndex = mFieldIndex;
                     }
-                    // Only a reply that arrives advances the block. A failed send leaves lResult
-                    // unchanged, so after a success the same block is sent again.
+                    // Only a reply that arrives advances the block. A failed send ends the read.
                     lBufferIndex++;
+                }
+                else
+                {
+                    lResult = LCRResult.LCPR_GeneralError;
                 }
             } while ((lResult == LCRResult.LCPR_OK) && (lIndex < (byte)LCRField.LCR_MAXFIELD));
         }

@@ -1,0 +1,248 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Text;
+using DortaRia.Core.FVDB.DBStructure;
+
+namespace DortaRia.Core.FVDB.SQL
+{
+    /// <summary>
+    /// Builds and runs one SELECT over column enums: SELECT/SelectJoints name the columns, JOIN adds
+    /// tables with their ON condition, WHERE the filter. Readers map each selected column enum to
+    /// its position.
+    /// </summary>
+    public class SQLSelect : IDisposable
+    {
+        private readonly IDbCommand _cmd;
+        private readonly bool _disposeCommand;
+        private readonly List<Enum> _columns = new List<Enum>();
+        private readonly List<(string join, string table, SQLWhere on)> _joins = new List<(string, string, SQLWhere)>();
+        private readonly List<(Enum column, bool ascending)> _orderBy = new List<(Enum, bool)>();
+        private readonly List<Enum> _groupBy = new List<Enum>();
+        private string _from;
+        private string _having;
+        private string _countColumn;
+        private SQLWhere _where;
+
+        public bool Distinct { get; set; }
+
+        /// <summary>Returns at most this many rows when above 0.</summary>
+        public int TopSelect { get; set; }
+
+        public SQLSelect(IDbCommand cmd, bool sqlCommandShouldBeDisposed = true)
+        {
+            _cmd = cmd;
+            _disposeCommand = sqlCommandShouldBeDisposed;
+        }
+
+        public void SELECT(params Enum[] columns)
+        {
+            _columns.AddRange(columns);
+        }
+
+        public void SELECT<T>(params T[] columns) where T : struct, Enum
+        {
+            _columns.AddRange(columns.Cast<Enum>());
+        }
+
+        public void SELECT(IEnumerable<Enum> columns)
+        {
+            _columns.AddRange(columns);
+        }
+
+        /// <summary>All columns of the table, in column order.</summary>
+        public void SELECT(DBTables table)
+        {
+            _from = _from ?? table.ToString();
+            _columns.AddRange(DBHelper.GetColumnEnums(table));
+        }
+
+        public void SelectJoints(params Enum[] columns)
+        {
+            _columns.AddRange(columns);
+        }
+
+        public void SELECT_COUNT(Enum column)
+        {
+            _countColumn = SQLWhere.Column(column);
+            _columns.Add(column);
+        }
+
+        public SQLWhere JOIN(DBTables from, Join join, DBTables to)
+        {
+            _from = from.ToString();
+            return JOIN(join, to);
+        }
+
+        public SQLWhere JOIN(Join join, DBTables table) => AddJoin(join, table.ToString());
+
+        /// <summary>Joins the table under the name of the alias column enum.</summary>
+        public SQLWhere JOIN(Join join, DBTables table, Type alias) => AddJoin(join, table + " AS " + alias.Name);
+
+        private SQLWhere AddJoin(Join join, string table)
+        {
+            string joinSql;
+            switch (join)
+            {
+                case Join.LeftOuter: joinSql = "LEFT OUTER JOIN"; break;
+                case Join.RightOuter: joinSql = "RIGHT OUTER JOIN"; break;
+                case Join.Outer: joinSql = "FULL OUTER JOIN"; break;
+                default: joinSql = "INNER JOIN"; break;
+            }
+
+            var on = new SQLWhere("");
+            _joins.Add((joinSql, table, on));
+            return on;
+        }
+
+        public SQLWhere WHERE()
+        {
+            return _where ?? (_where = new SQLWhere(""));
+        }
+
+        public void ORDERBY(Enum column, bool ascending)
+        {
+            _orderBy.Add((column, ascending));
+        }
+
+        /// <summary>One flag for all columns, or one per column.</summary>
+        public void ORDERBY(Enum[] columns, params bool[] ascending)
+        {
+            for (int i = 0; i < columns.Length; i++)
+            {
+                _orderBy.Add((columns[i], ascending.Length == 0 || ascending[Math.Min(i, ascending.Length - 1)]));
+            }
+        }
+
+        public void GROUPBY(params Enum[] columns)
+        {
+            _groupBy.AddRange(columns);
+        }
+
+        public void HAVING_COUNT_EQUAL(Enum column, int count) => _having = $"COUNT({SQLWhere.Column(column)}) = {count}";
+
+        public void HAVING_COUNT_GREATER(Enum column, int count) => _having = $"COUNT({SQLWhere.Column(column)}) > {count}";
+
+        private string BuildSql()
+        {
+            var sql = new StringBuilder("SELECT ");
+            if (Distinct)
+                sql.Append("DISTINCT ");
+            if (_countColumn != null)
+                sql.Append("COUNT(").Append(_countColumn).Append(")");
+            else
+                sql.Append(string.Join(", ", _columns.Select(SQLWhere.Column)));
+
+            string from = _from ?? _columns.First().GetType().Name;
+            sql.Append(" FROM ").Append(from);
+
+            _cmd.Parameters.Clear();
+            foreach (var (join, table, on) in _joins)
+            {
+                var (onSql, parameters) = on.Compile();
+                sql.Append(' ').Append(join).Append(' ').Append(table).Append(" ON ").Append(onSql);
+                parameters.ForEach(p => _cmd.Parameters.Add(p));
+            }
+
+            if (_where != null && !_where.IsEmpty)
+            {
+                var (whereSql, parameters) = _where.Compile();
+                sql.Append(" WHERE ").Append(whereSql);
+                parameters.ForEach(p => _cmd.Parameters.Add(p));
+            }
+
+            if (_groupBy.Count > 0)
+                sql.Append(" GROUP BY ").Append(string.Join(", ", _groupBy.Select(SQLWhere.Column)));
+            if (_having != null)
+                sql.Append(" HAVING ").Append(_having);
+            if (_orderBy.Count > 0)
+                sql.Append(" ORDER BY ").Append(string.Join(", ",
+                    _orderBy.Select(o => SQLWhere.Column(o.column) + (o.ascending ? " ASC" : " DESC"))));
+            if (TopSelect > 0)
+                sql.Append(" LIMIT ").Append(TopSelect);
+            return sql.ToString();
+        }
+
+        /// <summary>Runs the query; the reader finds each selected column enum at its position.</summary>
+        public SQLReader Do()
+        {
+            _cmd.CommandText = BuildSql();
+            var positions = new Dictionary<Enum, int>();
+            for (int i = 0; i < _columns.Count; i++)
+            {
+                if (!positions.ContainsKey(_columns[i]))
+                    positions[_columns[i]] = _countColumn != null ? 0 : i;
+            }
+
+            return new SQLReader(_cmd.ExecuteReader(), positions);
+        }
+
+        /// <summary>Number of rows the query returns.</summary>
+        public int ExecuteCount()
+        {
+            int count = 0;
+            using (var reader = Do())
+            {
+                while (reader.Read())
+                    count++;
+            }
+
+            return count;
+        }
+
+        public List<T> ExecuteQuery<T>() where T : ISqlFillable, new()
+        {
+            var result = new List<T>();
+            using (var reader = Do())
+            {
+                while (reader.Read())
+                {
+                    var item = new T();
+                    item.FillData(reader);
+                    result.Add(item);
+                }
+            }
+
+            return result;
+        }
+
+        public List<T> ExecuteQuerySingleColumn<T>()
+        {
+            var result = new List<T>();
+            using (var reader = Do())
+            {
+                while (reader.Read())
+                {
+                    var value = reader.GetValue(_columns[0]);
+                    if (value != null)
+                        result.Add((T)Convert.ChangeType(value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T)));
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>First column of the first row, or null when there is no row or it is NULL.</summary>
+        public T? ExecuteScalar<T>() where T : struct
+        {
+            using (var reader = Do())
+            {
+                if (reader.Read())
+                {
+                    var value = reader.GetValue(_columns[0]);
+                    if (value != null)
+                        return (T)Convert.ChangeType(value, typeof(T));
+                }
+            }
+
+            return null;
+        }
+
+        public void Dispose()
+        {
+            if (_disposeCommand)
+                _cmd?.Dispose();
+        }
+    }
+}

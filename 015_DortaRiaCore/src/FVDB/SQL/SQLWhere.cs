@@ -1,0 +1,133 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using DortaRia.Core.FVDB.DBStructure;
+
+namespace DortaRia.Core.FVDB.SQL
+{
+    /// <summary>
+    /// Condition of a WHERE or JOIN ... ON clause. Column enums on either side are written as
+    /// Table.column; every other value goes in as a parameter.
+    /// </summary>
+    public class SQLWhere
+    {
+        private static int _parameterCounter;
+        private readonly StringBuilder _sql;
+        private readonly List<DbParameter> _parameters = new List<DbParameter>();
+
+        public SQLWhere(string start)
+        {
+            _sql = new StringBuilder(start ?? "");
+        }
+
+        /// <summary>True for the enums naming table columns (DBStructure and alias enums of the tables).</summary>
+        internal static bool IsColumn(object value) =>
+            value is Enum e && (e.GetType().Namespace == typeof(DBTables).Namespace || e.GetType().IsNested) &&
+            e.GetType().Name.StartsWith("t") && !(e is DBTables);
+
+        internal static string Column(Enum column) => column.GetType().Name + "." + column;
+
+        private string Value(object value)
+        {
+            if (IsColumn(value))
+            {
+                return Column((Enum)value);
+            }
+
+            string name = "@w" + Interlocked.Increment(ref _parameterCounter);
+            _parameters.Add(DbParameterFactory.Create(name, DBConverter.ConvertValueForSqlParameter(value)));
+            return name;
+        }
+
+        private SQLWhere Compare(Enum column, string op, object value)
+        {
+            _sql.Append(Column(column)).Append(op).Append(Value(value));
+            return this;
+        }
+
+        public SQLWhere EQUAL(Enum column, object value) =>
+            value == null || value == DBNull.Value ? ISNULL(column, true) : Compare(column, " = ", value);
+
+        public SQLWhere NOTEQUAL(Enum column, object value) => Compare(column, " <> ", value);
+
+        public SQLWhere GREATER(Enum column, object value) => Compare(column, " > ", value);
+
+        public SQLWhere GREATEREQUAL(Enum column, object value) => Compare(column, " >= ", value);
+
+        public SQLWhere SMALLER(Enum column, object value) => Compare(column, " < ", value);
+
+        public SQLWhere SMALLEREQUAL(Enum column, object value) => Compare(column, " <= ", value);
+
+        public SQLWhere LIKE(Enum column, object value) => Compare(column, " LIKE ", value);
+
+        public SQLWhere COMPARE(Enum column, Op op, object value)
+        {
+            switch (op)
+            {
+                case Op.Smaller: return SMALLER(column, value);
+                case Op.Greater: return GREATER(column, value);
+                case Op.SmallerOrEqual: return SMALLEREQUAL(column, value);
+                case Op.GreaterOrEqual: return GREATEREQUAL(column, value);
+                case Op.Like: return LIKE(column, value);
+                case Op.NotEqual: return NOTEQUAL(column, value);
+                default: return EQUAL(column, value);
+            }
+        }
+
+        public SQLWhere ISNULL(Enum column, bool isNull = true)
+        {
+            _sql.Append(Column(column)).Append(isNull ? " IS NULL" : " IS NOT NULL");
+            return this;
+        }
+
+        public SQLWhere IN(Enum column, IEnumerable values) => InList(column, values, " IN ");
+
+        public SQLWhere NOTIN(Enum column, IEnumerable values) => InList(column, values, " NOT IN ");
+
+        /// <summary>An empty list matches no row for IN and every row for NOT IN.</summary>
+        private SQLWhere InList(Enum column, IEnumerable values, string op)
+        {
+            var names = (values ?? new object[0]).Cast<object>().Select(Value).ToList();
+            _sql.Append(Column(column)).Append(op).Append("(").Append(string.Join(",", names)).Append(")");
+            return this;
+        }
+
+        public SQLWhere AND()
+        {
+            _sql.Append(" AND ");
+            return this;
+        }
+
+        public SQLWhere OR()
+        {
+            _sql.Append(" OR ");
+            return this;
+        }
+
+        public SQLWhere NOT()
+        {
+            _sql.Append(" NOT ");
+            return this;
+        }
+
+        public SQLWhere BracketOpen()
+        {
+            _sql.Append("(");
+            return this;
+        }
+
+        public SQLWhere BracketClose()
+        {
+            _sql.Append(")");
+            return this;
+        }
+
+        public bool IsEmpty => _sql.Length == 0;
+
+        public (string whereSql, List<DbParameter> parameters) Compile() => (_sql.ToString(), _parameters);
+    }
+}
