@@ -101,6 +101,8 @@ namespace DortaRia.Common.StructuredLogging
             // The rule matches only the default logger name; other names need their own rule, as
             // ConfigurableStructuredLogger adds.
             _logFactory.Configuration.AddRule(NLog.LogLevel.Debug, NLog.LogLevel.Error, asyncWrapperTarget, DFLT_LOGGER_NAME);
+            // reassign the config so the factory initializes the targets added above.
+            _logFactory.Configuration = _logFactory.Configuration;
 
             // use a fast time source instead of NLog's default accurate one.
             TimeSource.Current = new FastUtcTimeSource();

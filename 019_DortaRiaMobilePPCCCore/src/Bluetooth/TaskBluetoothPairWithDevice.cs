@@ -103,7 +103,7 @@ namespace DortaRia.Mobile.Ppcc.Core.Bluetooth
                 if (setStatus)
                 {
                     Log.Trace($"{nameof(TaskBluetoothPairWithDevice)} Ended. Cancelled: {Cancel}, RemainingTime: {remainingTime}");
-                    SetStatusEnded(Cancel ? (uint)BluetoothStatus.Error_Canceled : (uint)BluetoothStatus.Error_Timeout);
+                    SetStatusEnded(Cancel ? (int)BluetoothStatus.Error_Canceled : (int)BluetoothStatus.Error_Timeout);
                 }
                 return true;
             }

@@ -22,6 +22,10 @@ namespace DortaRia.Mobile.Ppcc.Core.Configuration
         [MyObsolete("Use 'DirectConnectionFtp' instead.")]
         LAN = 5,
 
-        DirectConnectionFtp = 6
+        DirectConnectionFtp = 6,
+
+        Bluetooth = 7,
+        USBActiveSync = 8,
+        USBDirectConnectionFTP = 9
     };
 }

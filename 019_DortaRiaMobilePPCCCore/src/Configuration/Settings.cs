@@ -409,6 +409,10 @@ namespace DortaRia.Mobile.Ppcc.Core.Configuration
 			{
 				return List.GetEnumerator();
 			}
+			public bool AnyRegisterIsUsed()
+			{
+				return List.Exists(r => r.Device != MeasurementSystemDevice.None);
+			}
 			/// <summary>
 			/// Items serialize as repeated SetMeasurementSystem elements with no wrapper element.
 			/// </summary>

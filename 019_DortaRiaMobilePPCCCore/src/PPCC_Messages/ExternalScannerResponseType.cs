@@ -10,6 +10,10 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages
         /// </summary>
         Success,
         InvalidData,
-        CommunicationError
+        CommunicationError,
+
+        OK = Success,
+        BAD_DATA = InvalidData,
+        ERROR = CommunicationError
     }
 }

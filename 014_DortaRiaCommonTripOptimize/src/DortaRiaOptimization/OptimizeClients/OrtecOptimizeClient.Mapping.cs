@@ -15,8 +15,6 @@ namespace DortaRia.Common.TripOptimize.DortaRiaOptimization.OptimizeClients
     /// </summary>
     public partial class OrtecOptimizeClient
     {
-        private const string DateTimeFormat = "yyyy-MM-dd'T'HH:mm:ss";
-
         public async Task<ContractClasses.OptimizationResponse> OptimizeAsync(ContractClasses.OptimizationRequest request)
         {
             var ortecRequest = request.Trip.ToOrtecRequest();
@@ -27,6 +25,8 @@ namespace DortaRia.Common.TripOptimize.DortaRiaOptimization.OptimizeClients
 
     public static class OrtecOptimizeExtensions
     {
+        private const string DateTimeFormat = "yyyy-MM-dd'T'HH:mm:ss";
+
         internal static OrtecOptimizationRequest ToOrtecRequest(this ContractClasses.Trip trip)
         {
             // Stops without coordinates can't be placed, so they get neither address nor order.

@@ -210,13 +210,13 @@ namespace DortaRia.Core.FVDB.SQL
         public List<T> ExecuteQuerySingleColumn<T>()
         {
             var result = new List<T>();
-            using (var reader = Do())
+            _cmd.CommandText = BuildSql();
+            using (var reader = _cmd.ExecuteReader())
             {
                 while (reader.Read())
                 {
-                    var value = reader.GetValue(_columns[0]);
-                    if (value != null)
-                        result.Add((T)Convert.ChangeType(value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T)));
+                    if (!reader.IsDBNull(0))
+                        result.Add((T)Convert.ChangeType(reader.GetValue(0), Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T)));
                 }
             }
 
@@ -226,17 +226,9 @@ namespace DortaRia.Core.FVDB.SQL
         /// <summary>First column of the first row, or null when there is no row or it is NULL.</summary>
         public T? ExecuteScalar<T>() where T : struct
         {
-            using (var reader = Do())
-            {
-                if (reader.Read())
-                {
-                    var value = reader.GetValue(_columns[0]);
-                    if (value != null)
-                        return (T)Convert.ChangeType(value, typeof(T));
-                }
-            }
-
-            return null;
+            _cmd.CommandText = BuildSql();
+            var value = _cmd.ExecuteScalar();
+            return value == null || value == DBNull.Value ? (T?)null : (T)Convert.ChangeType(value, typeof(T));
         }
 
         public void Dispose()

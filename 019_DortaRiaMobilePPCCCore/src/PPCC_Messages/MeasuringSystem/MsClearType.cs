@@ -7,6 +7,7 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem
     {
         Undefined,
         DeleteLastOrder,
-        DeleteAllOrders
+        DeleteAllOrders,
+        AllDataContainers
     }
 }

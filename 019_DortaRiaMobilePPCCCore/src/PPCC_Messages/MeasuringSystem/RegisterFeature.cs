@@ -13,6 +13,7 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem
         SupportsSvzMatchAllLiquidProducts,
         SupportsRemoteStartDelivery,
         SupportsRemoteEndDelivery,
-        SupportsGetCompartmentDips
+        SupportsGetCompartmentDips,
+        HasArticleBasedPresetting
     }
 }

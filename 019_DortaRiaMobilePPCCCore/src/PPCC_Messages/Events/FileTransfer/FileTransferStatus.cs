@@ -41,6 +41,12 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer
         Error_StreamWrite = 27,
         Error_Canceled = 28,
         Error_Unknown = 29,
-        Error_CouldntOpenFile = 30
+        Error_CouldntOpenFile = 30,
+
+        /// <summary>
+        /// Not yet reported on by the PPCC.
+        /// </summary>
+        Running = 31,
+        Success = Finished
     }
 }

@@ -45,6 +45,37 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer
         /// <summary>
         /// Reported when an update is requested while another one is running.
         /// </summary>
-        Error_AlreadyRunningUpdate = 32
+        Error_AlreadyRunningUpdate = 32,
+
+        DeviceFound_Transfer_RegCSV = 33,
+        DeviceFound_Transfer_ActHos_Total = 34,
+        DeviceFound_Transfer_ActHos_Trailer = 35,
+        DeviceFound_Transfer_ActHos_Driver = 36,
+        DeviceFound_Transfer_EvtGpsFleet = 37,
+        DeviceFound_Transfer_AutoIDCards = 38,
+        Error_Queue_LastError_Transfer = 39,
+        Error_Queue_LastError_TimeoutNoWorkingConnection = 40,
+        Error_Queue_LastError_StreamRead = 41,
+        Error_Queue_LastError_StreamWrite = 42,
+        Error_Queue_LastError_Canceled = 43,
+        Error_Queue_LastError_Unknown = 44,
+        AutoCheck_NoUpdate = 45,
+        AutoCheck_DifferentVersionsFound = 46,
+        Specific_NoUpdate = 47,
+        Specific_SoftwareFound = 48,
+        Specific_Transfer_RegCSV = 49,
+        Specific_Transfer_Rep = 50,
+        Specific_Transfer_Org = 51,
+        Specific_Transfer_Login = 52,
+        Specific_Transfer_Mapping = 53,
+        Specific_Transfer_Printing = 54,
+        Specific_Transfer_TripOptimize = 55,
+        InitializeDataVersions_UpdateInitialized = 56,
+        InitializeDataVersions_RegistrationOutstanding = 57,
+        Error_Blocked_CommissionerBlocked = 58,
+        Error_Blocked_PpccBlocked = 59,
+        Error_PpccSoftwareVersionOutdated = 60,
+        Error_ManualIdRequired = 61,
+        Error_ServerUnavailable = 62
     }
 }

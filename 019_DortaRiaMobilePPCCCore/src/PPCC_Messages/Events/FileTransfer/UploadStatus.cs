@@ -41,6 +41,7 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer
         Queue_LastError_TimeoutNoWorkingConnection = 28,
         Queue_LastError_StreamRead = 29,
         Queue_LastError_StreamWrite = 30,
-        Queue_LastError_CouldntOpenFile = 31
+        Queue_LastError_CouldntOpenFile = 31,
+        Queue_LastError_StreamNotReadable = 32
     }
 }

@@ -16,6 +16,10 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.GPS
         Error_GpsModuleNotFound,
         Error_NotSupported,
         Error_NoConnection,
-        Error_ConnectionTimeout
+        Error_ConnectionTimeout,
+        Error_Transfer,
+
+        Transfer = AdjustingGpsModule,
+        Error_Timeout = Error_ConnectionTimeout
     }
 }

@@ -27,6 +27,8 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem
         /// <summary>
         /// Error in printer system, lid open.
         /// </summary>
-        PrinterError = 4
+        PrinterError = 4,
+
+        Paperout = PaperOut
     }
 }

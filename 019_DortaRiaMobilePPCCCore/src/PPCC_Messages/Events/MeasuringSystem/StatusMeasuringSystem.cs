@@ -10,6 +10,20 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem
         Connecting,
         Connected,
         ConnectedReceivingData,
-        ConnectedSendingData
+        ConnectedSendingData,
+        Stop,
+        Ready,
+        WaitingForOrders,
+        Measurement,
+        MeasurementPause,
+        ReceivePaused,
+        PpccServiceNotExecuted,
+        Kein,
+
+        NoConnect = Disconnected,
+        Nicht_angeschlosen = Disconnected,
+        Testing = TestingConnection,
+        ConnectedAndReceive = ConnectedReceivingData,
+        ConnectedAndSend = ConnectedSendingData
     }
 }

@@ -66,6 +66,24 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem
         /// Added at the end so the values of earlier members stay the same.
         /// </summary>
         Error_Timeout,
-        Error_InvalidOperation
+        Error_InvalidOperation,
+        ArtikelCheck,
+        DataAvailable,
+        Waiting_Disconnected_LogonFailed,
+        Waiting_Disconnected_LineClear,
+        Waiting_Disconnected_Init,
+        Waiting_Disconnected_GprsActivate,
+        Waiting_Disconnected_TcpIpConnect,
+        Waiting_Disconnected_PassthroughModeActivate,
+
+        InQueue = Queue,
+        Connecting = WaitingForConnection,
+        AbortedByUser = Error_Canceled,
+        ArticleDoesntExist = Error_ArticleDoesntExist,
+        FinishedWithError = Error_Transfer,
+        FinishedWithError1 = Error_TimeoutNoConnection,
+        FinishedWithError2 = Error_Nak,
+        FinishedWithError3 = Error_InvalidOperation,
+        WaitingForMsPrinter_FalseStatus = WaitingForMsPrinter_FalseStatus_UnknownStatus
     }
 }

@@ -44,6 +44,14 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem
 				// Error_ counterparts close the task.
 				case TaskMeasuringSystemStatus.Waiting_TransferError:
 				case TaskMeasuringSystemStatus.Waiting_Connection_Timeout:
+				case TaskMeasuringSystemStatus.ArtikelCheck:
+				case TaskMeasuringSystemStatus.DataAvailable:
+				case TaskMeasuringSystemStatus.Waiting_Disconnected_LogonFailed:
+				case TaskMeasuringSystemStatus.Waiting_Disconnected_LineClear:
+				case TaskMeasuringSystemStatus.Waiting_Disconnected_Init:
+				case TaskMeasuringSystemStatus.Waiting_Disconnected_GprsActivate:
+				case TaskMeasuringSystemStatus.Waiting_Disconnected_TcpIpConnect:
+				case TaskMeasuringSystemStatus.Waiting_Disconnected_PassthroughModeActivate:
 					return false;
 
 				case TaskMeasuringSystemStatus.Finished:
@@ -97,6 +105,14 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem
 				case TaskMeasuringSystemStatus.Waiting_Disconnected_NoUsbConnection:
 				case TaskMeasuringSystemStatus.Waiting_TransferError:
 				case TaskMeasuringSystemStatus.Waiting_Connection_Timeout:
+				case TaskMeasuringSystemStatus.ArtikelCheck:
+				case TaskMeasuringSystemStatus.DataAvailable:
+				case TaskMeasuringSystemStatus.Waiting_Disconnected_LogonFailed:
+				case TaskMeasuringSystemStatus.Waiting_Disconnected_LineClear:
+				case TaskMeasuringSystemStatus.Waiting_Disconnected_Init:
+				case TaskMeasuringSystemStatus.Waiting_Disconnected_GprsActivate:
+				case TaskMeasuringSystemStatus.Waiting_Disconnected_TcpIpConnect:
+				case TaskMeasuringSystemStatus.Waiting_Disconnected_PassthroughModeActivate:
 					return false;
 
 				case TaskMeasuringSystemStatus.Error_Transfer:

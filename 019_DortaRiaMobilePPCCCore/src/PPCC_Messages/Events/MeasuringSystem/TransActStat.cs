@@ -14,6 +14,13 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem
     MeasurementFinishedWaitingForPrinter,
     OrderPrintedWaitingForNextOrder,
     OutOfTour = 6,
-    ShowingMessage = 9
+    ShowingMessage = 9,
+    StandBy = 10,
+
+    OrderReceived_WaitingForDriverAct = OrderReceivedWaitingForDriverAct,
+    OrderPending_MeasurementUnderway = OrderPendingMeasurementUnderWay,
+    MeasurementFinished_WaitingForPrinter = MeasurementFinishedWaitingForPrinter,
+    OrderPrinted_WaitingForNextOrder = OrderPrintedWaitingForNextOrder,
+    MessageBox2 = ShowingMessage
   }
 }

@@ -13,6 +13,15 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Print
         Error_Transfer,
         Error_TimeoutNoPrinterConnection,
         Error_Canceled,
-        Error_NotSupported
+        Error_NotSupported,
+        CheckKlConnection,
+        CheckZebraConnection,
+        CheckAreaConnection,
+        Error_NoPrinterAvailable,
+        Error_NoPapel,
+
+        Printed = Finished,
+        Error_Timeout = Error_TimeoutNoPrinterConnection,
+        Error_Communication = Error_Transfer
     }
 }

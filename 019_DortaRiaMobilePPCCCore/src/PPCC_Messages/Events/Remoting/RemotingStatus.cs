@@ -11,6 +11,13 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Remoting
         Finished,
         Error_Canceled,
         Error_NotSupported,
-        Error_Unknown
+        Error_Unknown,
+        Constructed,
+        Configured,
+        Error_Configuration,
+        Error_ConnectionCouldNotBeEstablished,
+
+        CheckingConnection = Connecting,
+        ConnectionGood = Finished
     }
 }

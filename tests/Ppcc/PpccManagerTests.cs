@@ -1,0 +1,214 @@
+using DortaRia.Mobile.Ppcc.Core.Configuration;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Manage;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem;
+using DortaRia.Mobile.Ppcc.Shared;
+using Xunit;
+
+namespace DortaRia.Tests.Ppcc;
+
+/// <summary>
+/// The app's PPCCManager (019) against the PPCC service stand-in (stubs/PpccService), in process.
+/// The port between them is static, so these tests share one collection.
+/// </summary>
+[Collection("PPCC")]
+public sealed class PpccManagerTests : IDisposable
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private readonly string mFolder = Directory.CreateTempSubdirectory("ppcc").FullName;
+    private readonly PpccServiceCore mService;
+    private PPCCManager mManager;
+
+    public PpccManagerTests()
+    {
+        mService = new PpccServiceCore(Path.Combine(mFolder, "data"), Path.Combine(mFolder, "server"), Path.Combine(mFolder, "printer"))
+        {
+            StepTime = TimeSpan.FromMilliseconds(20)
+        };
+        Directory.CreateDirectory(Config.SettingsPathDefault);
+        Config.Settings.MeasurementSystemList.List.Add(new Settings.SetMeasurementSystem { Id = 1, Device = MeasurementSystemDevice.LiquidControlsLcr2 });
+        mService.Start();
+    }
+
+    public void Dispose()
+    {
+        mManager?.Stop();
+        mService.Stop();
+        Directory.Delete(mFolder, true);
+    }
+
+    private PPCCManager Connect()
+    {
+        mManager = new PPCCManager();
+        Assert.True(mManager.Start());
+        return mManager;
+    }
+
+    /// <summary>
+    /// Subscribes to events of T and returns the first one that matches.
+    /// </summary>
+    private static Task<T> Next<T>(PPCCManager manager, Func<T, bool> match) where T : PPCCEvent
+    {
+        var received = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+        manager.GetEventHandle<T>().Received += (_, e) =>
+        {
+            if (match(e.PpccEvent)) received.TrySetResult(e.PpccEvent);
+        };
+        return received.Task.WaitAsync(Wait);
+    }
+
+    // --- jobs ---
+
+    [Fact]
+    public async Task Connects_and_reports_the_services_version()
+    {
+        mManager = new PPCCManager();
+        var connected = Next<EventPpccConnected>(mManager, _ => true);
+
+        Assert.True(mManager.Start());
+
+        Assert.True(mManager.Connected);
+        Assert.Equal("V3.0.0.0", (await connected).Version.ToString());
+    }
+
+    [Fact]
+    public void Reads_the_settings_the_service_holds()
+    {
+        mService.Settings.DBPassword = "db-secret";
+
+        var settings = Connect().Settings;
+
+        Assert.Equal(Path.Combine(mFolder, "data", "lagerverk.dll"), settings.DBPath);
+        Assert.Equal("db-secret", settings.DBPassword);
+    }
+
+    [Fact]
+    public async Task A_meter_order_is_transferred_then_delivers_its_preset_quantity()
+    {
+        var manager = Connect();
+        var order = new Order { MSysId = 1, Name1 = "Farm Huber", Products = new[] { new Product { MSysArticleId = "HEL", Quantity = 1250.5m } } };
+        var finished = Next<EventMeasuringSystemOrderFinished>(manager, e => e.Order == order);
+        var transferred = new TaskCompletionSource<EventMeasuringSystemAddOrders>();
+        manager.GetEventHandle<EventMeasuringSystemAddOrders>().Received += (_, e) =>
+        {
+            if (e.PpccEvent.Ended) transferred.TrySetResult(e.PpccEvent);
+        };
+
+        var taskId = manager.AddOrder(order);
+
+        var transfer = await transferred.Task.WaitAsync(Wait);
+        Assert.Equal((taskId, TaskMeasuringSystemStatus.Finished, 1), (transfer.TaskId, transfer.Status, transfer.WorkingOnOrderIndex));
+        var delivered = (await finished).Order;
+        Assert.Equal(1250.5m, delivered.Products[0].GrossQuantity);
+        Assert.Equal(1250.5m, delivered.EndTotalizers[0].Quantity - delivered.StartTotalizers[0].Quantity);
+    }
+
+    [Fact]
+    public async Task A_file_upload_lands_in_the_servers_folder()
+    {
+        var manager = Connect();
+        var file = Path.Combine(mFolder, "receipt.xml");
+        File.WriteAllText(file, "<receipt nr=\"17\"/>");
+        var uploaded = Next<EventUpload>(manager, e => e.Ended);
+
+        var taskId = ((IFileUploader)manager).UploadFile(file, "receipts/17.xml");
+
+        var result = await uploaded;
+        Assert.Equal((taskId, UploadStatus.Finished), (result.TaskId, result.Status));
+        Assert.Equal("<receipt nr=\"17\"/>", File.ReadAllText(Path.Combine(mService.UploadFolder, "receipts", "17.xml")));
+    }
+
+    [Fact]
+    public async Task Register_events_reach_the_apps_handler_and_are_replayed_to_a_later_connection()
+    {
+        var manager = Connect();
+        var ready = Next<EventMeasuringSystemStatus>(manager, e => e.Status == StatusMeasuringSystem.Ready);
+
+        manager.MSysConnectNow();
+
+        Assert.Equal((1, TypMeasuringSystem.LiquidControlsLcr2), ((await ready).MSysId, (await ready).Device));
+
+        // A manager connecting afterwards gets the register's last status from the service.
+        manager.Stop();
+        mManager = new PPCCManager();
+        var replayed = Next<EventMeasuringSystemStatus>(mManager, e => e.MSysId == 1);
+        Assert.True(mManager.Start());
+        Assert.Equal(StatusMeasuringSystem.Ready, (await replayed).Status);
+    }
+
+    [Fact]
+    public async Task A_printed_document_is_written_by_the_printer()
+    {
+        var manager = Connect();
+        var printed = Next<DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Print.EventPrint>(manager, e => e.Ended);
+
+        var taskId = manager.Print(new byte[] { 0x1B, 0x40, 0x41 });
+
+        Assert.False((await printed).Error);
+        Assert.Equal(new byte[] { 0x1B, 0x40, 0x41 }, File.ReadAllBytes(Path.Combine(mService.PrintFolder, $"print_{taskId}.prn")));
+    }
+
+    // --- rules and error paths ---
+
+    [Fact]
+    public void Gps_is_the_position_given_to_the_service_and_null_before_there_is_one()
+    {
+        var manager = Connect();
+        Assert.Null(manager.GetNewGPS());
+
+        mService.SetPosition(47.8095, 13.0550);
+
+        var gps = manager.GetNewGPS();
+        Assert.Equal((47.8095m, 13.0550m), (gps.Latitude, gps.Longitude));
+    }
+
+    [Fact]
+    public async Task Upload_of_a_missing_file_ends_with_an_error()
+    {
+        var manager = Connect();
+        var uploaded = Next<EventUpload>(manager, e => e.Ended);
+
+        ((IFileUploader)manager).UploadFile(Path.Combine(mFolder, "gone.xml"), "gone.xml");
+
+        var result = await uploaded;
+        Assert.True(result.Error);
+        Assert.Equal(UploadStatus.Error_FileNotFound, result.Status);
+    }
+
+    [Fact]
+    public async Task An_order_for_a_register_that_is_not_configured_is_not_supported()
+    {
+        var manager = Connect();
+        var ended = Next<EventMeasuringSystemAddOrders>(manager, e => e.Ended);
+
+        manager.AddOrder(new Order { MSysId = 7, Products = Array.Empty<Product>() });
+
+        Assert.Equal(TaskMeasuringSystemStatus.Error_NotSupported, (await ended).Status);
+    }
+
+    [Fact]
+    public void Login_state_is_only_sent_to_a_service_of_version_2_6_or_newer()
+    {
+        mService.Version = new(new Version(2, 5));
+        Connect().SetUserLoggedIn(true);
+        Assert.False(mService.UserLoggedIn);
+
+        mManager.Stop();
+        mService.Version = new(new Version(2, 6));
+        Connect().SetUserLoggedIn(true);
+        Assert.True(mService.UserLoggedIn);
+    }
+
+    [Fact]
+    public void A_request_nobody_answers_returns_the_fallback_after_waiting_for_a_handler()
+    {
+        var manager = Connect();
+        mService.Stop();
+
+        var started = DateTime.Now;
+        Assert.Equal(0, manager.GetDeviceId());
+        Assert.True(DateTime.Now - started >= TimeSpan.FromSeconds(4));
+    }
+}
