@@ -25,6 +25,8 @@ namespace DortaRia.Common.DB.Enums
 
         Spuelung_D = 6,
 
-        InventoryToDeliveryProduct = 7
+        InventoryToDeliveryProduct = 7,
+        // Names the code also uses for these values.
+        BeiBeladungAbAufbau = 8,
     }
 }

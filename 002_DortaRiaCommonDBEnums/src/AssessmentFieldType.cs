@@ -11,4 +11,12 @@ public enum AssessmentFieldType
     Option = 6,
     TextOnly = 7,
     Signature = 8,
-}
+        // Names the code also uses for these values.
+        TextOneLine = SmallText,
+        TextLarge = LargeText,
+        Checkbox = BoolFlag,
+        YesNo = BoolYesNo,
+        RadioButton = Option,
+        Description = TextOnly,
+        MultipleChoice = 9,
+    }

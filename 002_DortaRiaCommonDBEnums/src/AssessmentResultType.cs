@@ -5,4 +5,8 @@ public enum AssessmentResultType
     DeliveryPointAssessment = 1,
     General = 2,
     LoadingPointAssessment = 3,
-}
+        // Names the code also uses for these values.
+        VIEW = DeliveryPointAssessment,
+        ACCEPPTANCE = General,
+        LOADING = LoadingPointAssessment,
+    }

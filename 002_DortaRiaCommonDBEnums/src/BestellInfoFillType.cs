@@ -8,5 +8,9 @@ namespace DortaRia.Common.DB.Enums
         Unknown = 0,
         Full = 1,
         OrderedQuantity = 2,
+        // Names the code also uses for these values.
+        OrderedQuantityOnly = OrderedQuantity,
+        NoMeasuringSystemOrder = 3,
+        QuantityAndPresetFromRegisteredQuantity = 4,
     }
 }

@@ -6,6 +6,10 @@ namespace DortaRia.Common.DB.Enums
 
         Start = 1,
 
-        Cancel = 2
+        Cancel = 2,
+        // Names the code also uses for these values.
+        Started = Start,
+        Ended = End,
+        Canceled = Cancel,
     }
 }

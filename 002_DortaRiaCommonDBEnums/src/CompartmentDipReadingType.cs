@@ -6,6 +6,8 @@ namespace DortaRia.Common.DB.Enums
         TripEnd = 2,
         LoadingEnd = 3,
         SaleEnd = 4,
-        Inventory = 5
+        Inventory = 5,
+        // Names the code also uses for these values.
+        BeforeUnloading = 6,
     }
 }

@@ -16,5 +16,7 @@ public enum CustomerProductOptions
     /// <summary>
     /// Only has an effect on OSR orders.
     /// </summary>
-    HideAllocatedStock = 16 // not displayed on normal order but on OSR
-}
+    HideAllocatedStock = 16, // not displayed on normal order but on OSR
+        // Names the code also uses for these values.
+        NoQuantityExchange = 32,
+    }

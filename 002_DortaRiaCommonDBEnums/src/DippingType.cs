@@ -17,6 +17,9 @@ namespace DortaRia.Common.DB.Enums
 
         Litres = 5,
 
-        Gallons = 6
+        Gallons = 6,
+        // Names the code also uses for these values.
+        none = None,
+        Integration = 7,
     }
 }

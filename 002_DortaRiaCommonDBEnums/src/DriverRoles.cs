@@ -6,6 +6,8 @@ namespace DortaRia.Common.DB.Enums
     public enum DriverRoles
     {
         None = 0,
-        Supervisor = 1
+        Supervisor = 1,
+        // Names the code also uses for these values.
+        Fahrer = None,
     }
 }

@@ -27,6 +27,13 @@ namespace DortaRia.Common.DB.Enums
 
         DeleteErrorFile = 8,
 
-        FileLost = 9
+        FileLost = 9,
+        // Names the code also uses for these values.
+        Gesendet = Sent,
+        NichtGesendet = NotSent,
+        nichtGesendetDatenGeloescht = FileDeleted,
+        FehlerBeimSenden = 10,
+        gesendetOhneNachsenden = 11,
+        nichtGesendetOhneNachsenden = 12,
     }
 }

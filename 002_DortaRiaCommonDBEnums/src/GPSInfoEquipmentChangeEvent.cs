@@ -5,6 +5,8 @@ namespace DortaRia.Common.DB.Enums
         New = 0,
         MoveFrom = 1,
         MoveTo = 2,
-        BarcodeChange = 3
+        BarcodeChange = 3,
+        // Names the code also uses for these values.
+        ClosedValve_AddNewTankAfterFueling = 4,
     }
 }

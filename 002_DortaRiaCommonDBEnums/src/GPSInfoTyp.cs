@@ -46,6 +46,8 @@ namespace DortaRia.Common.DB.Enums
         /// <summary>
         /// 1001 is kept apart from the sequential event codes.
         /// </summary>
-        FreightDataReset = 1001
+        FreightDataReset = 1001,
+        // Names the code also uses for these values.
+        Kilometerstand = TrailerHubo,
     }
 }

@@ -7,5 +7,8 @@ public enum ImageType
     /// <summary>
     /// Android images are 54 by 54 pixels.
     /// </summary>
-    AndroidMdpi = 2, // 54 x 54
-}
+    AndroidMdpi = 2, // 54 x 54,
+        // Names the code also uses for these values.
+        ImageGrayScale = PocketPcBlackWhite,
+        CameraFormat = 3,
+    }

@@ -23,6 +23,9 @@ namespace DortaRia.Common.DB.Enums
         /// <summary>
         /// Wird beim FV gesetzt wenn einem Kunde die Disposition den Defaultkunden 01 zugeordnet hat. Ist auch die API die Zentrale gesetzt.
         /// </summary>
-        DefaultKunde = 3
+        DefaultKunde = 3,
+        // Names the code also uses for these values.
+        Area = GebietsKunde,
+        AreaAndTour = 4,
     }
 }

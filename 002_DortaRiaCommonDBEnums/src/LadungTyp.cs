@@ -81,6 +81,10 @@ namespace DortaRia.Common.DB.Enums
         /// <summary>
         /// Highest value; new movement types continue from 35.
         /// </summary>
-        Reallocation = 34
+        Reallocation = 34,
+        // Names the code also uses for these values.
+        TOUR = Loading,
+        Depot = 35,
+        Inventurübernahme = 36,
     }
 }

@@ -18,6 +18,9 @@ namespace DortaRia.Common.DB.Enums
         TotalizerDifference = 10,
         UnaccountedDeliveryData = 11,
         OsrEndDeliveryData = 12,
-        CorrectionBasedOnOsrEndDeliveryData = 13
+        CorrectionBasedOnOsrEndDeliveryData = 13,
+        // Names the code also uses for these values.
+        Post = 14,
+        UngebuchteZaehlerEntnahme = UnaccountedDeliveryData,
     }
 }

@@ -17,6 +17,19 @@ namespace DortaRia.Common.DB.Enums
         StockReconciliation = 10,
         Logout = 11,
         VehicleInspection = 12,
-        LoadingProduct = 13
+        LoadingProduct = 13,
+        // Names the code also uses for these values.
+        NotSet = 0,
+        Abmeldung = Logout,
+        TourClose = TripClose,
+        CustomerSafety = Customer,
+        TourStart = Route,
+        LoadedArticle = LoadingProduct,
+        OsrStart = 14,
+        EmptyArticle = 15,
+        ReturnArticle = 16,
+        ReplacementVehicle = 17,
+        LoginReplacementVehicle = 18,
+        Customer2 = 19,
     }
 }

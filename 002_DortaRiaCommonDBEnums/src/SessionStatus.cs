@@ -11,6 +11,13 @@ namespace DortaRia.Common.DB.Enums
         StandardFileTransfer        = 2,
         AutomFileTransfer           = 3,
         StandardClosed              = 4,
-        AutomClosed                 = 5
-	}
+        AutomClosed                 = 5,
+        // Names the code also uses for these values.
+        SessIsStarted = 10,
+        SessIsBeginFound = 11,
+        SessIsEnded = 12,
+        SessOnceStarted = 13,
+        SessOnceBeginFound = 14,
+        endSession = 15,
+    }
 }

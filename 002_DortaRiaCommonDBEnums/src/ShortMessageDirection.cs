@@ -6,6 +6,9 @@ namespace DortaRia.Common.DB.Enums
     public enum ShortMessageDirection
     {
         ServerToClient = 1,
-        ClientToServer = 2
+        ClientToServer = 2,
+        // Names the code also uses for these values.
+        Incoming = ServerToClient,
+        Outgoing = ClientToServer,
     };
 }

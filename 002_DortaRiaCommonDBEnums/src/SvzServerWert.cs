@@ -33,7 +33,7 @@ namespace DortaRia.Common.DB.Enums
         /// <summary>
         /// Kept so stored key twenty-five still has a name; the compiler warns on any use.
         /// </summary>
-        [System.Obsolete("Use optimizationServiceType instead!")]
+        [global::System.Obsolete("Use optimizationServiceType instead!")]
         useOptitoolOptimization = 25,
         optimizationServiceType = 26,
         DataAreaFilterUsesCustomerExtNr1 = 27,

@@ -6,6 +6,9 @@ namespace DortaRia.Common.DB.Enums
     public enum TaxRateType : byte
     {
         Percent = 0,
-        PerQuantity = 1
+        PerQuantity = 1,
+        // Names the code also uses for these values.
+        PROZENT = Percent,
+        EURO_KGL = PerQuantity,
     }
 }

@@ -15,6 +15,8 @@ namespace DortaRia.Common.DB.Enums
         CompartmentTransferEnd = 7,
         RegisterDeliveryData = 8,
         SaleItemStart = 9,
-        SaleItemEnd = 10
+        SaleItemEnd = 10,
+        // Names the code also uses for these values.
+        RegistrationData = RegisterDeliveryData,
     }
 }

@@ -8,6 +8,8 @@ namespace DortaRia.Common.DB.Enums
         Unknown = 0,
         Beladung = 1,
         Bestellung = 2,
-        Inventur = 3
+        Inventur = 3,
+        // Names the code also uses for these values.
+        Loading = Beladung,
     }
 }

@@ -11,6 +11,10 @@ namespace DortaRia.Common.DB.Enums
         Locked = 3,
         ClosedByServer = 4,
         Skipped = 5,
-        Unknown = 255
+        Unknown = 255,
+        // Names the code also uses for these values.
+        ReadyToExecute = NotLoaded,
+        Executing = Active,
+        Closed = Finished,
     }
 }

@@ -11,6 +11,16 @@ namespace DortaRia.Common.DB.Enums
         Sent = 3,
         ClosedByServer = 4,
         Hold = 5,
-        Delete = 99
+        Delete = 99,
+        // Names the code also uses for these values.
+        Jumpover = JumpOver,
+        Unloaded = Open,
+        Done = Closed,
+        ENDE = Closed,
+        Executing = 6,
+        Ready = 7,
+        EndGoodsdeList = 10,
+        BeginStation = 11,
+        EndStation = 12,
     }
 }

@@ -7,6 +7,8 @@ namespace DortaRia.Common.DB.Enums
     {
         Available,
         InUse,
-        Inactive
+        Inactive,
+        // Names the code also uses for these values.
+        None = -1,
     }
 }

@@ -15,5 +15,10 @@ namespace DortaRia.Common.DB.Enums
         OhneLiefAdr=7,
         Cheque=8,
         Prepayment=9,
+        // Names the code also uses for these values.
+        cash = Barverkauf,
+        EcKarte = Bankomat,
+        BargeldLosEcKarten = 10,
+        temporaryCash = 11,
     }
 }

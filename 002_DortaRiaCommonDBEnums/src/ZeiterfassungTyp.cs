@@ -14,6 +14,13 @@ namespace DortaRia.Common.DB.Enums
         Fahrzeit = 6,
         Sonstiges = 7,
         Arbeitsende = 8,
-        Inventur = 9
+        Inventur = 9,
+        // Names the code also uses for these values.
+        beladen = Beladung,
+        Refuel = Tanken,
+        BeiKunde = Verkauf,
+        KundenZeit = 10,
+        Suspend = 11,
+        StgSuspend = 12,
     }
 }

@@ -9,6 +9,8 @@ namespace DortaRia.Common.DB.Enums
         nichterfasst = 1,
         automatisch = 2,
         manuell = 3,
-        geloescht = 4
+        geloescht = 4,
+        // Names the code also uses for these values.
+        Manuell = manuell,
     }
 }

@@ -25,6 +25,7 @@ using MvvmCross.Exceptions;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.Utils;
 using System.Timers;
+using Timer = System.Timers.Timer;
 using DortaRia.Core.PlatformSpecific;
 using DortaRia.Core.Work;
 using DortaRia.Core.Forms;

@@ -85,7 +85,8 @@ namespace GeoServices
                         time = time.AddSeconds(Math.Round(DistanceMetres(points[order[i - 1]], points[order[i]]) / MetresPerSecond));
                     var feature = features[order[i]].DeepClone();
                     var properties = feature["properties"] as JsonObject ?? new JsonObject();
-                    properties["arrival"] = properties["departure"] = time.ToString("yyyy-MM-dd'T'HH:mm:ss.fff'Z'", Inv);
+                    properties["arrival"] = time.ToString("yyyy-MM-dd'T'HH:mm:ss.fff'Z'", Inv);
+                    properties["departure"] = properties["arrival"].ToString();
                     properties["seqNo"] = (i + 1).ToString(Inv);
                     feature["properties"] = properties;
                     ordered.Add(feature);

@@ -1,6 +1,7 @@
 // Stands in for the geo, routing and optimisation web services (see GeoServiceStandIn.cs): runs the
-// stand-in as a program on 127.0.0.1 until Ctrl+C. Usage: GeoServices [port]
+// stand-in as a program on 127.0.0.1 until Ctrl+C or SIGTERM. Usage: GeoServices [port]
 using System;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace GeoServices
@@ -19,7 +20,8 @@ namespace GeoServices
             Console.WriteLine($"  optitool   {host.OptitoolUrl}");
             Console.WriteLine($"  ortec host {host.OrtecHost}");
             var stop = new ManualResetEventSlim();
-            Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
+            using var onInterrupt = PosixSignalRegistration.Create(PosixSignal.SIGINT, c => { c.Cancel = true; stop.Set(); });
+            using var onTerminate = PosixSignalRegistration.Create(PosixSignal.SIGTERM, c => { c.Cancel = true; stop.Set(); });
             stop.Wait();
         }
     }

@@ -59,7 +59,8 @@ namespace DortaRia.Mobile.Ppcc.Shared
             _registerQueue = new WorkQueue("PPCC register", (int)TaskMeasuringSystemStatus.Queue,
                 (int)TaskMeasuringSystemStatus.Error_Canceled, WorkRegisterTask);
             _transferQueue = new WorkQueue("PPCC transfer", (int)UploadStatus.Queue, (int)UploadStatus.Error_Canceled, WorkTransferTask);
-            _printerQueue = new WorkQueue("PPCC printer", (int)TaskPrinterStatus.Queue, (int)TaskPrinterStatus.Error_Canceled, WorkPrintTask);
+            // The printer reports in the words EventPrint knows: it checks its connection until printed.
+            _printerQueue = new WorkQueue("PPCC printer", (int)TaskPrinterStatus.CheckZebraConnection, (int)TaskPrinterStatus.Error_Canceled, WorkPrintTask);
         }
 
         public PPCCVersion Version { get; set; } = new PPCCVersion(new Version(3, 0, 0, 0));
@@ -123,7 +124,7 @@ namespace DortaRia.Mobile.Ppcc.Shared
         /// Keeps a copy of the configuration file beside it; returns the copy's path, or null
         /// when there is no configuration yet.
         /// </summary>
-        public string BackupConfiguration()
+        public static string BackupConfiguration()
         {
             if (!Config.Exists) return null;
             var backup = Config.SettingsFilePath + ".backup";
@@ -134,7 +135,7 @@ namespace DortaRia.Mobile.Ppcc.Shared
         /// <summary>
         /// Puts the last backup back in place; false when there is none.
         /// </summary>
-        public bool RestoreConfiguration()
+        public static bool RestoreConfiguration()
         {
             var backup = Config.SettingsFilePath + ".backup";
             if (!File.Exists(backup)) return false;
@@ -192,7 +193,7 @@ namespace DortaRia.Mobile.Ppcc.Shared
                     return Upload(upload.FilePath, upload.FileNameOnServer);
                 case PrintData print:
                     return Queue(_printerQueue, new ServiceTask(print,
-                        s => s >= (int)TaskPrinterStatus.Finished, s => s > (int)TaskPrinterStatus.Finished,
+                        s => EventPrint.TaskEnded((TaskPrinterStatus)s), s => EventPrint.TaskError((TaskPrinterStatus)s),
                         (t, s) => EventManager.SendEvent(new EventPrint(t.TaskID, (TaskPrinterStatus)s))));
                 case PrinterConnectRequest _:
                     var connected = Directory.Exists(PrintFolder) || Directory.CreateDirectory(PrintFolder).Exists;
@@ -408,7 +409,6 @@ namespace DortaRia.Mobile.Ppcc.Shared
             var print = (PrintData)printTask.Request;
             if (printTask.Cancel) return ((int)TaskPrinterStatus.Error_Canceled, null);
 
-            printTask.Status = (int)TaskPrinterStatus.Transfer;
             var data = print.Data ?? (print.PrintFile != null && File.Exists(print.PrintFile) ? File.ReadAllBytes(print.PrintFile) : null);
             if (data == null) return ((int)TaskPrinterStatus.Error_Transfer, null);
 

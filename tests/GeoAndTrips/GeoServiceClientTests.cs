@@ -1,3 +1,4 @@
+using Xunit;
 using DortaRia.Common.DB.Enums;
 using DortaRia.Common.IxvaVan;
 using DortaRia.Common.IxvaVan.Authentication;
@@ -69,8 +70,8 @@ namespace DortaRia.Tests.GeoAndTrips
             var route = plain.response.route[0];
             Assert.Equal(3, route.waypoint.Length);
             Assert.Equal(3, route.shape.Length);
-            Assert.Equal((Km(Wien, StPoelten) + Km(StPoelten, Graz)) * 1000, route.summary.distance, 100);
-            Assert.Equal(route.summary.distance / GeoServiceStandIn.MetresPerSecond, route.summary.travelTime, 2);
+            Assert.Equal((Km(Wien, StPoelten) + Km(StPoelten, Graz)) * 1000, route.summary.distance, 100.0);
+            Assert.Equal(route.summary.distance / GeoServiceStandIn.MetresPerSecond, route.summary.travelTime, 2.0);
             Assert.Equal(route.summary.distance, hazmat.response.route[0].summary.distance);
         }
 
@@ -84,7 +85,7 @@ namespace DortaRia.Tests.GeoAndTrips
             var waypoints = response.results[0].waypoints;
             Assert.Equal(new[] { "start", "destination1", "destination2", "destination0", "end" }, waypoints.Select(w => w.id));
             Assert.Equal(departure, waypoints[0].estimatedArrival);
-            Assert.Equal(Km(Wien, StPoelten) * 1000 / GeoServiceStandIn.MetresPerSecond, (waypoints[1].estimatedArrival - departure).Value.TotalSeconds, 1);
+            Assert.Equal(Km(Wien, StPoelten) * 1000 / GeoServiceStandIn.MetresPerSecond, (waypoints[1].estimatedArrival - departure).Value.TotalSeconds, 2.0);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using Xunit;
 using DortaRia.Common.IxvaVan.Geocoding;
 using DortaRia.Common.IxvaVan.Optimize;
 using DortaRia.Common.IxvaVan.Routing;

@@ -3,6 +3,7 @@ using DortaRia.Mobile.Ppcc.Core.PPCC_Manage;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Print;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem;
 using DortaRia.Mobile.Ppcc.Shared;
 using Xunit;
@@ -47,30 +48,35 @@ public sealed class PpccManagerTests : IDisposable
     }
 
     /// <summary>
-    /// Subscribes to events of T and returns the first one that matches.
+    /// Events of T the manager hands to the app; cached ones from earlier are replayed too.
     /// </summary>
-    private static Task<T> Next<T>(PPCCManager manager, Func<T, bool> match) where T : PPCCEvent
+    private sealed class Received<T> where T : PPCCEvent
     {
-        var received = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-        manager.GetEventHandle<T>().Received += (_, e) =>
+        private readonly List<T> mEvents = new();
+
+        public Received(PPCCManager manager) =>
+            manager.GetEventHandle<T>().Received += (_, e) => { lock (mEvents) mEvents.Add(e.PpccEvent); };
+
+        public T First(Func<T, bool> match)
         {
-            if (match(e.PpccEvent)) received.TrySetResult(e.PpccEvent);
-        };
-        return received.Task.WaitAsync(Wait);
+            T found = null;
+            Assert.True(SpinWait.SpinUntil(() => { lock (mEvents) return (found = mEvents.FirstOrDefault(match)) != null; }, Wait));
+            return found;
+        }
     }
 
     // --- jobs ---
 
     [Fact]
-    public async Task Connects_and_reports_the_services_version()
+    public void Connects_and_reports_the_services_version()
     {
         mManager = new PPCCManager();
-        var connected = Next<EventPpccConnected>(mManager, _ => true);
+        var connected = new Received<EventPpccConnected>(mManager);
 
         Assert.True(mManager.Start());
 
         Assert.True(mManager.Connected);
-        Assert.Equal("V3.0.0.0", (await connected).Version.ToString());
+        Assert.Equal("V3.0.0.0", connected.First(_ => true).Version.ToString());
     }
 
     [Fact]
@@ -85,68 +91,66 @@ public sealed class PpccManagerTests : IDisposable
     }
 
     [Fact]
-    public async Task A_meter_order_is_transferred_then_delivers_its_preset_quantity()
+    public void A_meter_order_is_transferred_then_delivers_its_preset_quantity()
     {
         var manager = Connect();
         var order = new Order { MSysId = 1, Name1 = "Farm Huber", Products = new[] { new Product { MSysArticleId = "HEL", Quantity = 1250.5m } } };
-        var finished = Next<EventMeasuringSystemOrderFinished>(manager, e => e.Order == order);
-        var transferred = new TaskCompletionSource<EventMeasuringSystemAddOrders>();
-        manager.GetEventHandle<EventMeasuringSystemAddOrders>().Received += (_, e) =>
-        {
-            if (e.PpccEvent.Ended) transferred.TrySetResult(e.PpccEvent);
-        };
+        var transfers = new Received<EventMeasuringSystemAddOrders>(manager);
+        var finished = new Received<EventMeasuringSystemOrderFinished>(manager);
+        var states = new Received<EventMeasuringSystemStatus>(manager);
 
         var taskId = manager.AddOrder(order);
 
-        var transfer = await transferred.Task.WaitAsync(Wait);
-        Assert.Equal((taskId, TaskMeasuringSystemStatus.Finished, 1), (transfer.TaskId, transfer.Status, transfer.WorkingOnOrderIndex));
-        var delivered = (await finished).Order;
+        var transfer = transfers.First(e => e.TaskId == taskId && e.Ended);
+        Assert.Equal((TaskMeasuringSystemStatus.Finished, 1), (transfer.Status, transfer.WorkingOnOrderIndex));
+        var delivered = finished.First(e => e.Order == order).Order;
         Assert.Equal(1250.5m, delivered.Products[0].GrossQuantity);
         Assert.Equal(1250.5m, delivered.EndTotalizers[0].Quantity - delivered.StartTotalizers[0].Quantity);
+        states.First(e => e.MSysId == 1 && e.Status == StatusMeasuringSystem.WaitingForOrders);
     }
 
     [Fact]
-    public async Task A_file_upload_lands_in_the_servers_folder()
+    public void A_file_upload_lands_in_the_servers_folder()
     {
         var manager = Connect();
         var file = Path.Combine(mFolder, "receipt.xml");
         File.WriteAllText(file, "<receipt nr=\"17\"/>");
-        var uploaded = Next<EventUpload>(manager, e => e.Ended);
+        var uploads = new Received<EventUpload>(manager);
 
         var taskId = ((IFileUploader)manager).UploadFile(file, "receipts/17.xml");
 
-        var result = await uploaded;
-        Assert.Equal((taskId, UploadStatus.Finished), (result.TaskId, result.Status));
+        Assert.Equal(UploadStatus.Finished, uploads.First(e => e.TaskId == taskId && e.Ended).Status);
         Assert.Equal("<receipt nr=\"17\"/>", File.ReadAllText(Path.Combine(mService.UploadFolder, "receipts", "17.xml")));
     }
 
     [Fact]
-    public async Task Register_events_reach_the_apps_handler_and_are_replayed_to_a_later_connection()
+    public void Register_events_reach_the_apps_handler_and_are_replayed_to_a_later_connection()
     {
         var manager = Connect();
-        var ready = Next<EventMeasuringSystemStatus>(manager, e => e.Status == StatusMeasuringSystem.Ready);
+        var states = new Received<EventMeasuringSystemStatus>(manager);
 
         manager.MSysConnectNow();
 
-        Assert.Equal((1, TypMeasuringSystem.LiquidControlsLcr2), ((await ready).MSysId, (await ready).Device));
+        var ready = states.First(e => e.Status == StatusMeasuringSystem.Ready);
+        Assert.Equal((1, TypMeasuringSystem.LiquidControlsLcr2), (ready.MSysId, ready.Device));
 
         // A manager connecting afterwards gets the register's last status from the service.
         manager.Stop();
         mManager = new PPCCManager();
-        var replayed = Next<EventMeasuringSystemStatus>(mManager, e => e.MSysId == 1);
+        var replayed = new Received<EventMeasuringSystemStatus>(mManager);
         Assert.True(mManager.Start());
-        Assert.Equal(StatusMeasuringSystem.Ready, (await replayed).Status);
+        Assert.Same(ready, replayed.First(e => e.MSysId == 1));
     }
 
     [Fact]
-    public async Task A_printed_document_is_written_by_the_printer()
+    public void A_printed_document_is_written_by_the_printer()
     {
         var manager = Connect();
-        var printed = Next<DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Print.EventPrint>(manager, e => e.Ended);
+        var prints = new Received<EventPrint>(manager);
 
         var taskId = manager.Print(new byte[] { 0x1B, 0x40, 0x41 });
 
-        Assert.False((await printed).Error);
+        Assert.Equal(TaskPrinterStatus.Printed, prints.First(e => e.TaskId == taskId && e.Ended).Status);
         Assert.Equal(new byte[] { 0x1B, 0x40, 0x41 }, File.ReadAllBytes(Path.Combine(mService.PrintFolder, $"print_{taskId}.prn")));
     }
 
@@ -165,27 +169,27 @@ public sealed class PpccManagerTests : IDisposable
     }
 
     [Fact]
-    public async Task Upload_of_a_missing_file_ends_with_an_error()
+    public void Upload_of_a_missing_file_ends_with_an_error()
     {
         var manager = Connect();
-        var uploaded = Next<EventUpload>(manager, e => e.Ended);
+        var uploads = new Received<EventUpload>(manager);
 
-        ((IFileUploader)manager).UploadFile(Path.Combine(mFolder, "gone.xml"), "gone.xml");
+        var taskId = ((IFileUploader)manager).UploadFile(Path.Combine(mFolder, "gone.xml"), "gone.xml");
 
-        var result = await uploaded;
+        var result = uploads.First(e => e.TaskId == taskId && e.Ended);
         Assert.True(result.Error);
         Assert.Equal(UploadStatus.Error_FileNotFound, result.Status);
     }
 
     [Fact]
-    public async Task An_order_for_a_register_that_is_not_configured_is_not_supported()
+    public void An_order_for_a_register_that_is_not_configured_is_not_supported()
     {
         var manager = Connect();
-        var ended = Next<EventMeasuringSystemAddOrders>(manager, e => e.Ended);
+        var transfers = new Received<EventMeasuringSystemAddOrders>(manager);
 
-        manager.AddOrder(new Order { MSysId = 7, Products = Array.Empty<Product>() });
+        var taskId = manager.AddOrder(new Order { MSysId = 7, Products = Array.Empty<Product>() });
 
-        Assert.Equal(TaskMeasuringSystemStatus.Error_NotSupported, (await ended).Status);
+        Assert.Equal(TaskMeasuringSystemStatus.Error_NotSupported, transfers.First(e => e.TaskId == taskId && e.Ended).Status);
     }
 
     [Fact]

@@ -8,7 +8,7 @@ using DortaRia.Common.MobileLogging;
 using DortaRia.Core.DB;
 using DortaRia.Core.DB.Update;
 using DortaRia.Core.FVDB.DBStructure;
-using DortaRia.Core.FVDB.Helper.DBUtils;
+using static DortaRia.Core.FVDB.Helper.DBUtils;
 
 #endregion
 

@@ -1,7 +1,7 @@
 using DortaRia.Common.MobileLogging;
 using DortaRia.Core.DB;
 using DortaRia.Core.FVDB.DBStructure;
-using DortaRia.Core.FVDB.DBStructure.DBManageTable;
+using static DortaRia.Core.FVDB.DBStructure.DBManageTable;
 using DortaRia.Core.FVDB.SQL;
 using DortaRia.Core.Work;
 

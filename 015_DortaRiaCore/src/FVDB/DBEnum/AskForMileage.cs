@@ -12,6 +12,8 @@ namespace DortaRia.Core.FVDB.DBEnum
         StoreFromExternal,
         Always,
         TourEnd,
-        TourStartEnd
+        TourStartEnd,
+        // Names the code also uses for these values.
+        NotSet = Never,
     }
 }

@@ -6,6 +6,8 @@ namespace DortaRia.Core.FVDB.DBEnum
     public enum SafetyState : byte
     {
         egal = 0,
-        mussEnter = 1
+        mussEnter = 1,
+        // Names the code also uses for these values.
+        darfNichtVerwendetWerden = 2,
     }
 }

@@ -7,6 +7,8 @@ namespace DortaRia.Core.FVDB.DBEnum
     {
         Never,
         Always,
-        WhenTourWasClosedInSession
+        WhenTourWasClosedInSession,
+        // Names the code also uses for these values.
+        NotUsed = Never,
     }
 }

@@ -6,6 +6,8 @@ namespace DortaRia.Core.FVDB.DBEnum
     public enum VerkaufStornoKZ : byte
     {
         noStorno = 0,
-        Storno = 1
+        Storno = 1,
+        // Names the code also uses for these values.
+        old = 2,
     }
 }

@@ -43,9 +43,23 @@ namespace DortaRia.Core.FVDB.SQL
             return name;
         }
 
+        private bool _pendingAnd;
+
+        /// <summary>Starts a condition; an AND(true) before it is written now.</summary>
+        private StringBuilder Start()
+        {
+            if (_pendingAnd)
+            {
+                _sql.Append(" AND ");
+                _pendingAnd = false;
+            }
+
+            return _sql;
+        }
+
         private SQLWhere Compare(Enum column, string op, object value)
         {
-            _sql.Append(Column(column)).Append(op).Append(Value(value));
+            Start().Append(Column(column)).Append(op).Append(Value(value));
             return this;
         }
 
@@ -64,6 +78,8 @@ namespace DortaRia.Core.FVDB.SQL
 
         public SQLWhere LIKE(Enum column, object value) => Compare(column, " LIKE ", value);
 
+        public SQLWhere Test(Enum column, Op op, object value) => COMPARE(column, op, value);
+
         public SQLWhere COMPARE(Enum column, Op op, object value)
         {
             switch (op)
@@ -80,7 +96,7 @@ namespace DortaRia.Core.FVDB.SQL
 
         public SQLWhere ISNULL(Enum column, bool isNull = true)
         {
-            _sql.Append(Column(column)).Append(isNull ? " IS NULL" : " IS NOT NULL");
+            Start().Append(Column(column)).Append(isNull ? " IS NULL" : " IS NOT NULL");
             return this;
         }
 
@@ -92,13 +108,24 @@ namespace DortaRia.Core.FVDB.SQL
         private SQLWhere InList(Enum column, IEnumerable values, string op)
         {
             var names = (values ?? new object[0]).Cast<object>().Select(Value).ToList();
-            _sql.Append(Column(column)).Append(op).Append("(").Append(string.Join(",", names)).Append(")");
+            Start().Append(Column(column)).Append(op).Append("(").Append(string.Join(",", names)).Append(")");
             return this;
         }
 
         public SQLWhere AND()
         {
+            _pendingAnd = false;
             _sql.Append(" AND ");
+            return this;
+        }
+
+        /// <summary>With true, the AND is written only if another condition follows.</summary>
+        public SQLWhere AND(bool onlyIfFollowed)
+        {
+            if (onlyIfFollowed)
+                _pendingAnd = true;
+            else
+                AND();
             return this;
         }
 
@@ -116,7 +143,7 @@ namespace DortaRia.Core.FVDB.SQL
 
         public SQLWhere BracketOpen()
         {
-            _sql.Append("(");
+            Start().Append("(");
             return this;
         }
 

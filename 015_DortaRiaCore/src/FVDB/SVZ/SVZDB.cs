@@ -410,8 +410,10 @@ namespace DortaRia.Core.FVDB.SVZ
         None = 0,
         PaymentReceipt = 1 << 0,
         Expense = 1 << 1,
-        BankTransfer = 1 << 2
-	}
+        BankTransfer = 1 << 2,
+        // Names the code also uses for these values.
+        off = None,
+    }
 
     /// <summary>
     /// Disabled (0) is the absence of all flags; EnforceTotalizer with EnforceReceive gives 1 + 4 =
@@ -524,7 +526,9 @@ namespace DortaRia.Core.FVDB.SVZ
         OSR = 1,
         CashOnly = 2,
         Cancelled = 4,
-        BankCardOnly = 8
+        BankCardOnly = 8,
+        // Names the code also uses for these values.
+        Pick = 16,
     }
 
     /// <summary>
@@ -844,7 +848,9 @@ namespace DortaRia.Core.FVDB.SVZ
     {
         Never,
         Always,
-        OnlyWhenProductInStock
+        OnlyWhenProductInStock,
+        // Names the code also uses for these values.
+        None = Never,
     }
 
     /// <summary>
@@ -905,7 +911,9 @@ namespace DortaRia.Core.FVDB.SVZ
     {
         None,
         Strict,
-        StartedOrFirstPlannedOrUnplannedTrip
+        StartedOrFirstPlannedOrUnplannedTrip,
+        // Names the code also uses for these values.
+        Arbitrary = None,
     }
 
     public enum TourPosExecutionOrder

@@ -8,6 +8,11 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem
         MissingInRegister = 0,
         MissingInDortaRia = 1,
         ArticleOk = 2,
-        WrongName = 3
+        WrongName = 3,
+
+        MissingArticleInRegister = MissingInRegister,
+        MissingArticleInDortaRia = MissingInDortaRia,
+        IsArticle = ArticleOk,
+        WrongArticle = WrongName
     }
 }

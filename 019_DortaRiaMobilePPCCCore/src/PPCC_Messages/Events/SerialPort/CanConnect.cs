@@ -21,5 +21,7 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.SerialPort
         No_NoUsbConnection,
         No_DataTapNotConnected,
         No_NoDeviceToBeUsedWith,
+        YesHasBeenConnected,
+        None,
     }
 }

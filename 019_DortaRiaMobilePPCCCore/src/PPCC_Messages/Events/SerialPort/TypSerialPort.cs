@@ -27,6 +27,13 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.SerialPort
         YCableWithBroadcast,
         Tcs3000,
         YCable,
-        DebugFileSystem
+        DebugFileSystem,
+        Internal,
+        Measurepption,
+        Modem,
+        Tcp,
+        Undefined,
+
+        USB = Usb
     }
 }

@@ -1,0 +1,171 @@
+using System;
+using DortaRia.Common.DB.Enums;
+using DortaRia.Core.Utils.Images;
+using Newtonsoft.Json;
+
+namespace DortaRia.Core.Work
+{
+    /// <summary>
+    /// A customer (tKunde row, identified by id and pos) with its company, print company,
+    /// payment condition and unloading points.
+    /// </summary>
+    [JsonObject(MemberSerialization.OptOut)]
+    public class Customer
+    {
+        public Customer(int id, string nr, int pos, Firma firma, string name1, string name2, string name3, string adr,
+            string ort, string ortsteil, string plz, int tage, int typ, string kontaktName, string kontaktTel,
+            string kontaktTel2, string kontaktHandy, byte faktorKennz, bool useMwst, string kundenInfo,
+            KundeImportTyp importTyp, int zahlKondiDefault, string ustId, string wegInfo, int wegpunktTyp, int druckTyp,
+            int landId, int bankverbId, string cultureInfo, string druckInfo, int mwstGrp, int umwandlungKennz,
+            string taxGroup, string popupInfo, CustomerSignatureSettings signatureSettings, CustomerPrintOptions printOptions,
+            CustomerProductOptions productOptions, string bundesland, bool arrivalNotification, bool onHold,
+            bool poNumberMandatory, string eodPopupInfo, string email, CustomerAutoEmailOptions autoEmailOptions,
+            bool photoMandatory, bool deliveryAuthRequired)
+        {
+            ID = id;
+            Nr = nr;
+            POS = pos;
+            Firma = firma;
+            Name1 = name1;
+            Name2 = name2;
+            Name3 = name3;
+            Adr = adr;
+            Ort = ort;
+            Ortsteil = ortsteil;
+            Plz = plz;
+            Tage = tage;
+            typ = typ;
+            KontaktName = kontaktName;
+            KontaktTel = kontaktTel;
+            KontaktTel2 = kontaktTel2;
+            KontaktHandy = kontaktHandy;
+            FaktorKennz = faktorKennz;
+            UseMwst = useMwst;
+            KundenInfo = kundenInfo;
+            ImportTyp = importTyp;
+            ZahlKondiDefault = zahlKondiDefault;
+            UstID = ustId;
+            WegInfo = wegInfo;
+            WegpunktTyp = wegpunktTyp;
+            DruckTyp = druckTyp;
+            LandID = landId;
+            BankverbID = bankverbId;
+            CultureInfo = cultureInfo;
+            DruckInfo = druckInfo;
+            MwstGrp = mwstGrp;
+            UmwandlungKennz = umwandlungKennz;
+            TaxGroup = taxGroup;
+            PopupInfo = popupInfo;
+            SignatureSettings = signatureSettings;
+            PrintOptions = printOptions;
+            ProductOptions = productOptions;
+            Bundesland = bundesland;
+            ArrivalNotification = arrivalNotification;
+            OnHold = onHold;
+            PoNumberMandatory = poNumberMandatory;
+            EodPopupInfo = eodPopupInfo;
+            Email = email;
+            AutoEmailOptions = autoEmailOptions;
+            PhotoMandatory = photoMandatory;
+            DeliveryAuthRequired = deliveryAuthRequired;
+            ImageManager = new CustomerImageManager(this);
+        }
+
+        public int ID { get; }
+        public string Nr { get; private set; }
+        public int POS { get; }
+        public Firma Firma { get; }
+        public string Name1 { get; private set; }
+        public string Name2 { get; private set; }
+        public string Name3 { get; private set; }
+        public string Adr { get; private set; }
+        public string Ort { get; private set; }
+        public string Ortsteil { get; }
+        public string Plz { get; private set; }
+        public int Tage { get; }
+        public int typ { get; }
+        public string KontaktName { get; }
+        public string KontaktTel { get; }
+        public string KontaktTel2 { get; }
+        public string KontaktHandy { get; }
+        public byte FaktorKennz { get; }
+        public bool UseMwst { get; }
+        public string KundenInfo { get; private set; }
+        public KundeImportTyp ImportTyp { get; }
+        public int ZahlKondiDefault { get; }
+        public string UstID { get; }
+        public string WegInfo { get; }
+        public int WegpunktTyp { get; }
+        public int DruckTyp { get; }
+        public int LandID { get; }
+        public int BankverbID { get; }
+        public string CultureInfo { get; }
+        public string DruckInfo { get; }
+        public int MwstGrp { get; }
+        public int UmwandlungKennz { get; }
+        public string TaxGroup { get; }
+        public string PopupInfo { get; }
+        public CustomerSignatureSettings SignatureSettings { get; }
+        public CustomerPrintOptions PrintOptions { get; }
+        public CustomerProductOptions ProductOptions { get; }
+        public string Bundesland { get; }
+        public bool ArrivalNotification { get; }
+        public bool OnHold { get; }
+        public bool PoNumberMandatory { get; }
+        public string EodPopupInfo { get; }
+        public string Email { get; }
+        public CustomerAutoEmailOptions AutoEmailOptions { get; }
+        public bool PhotoMandatory { get; }
+        public bool DeliveryAuthRequired { get; }
+
+        /// <summary>Customers whose type reaches the waypoint type are waypoints, not buyers.</summary>
+        public bool IsWayPoint => WegpunktTyp > 0 && typ >= WegpunktTyp;
+
+        public int SonderPreisGrp { get; set; }
+        public int ZahlKondi { get; set; }
+        public ZKonditionenKondi zahlungsMode { get; set; }
+        public byte maxRabatt { get; set; }
+        public decimal MaxSkonto { get; set; }
+
+        /// <summary>Cash discount the customer may get, none while the condition is not a cash sale.</summary>
+        public decimal MaxUseSkonto => zahlungsMode == ZKonditionenKondi.Barverkauf ? MaxSkonto : 0m;
+
+        public BillQuantityType? BillQuantityType { get; set; }
+        public int AbladeCount { get; set; }
+        public string ZusatzInfo { get; set; }
+        public Abladestelle Abladestelle { get; private set; }
+        public Firma DruckFirma { get; private set; }
+
+        [JsonIgnore]
+        public CustomerImageManager ImageManager { get; }
+
+        /// <summary>Customer data changed on the device (tKundeNeu).</summary>
+        public bool IsChanged { get; private set; }
+
+        /// <summary>Customer created on the device (tKundeNeu).</summary>
+        public bool IsNew { get; private set; }
+
+        public void setAbladestelle(Abladestelle abladestelle) => Abladestelle = abladestelle;
+
+        public void SetDruckFirma(Firma druckFirma) => DruckFirma = druckFirma;
+
+        public void SetCustChange() => IsChanged = true;
+
+        public void SetCustNew() => IsNew = true;
+
+        /// <summary>Takes over the name and address entered on the device.</summary>
+        public void SetNewCustData(string nr, string name1, string name2, string name3, string adr, string ort, string plz, string info)
+        {
+            Nr = nr;
+            Name1 = name1;
+            Name2 = name2;
+            Name3 = name3;
+            Adr = adr;
+            Ort = ort;
+            Plz = plz;
+            KundenInfo = info;
+        }
+
+        public override string ToString() => $"{Nr} {Name1}";
+    }
+}
