@@ -96,6 +96,14 @@ namespace DortaRia.Core.FVDB.SQL
             return on;
         }
 
+        /// <summary>With true a new, empty condition replaces one built before.</summary>
+        public SQLWhere WHERE(bool newCondition)
+        {
+            if (newCondition)
+                _where = null;
+            return WHERE();
+        }
+
         public SQLWhere WHERE()
         {
             return _where ?? (_where = new SQLWhere(""));
