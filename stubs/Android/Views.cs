@@ -699,18 +699,18 @@ namespace Android.Views
     public interface ISubMenu : IMenu { IMenuItem Item { get; } }
 
     /// <summary>A menu: items in order, each with its state.</summary>
-    public class Menu : Java.Lang.Object, ISubMenu
+    public class MenuBuilder : Java.Lang.Object, ISubMenu
     {
-        readonly List<MenuItem> items = new();
+        readonly List<MenuItemImpl> items = new();
         readonly Context context;
-        public Menu(Context context) { this.context = context; }
+        public MenuBuilder(Context context) { this.context = context; }
         public IMenuItem Item { get; internal set; }
         public IMenuItem Add(string title) => Add(0, 0, 0, title);
-        public IMenuItem Add(int groupId, int itemId, int order, string title) { var i = new MenuItem(context, groupId, itemId, order, title); items.Add(i); return i; }
+        public IMenuItem Add(int groupId, int itemId, int order, string title) { var i = new MenuItemImpl(context, groupId, itemId, order, title); items.Add(i); return i; }
         public ISubMenu AddSubMenu(int groupId, int itemId, int order, string title)
         {
-            var item = (MenuItem)Add(groupId, itemId, order, title);
-            var sub = new Menu(context) { Item = item };
+            var item = (MenuItemImpl)Add(groupId, itemId, order, title);
+            var sub = new MenuBuilder(context) { Item = item };
             item.SubMenu = sub;
             return sub;
         }
@@ -729,10 +729,10 @@ namespace Android.Views
         public void SetGroupEnabled(int group, bool enabled) { foreach (var i in items.Where(i => i.GroupId == group)) i.SetEnabled(enabled); }
     }
 
-    public class MenuItem : Java.Lang.Object, IMenuItem
+    public class MenuItemImpl : Java.Lang.Object, IMenuItem
     {
         readonly Context context;
-        internal MenuItem(Context context, int groupId, int itemId, int order, string title) { this.context = context; GroupId = groupId; ItemId = itemId; Order = order; TitleFormatted = title; }
+        internal MenuItemImpl(Context context, int groupId, int itemId, int order, string title) { this.context = context; GroupId = groupId; ItemId = itemId; Order = order; TitleFormatted = title; }
         public int ItemId { get; }
         public int GroupId { get; }
         public int Order { get; }

@@ -62,7 +62,10 @@ namespace MvvmCross.Binding.Bindings
                             description.FallbackValue = ParseLiteral(value);
                             break;
                         case "Mode":
-                            description.Mode = Enum.Parse<MvxBindingMode>(value, true);
+                            if (Enum.TryParse<MvxBindingMode>(value, true, out var mode))
+                                description.Mode = mode;
+                            else
+                                MvxBindingLog.Warning("Unknown binding mode {0}", value);
                             break;
                         case "Path":
                             description.SourcePath = Unquote(value);
