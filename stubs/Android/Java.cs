@@ -45,7 +45,7 @@ namespace Java.Lang
     {
         char CharAt(int index);
         int Length();
-        ICharSequence SubSequence(int start, int end);
+        ICharSequence SubSequenceFormatted(int start, int end);
         string ToString();
     }
 
@@ -55,7 +55,7 @@ namespace Java.Lang
         public String(string value) { this.value = value ?? ""; }
         public char CharAt(int index) => value[index];
         public int Length() => value.Length;
-        public ICharSequence SubSequence(int start, int end) => new String(value.Substring(start, end - start));
+        public ICharSequence SubSequenceFormatted(int start, int end) => new String(value.Substring(start, end - start));
         public override string ToString() => value;
         public override bool Equals(object obj) => obj is String s && s.value == value;
         public override int GetHashCode() => value.GetHashCode();

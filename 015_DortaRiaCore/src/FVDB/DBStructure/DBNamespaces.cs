@@ -1,4 +1,52 @@
-// Namespaces the column enums import; they hold no types.
+// Namespaces the data layer's files import; they hold no types of their own here.
 namespace DortaRia.Common.DB.System
+{
+}
+
+namespace DortaRia.Common.DB.Core
+{
+}
+
+namespace DortaRia.Core.FVDB.DTO
+{
+}
+
+namespace DortaRia.Core.DB.DTO
+{
+}
+
+namespace DortaRia.Core.Extension
+{
+}
+
+namespace DortaRia.Core.FVDB.Config
+{
+}
+
+namespace DortaRia.Core.IOC
+{
+}
+
+namespace DortaRia.Core.FVServiceContracts
+{
+}
+
+namespace DortaRia.Core.Work.Concrete
+{
+}
+
+namespace DortaRia.Core.FVDB.Message.Channel
+{
+}
+
+namespace DortaRia.Core.FVDB.Trip
+{
+}
+
+namespace DortaRia.Core.FVDB.TripOptimize
+{
+}
+
+namespace FV.Mobile.Core.UI.MVVM
 {
 }
