@@ -24,6 +24,13 @@ namespace DortaRia.Common.DB.Enums
         OrderProductDetail = 8192,
         OrderPrintSaleDone = 16384,
         OrderRegisterReceiveScreen = 32768,
-        TimeLog = 1048576
+        TimeLog = 1048576,
+        // Names the code also uses for these values.
+        Nowhere = None,
+        TimeLoggingView = TimeLog,
+        LoadingPartsView = 2097152,
+        Loadinglocations = 4194304,
+        LoadStatement = 8388608,
+        OrderItemsView = 16777216,
     }
 }

@@ -9,6 +9,12 @@ namespace DortaRia.Common.DB.Enums
         WertHostsystem = 1,
         WertGeraetgeaendert = 2,
         WertGeraetErstellt = 3,
-        WertGeraetAngelegtGeaendert = 4
+        WertGeraetAngelegtGeaendert = 4,
+        // Names the code also uses for these values.
+        DB = WertHostsystem,
+        DbModified = WertGeraetgeaendert,
+        Neu = WertGeraetErstellt,
+        DbTemp = WertGeraetAngelegtGeaendert,
+        DBNotExist = 5,
     }
 }

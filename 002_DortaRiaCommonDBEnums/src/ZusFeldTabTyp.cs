@@ -24,6 +24,19 @@ namespace DortaRia.Common.DB.Enums
         defaultTZeiterfassung = 16,
         defaultTTourBeladungHead = 17,
         defaultTBestellung = 18,
-        defaultTTourBeladungPartPerProduct = 19
+        defaultTTourBeladungPartPerProduct = 19,
+        // Names the code also uses for these values.
+        zftTourLoadingParts = tTourBeladungPart,
+        zftTourLoadingDifferences = tLadung,
+        zftOrder = tBestellung,
+        zftTourLoading = tTourBeladungHead,
+        zftTourLoadingPartsDefault = defaultTTourBeladungPart,
+        zftOrderItemsDefault = defaultTBestellInfo,
+        zftOrderDefault = defaultTBestellung,
+        zftLoadingLocDefault = defaultTLoadloc,
+        zftTimeLogDefault = defaultTZeiterfassung,
+        zftTourLoadingDefault = defaultTTourBeladungHead,
+        zftTourLoadingPartPerProductDefault = defaultTTourBeladungPartPerProduct,
+        zftTripInfo = 20,
     }
 }

@@ -17,7 +17,7 @@ namespace Android
     {
         public sealed class Id
         {
-            public const int Home = 16908332, Content = 16908290, Button1 = 16908313, Button2 = 16908314, Button3 = 16908315,
+            public const int Home = 16908332, Content = 16908290, Custom = 16908331, Button1 = 16908313, Button2 = 16908314, Button3 = 16908315,
                 List = 16908298, Text1 = 16908308, Text2 = 16908309, Message = 16908299, Title = 16908310, Empty = 16908292;
         }
         public sealed class Color
@@ -176,7 +176,7 @@ namespace Android.Content.Res
                     foreach (var e in XDocument.Load(file).Root.Elements())
                     {
                         var type = e.Name.LocalName switch { "item" => (string)e.Attribute("type") ?? "item", "string-array" => "array", "integer-array" => "array", var n => n };
-                        if (e.Attribute("name") is { } n) table[(type, n.Value)] = e;
+                        if (e.Attribute("name") is { } key) table[(type, key.Value)] = e;
                     }
             }
             return table;
@@ -384,7 +384,7 @@ namespace Android.Util
             => attributes.FirstOrDefault(a => a.Name.LocalName == name && (namespaceUri == null || a.Name.NamespaceName == namespaceUri))?.Value;
 
         public int GetAttributeResourceValue(string namespaceUri, string name, int defaultValue)
-            => GetAttributeValue(namespaceUri, name) is { } v && ResourceTable.Resolve(v) is var id && id != 0 ? id : defaultValue;
+            => GetAttributeValue(namespaceUri, name) is { } v && Android.Content.Res.ResourceTable.Resolve(v) is var id && id != 0 ? id : defaultValue;
         public bool GetAttributeBooleanValue(string namespaceUri, string name, bool defaultValue)
             => GetAttributeValue(namespaceUri, name) is { } v ? v == "true" : defaultValue;
         public int GetAttributeIntValue(string namespaceUri, string name, int defaultValue)

@@ -196,6 +196,33 @@ namespace Java.Interop
         }
     }
 
+    /// <summary>One listener implementor per event source, registered with the first handler and unset after the last.</summary>
+    public static class EventHelper
+    {
+        public static void AddEventHandler<TInterface, TImplementor>(ref WeakReference implementor, Func<TImplementor> creator, Action<TInterface> setListener, Action<TImplementor> add)
+            where TImplementor : Java.Lang.Object, TInterface
+        {
+            if (implementor?.Target is not TImplementor impl)
+            {
+                impl = creator();
+                implementor = new WeakReference(impl, true);
+                setListener(impl);
+            }
+            add(impl);
+        }
+
+        public static void RemoveEventHandler<TInterface, TImplementor>(ref WeakReference implementor, Func<TImplementor, bool> empty, Action<TInterface> unsetListener, Action<TImplementor> remove)
+            where TImplementor : Java.Lang.Object, TInterface
+        {
+            if (implementor?.Target is not TImplementor impl) return;
+            remove(impl);
+            if (!empty(impl)) return;
+            unsetListener(impl);
+            implementor = null;
+            impl.Dispose();
+        }
+    }
+
     public static class TypeManager
     {
         public static void RegisterPackages(string[] packages, Converter<string, Type>[] lookups) { }

@@ -102,10 +102,10 @@ namespace Android.Views
         public bool IsShown { get { for (View v = this; v != null; v = v.Parent as View) if (v.Visibility != ViewStates.Visible) return false; return true; } }
         public bool IsAttachedToWindow => RootView is Window.DecorViewGroup;
         public IBinder WindowToken => IsAttachedToWindow ? windowToken : null;
-        static readonly IBinder windowToken = new Binder();
+        static readonly IBinder windowToken = new Android.OS.Binder();
         public ViewTreeObserver ViewTreeObserver { get; } = new ViewTreeObserver();
         public ViewOverlay Overlay { get; } = new ViewOverlay();
-        public Animation Animation { get; private set; }
+        public Android.Views.Animations.Animation Animation { get; private set; }
 
         public int Left { get; private set; }
         public int Top { get; private set; }
@@ -260,7 +260,7 @@ namespace Android.Views
             location[0] = x; location[1] = y;
         }
         public void GetHitRect(Rect outRect) => outRect.Set(Left, Top, Right, Bottom);
-        public void StartAnimation(Animation animation) { Animation = animation; animation?.Start(); }
+        public void StartAnimation(Android.Views.Animations.Animation animation) { Animation = animation; animation?.Start(); }
         public void ClearAnimation() => Animation = null;
         public void PlaySoundEffect(SoundEffects soundConstant) { }
         public void BringToFront() { }
@@ -612,7 +612,7 @@ namespace Android.Views
             Context = context;
             DecorView = new DecorViewGroup(context, this);
             var content = new Android.Widget.FrameLayout(context) { Id = Android.Resource.Id.Content };
-            DecorView.AddView(content, new ViewGroup.LayoutParams(-1, -1));
+            ((ViewGroup)DecorView).AddView(content, new ViewGroup.LayoutParams(-1, -1));
         }
 
         public Context Context { get; }

@@ -129,7 +129,7 @@ namespace JaldeRo.Data.SQLite
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
             JoinTransaction();
-            return base.ExecuteDbDataReader(behavior);
+            return new SqliteTypedDataReader(base.ExecuteDbDataReader(behavior));
         }
 
         public override int ExecuteNonQuery()
@@ -138,10 +138,13 @@ namespace JaldeRo.Data.SQLite
             return base.ExecuteNonQuery();
         }
 
+        /// <summary>First column of the first row, typed like the reader's values; null without a row.</summary>
         public override object ExecuteScalar()
         {
-            JoinTransaction();
-            return base.ExecuteScalar();
+            using (var reader = ExecuteDbDataReader(CommandBehavior.Default))
+            {
+                return reader.Read() && reader.FieldCount > 0 ? reader.GetValue(0) : null;
+            }
         }
     }
 

@@ -5,11 +5,9 @@ using Android.Runtime;
 
 namespace Com.Cyradex.Sdk.Aidl
 {
-	[global::Android.Runtime.Register ("com/cyradex/sdk/aidl/IRemoteCyradexService", "", "Com.Cyradex.Sdk.Aidl.IRemoteCyradexServiceInvoker")]
 	public partial interface IRemoteCyradexService : global::Android.OS.IInterface
 	{
 
-		[Register ("com/cyradex/sdk/aidl/IRemoteCyradexService$Stub", DoNotGenerateAcw=true)]
 		unsafe public abstract partial class Stub : global::Android.OS.Binder, global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService
 		{
 
@@ -30,7 +28,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.EndApplication (p0));
 			}
 
-			static Delegate? cb_errorReport_I;
 #pragma warning disable 0169
 			/// <summary>
 			/// Builds the delegate once, on first lookup, and reuses it afterwards. There is no
@@ -50,7 +47,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.ErrorReport (p0));
 			}
 
-			static Delegate? cb_findNearbyPoi_ILjava_lang_String_III;
 #pragma warning disable 0169
 			static Delegate GetFindNearbyPoi_ILjava_lang_String_IIIHandler ()
 			{
@@ -71,7 +67,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.FindNearbyPoi (p0, p1!, p2, p3, p4));
 			}
 
-			static Delegate? cb_findNearbyPoiList_ILjava_lang_String_IIII;
 #pragma warning disable 0169
 			static Delegate GetFindNearbyPoiList_ILjava_lang_String_IIIIHandler ()
 			{
@@ -90,7 +85,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.NewArray (__this.FindNearbyPoiList (p0, p1!, p2, p3, p4, p5));
 			}
 
-			static Delegate? cb_flashMessage_Ljava_lang_String_I;
 #pragma warning disable 0169
 			static Delegate GetFlashMessage_Ljava_lang_String_IHandler ()
 			{
@@ -106,7 +100,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.FlashMessage (p0!, p1));
 			}
 
-			static Delegate? cb_getActualGpsPosition_ZI;
 #pragma warning disable 0169
 			static Delegate GetGetActualGpsPosition_ZIHandler ()
 			{
@@ -124,7 +117,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GetActualGpsPosition (p0, p1));
 			}
 
-			static Delegate? cb_getAddressList_Ljava_lang_String_ZII;
 #pragma warning disable 0169
 			static Delegate GetGetAddressList_Ljava_lang_String_ZIIHandler ()
 			{
@@ -145,7 +137,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.NewArray (__this.GetAddressList (p0!, p1, p2, p3));
 			}
 
-			static Delegate? cb_getApplicationOptions_I;
 #pragma warning disable 0169
 			static Delegate GetGetApplicationOptions_IHandler ()
 			{
@@ -160,7 +151,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GetApplicationOptions (p0));
 			}
 
-			static Delegate? cb_getApplicationVersion_I;
 #pragma warning disable 0169
 			static Delegate GetGetApplicationVersion_IHandler ()
 			{
@@ -175,7 +165,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GetApplicationVersion (p0));
 			}
 
-			static Delegate? cb_getCoordinatesFromOffset_Ljava_lang_String_JI;
 #pragma warning disable 0169
 			static Delegate GetGetCoordinatesFromOffset_Ljava_lang_String_JIHandler ()
 			{
@@ -195,7 +184,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GetCoordinatesFromOffset (p0!, p1, p2));
 			}
 
-			static Delegate? cb_getCurrentSpeedLimit_I;
 #pragma warning disable 0169
 			static Delegate GetGetCurrentSpeedLimit_IHandler ()
 			{
@@ -210,7 +198,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GetCurrentSpeedLimit (p0));
 			}
 
-			static Delegate? cb_getFavoritesList_ZI;
 #pragma warning disable 0169
 			static Delegate GetGetFavoritesList_ZIHandler ()
 			{
@@ -225,7 +212,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.NewArray (__this.GetFavoritesList (p0, p1));
 			}
 
-			static Delegate? cb_getHistoryList_ZI;
 #pragma warning disable 0169
 			static Delegate GetGetHistoryList_ZIHandler ()
 			{
@@ -240,7 +226,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.NewArray (__this.GetHistoryList (p0, p1));
 			}
 
-			static Delegate? cb_getItineraryList_Ljava_lang_String_I;
 #pragma warning disable 0169
 			static Delegate GetGetItineraryList_Ljava_lang_String_IHandler ()
 			{
@@ -260,7 +245,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.NewArray (__this.GetItineraryList (p0!, p1));
 			}
 
-			static Delegate? cb_getLocationAddressInfo_arrayII;
 #pragma warning disable 0169
 			static Delegate GetGetLocationAddressInfo_arrayIIHandler ()
 			{
@@ -296,7 +280,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				}
 			}
 
-			static Delegate? cb_getLocationRoadInfo_arrayII;
 #pragma warning disable 0169
 			static Delegate GetGetLocationRoadInfo_arrayIIHandler ()
 			{
@@ -325,7 +308,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				}
 			}
 
-			static Delegate? cb_getMapCorrectionEvents_I;
 #pragma warning disable 0169
 			static Delegate GetGetMapCorrectionEvents_IHandler ()
 			{
@@ -340,7 +322,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GetMapCorrectionEvents (p0));
 			}
 
-			static Delegate? cb_getMapVersion_Ljava_lang_String_I;
 #pragma warning disable 0169
 			static Delegate GetGetMapVersion_Ljava_lang_String_IHandler ()
 			{
@@ -356,7 +337,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GetMapVersion (p0!, p1));
 			}
 
-			static Delegate? cb_getMobileData_I;
 #pragma warning disable 0169
 			static Delegate GetGetMobileData_IHandler ()
 			{
@@ -371,7 +351,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GetMobileData (p0));
 			}
 
-			static Delegate? cb_getNextInstruction_I;
 #pragma warning disable 0169
 			static Delegate GetGetNextInstruction_IHandler ()
 			{
@@ -386,7 +365,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GetNextInstruction (p0));
 			}
 
-			static Delegate? cb_getPoiCategoryList_I;
 #pragma warning disable 0169
 			static Delegate GetGetPoiCategoryList_IHandler ()
 			{
@@ -401,7 +379,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.NewArray (__this.GetPoiCategoryList (p0));
 			}
 
-			static Delegate? cb_getPoiList_Ljava_lang_String_ZI;
 #pragma warning disable 0169
 			static Delegate GetGetPoiList_Ljava_lang_String_ZIHandler ()
 			{
@@ -417,7 +394,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.NewArray (__this.GetPoiList (p0!, p1, p2));
 			}
 
-			static Delegate? cb_getPoiOnRoute_IIIII;
 #pragma warning disable 0169
 			static Delegate GetGetPoiOnRoute_IIIIIHandler ()
 			{
@@ -436,7 +412,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.NewArray (__this.GetPoiOnRoute (p0, p1, p2, p3, p4));
 			}
 
-			static Delegate? cb_getRoute_III;
 #pragma warning disable 0169
 			static Delegate GetGetRoute_IIIHandler ()
 			{
@@ -454,7 +429,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GetRoute (p0, p1, p2));
 			}
 
-			static Delegate? cb_getRouteInfo_ZI;
 #pragma warning disable 0169
 			static Delegate GetGetRouteInfo_ZIHandler ()
 			{
@@ -469,7 +443,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GetRouteInfo (p0, p1));
 			}
 
-			static Delegate? cb_getRouteStatus_I;
 #pragma warning disable 0169
 			static Delegate GetGetRouteStatus_IHandler ()
 			{
@@ -484,7 +457,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GetRouteStatus (p0));
 			}
 
-			static Delegate? cb_getUniqueDeviceId_I;
 #pragma warning disable 0169
 			static Delegate GetGetUniqueDeviceId_IHandler ()
 			{
@@ -499,7 +471,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GetUniqueDeviceId (p0));
 			}
 
-			static Delegate? cb_goOnline_ZI;
 #pragma warning disable 0169
 			static Delegate GetGoOnline_ZIHandler ()
 			{
@@ -514,7 +485,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GoOnline (p0, p1));
 			}
 
-			static Delegate? cb_gpsSwitchOn_ZI;
 #pragma warning disable 0169
 			static Delegate GetGpsSwitchOn_ZIHandler ()
 			{
@@ -529,7 +499,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.GpsSwitchOn (p0, p1));
 			}
 
-			static Delegate? cb_highlightPoi_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_arrayII;
 #pragma warning disable 0169
 			static Delegate GetHighlightPoi_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_arrayIIHandler ()
 			{
@@ -562,7 +531,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				}
 			}
 
-			static Delegate? cb_importFile_Ljava_lang_String_Ljava_lang_String_Z;
 #pragma warning disable 0169
 			static Delegate GetImportFile_Ljava_lang_String_Ljava_lang_String_ZHandler ()
 			{
@@ -584,7 +552,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.NewString (__this.ImportFile (p0!, p1!, p2));
 			}
 
-			static Delegate? cb_isApplicationInForeground_I;
 #pragma warning disable 0169
 			static Delegate GetIsApplicationInForeground_IHandler ()
 			{
@@ -599,7 +566,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.IsApplicationInForeground (p0));
 			}
 
-			static Delegate? cb_isApplicationRunning_I;
 #pragma warning disable 0169
 			static Delegate GetIsApplicationRunning_IHandler ()
 			{
@@ -614,7 +580,6 @@ namespace Com.Cyradex.Sdk.Aidl
 				return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.IsApplicationRunning (p0));
 			}
 
-			static Delegate? cb_loadComputedRoute_Ljava_lang_String_II;
 #pragma warning disable 0169
 			static Delegate GetLoadComputedRoute_Ljava_lang_String_IIHandler ()
 			{

@@ -36,9 +36,8 @@ namespace Com.Cyradex.Sdk.Aidl {
 				// passed on unchanged, so LoadComputedRoute2 must accept null for either string.
 				string? p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 				string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer);
-				// The result is a boxed java.lang.Integer rather than an int, so the
-				// implementation may return null.
-				global::Java.Lang.Integer? __ret = __this.LoadComputedRoute2 (p0, p1, p2);
+				// The result is a Bundle, so the implementation may return null.
+				global::Android.OS.Bundle? __ret = __this.LoadComputedRoute2 (p0, p1, p2);
 				// A fresh local reference is handed back, and the JNI frame of this call releases
 				// it after Java reads it. A null result becomes a zero handle, which Java sees as
 				// null.
@@ -66,7 +65,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				string? p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.LoadExternalFile (p0, p1, p2);
+				global::Android.OS.Bundle? __ret = __this.LoadExternalFile (p0, p1, p2);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -90,7 +89,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				string? p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.LoadGFFile (p0, p1);
+				global::Android.OS.Bundle? __ret = __this.LoadGFFile (p0, p1);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -112,7 +111,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				string? p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 				string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.LoadGeoFile (p0, p1, p2);
+				global::Android.OS.Bundle? __ret = __this.LoadGeoFile (p0, p1, p2);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -137,9 +136,8 @@ namespace Com.Cyradex.Sdk.Aidl {
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				string? p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-				// The result is a Java-bound model object. Like the Integer results, it is
-				// returned as a new local reference.
-				global::Com.Cyradex.Sdk.Aidl.LocationCallbackModel __ret = __this.LocationFromAddress (p0, p1, p2, p3);
+				// Like the other Bundle results, it is returned as a new local reference.
+				global::Android.OS.Bundle? __ret = __this.LocationFromAddress (p0, p1, p2, p3);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -210,7 +208,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.MakeUserPoiVisible (p0, p1, p2, p3);
+				global::Android.OS.Bundle? __ret = __this.MakeUserPoiVisible (p0, p1, p2, p3);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -230,7 +228,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			static IntPtr n_MoveBitmap_IIII (IntPtr jnienv, IntPtr native__this, int p0, int p1, int p2, int p3)
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-				global::Java.Lang.Integer? __ret = __this.MoveBitmap (p0, p1, p2, p3);
+				global::Android.OS.Bundle? __ret = __this.MoveBitmap (p0, p1, p2, p3);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -247,14 +245,14 @@ namespace Com.Cyradex.Sdk.Aidl {
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				string? p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.NavigateToAddress (p0, p1, p2, p3);
+				global::Android.OS.Bundle? __ret = __this.NavigateToAddress (p0, p1, p2, p3);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
 
 #pragma warning disable 0169
 			/// <summary>
-			/// This takes three plain ints and returns a boxed Integer.
+			/// This takes three plain ints and returns a Bundle.
 			/// </summary>
 			static Delegate GetOnMenuCommand_IIIHandler ()
 			{
@@ -266,7 +264,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			static IntPtr n_OnMenuCommand_III (IntPtr jnienv, IntPtr native__this, int p0, int p1, int p2)
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-				global::Java.Lang.Integer? __ret = __this.OnMenuCommand (p0, p1, p2);
+				global::Android.OS.Bundle? __ret = __this.OnMenuCommand (p0, p1, p2);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -287,7 +285,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				string? p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 				string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.OnlineServicesLogin (p0, p1, p2);
+				global::Android.OS.Bundle? __ret = __this.OnlineServicesLogin (p0, p1, p2);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -307,7 +305,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			static IntPtr n_OnlineServicesSettings_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-				global::Java.Lang.Integer? __ret = __this.OnlineServicesSettings (p0);
+				global::Android.OS.Bundle? __ret = __this.OnlineServicesSettings (p0);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -323,7 +321,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			static IntPtr n_OptimizeRoute_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-				global::Java.Lang.Integer? __ret = __this.OptimizeRoute (p0);
+				global::Android.OS.Bundle? __ret = __this.OptimizeRoute (p0);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -340,7 +338,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				string? p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.PlaySoundTTS (p0, p1);
+				global::Android.OS.Bundle? __ret = __this.PlaySoundTTS (p0, p1);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -381,7 +379,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			static IntPtr n_ReloadExternalFiles_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-				global::Java.Lang.Integer? __ret = __this.ReloadExternalFiles (p0);
+				global::Android.OS.Bundle? __ret = __this.ReloadExternalFiles (p0);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -397,7 +395,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			static IntPtr n_RemoveBitmap_II (IntPtr jnienv, IntPtr native__this, int p0, int p1)
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-				global::Java.Lang.Integer? __ret = __this.RemoveBitmap (p0, p1);
+				global::Android.OS.Bundle? __ret = __this.RemoveBitmap (p0, p1);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -420,7 +418,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 				// The Bundle is wrapped as a managed peer rather than copied into managed values,
 				// and it may be null.
 				global::Android.OS.Bundle? p0 = global::Java.Lang.Object.GetObject<global::Android.OS.Bundle> (native_p0, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.RemoveFavoriteFromList (p0, p1);
+				global::Android.OS.Bundle? __ret = __this.RemoveFavoriteFromList (p0, p1);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -436,7 +434,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			static IntPtr n_RemoveTMCEvent_II (IntPtr jnienv, IntPtr native__this, int p0, int p1)
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-				global::Java.Lang.Integer? __ret = __this.RemoveTMCEvent (p0, p1);
+				global::Android.OS.Bundle? __ret = __this.RemoveTMCEvent (p0, p1);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -452,7 +450,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			static IntPtr n_ResetMobileData_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-				global::Java.Lang.Integer? __ret = __this.ResetMobileData (p0);
+				global::Android.OS.Bundle? __ret = __this.ResetMobileData (p0);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -469,7 +467,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				string? p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.SaveComputedRoute (p0, p1);
+				global::Android.OS.Bundle? __ret = __this.SaveComputedRoute (p0, p1);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -486,7 +484,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				string? p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.SearchLocation (p0, p1);
+				global::Android.OS.Bundle? __ret = __this.SearchLocation (p0, p1);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -503,7 +501,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				string? p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.SelfTest (p0, p1);
+				global::Android.OS.Bundle? __ret = __this.SelfTest (p0, p1);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -542,7 +540,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				string? p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.SetApplicationOptions (p0, p1);
+				global::Android.OS.Bundle? __ret = __this.SetApplicationOptions (p0, p1);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -558,7 +556,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			static IntPtr n_SetDefaultValues_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-				global::Java.Lang.Integer? __ret = __this.SetDefaultValues (p0);
+				global::Android.OS.Bundle? __ret = __this.SetDefaultValues (p0);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -575,7 +573,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				string? p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.SetMobileData (p0, p1);
+				global::Android.OS.Bundle? __ret = __this.SetMobileData (p0, p1);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -595,7 +593,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				global::Android.OS.Bundle? p0 = global::Java.Lang.Object.GetObject<global::Android.OS.Bundle> (native_p0, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.SetPoiWarning (p0, p1);
+				global::Android.OS.Bundle? __ret = __this.SetPoiWarning (p0, p1);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
@@ -615,7 +613,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 			{
 				global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub __this = global::Java.Lang.Object.GetObject<global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService.Stub> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				string? p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-				global::Java.Lang.Integer? __ret = __this.SetRoute (p0, p1, p2);
+				global::Android.OS.Bundle? __ret = __this.SetRoute (p0, p1, p2);
 				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169

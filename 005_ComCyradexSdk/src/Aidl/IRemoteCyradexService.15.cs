@@ -346,7 +346,7 @@ namespace Com.Cyradex.Sdk.Aidl {
             /// Looks up Java members against the Stub class. StubInvoker shares this table, so
             /// methods are resolved on the Java Stub type.
             /// </summary>
-            static readonly JniPeerMembers _members = new XAPeerMembers ("com/cyradex/sdk/aidl/IRemoteCyradexService$Stub", typeof (Stub));
+            internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/cyradex/sdk/aidl/IRemoteCyradexService$Stub", typeof (Stub));
 		}
 
 		[global::Android.Runtime.Register ("com/cyradex/sdk/aidl/IRemoteCyradexService$Stub", DoNotGenerateAcw=true)]

@@ -4,7 +4,6 @@ using Java.Interop;
 
 namespace Com.Cyradex.Sdk.Aidl;
 
-[global::Android.Runtime.Register ("com/cyradex/sdk/aidl/IRemoteCyradexService", "", "Com.Cyradex.Sdk.Aidl.IRemoteCyradexServiceInvoker")]
 public partial interface IRemoteCyradexService : global::Android.OS.IInterface, global::Android.Runtime.IJavaObject, global::System.IDisposable, global::Java.Interop.IJavaPeerable
 {
 

@@ -3,10 +3,8 @@ using Android.Runtime;
 using Java.Interop;
 
 namespace Com.Cyradex.Sdk.Aidl {
-	[Register ("com/cyradex/sdk/aidl/IRemoteCyradexService", "", "Com.Cyradex.Sdk.Aidl.IRemoteCyradexServiceInvoker")]
 	public partial interface IRemoteCyradexService : global::Android.OS.IInterface {
 
-		[Register ("com/cyradex/sdk/aidl/IRemoteCyradexService$Default", DoNotGenerateAcw=true)]
 		public partial class Default : global::Java.Lang.Object, global::Com.Cyradex.Sdk.Aidl.IRemoteCyradexService {
 			/// <summary>
 			/// The Java name and JNI signature here must match the Java interface exactly, and the

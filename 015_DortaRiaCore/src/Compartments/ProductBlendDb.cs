@@ -1,7 +1,7 @@
 using DortaRia.Core.DB;
 using DortaRia.Core.FVDB.SQL;
 using DortaRia.DB;
-using static DortaRia.Core.FVDB.DBStructure.DBManageTable.SQLCommandBuilderHelper;
+using static DortaRia.Core.FVDB.SQL.SqlSelectHelper;
 using DortaRia.Core.Helper;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,7 +7,7 @@ using DortaRia.Core.DB;
 using DortaRia.Core.FVDB.DBStructure;
 using DortaRia.Core.FVDB.Helper;
 using DortaRia.Core.FVDB.SQL;
-using static DortaRia.Core.FVDB.DBStructure.DBManageTable.SQLCommandBuilderHelper;
+using static DortaRia.Core.FVDB.SQL.SqlSelectHelper;
 
 namespace DortaRia.Core.Compartments
 {

@@ -3,7 +3,7 @@ using System.Data.Common;
 using DortaRia.Common.MobileLogging;
 using DortaRia.Core.DB;
 using DortaRia.Core.FVDB.DBStructure;
-using DortaRia.Core.FVDB.DBStructure.DBManageTable;
+using static DortaRia.Core.FVDB.DBStructure.DBManageTable;
 using DortaRia.Core.FVDB.SQL;
 using DortaRia.Core.Utils;
 using DortaRia.Core.ViewContracts.Data;

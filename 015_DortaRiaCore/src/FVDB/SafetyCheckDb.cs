@@ -125,6 +125,20 @@ namespace DortaRia.Core.FVDB
             string info, List<SafetyCheckValue> values, byte[] signature) =>
             SaveSafetyResult(company, SafetyGroup.VehicleInspection, vehicleId, tourId, info, values, signature, aufbauId);
 
+        /// <summary>The explanation of a stock correction: a chosen reason, or a text of the driver.</summary>
+        public SavedSafetyResult SaveSafetyResultReconciliation(Work.Firma company, SafetyGroup group, int ladungId, int tourId,
+            string customText, SafetyCheckValue reason)
+        {
+            var values = new List<SafetyCheckValue>();
+            if (reason != null)
+            {
+                reason.Checked = true;
+                values.Add(reason);
+            }
+
+            return SaveSafetyResult(company, group, ladungId, tourId, customText, values, null);
+        }
+
         /// <summary>
         /// Writes the result with its items in one transaction and journals it in the GPS log;
         /// a signature is kept in tSignatur (typ 2, session, result). Null when nothing was saved.

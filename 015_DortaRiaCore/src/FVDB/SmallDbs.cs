@@ -12,23 +12,32 @@ using Fahrverkauf.Server.Watcher.MobileDeviceWebService.Contract;
 
 namespace DortaRia.Core.FVDB
 {
-    /// <summary>Payment conditions (tZKonditionen): a company's condition number stands for a payment mode.</summary>
+    /// <summary>Payment conditions (tZKonditionen): a company's condition number stands for payment modes.</summary>
     public class PaymentModesDb : DbBase
     {
         public PaymentModesDb(IDBManager dbManager) : base(dbManager)
         {
         }
 
-        /// <summary>The payment mode of the company's condition; cash sale when the condition is unknown.</summary>
-        public ZKonditionenKondi getZahlungsMode(int zahlKondi, int firmenId)
+        /// <summary>The payment modes of the company's condition; a cash sale when the condition is unknown.</summary>
+        public Helper.PaymentModes getZahlungsMode(int zahlKondi, int firmenId)
         {
+            var modes = new Helper.PaymentModes(zahlKondi);
             using (var select = CreateSelect())
             {
-                select.SELECT(tZKonditionen.kondi);
+                select.SELECT(tZKonditionen.kondi, tZKonditionen.options);
                 select.WHERE().EQUAL(tZKonditionen.id, zahlKondi).AND().EQUAL(tZKonditionen.firmenID, firmenId);
-                var kondi = select.ExecuteScalar<int>();
-                return kondi == null ? ZKonditionenKondi.Barverkauf : (ZKonditionenKondi)kondi.Value;
+                using (var reader = select.Do())
+                {
+                    while (reader.Read())
+                        modes.Add((ZKonditionenKondi)reader.GetInt32(tZKonditionen.kondi, 0),
+                            (ZKonditionenOptions?)reader.GetValueOrNull<int>(tZKonditionen.options));
+                }
             }
+
+            if (modes.Kondis.Count == 0)
+                modes.Add(ZKonditionenKondi.Barverkauf, null);
+            return modes;
         }
     }
 

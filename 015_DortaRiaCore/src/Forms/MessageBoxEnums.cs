@@ -21,7 +21,8 @@ namespace DortaRia.Core.Forms
     {
         Button1 = 0,
         Button2 = 256,
-        Button3 = 512
+        Button3 = 512,
+        Default = Button1
     }
 
     /// <summary>

@@ -8,6 +8,7 @@ using Dortaria.TextMessage;
 using DortaRia.Common.DB.Enums;
 using DortaRia.Common.MobileLogging;
 using DortaRia.Core.Dialogs;
+using DortaRia.Core.FVDB.DBEnum;
 using DortaRia.Core.FVDB.Helper;
 using DortaRia.Core.FVDB.SVZ;
 using DortaRia.Core.PlatformSpecific;

@@ -183,7 +183,7 @@ namespace DortaRia.Core.ViewContracts
         /// <param name="alwaysShowPrinterForm">Indicates whether the printer form should always be shown.</param>
         /// <param name="dontPrint">Indicates whether printing should be skipped.</param>
         /// <param name="msAutoMode">Indicates whether the measurement system auto mode is active.</param>
-        void RefreshBestellAnsicht(bool alwaysShowPrinterForm, bool dontPrint = false, bool msAutoMode = false);
+        void RefreshBestellAnsicht(bool alwaysShowPrinterForm = false, bool dontPrint = false, bool msAutoMode = false);
 
         /// <summary>
         /// Shows the measurement system receive screen.
@@ -294,7 +294,7 @@ namespace DortaRia.Core.ViewContracts
         /// </summary>
         /// <param name="onlyWhenUnfilledMandatoryFieldsExist">Indicates whether the query should be performed only when unfilled mandatory fields exist.</param>
         /// <returns>True if additional fields exist, otherwise false.</returns>
-        bool QueryAdditionalFields(bool onlyWhenUnfilledMandatoryFieldsExist);
+        bool QueryAdditionalFields(bool onlyWhenUnfilledMandatoryFieldsExist = false);
 
         /// <summary>
         /// Forwards the order.

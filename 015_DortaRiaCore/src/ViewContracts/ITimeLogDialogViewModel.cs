@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DortaRia.Core.Dialogs;
-using DortaRia.Core.TimeTable.TimeDB;
+using static DortaRia.Core.TimeTable.TimeDB;
 using DortaRia.Core.ViewContracts.Data.EditableDataFields;
 using MvvmCross.Commands;
 using DortaRia.Core.ViewContracts.Dialogs;

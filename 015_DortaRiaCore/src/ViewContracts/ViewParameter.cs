@@ -68,7 +68,12 @@ namespace DortaRia.Core.ViewContracts
         LoadingPointAssessment = 63,
         SearchLocationPos = 64,
         OsrNonLiquidProduct = 65,
-        OsrProductTankNumber = 66
+        OsrProductTankNumber = 66,
+        CustomerOrderDocumentScanned = 67,
+
+        // Names the views use for keys above; they share the number, so set and read meet.
+        CurrentTourPosition = TourPosition,
+        OrderType = OrderActionTyp
 
 
 	}

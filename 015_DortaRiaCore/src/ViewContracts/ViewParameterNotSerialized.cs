@@ -25,6 +25,11 @@ namespace DortaRia.Core.ViewContracts
 		LastLoadedTourPositions = 16,
 		IsRunningUiAutomation = 17,
 		SearchFilterPreselectedLocations = 18,
-		IsProductSearchForNewEquipment = 19
+		IsProductSearchForNewEquipment = 19,
+
+		// Names the views use for keys above; they share the number, so set and read meet.
+		UploadImageStore = ImageStore,
+		StockReconciliationScan = StockReconciliationMode,
+		ViewModelParameter1 = CashBalanceType
 	}
 }

@@ -9,7 +9,7 @@ using DortaRia.Common.DB.Enums;
 using DortaRia.Common.Extensions;
 using DortaRia.Core.Dialogs;
 using DortaRia.Core.MultiplatformClasses;
-using DortaRia.Core.TimeTable.TimeDB;
+using static DortaRia.Core.TimeTable.TimeDB;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Data;
 using DortaRia.Core.ViewContracts.Data.EditableDataFields;

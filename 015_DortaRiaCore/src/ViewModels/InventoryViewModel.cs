@@ -1,6 +1,6 @@
 using MvvmCross.Commands;
 using System;
-using DortaRia.Core.DB.GPSDB;
+using static DortaRia.Core.DB.GPSDB;
 using DortaRia.Core.FVDB;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Data;

@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using DortaRia.Core.Config.Editable;
-using DortaRia.Core.DB.GPSDB;
+using static DortaRia.Core.DB.GPSDB;
 using DortaRia.Core.FormManager;
 using DortaRia.Core.Tour;
 using DortaRia.Core.FVDB;

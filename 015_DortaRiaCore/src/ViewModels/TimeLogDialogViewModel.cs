@@ -13,7 +13,7 @@ using DortaRia.Core.External;
 using DortaRia.Core.Dialogs;
 using DortaRia.Core.FVDB;
 using DortaRia.Core.FVDB.Helper;
-using DortaRia.Core.TimeTable.TimeDB;
+using static DortaRia.Core.TimeTable.TimeDB;
 using DortaRia.Core.Utils;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Data;

@@ -12,7 +12,7 @@ using System.Threading.Tasks;
 using DortaRia.Core.FVDB;
 using DortaRia.Core.FVDB.DBEnum;
 using DortaRia.Core.FVDB.DBStructure;
-using DortaRia.Core.FVDB.DBStructure.DBManageTable;
+using static DortaRia.Core.FVDB.DBStructure.DBManageTable;
 using DortaRia.Core.FVDB.Helper;
 using DortaRia.Core.FVDB.Message;
 using DortaRia.Core.FVDB.SQL;

@@ -15,8 +15,8 @@ namespace DortaRia.Core.Work
         public Customer(int id, string nr, int pos, Firma firma, string name1, string name2, string name3, string adr,
             string ort, string ortsteil, string plz, int tage, int typ, string kontaktName, string kontaktTel,
             string kontaktTel2, string kontaktHandy, byte faktorKennz, bool useMwst, string kundenInfo,
-            KundeImportTyp importTyp, int zahlKondiDefault, string ustId, string wegInfo, int wegpunktTyp, int druckTyp,
-            int landId, int bankverbId, string cultureInfo, string druckInfo, int mwstGrp, int umwandlungKennz,
+            KundeImportTyp importTyp, byte? zahlKondiDefault, string ustId, string wegInfo, int wegpunktTyp, int druckTyp,
+            int landId, int? bankverbId, string cultureInfo, string druckInfo, int mwstGrp, int umwandlungKennz,
             string taxGroup, string popupInfo, CustomerSignatureSettings signatureSettings, CustomerPrintOptions printOptions,
             CustomerProductOptions productOptions, string bundesland, bool arrivalNotification, bool onHold,
             bool poNumberMandatory, string eodPopupInfo, string email, CustomerAutoEmailOptions autoEmailOptions,
@@ -92,13 +92,13 @@ namespace DortaRia.Core.Work
         public bool UseMwst { get; }
         public string KundenInfo { get; private set; }
         public KundeImportTyp ImportTyp { get; }
-        public int ZahlKondiDefault { get; }
+        public byte? ZahlKondiDefault { get; }
         public string UstID { get; }
         public string WegInfo { get; }
         public int WegpunktTyp { get; }
         public int DruckTyp { get; }
         public int LandID { get; }
-        public int BankverbID { get; }
+        public int? BankverbID { get; }
         public string CultureInfo { get; }
         public string DruckInfo { get; }
         public int MwstGrp { get; }
@@ -123,12 +123,12 @@ namespace DortaRia.Core.Work
 
         public int SonderPreisGrp { get; set; }
         public int ZahlKondi { get; set; }
-        public ZKonditionenKondi zahlungsMode { get; set; }
+        public FVDB.Helper.PaymentModes zahlungsMode { get; set; }
         public byte maxRabatt { get; set; }
         public decimal MaxSkonto { get; set; }
 
         /// <summary>Cash discount the customer may get, none while the condition is not a cash sale.</summary>
-        public decimal MaxUseSkonto => zahlungsMode == ZKonditionenKondi.Barverkauf ? MaxSkonto : 0m;
+        public decimal MaxUseSkonto => zahlungsMode == null || zahlungsMode.HasKondi(ZKonditionenKondi.Barverkauf) ? MaxSkonto : 0m;
 
         public BillQuantityType? BillQuantityType { get; set; }
         public int AbladeCount { get; set; }

@@ -8,17 +8,17 @@ namespace DortaRia.Droid.Printer
     public class AndroidPdfGenerator : SharedPdfGenerator, IPdfGenerator
     {
 
-        protected override PdfName CreationDate => PdfName.CREATIONDATE;
-        protected override PdfName ModDate => PdfName.MODDATE;
+        protected override PdfName CreationDate => PdfName.Creationdate;
+        protected override PdfName ModDate => PdfName.Moddate;
 
         public void SetWhiteFillColor()
         {
-            PdfContentByte.SetColorFill(Color.WHITE);
+            PdfContentByte.SetColorFill(BaseColor.White);
         }
 
         public void SetBlackFillColor()
         {
-            PdfContentByte.SetColorFill(Color.BLACK);
+            PdfContentByte.SetColorFill(BaseColor.Black);
         }
     }
 }

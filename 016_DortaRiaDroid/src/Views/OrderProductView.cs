@@ -363,7 +363,7 @@ namespace DortaRia.Droid.Views
                         ViewModel.AssessmentCommand.Execute();
                     else if (item == Resource.Id.orderproduct_photo)
                         ViewModel.TakeOrderPhoto();
-                    else if (item == Resource.Id.order_paymentreceipt)
+                    else if (item == Resource.Id.orderproduct_paymentreceipt)
                         UI.ShowViewModel<INewPaymentReceiptViewModel>();
                     else if (item == Resource.Id.order_changeOrderNumber)
                         ViewModel.ChangeOrderNumber();

@@ -29,12 +29,13 @@ namespace DortaRia.Core.FVDB.DBStructure
             string lower = name.ToLowerInvariant();
             if (lower.EndsWith("date") || lower.EndsWith("datum") || lower.EndsWith("datetime") || lower.EndsWith("time")
                 || lower == "von" || lower == "bis" || lower.StartsWith("datum") || lower.EndsWith("datevon") || lower.EndsWith("datebis")
-                || lower.EndsWith("datumvon") || lower.EndsWith("datumbis"))
+                || lower.EndsWith("datumvon") || lower.EndsWith("datumbis") || lower == "beginn" || lower == "ende")
                 return new ColDef(SqlDbType.DateTime, true);
             if (lower == "id" || name.EndsWith("ID") || name.EndsWith("Id") || lower.EndsWith("pos") || lower == "eintrag"
                 || lower.EndsWith("typ") || lower.EndsWith("type") || lower == "state" || lower == "status" || lower == "skz"
                 || lower == "version" || lower == "sortierung" || lower == "sort" || lower.EndsWith("count") || lower == "mode"
-                || lower.StartsWith("anz") || lower == "zeile" || lower == "nummer" || lower == "art" || lower.EndsWith("kz"))
+                || lower.StartsWith("anz") || lower == "zeile" || lower == "nummer" || lower == "art" || lower.EndsWith("kz")
+                || lower.EndsWith("start") || lower == "deleted" || lower == "gesperrt" || lower == "freigabe")
                 return new ColDef(SqlDbType.Int, true);
             if (lower.Contains("menge") || lower.Contains("preis") || lower.Contains("wert") || lower.Contains("stand")
                 || lower.Contains("betrag") || lower.Contains("amount") || lower.Contains("quantity") || lower.StartsWith("km")

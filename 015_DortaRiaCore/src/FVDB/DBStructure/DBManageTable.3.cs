@@ -35,6 +35,7 @@ namespace DortaRia.Core.FVDB.DBStructure
                 }
             }
 
+            builder.AddTableAlias(typeof(Artikel.ArtikelDB.tArtikelSubstitute), DBTables.tArtikel);
             return builder;
         }
 

@@ -50,3 +50,11 @@ namespace DortaRia.Core.FVDB.TripOptimize
 namespace FV.Mobile.Core.UI.MVVM
 {
 }
+
+namespace DortaRia.Core.Logic.MessageQhyper
+{
+    /// <summary>Short message updates from the server; imported by the customer data access.</summary>
+    public static class MessageUpdateHandler
+    {
+    }
+}

@@ -2,6 +2,7 @@ using System.Data;
 using DortaRia.Core.DB;
 using DortaRia.Core.FVDB.DBStructure;
 using DortaRia.Core.FVDB.SVZ;
+using DortaRia.Core.FVDB.Helper;
 
 namespace DortaRia.Core.FVDB
 {
@@ -34,7 +35,7 @@ namespace DortaRia.Core.FVDB
         protected SQL.SqlInsert CreateInsert(DBTables table) => new SQL.SqlInsert(Connection, table);
 
         /// <summary>Prices are left off printed receipts when the setting hides them for the customer's payment mode.</summary>
-        protected static bool HidePricesForPrinting(SVZ.SVZ svz, int zahlungsMode) =>
+        protected static bool HidePricesForPrinting(SVZ.SVZ svz, PaymentModes zahlungsMode) =>
             SvzHelpers.HidePricesForPrinting(svz, zahlungsMode);
     }
 

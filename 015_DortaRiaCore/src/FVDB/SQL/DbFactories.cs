@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using DortaRia.Core.FVDB.Helper;
 
 namespace DortaRia.Core.FVDB.SQL
 {
@@ -25,12 +26,8 @@ namespace DortaRia.Core.FVDB.SQL
 
         public static DbParameter Create(string name, SqlDbType dataType, int size) => Factory.Create(name, dataType, size);
 
-        /// <summary>New parameter of the given type holding the value.</summary>
-        public static DbParameter GetParameter(string name, object value)
-        {
-            var parameter = Factory.Create(name, DBConverter.ConvertValueForSqlParameter(value));
-            return parameter;
-        }
+        /// <summary>The command's parameter at this position.</summary>
+        public static DbParameter GetParameter(IDbCommand command, int index) => (DbParameter)command.Parameters[index];
     }
 
     /// <summary>Database file maintenance through the registered <see cref="IDbMaintenance"/>.</summary>

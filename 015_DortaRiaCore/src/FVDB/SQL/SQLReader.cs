@@ -11,7 +11,7 @@ namespace DortaRia.Core.FVDB.SQL
     /// Reads typed values by column enum, either through a given select-position map or by the
     /// enum's own numeric value as the column index.
     /// </summary>
-    public class SQLReader : IDisposable
+    public partial class SQLReader : IDisposable
     {
         readonly IDataReader rdr;
         private readonly Dictionary<Enum, int> enumSelectPos;

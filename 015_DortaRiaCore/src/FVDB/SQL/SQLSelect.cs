@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using DortaRia.Core.FVDB.DBStructure;
+using DortaRia.Core.FVDB.Helper;
 
 namespace DortaRia.Core.FVDB.SQL
 {
@@ -29,6 +30,10 @@ namespace DortaRia.Core.FVDB.SQL
 
         /// <summary>Returns at most this many rows when above 0.</summary>
         public int TopSelect { get; set; }
+
+        public SQLSelect(IDbConnection conn) : this(conn.CreateCommand(), true)
+        {
+        }
 
         public SQLSelect(IDbCommand cmd, bool sqlCommandShouldBeDisposed = true)
         {
@@ -58,6 +63,11 @@ namespace DortaRia.Core.FVDB.SQL
             _columns.AddRange(DBHelper.GetColumnEnums(table));
         }
 
+        public void AddSelectColumn(Enum column)
+        {
+            _columns.Add(column);
+        }
+
         public void SelectJoints(params Enum[] columns)
         {
             _columns.AddRange(columns);
@@ -76,6 +86,9 @@ namespace DortaRia.Core.FVDB.SQL
         }
 
         public SQLWhere JOIN(Join join, DBTables table) => AddJoin(join, table.ToString());
+
+        /// <summary>Joins the table a second time under another name; conditions name it with EQUAL's alias.</summary>
+        public SQLWhere JOIN(Join join, DBTables table, string alias) => AddJoin(join, table + " AS " + alias);
 
         /// <summary>Joins the table under the name of the alias column enum.</summary>
         public SQLWhere JOIN(Join join, DBTables table, Type alias) => AddJoin(join, table + " AS " + alias.Name);
@@ -128,6 +141,20 @@ namespace DortaRia.Core.FVDB.SQL
             _groupBy.AddRange(columns);
         }
 
+        /// <summary>Only groups with more than count rows.</summary>
+        public void HAVING_COUNT_GREATER(int count) => _having = $"COUNT(*) > {count}";
+
+        /// <summary>Rows whose column starts with the text come first, then by column and the further columns.</summary>
+        public void OrderByStartingMatchFirst(Enum column, string text, params Enum[] thenBy)
+        {
+            _orderByStartingMatch = (column, text);
+            _orderBy.Add((column, true));
+            foreach (var c in thenBy)
+                _orderBy.Add((c, true));
+        }
+
+        private (Enum column, string text)? _orderByStartingMatch;
+
         public void HAVING_COUNT_EQUAL(Enum column, int count) => _having = $"COUNT({SQLWhere.Column(column)}) = {count}";
 
         public void HAVING_COUNT_GREATER(Enum column, int count) => _having = $"COUNT({SQLWhere.Column(column)}) > {count}";
@@ -165,8 +192,18 @@ namespace DortaRia.Core.FVDB.SQL
             if (_having != null)
                 sql.Append(" HAVING ").Append(_having);
             if (_orderBy.Count > 0)
-                sql.Append(" ORDER BY ").Append(string.Join(", ",
-                    _orderBy.Select(o => SQLWhere.Column(o.column) + (o.ascending ? " ASC" : " DESC"))));
+            {
+                sql.Append(" ORDER BY ");
+                if (_orderByStartingMatch != null)
+                {
+                    var parameter = DbParameterFactory.Create("@startingMatch", (_orderByStartingMatch.Value.text ?? "") + "%");
+                    _cmd.Parameters.Add(parameter);
+                    sql.Append("CASE WHEN ").Append(SQLWhere.Column(_orderByStartingMatch.Value.column))
+                        .Append(" LIKE @startingMatch THEN 0 ELSE 1 END, ");
+                }
+
+                sql.Append(string.Join(", ", _orderBy.Select(o => SQLWhere.Column(o.column) + (o.ascending ? " ASC" : " DESC"))));
+            }
             if (TopSelect > 0)
                 sql.Append(" LIMIT ").Append(TopSelect);
             return sql.ToString();
@@ -213,6 +250,13 @@ namespace DortaRia.Core.FVDB.SQL
             }
 
             return result;
+        }
+
+        /// <summary>The first row, or the default when there is none.</summary>
+        public T ExecuteQueryFirstRow<T>() where T : ISqlFillable, new()
+        {
+            TopSelect = 1;
+            return ExecuteQuery<T>().FirstOrDefault();
         }
 
         public List<T> ExecuteQuerySingleColumn<T>()

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using DortaRia.Core.FVDB.DBStructure;
+using DortaRia.Core.FVDB.Helper;
 
 namespace DortaRia.Core.FVDB.SQL
 {
@@ -92,6 +93,20 @@ namespace DortaRia.Core.FVDB.SQL
                 case Op.NotEqual: return NOTEQUAL(column, value);
                 default: return EQUAL(column, value);
             }
+        }
+
+        /// <summary>Compares with a column of a table joined under an alias.</summary>
+        public SQLWhere EQUAL(Enum column, Enum aliasColumn, string alias)
+        {
+            Start().Append(Column(column)).Append(" = ").Append(alias).Append('.').Append(aliasColumn);
+            return this;
+        }
+
+        /// <summary>The comparison just written ignores case.</summary>
+        public SQLWhere CollateNoCase()
+        {
+            _sql.Append(" COLLATE NOCASE");
+            return this;
         }
 
         public SQLWhere ISNULL(Enum column, bool isNull = true)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using DortaRia.Core.FVDB.DBStructure;
+using DortaRia.Core.FVDB.Helper;
 using DortaRia.Core.Utils;
 
 namespace DortaRia.Core.FVDB.SQL

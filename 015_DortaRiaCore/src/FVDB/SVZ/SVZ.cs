@@ -7,7 +7,6 @@ using DortaRia.Common.MobileLogging;
 using DortaRia.Core.DB;
 using DortaRia.Core.FVDB.DBEnum;
 using DortaRia.Core.FVDB.DBStructure;
-using DortaRia.Core.FVDB.Fahrer;
 using DortaRia.Core.FVDB.Helper;
 using Newtonsoft.Json;
 
@@ -92,6 +91,11 @@ namespace DortaRia.Core.FVDB.SVZ
 
         public bool AllowDeviceChangeAtLogin => GetBool(SvzValues.AllowDeviceChangeAtLogin);
         public SafetyGroupFlags AllowOnlyOneReasonForSafetyCheck => GetEnum<SafetyGroupFlags>(SvzValues.AllowOnlyOneReasonForSafetyCheck);
+        public bool AllowShortMessageTextAnswer => GetBool(SvzValues.AllowShortMessageTextAnswer);
+        public int MaxCountOfTrailers => GetInt(SvzValues.MaxCountOfTrailers);
+        public ViewContracts.Data.TourPrintOption TourPrintOptions => GetEnum<ViewContracts.Data.TourPrintOption>(SvzValues.TourPrintOptions);
+        public MesssystemMode MSAutoMode => GetEnum<MesssystemMode>(SvzValues.MSAutoMode);
+        public bool Menge0Erlauben => GetBool(SvzValues.menge0Erlauben);
         public bool AllowShowingSafetyCheckPaper => GetBool(SvzValues.AllowShowingSafetyCheckPaper);
         public bool AllowUnplannedTours => GetBool(SvzValues.AllowUnplannedTour);
         public bool BestellungFirmaStattKundeDruckfirma => GetBool(SvzValues.BestellungFirmaStattKundeDruckfirma);
@@ -227,6 +231,13 @@ namespace DortaRia.Core.FVDB.SVZ
         }
     }
 
+    /// <summary>The electronic driver log service the device reports to.</summary>
+    public enum EldyxLogServiceType
+    {
+        None,
+        ISEeFleetSuite
+    }
+
     public static class CashBalanceProperties
     {
         /// <summary>No cash balance option is on, so the cash balance is not shown.</summary>
@@ -236,15 +247,5 @@ namespace DortaRia.Core.FVDB.SVZ
     public static class SignatureUsageExtensions
     {
         public static bool IsCustomerNameRequired(this SignatureUsage usage) => usage != SignatureUsage.DriverAndCustomer;
-    }
-}
-
-namespace DortaRia.Core.FVDB.Fahrer
-{
-    /// <summary>The electronic driver log service the device reports to.</summary>
-    public enum EldyxLogServiceType
-    {
-        None,
-        ISEeFleetSuite
     }
 }

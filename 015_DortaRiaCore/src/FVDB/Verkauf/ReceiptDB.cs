@@ -96,7 +96,7 @@ namespace DortaRia.Core.FVDB.Verkauf
                     // Sorting by sale id descending, then line entry ascending, keeps all rows of
                     // one sale together. The grouping below depends on that, because it starts a
                     // new receipt whenever the id changes.
-                    Select.ORDERBY(new[] {tVerkauf.id, tVerkauflinie.eintrag}, new[] {false, true});
+                    Select.ORDERBY(new Enum[] {tVerkauf.id, tVerkauflinie.eintrag}, new[] {false, true});
 
                     var customerInValid = false;
                     var currentSessionId = SessId;

@@ -9,7 +9,7 @@ using DortaRia.Common.DB.Enums;
 using DortaRia.Common.MobileLogging;
 using DortaRia.Core.FVDB;
 using DortaRia.Core.FVDB.DBStructure;
-using DortaRia.Core.FVDB.DBStructure.DBManageTable;
+using static DortaRia.Core.FVDB.DBStructure.DBManageTable;
 using DortaRia.Core.FVDB.SQL;
 using DortaRia.Core.Print.Extensions;
 using DortaRia.Core.Print.Helper;

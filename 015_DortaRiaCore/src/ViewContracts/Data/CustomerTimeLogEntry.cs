@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DortaRia.Core.TimeTable.TimeDB;
+using static DortaRia.Core.TimeTable.TimeDB;
 using System.ComponentModel;
 using System.Threading;
 using MvvmCross.Commands;

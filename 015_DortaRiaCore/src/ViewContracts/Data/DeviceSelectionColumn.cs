@@ -8,6 +8,8 @@ namespace DortaRia.Core.ViewContracts.Data
 		Id = 0,
 		VehicleNr = 1,
 		VehicleName = 2,
-		LicensePlate = 3
+		LicensePlate = 3,
+		VehicleNumber = VehicleNr,
+		DeviceName = VehicleName
 	}
 }

@@ -8,5 +8,7 @@ namespace DortaRia.Core.ViewContracts.Data
         Open,
         Paused,
         Closed,
+        // The name the tour list uses for a tour that was not started yet.
+        NotStarted = Open,
     }
 }

@@ -20,7 +20,7 @@ namespace DortaRia.Core.ViewContracts.Dialogs
         /// Returns nothing, so the action passed in is the only way to continue once printer
         /// selection finishes.
         /// </summary>
-        void SelectPrinter(Action onCompleteAction);
+        void SelectPrinter(Action onCompleteAction = null);
     }
 
     public interface ITourPrintDialog

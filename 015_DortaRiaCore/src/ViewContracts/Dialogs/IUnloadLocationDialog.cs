@@ -1,6 +1,7 @@
 using MvvmCross.ViewModels;
 using System;
 using DortaRia.Core.ViewContracts.Data;
+using DortaRia.Core.ViewContracts.Models;
 
 namespace DortaRia.Core.ViewContracts.Dialogs
 {

@@ -3,7 +3,7 @@ using DortaRia.Common.GlobalSettings;
 using DortaRia.Mobile.Ppcc.Core;
 using DortaRia.Mobile.Ppcc.Core.Configuration;
 
-namespace DortaRia.Core.ViewContracts.Rueckfuehrung
+namespace DortaRia.Core.ViewContracts
 {
     public class ViewableAppStates : INotifyPropertyChanged
     {

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using MvvmCross.Commands;
 using Dortaria.TextMessage;
+using DortaRia.Core.FVDB.SVZ;
 using DortaRia.Core.Compartments.Data;
 using DortaRia.Core.DispoInfo;
 using DortaRia.Core.Forms;
@@ -95,7 +96,7 @@ public class VehicleSelectionDialogViewModel : DortaRiaBaseViewModel, IVehicleSe
     /// </summary>
     public bool ShowMaxTrailersAddedErrorMessage()
     {
-        int maxTrailers = UI.Resolve<IWorkContext>().DB.svz.MaxCountOfTrailers;
+        int maxTrailers = UI.Resolve<IWorkContext>().DB.svz.GetInt(SvzValues.MaxCountOfTrailers);
         if (maxTrailers <= 0 || _allVehicles.Count(v => v.IsSelected) <= maxTrailers)
         {
             return false;

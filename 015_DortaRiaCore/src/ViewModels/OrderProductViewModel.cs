@@ -1,0 +1,609 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Data;
+using System.Linq;
+using System.Threading.Tasks;
+using MvvmCross.Commands;
+using Dortaria.TextMessage;
+using DortaRia.Core.Forms;
+using DortaRia.Core.FVDB.Artikel;
+using DortaRia.Core.FVDB.SVZ;
+using DortaRia.Core.Messsystem;
+using DortaRia.Core.MultiplatformClasses;
+using DortaRia.Core.Tour;
+using DortaRia.Core.Utils;
+using DortaRia.Core.Utils.Images;
+using DortaRia.Core.ViewContracts;
+using DortaRia.Core.ViewContracts.Data;
+using DortaRia.Core.ViewContracts.Dialogs;
+using DortaRia.Core.ViewContracts.Utils;
+using DortaRia.Core.ViewModels.BusyIndicator;
+using DortaRia.Core.Work;
+using DortaRia.Mobile.Ppcc.Core.Configuration;
+
+namespace DortaRia.Core.ViewModels
+{
+    /// <summary>
+    /// The lines of the running sale (or loading) of a stop: planned products and the ones added
+    /// here. Tapping a line opens its detail, where the quantity is entered and booked into the
+    /// temporary sale; the sum follows the sold quantities. Registers can be preset, sent the order
+    /// or asked for their deliveries. The play button ends the delivery and leads to printing.
+    /// </summary>
+    public class OrderProductViewModel : DortaRiaBaseViewModel, IOrderProductViewModel
+    {
+        private readonly IWorkContext _workContext;
+        private TourPosition _tourPosition;
+        private ObservableCollection<Product> _products = new ObservableCollection<Product>();
+        private string _searchName;
+        private bool _searchAreaVisible;
+        private bool _isScanIconVisible;
+
+        public OrderProductViewModel()
+        {
+            if (!UI.IsWorkContextInitialized(out _workContext))
+            {
+                return;
+            }
+
+            _workContext.ViewParametersNotSerialized[ViewParameterNotSerialized.OrderProductViewModel] = this;
+            _tourPosition = _workContext.GetViewParameterOrDefault<TourPosition>(ViewParameter.TourPosition);
+            RegisterUi = new RegisterUI();
+            RegisterIsUsed = Config.Settings?.MeasurementSystemList.AnyRegisterIsUsed() == true;
+            _isScanIconVisible = _workContext.DB.svz.IsBarcodeScanningAvailable;
+            if (!_workContext.IsTestbed)
+            {
+                BarcodeScanner = UI.Resolve<IBarcodeScanner>();
+                NfcScanner = UI.Resolve<INfcScanner>();
+            }
+            ReloadData();
+        }
+
+        #region Order
+
+        public TourPosition TourPosition
+        {
+            get => _tourPosition;
+            set
+            {
+                _tourPosition = value;
+                ReloadData();
+            }
+        }
+
+        public List<Product> AllProducts => _tourPosition?.Products?.ToList() ?? new List<Product>();
+
+        public ObservableCollection<Product> Products
+        {
+            get => _products;
+            set => SetProperty(ref _products, value);
+        }
+
+        /// <summary>
+        /// Sum of the sold lines, in the currency of the company.
+        /// </summary>
+        public double PriceSum => Products.Where(p => p.Sold && !p.IsTextProduct).Sum(p => p.PriceSum);
+
+        public string Currency => _workContext?.DB.svz.WaehrungsBezeichnung;
+
+        public int FirstProductPosition { get; set; }
+
+        public bool SearchAreaVisible
+        {
+            get => _searchAreaVisible;
+            set => SetProperty(ref _searchAreaVisible, value);
+        }
+
+        public string SearchName
+        {
+            get => _searchName;
+            set
+            {
+                _searchName = value;
+                RaisePropertyChanged(nameof(SearchName));
+                ApplySearch();
+            }
+        }
+
+        /// <summary>
+        /// Takes the lines of the stop again and wires their detail action.
+        /// </summary>
+        public void ReloadData()
+        {
+            foreach (var product in AllProducts)
+            {
+                product.ShowDetailsAction = ShowDetails;
+                product.SetQuickEditEnabled(IsQuickEditEnabled);
+            }
+            ApplySearch();
+            ReloadDataAtOnResume = true;
+        }
+
+        private void ApplySearch()
+        {
+            var visible = AllProducts.Where(p => string.IsNullOrWhiteSpace(_searchName)
+                                                 || p.Name?.IndexOf(_searchName, StringComparison.OrdinalIgnoreCase) >= 0
+                                                 || p.ProductNumber?.IndexOf(_searchName, StringComparison.OrdinalIgnoreCase) >= 0);
+            Products = new ObservableCollection<Product>(visible);
+            FirstProductPosition = Products.ToList().FindIndex(p => p.IsOpen);
+            RaiseSaleChanged();
+        }
+
+        private void RaiseSaleChanged()
+        {
+            RaisePropertyChanged(nameof(PriceSum));
+            RaisePropertyChanged(nameof(IsPlayButtonEnabled));
+            ProductLoadStatus.Refresh(new[] { _tourPosition }.Where(tp => tp != null));
+        }
+
+        public string OrderNumber => _tourPosition?.OrderNumber;
+        public string ContactName => _tourPosition?.ContactPerson;
+        public string ContactEmail => _tourPosition?.ContactEmail;
+        public string ContactTelNumbers => string.Join(", ", new[] { _tourPosition?.ContactPhone, _tourPosition?.ContactPhone2, _tourPosition?.ContactPhoneMobile }.Where(t => !string.IsNullOrEmpty(t)));
+        public string CustomerName => _tourPosition?.Name;
+        public string Address => _tourPosition?.AddressSingleLine;
+        public string LoadingNumber => _tourPosition?.IsLoading == true ? _tourPosition.OrderNumber : null;
+
+        #endregion
+
+        #region Choosing and booking lines
+
+        /// <summary>
+        /// Opens the detail of a line for entering its quantity.
+        /// </summary>
+        public void ShowDetails(Product p, bool showNextView = true, bool dontPrint = false, MsSendInfo msSendInfo = null)
+        {
+            if (p == null)
+            {
+                return;
+            }
+            ChooseArticle(p.ProductId, p.ProductNumber, null, p.TankNumber, p.CompanyId, null, null, p, showNextView, dontPrint, msSendInfo);
+        }
+
+        public void ChooseBestellVerk(ProductOrder selectedProduct, bool showNextView = true, bool alwaysShowPrinterForm = false, bool dontPrint = false,
+            MsSendInfo msSendInfo = null, bool expandProductView = true, bool emptyProductAdded = false, bool focusCurrentQuantityField = true)
+        {
+            ShowDetails(selectedProduct, showNextView, dontPrint, msSendInfo);
+        }
+
+        public void ChooseQuickEditProduct(Product p, bool expandProductView = true, bool emptyProductAdded = false, bool focusCurrentQuantityField = true)
+        {
+            if (p?.QuickEdit != null)
+            {
+                p.QuickEdit.Expanded = expandProductView;
+            }
+        }
+
+        /// <summary>
+        /// Makes the article a line of this order (a new line when it is not one yet) and, with
+        /// showNextView, opens its detail. The line's article carries the order reference.
+        /// </summary>
+        public void ChooseArticle(int artID, string artNr, string barcode, int tankID, int defaultFirma, TourInfo tourInfo, Action closeView = null,
+            Product selectedProduct = null, bool showNextView = true, bool dontPrint = false, MsSendInfo msSendInfo = null, bool expandProductView = true,
+            bool emptyProductAdded = false, bool focusCurrentQuantityField = true, int? contractId = null, int unloadPointCustomerPos = 0)
+        {
+            var article = new ArtikelDB().GetArtikelDetails(artID);
+            if (article == null || _tourPosition == null)
+            {
+                closeView?.Invoke();
+                return;
+            }
+            article.Customer = _workContext.TempVerkauf.Customer;
+            article.CustomerContractID = contractId;
+
+            var product = selectedProduct ?? AllProducts.FirstOrDefault(p => p.ProductId == artID && !p.Sold);
+            if (product == null)
+            {
+                product = new ProductOrder();
+                product.SetDataFromArticle(article);
+                product.OrderOrLoadingId = _tourPosition.Id;
+                product.Pos = tourInfo?.BestellEintrag ?? _workContext.TM.Bestellung.tmGetNewBestellungID(artID);
+                product.ShowDetailsAction = ShowDetails;
+                _tourPosition.Products.Add(product);
+                ApplySearch();
+            }
+            product.GetArticleForSafetyCheck(article);
+
+            _workContext.ViewParameters[ViewParameter.SelectedProduct] = product;
+            closeView?.Invoke();
+            if (showNextView)
+            {
+                _workContext.TM.GUI.tmArtSearchForward(new VerkTempLine(article));
+            }
+        }
+
+        /// <summary>
+        /// Books a quantity on the line of the product without opening its detail (quick edit,
+        /// unloading from the product search); the line is added when the order does not have it.
+        /// </summary>
+        public bool UpdateProductByQuickEditProduct(int artId, decimal amount)
+        {
+            var product = AllProducts.FirstOrDefault(p => p.ProductId == artId);
+            if (product == null)
+            {
+                ChooseArticle(artId, null, null, 0, 0, null, showNextView: false);
+                product = AllProducts.FirstOrDefault(p => p.ProductId == artId);
+                if (product == null)
+                {
+                    return false;
+                }
+            }
+            BookLine(_workContext, product, amount);
+            RaiseSaleChanged();
+            return true;
+        }
+
+        /// <summary>
+        /// Puts the quantity of a line into the temporary sale and marks the line sold. Used by the
+        /// detail screen and quick edit.
+        /// </summary>
+        internal static void BookLine(IWorkContext workContext, Product product, decimal amount)
+        {
+            var article = product.GetArticleForSafetyCheck(new ArtikelDB().GetArtikelDetails(product.ProductId));
+            article.Customer = workContext.TempVerkauf.Customer;
+            new BookArticle(workContext).BookArticleToTempVerkauf(product.ProductId, amount, false, article.TInfo,
+                tankNumber: product.TankNumber, articleHasMs: false, callRecalcTempSale: true);
+            product.SoldAmount = (double)amount;
+            product.Sold = true;
+        }
+
+        public void DeleteProduct(Product product)
+        {
+            if (product == null)
+            {
+                return;
+            }
+            // A line added here disappears; a planned one goes back to not delivered.
+            if (product.Sold)
+            {
+                _workContext.TempVerkauf.RemoveArticle(product.ProductId, product.Pos);
+            }
+            product.Sold = false;
+            product.SoldAmount = 0;
+            if (product.IsNew)
+            {
+                _tourPosition.Products.Remove(product);
+            }
+            ApplySearch();
+        }
+
+        public void DeleteProductWithPendingAction(Product product)
+        {
+            product.DeletePending = true;
+            product.UndoDeleteAction = p =>
+            {
+                p.DeletePending = false;
+                PendingTimedActions.Undo("product" + p.ProductId + "-" + p.Pos);
+            };
+            PendingTimedActions.Do("product" + product.ProductId + "-" + product.Pos, () => UI.RunOnUiThread(() => DeleteProduct(product)));
+        }
+
+        public void DeleteOrderProduct(DataRow product)
+        {
+            var productId = (int)product[(int)TONr.ArtID];
+            DeleteProduct(AllProducts.FirstOrDefault(p => p.ProductId == productId));
+        }
+
+        public void RefreshLagerstandSpuelung(int artID)
+        {
+            foreach (var product in AllProducts.Where(p => p.ProductId == artID))
+            {
+                _workContext.TM.GUI.RefreshLagerStand(product.GetArticleForSafetyCheck());
+            }
+            RaiseSaleChanged();
+        }
+
+        public void RefreshBestellAnsicht(bool alwaysShowPrinterForm = false, bool dontPrint = false, bool msAutoMode = false)
+        {
+            UI.RunOnUiThread(ReloadData);
+            if (msAutoMode)
+            {
+                ForwardBestellung(false, alwaysShowPrinterForm);
+            }
+        }
+
+        public void SetQuickEditModeForAll(bool value)
+        {
+            foreach (var product in AllProducts)
+            {
+                product.SetQuickEditEnabled(value);
+            }
+        }
+
+        public void ShowOrderAdjustmentAtLoading(Product product)
+        {
+            _workContext.ViewParameters[ViewParameter.OrderAdjustmentProduct] = product;
+            _workContext.ViewParameters[ViewParameter.OrderAdjustmentQuantity] = product.Sold ? (decimal)product.SoldAmount : product.PlannedAmount;
+            UI.ShowViewModel<IOrderAdjustmentViewModel>();
+        }
+
+        /// <summary>
+        /// The stock on board, to compare with the customer's minimum stock.
+        /// </summary>
+        public void ShowMindestBestand()
+        {
+            UI.ShowInventory(false);
+        }
+
+        #endregion
+
+        #region Finish and cancel
+
+        /// <summary>
+        /// All lines are done when none is open any more (planned lines may be skipped by booking 0).
+        /// </summary>
+        public bool IsPlayButtonEnabled => _tourPosition != null && AllProducts.Any(p => p.Sold) && !AllProducts.Any(p => p.Sold && p.IsOpen);
+
+        public IMvxCommand PlayButtonClickedCommand => new MvxCommandWithWaitDialog(() => ForwardBestellung(true, false), ViewIsNotClosing);
+
+        /// <summary>
+        /// Ends the delivery: the tour manager checks the order and shows the print sale screen.
+        /// Mandatory additional fields are asked first.
+        /// </summary>
+        public void ForwardBestellung(bool msgAllowed, bool alwaysShowPrinterForm)
+        {
+            if (!IsPlayButtonEnabled)
+            {
+                return;
+            }
+            if (AdditionalFieldsExistThatNeedToBeQueried() && !QueryAdditionalFields(true))
+            {
+                return;
+            }
+            _workContext.TM.tmShow_BestellungErfuellt_PrinterMenu(alwaysShowPrinterForm);
+        }
+
+        public IMvxCommand CancelCommand => new MvxCommand(Cancel);
+
+        /// <summary>
+        /// Drops the entered quantities after confirmation and returns to the stop.
+        /// </summary>
+        public void Cancel()
+        {
+            Task.Run(() =>
+            {
+                if (AllProducts.Any(p => p.Sold) &&
+                    FVMsgBox.ShowMsg(TextMsgNg.Message_OrderCancelRegisterData, TextMsgNg.Menu_storno, MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+                {
+                    return;
+                }
+                _workContext.TempVerkauf.resetData();
+                foreach (var product in AllProducts.ToList())
+                {
+                    product.Sold = false;
+                    product.SoldAmount = 0;
+                    if (product.IsNew)
+                        _tourPosition.Products.Remove(product);
+                }
+                _workContext.TM.Break();
+                UI.RunOnUiThread(() =>
+                {
+                    UI.ShowViewModel<IOrderViewModel>();
+                    Dispose();
+                });
+            });
+        }
+
+        public bool IsSupervisorAuthorizationRequired() => _tourPosition?.ChangesRequireSupervisorAuthorization == true;
+
+        #endregion
+
+        #region Registers
+
+        public IRegisterUI RegisterUi { get; }
+
+        public bool RegisterIsUsed { get; set; }
+
+        public bool AllowRemovingRegisterProducts => RegisterIsUsed;
+
+        public bool IsRegisterLoadingEnabled => RegisterIsUsed && _workContext.DB.svz.GetBool(SvzValues.MSAutoBeleg);
+
+        public bool IsGravityDropAllowed => RegisterIsUsed && _tourPosition?.IsLoading == false;
+
+        public bool IsSendToRegisterVisible => RegisterIsUsed && _tourPosition?.IsLoading == false;
+
+        public bool IsReceiveFromRegisterVisible => RegisterIsUsed;
+
+        public bool IsReceiveGravityDropFromRegisterVisible => IsGravityDropAllowed;
+
+        public bool CompartmentInfoAtTourPositionStartIsValid => _workContext.CompartmentInfoAtTourPositionStart?.IsCompartmentSetDefinedForTruckOrTrailers() == true;
+
+        public void SetPresetForRegister(Product product)
+        {
+            CommonTourLogic.SetPresetForRegister(product.ProductId, _workContext, ReloadData);
+        }
+
+        public void ProductSendToRegister()
+        {
+            var first = AllProducts.FirstOrDefault(p => p.IsLiquid && !p.Sold);
+            MsSendInfo sendInfo = null;
+            RegisterUi.ShowSend(ref sendInfo, first?.ProductId ?? 0, first?.Pos ?? 0, 0);
+        }
+
+        public void ProductReceiveFromRegister() => ShowMesssystemReceive(false);
+
+        public void ReceiveGravityDropFromRegister() => ShowMesssystemReceive(true);
+
+        public void ShowMesssystemReceive(bool useGravityDrop = false)
+        {
+            RegisterUi.ShowReceive(this, useGravityDrop);
+        }
+
+        public IEnumerable<(List<BeladeAction> BeladeActions, List<int> IDs)> GetLoadingProductBlendActions() =>
+            Enumerable.Empty<(List<BeladeAction>, List<int>)>();
+
+        public IMvxCommand ProductSendToRegisterCommand => new MvxCommand(ProductSendToRegister);
+        public IMvxCommand ProductReceiveFromRegisterCommand => new MvxCommand(ProductReceiveFromRegister);
+        public IMvxCommand ReceiveGravityDropFromRegisterCommand => new MvxCommand(ReceiveGravityDropFromRegister);
+        public IMvxCommand<Product> SetPresetForRegisterCommand => new MvxCommand<Product>(SetPresetForRegister);
+
+        #endregion
+
+        #region Additional fields
+
+        public bool? AdditionalFieldsExist { get; set; }
+
+        public string SingleAdditionalFieldName { get; set; }
+
+        public bool RegisterScreenAdditionalFieldsExist => false;
+
+        public bool AdditionalFieldsExistThatNeedToBeQueried() => false;
+
+        public bool QueryAdditionalFields(bool onlyWhenUnfilledMandatoryFieldsExist = false) => true;
+
+        public void ShowRegisterReceiveScreenAdditionalFields()
+        {
+        }
+
+        public IMvxCommand PostDataEntryCommand => new MvxCommand(() => Task.Run(() => QueryAdditionalFields(false)));
+
+        #endregion
+
+        #region Scanning, photos, numbers, other commands
+
+        public IBarcodeScanner BarcodeScanner { get; }
+
+        public INfcScanner NfcScanner { get; }
+
+        public bool IsScanIconVisible
+        {
+            get => _isScanIconVisible;
+            set => SetProperty(ref _isScanIconVisible, value);
+        }
+
+        public void ProcessNfcTagScan(object sender, NfcTagScannedEventArgs args) => ProcessScannedProductCode(args.GetNfcData());
+
+        public IMvxCommand ScanBarcodeCommand => new MvxCommand(async () =>
+        {
+            if (BarcodeScanner != null)
+            {
+                ProcessScannedProductCode(await BarcodeScanner.ScanCode());
+            }
+        });
+
+        /// <summary>
+        /// A scanned product barcode opens (or adds) that product's line.
+        /// </summary>
+        private void ProcessScannedProductCode(string code)
+        {
+            if (string.IsNullOrEmpty(code))
+            {
+                return;
+            }
+            var artId = new ArtikelDB().SearchArtikelBarcode(code);
+            if (artId > 0)
+            {
+                UI.RunOnUiThread(() => ChooseArticle(artId, null, code, 0, 0, null));
+            }
+        }
+
+        public void TakeOrderPhoto()
+        {
+            _workContext.ViewParametersNotSerialized[ViewParameterNotSerialized.ImageStore] = new UploadImageStore();
+            UI.ShowViewModel<ICameraViewModel>();
+        }
+
+        public IMvxCommand OrderPhotoCommand => new MvxCommand(TakeOrderPhoto);
+
+        public bool IsChangeOrderNoVisible => _workContext.DB.svz.ChangeOrderNumber && _tourPosition?.IsLoading == false;
+        public bool IsChangePurchaseOrderNoVisible => _workContext.DB.svz.ChangePurchaseOrderNumber && _tourPosition?.IsLoading == false;
+
+        public void ChangeOrderNumber() => OrderViewModel.ChangeOrderNumber(_workContext, _tourPosition, () => RaisePropertyChanged(nameof(OrderNumber)));
+
+        public void ChangePurchaseOrderNumber() => OrderViewModel.ChangePurchaseOrderNumber(_workContext, _tourPosition, () => RaisePropertyChanged(nameof(TourPosition)));
+
+        public IMvxCommand ChangeOrderNoCommand => new MvxCommand(ChangeOrderNumber);
+        public IMvxCommand ChangePurchaseOrderNoCommand => new MvxCommand(ChangePurchaseOrderNumber);
+
+        public IMvxCommand AddProductCommand => new MvxCommand(() => UI.ShowViewModel<IOrderProductSearchViewModel>());
+
+        public IMvxCommand AddNewTextProductCommand => new MvxCommand(() => Task.Run(() => UI.Resolve<INewProductTextDialog>().ShowDialog(0)));
+
+        public IMvxCommand CloseAddNewProductOptionsCommand => new MvxCommand(() => AddNewProduct = false);
+
+        public bool AddNewProduct { get; private set; }
+
+        public IMvxCommand<Product> ProductClickCommand => new MvxCommand<Product>(p => ShowDetails(p));
+
+        public IMvxCommand PaymentReceiptCommand => new MvxCommand(UI.ShowViewModel<INewPaymentReceiptViewModel>);
+
+        public IMvxCommand AssessmentCommand => new MvxCommand(UI.ShowDeliveryPointOrLoadingPointAssessment);
+
+        public IMvxCommand OpenSearchAvailableCommand => new MvxCommand(() => SearchAreaVisible = true);
+
+        public IMvxCommand CloseSearchAvailableCommand => new MvxCommand(() => SearchAreaVisible = false);
+
+        public IMvxCommand<Product> ShowOrderAdjustmentAtLoadingCommand => new MvxCommand<Product>(ShowOrderAdjustmentAtLoading);
+
+        public IMvxCommand<Product> DeleteProductCommand => new MvxCommand<Product>(DeleteProductWithPendingAction);
+
+        public bool TagTransVisible => false;
+        public IMvxCommand TagTransFullLoadInOutCommand => null;
+        public IMvxCommand TagTransEmptyLoadInOutCommand => null;
+        public IMvxCommand TagTransLoadInOutCommand => null;
+
+        public Action<int> ScrollToProductPosition { get; set; }
+
+        public bool IsTestBed => _workContext.IsTestbed;
+
+        public bool IsReceiptVisible => _workContext.DB.svz.CashBalanceOptions.HasFlag(CashBalanceOptions.DisplayPaymentReceiptMenu);
+
+        public bool IsPostDataEntryVisible => AdditionalFieldsExist == true;
+
+        public bool IsQuickEditEnabled => SvzHelpers.IsQuickEditEnabled(_workContext?.DB.svz);
+
+        public bool UseStockAllocation => _workContext.DB.svz.GetBool(SvzValues.UseStockAllocation);
+
+        public ProductLoadStatusViewModel ProductLoadStatus { get; } = new ProductLoadStatusViewModel();
+
+        public bool ReloadDataAtOnResume { get; set; }
+
+        public bool InventoryManagementDisabled => _workContext.DB.svz.DepotVersionOptions.HasFlag(DepotVersionOptions.InventoryManagementDisabled);
+
+        #endregion
+
+        #region Child view model
+
+        public IViewModelWithChild Parent { get; set; }
+
+        public void ViewResumed()
+        {
+            if (ReloadDataAtOnResume)
+            {
+                ReloadData();
+            }
+        }
+
+        public void ViewPaused()
+        {
+        }
+
+        public void ClearEvents()
+        {
+        }
+
+        public void Close(bool showMainMenu)
+        {
+            Dispose();
+        }
+
+        public bool HandleBackButton()
+        {
+            if (!UI.IsAboutToTransitionToAnotherView)
+            {
+                Cancel();
+            }
+            return true;
+        }
+
+        public override void Dispose()
+        {
+            _workContext?.ViewParametersNotSerialized.Remove(ViewParameterNotSerialized.OrderProductViewModel);
+            BarcodeScanner?.Dispose();
+            base.Dispose();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,223 @@
+using System;
+using System.Linq;
+using MvvmCross.Commands;
+using Dortaria.TextMessage;
+using DortaRia.Common.DB.Enums;
+using DortaRia.Core.Forms;
+using DortaRia.Core.FVDB.DBEnum;
+using DortaRia.Core.FVDB.Helper;
+using DortaRia.Core.FVDB.Signature;
+using DortaRia.Core.MultiplatformClasses;
+using DortaRia.Core.Print;
+using DortaRia.Core.ViewContracts;
+using DortaRia.Core.ViewContracts.Data;
+using DortaRia.Core.ViewContracts.Dialogs;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Bluetooth;
+
+namespace DortaRia.Core.ViewModels
+{
+    /// <summary>
+    /// Ends the sale of the current order: the driver picks how it is paid and documented (cash,
+    /// card, invoice, delivery note, or decide after printing); the options the customer's payment
+    /// condition does not allow are disabled. Choosing one prints the receipt and books the sale;
+    /// when the customer must sign, the signature screen comes first and finishes the sale.
+    /// </summary>
+    public class PrintSaleViewModel : DortaRiaBaseViewModel, IPrintSaleViewModel
+    {
+        private readonly IWorkContext _workContext;
+        private SaleUnlockType _unlock = SaleUnlockType.NotValid;
+        private bool _printerConnected;
+
+        public PrintSaleViewModel()
+        {
+            if (!UI.IsWorkContextInitialized(out _workContext))
+            {
+                return;
+            }
+
+            var paymentModes = _workContext.TempVerkauf.Customer?.zahlungsMode;
+            Cash = CreateOption(TextMsgNg.PrintSale_Cash, BelegTyp.Barverkauf, paymentModes, ZKonditionenKondi.Barverkauf, ZKonditionenKondi.temporaryCash);
+            BankCard = CreateOption(TextMsgNg.PrintSale_Card, BelegTyp.Barverkauf, paymentModes, ZKonditionenKondi.Bankomat, ZKonditionenKondi.Kreditkarte, ZKonditionenKondi.BargeldLosEcKarten);
+            Bill = CreateOption(TextMsgNg.PrintSale_Invoice, BelegTyp.Rechnung, paymentModes, ZKonditionenKondi.Rechnung);
+            DeliveryNote = CreateOption(TextMsgNg.PrintSale_DeliveryNote, BelegTyp.Lieferschein, paymentModes, ZKonditionenKondi.Lieferschein, ZKonditionenKondi.LieferscheinPlusPreis);
+            DecideAfterPrint = CreateOption(TextMsgNg.PrintSale_DecideAfterPrint, BelegTyp.Lieferschein_Rechnung_Barverkauf, paymentModes);
+            DecideAfterPrint.Enabled = Cash.Enabled || Bill.Enabled;
+            // A sale is always printed here; the option stays hidden.
+            DoNotPrint = new PrintSaleOption { Name = TextMsgNg.PrintSale_status_no, Visible = false, Enabled = false };
+            Skonto = new PrintSaleOption
+            {
+                Name = TextMsgNg.PrintSale_skonto,
+                Visible = _workContext.TempVerkauf.Customer?.MaxUseSkonto > 0,
+                CommandAction = o => o.Selected = !o.Selected
+            };
+
+            _printerConnected = _workContext.DB.PPCCManage.GetBluetoothAddress(SerialPortDevice.Printer, BluetoothAddressOrigin.Settings) != null;
+        }
+
+        private PrintSaleOption CreateOption(string name, BelegTyp type, PaymentModes paymentModes, params ZKonditionenKondi[] kondis)
+        {
+            var option = new PrintSaleOption { Name = name, SaleOptionType = type, CommandAction = Choose };
+            if (kondis.Length > 0)
+            {
+                // Without a payment condition every option is allowed.
+                if (paymentModes == null)
+                    option.Enabled = true;
+                else
+                    option.Configure(paymentModes, kondis);
+            }
+            return option;
+        }
+
+        public PrintSaleOption Cash { get; set; }
+        public PrintSaleOption BankCard { get; set; }
+        public PrintSaleOption Bill { get; set; }
+        public PrintSaleOption DeliveryNote { get; set; }
+        public PrintSaleOption DecideAfterPrint { get; set; }
+        public PrintSaleOption DoNotPrint { get; set; }
+        public PrintSaleOption Skonto { get; set; }
+
+        public string InfoMessage
+        {
+            get
+            {
+                if (_workContext?.TempVerkauf.IsInUse() != true)
+                    return TextMsgNg.PrintSale_InfoNoSale;
+                if (!new[] { Cash, BankCard, Bill, DeliveryNote }.Any(o => o.Enabled))
+                    return TextMsgNg.PrintSale_InfoNoPaymentCondition;
+                return null;
+            }
+        }
+
+        public SaleUnlockType Unlock
+        {
+            get => _unlock;
+            set => SetProperty(ref _unlock, value);
+        }
+
+        public bool PrinterConnected
+        {
+            get => _printerConnected;
+            set => SetProperty(ref _printerConnected, value);
+        }
+
+        public IMvxCommand SelectPrinterCommand => new MvxCommand(() =>
+        {
+            var dialog = UI.Resolve<ISelectBluetoothPrinterDialog>();
+            dialog.ViewModel.OnCompleteAction = () => PrinterConnected = true;
+            dialog.ShowDialogNonBlocking();
+        });
+
+        /// <summary>
+        /// True once the sale was finished, also when that happened on the signature screen.
+        /// </summary>
+        public bool ShouldBeClosed { get; private set; }
+
+        private ZKonditionenKondi PaymentOf(PrintSaleOption option)
+        {
+            if (option == Cash) return ZKonditionenKondi.Barverkauf;
+            if (option == BankCard) return ZKonditionenKondi.Bankomat;
+            if (option == Bill) return ZKonditionenKondi.Rechnung;
+            return ZKonditionenKondi.Lieferschein;
+        }
+
+        private void Choose(PrintSaleOption option)
+        {
+            if (!option.Enabled || !_workContext.TempVerkauf.IsInUse())
+            {
+                return;
+            }
+
+            var customer = _workContext.TempVerkauf.Customer;
+            if (customer != null && _workContext.DB.svz.GetMinPixelSignatureCustomer(customer.SignatureSettings) > 0)
+            {
+                _workContext.ViewParameters[ViewParameter.SignatureReceiptType] = option.SaleOptionType;
+                _workContext.ViewParameters[ViewParameter.SignaturePaymentType] = PaymentOf(option);
+                _workContext.ViewParameters[ViewParameter.SignatureShowPrice] = option.SaleOptionType != BelegTyp.Lieferschein;
+                _workContext.ViewParametersNotSerialized[ViewParameterNotSerialized.ActionDone] = new Action(() => ShouldBeClosed = true);
+                UI.ShowViewModel<ISignatureViewModel>();
+                return;
+            }
+
+            if (FinishSale(_workContext, option.SaleOptionType, PaymentOf(option)))
+            {
+                ShouldBeClosed = true;
+                Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Prints the receipt of the temporary sale, which books it; stores the signatures with the
+        /// sale and closes the order. False when printing failed; the sale then stays open.
+        /// </summary>
+        internal static bool FinishSale(IWorkContext workContext, BelegTyp belegTyp, ZKonditionenKondi payment,
+            byte[] customerSignature = null, byte[] delivererSignature = null, string signerName = null)
+        {
+            var printed = PrintSaleHelper.StartPrinter(workContext.TempVerkauf, ref belegTyp, payment, PrintDruckTyp.Normal,
+                out VerkaufIDBelegNr saleId, out _, out _, null, null, signerName, null, returnSheetReprint: false);
+            if (printed != PrintPrinted.printed)
+            {
+                return false;
+            }
+
+            if (customerSignature != null || delivererSignature != null)
+            {
+                string zipPassword = workContext.DB.PPCCManage.Settings.ZIPPassword;
+                SignatureDb.SaveSaleEndSignature(saleId.VerkaufID,
+                    customerSignature == null ? null : SignatureHelper.Zip(customerSignature, zipPassword),
+                    delivererSignature == null ? null : SignatureHelper.Zip(delivererSignature, zipPassword),
+                    null, signerName, null);
+            }
+
+            workContext.DB.LiveDataSender?.DataHasChanged();
+            workContext.ViewManager.CloseBestellung(false);
+            return true;
+        }
+
+        public void Cancel()
+        {
+            Dispose();
+        }
+
+        /// <summary>
+        /// Drops the sale of this order after confirmation; the order stays open. The question
+        /// blocks, so it is asked off the UI thread.
+        /// </summary>
+        public void Storno() => System.Threading.Tasks.Task.Run(StornoSale);
+
+        private void StornoSale()
+        {
+            if (FVMsgBox.ShowMsg(TextMsgNg.Message_OrderCancelRegisterData, TextMsgNg.Menu_storno, MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+            {
+                return;
+            }
+            _workContext.TempVerkauf.resetData();
+            ShouldBeClosed = true;
+            Dispose();
+        }
+
+        /// <summary>
+        /// A payment option the condition does not allow can be unlocked with a code from the
+        /// office.
+        /// </summary>
+        public void UnlockPaymentOption() => System.Threading.Tasks.Task.Run(UnlockWithCode);
+
+        private void UnlockWithCode()
+        {
+            var dialog = UI.Resolve<IUnlockDialog>();
+            dialog.InitSale(DateTime.Now, _workContext.TempVerkauf.Customer?.ID ?? 0);
+            var unlocked = dialog.ShowDialog(TextMsgNg.UnlockDialogTitle_Payment);
+            if (!dialog.UnlockApproved)
+            {
+                return;
+            }
+
+            Unlock = unlocked;
+            Cash.Enabled |= unlocked is SaleUnlockType.Cash or SaleUnlockType.All;
+            BankCard.Enabled |= unlocked is SaleUnlockType.EcCard or SaleUnlockType.All;
+            Bill.Enabled |= unlocked is SaleUnlockType.Invoice or SaleUnlockType.All;
+            DeliveryNote.Enabled |= unlocked is SaleUnlockType.Delivery or SaleUnlockType.All;
+            RaisePropertyChanged(nameof(InfoMessage));
+        }
+    }
+}

@@ -1,0 +1,173 @@
+using System;
+using System.Linq;
+using Dortaria.TextMessage;
+using DortaRia.Core.FVDB.DBEnum;
+using DortaRia.Core.FVDB.Helper;
+using DortaRia.Core.ViewContracts.Data.EditableDataFields;
+using DortaRia.Core.ViewContracts.Dialogs;
+
+namespace DortaRia.Core.ViewModels
+{
+    /// <summary>
+    /// Device, vehicle and driver information, the colour theme and the printer. The admin settings
+    /// (register logging) are added only after the unlock dialog approved them. Sun times and the
+    /// light sensor value come from the theme helpers of the platform, which may report them before
+    /// the screen opens, so they are kept statically.
+    /// </summary>
+    public class SettingsViewModel : DortaRiaBaseViewModel
+    {
+        private static string _sunrise = TextMsgNg.Settings_Info_nosunrise;
+        private static string _sunset = TextMsgNg.Settings_Info_nosunset;
+        private static string _timeZone = string.Empty;
+        private static float _lux;
+        private static event Action SunOrLightChanged;
+
+        private readonly IWorkContext _workContext;
+
+        public SettingsViewModel()
+        {
+            if (!UI.IsWorkContextInitialized(out _workContext))
+            {
+                return;
+            }
+
+            var deviceInfo = _workContext.DB.Vehicle.LoadDeviceInfo();
+            _workContext.DB.Vehicle.GetActiveKfzData(out string vehicleNumber, out string licensePlate);
+            _workContext.DB.Driver.getFahrerData(FvRegistry.Resolve<ActiveDataInfo>().FahrerID, out string driverNumber, out string driverName);
+
+            InfoFields = new EditableDataFieldList
+            {
+                InfoField(TextMsgNg.Settings_Info_programversion, AppInformation.AppVersion),
+                InfoField(TextMsgNg.Settings_Info_device_name, deviceInfo?.DeviceBez),
+                InfoField(TextMsgNg.Settings_Info_device_id, deviceInfo?.DeviceID.ToString()),
+                InfoField(TextMsgNg.Settings_Info_vehicle, vehicleNumber),
+                InfoField(TextMsgNg.Settings_Info_vehicle_licplate, licensePlate),
+                InfoField(TextMsgNg.Settings_Info_driver_no, driverNumber),
+                InfoField(TextMsgNg.Settings_Info_driver_name, driverName),
+                new EditableDataFieldSettingsText(this, nameof(SunTimes), () => SunTimes) { Title = TextMsgNg.Settings_Info_suntimes },
+                new EditableDataFieldSettingsText(this, nameof(TimeZone), () => TimeZone) { Title = TextMsgNg.Settings_Info_timezone },
+            };
+
+            SettingsFields = new EditableDataFieldList
+            {
+                new EditableDataFieldSettingsCombobox(this, nameof(CurrentTheme), () => CurrentTheme, t => CurrentTheme = (ColorTheme)t)
+                {
+                    Title = TextMsgNg.Settings_Settings_theme,
+                    ComboboxValues = Enum.GetValues(typeof(ColorTheme)).Cast<object>().ToArray(),
+                    Editable = true
+                },
+                new EditableDataFieldSettingsButton
+                {
+                    Title = TextMsgNg.Settings_Info_printer,
+                    ButtonText = TextMsgNg.SelectBluetoothPrinterDialog_Title,
+                    ClickAction = SelectPrinter
+                }
+            };
+
+            SunOrLightChanged += OnSunOrLightChanged;
+        }
+
+        public EditableDataFieldList InfoFields { get; }
+
+        public EditableDataFieldList SettingsFields { get; }
+
+        public string SunTimes => $"{_sunrise} - {_sunset}";
+
+        public string TimeZone => _timeZone;
+
+        public static float Lux
+        {
+            get => _lux;
+            set
+            {
+                _lux = value;
+                SunOrLightChanged?.Invoke();
+            }
+        }
+
+        public float CurrentLux => _lux;
+
+        public static void SetSunriseAndSundown(string sunrise, string sunset, string timeZone)
+        {
+            _sunrise = sunrise;
+            _sunset = sunset;
+            _timeZone = timeZone;
+            SunOrLightChanged?.Invoke();
+        }
+
+        private void OnSunOrLightChanged()
+        {
+            UI.RunOnUiThread(() =>
+            {
+                RaisePropertyChanged(nameof(SunTimes));
+                RaisePropertyChanged(nameof(TimeZone));
+                RaisePropertyChanged(nameof(CurrentLux));
+            });
+        }
+
+        /// <summary>
+        /// Set by the view once its window has lost focus (the theme picker is open); before that a
+        /// theme value coming from the first binding is ignored.
+        /// </summary>
+        public bool CanThemeChange { get; set; }
+
+        public ColorTheme CurrentTheme
+        {
+            get => _workContext.CurrentTheme;
+            set
+            {
+                if (!CanThemeChange || value == _workContext.CurrentTheme)
+                {
+                    return;
+                }
+                _workContext.CurrentTheme = value;
+                _workContext.DB.svz.ColorTheme = value;
+                RaisePropertyChanged(nameof(CurrentTheme));
+            }
+        }
+
+        public bool AdminSettingsAdded { get; private set; }
+
+        public void AddAdminSettings()
+        {
+            if (AdminSettingsAdded)
+            {
+                return;
+            }
+
+            var ppcc = _workContext.DB.PPCCManage;
+            UI.RunOnUiThread(() =>
+            {
+                SettingsFields.Add(new EditableDataFieldSettingsBool(this, null, () => ppcc.IsMsLoggingEnabled(), enable =>
+                {
+                    if (enable is true)
+                        ppcc.EnableMsLogging();
+                    else
+                        ppcc.DisableMsLogging();
+                })
+                {
+                    Title = TextMsgNg.Settings_Settings_RegisterStreamLogging,
+                    Editable = true
+                });
+                AdminSettingsAdded = true;
+                RaisePropertyChanged(nameof(SettingsFields));
+                RaisePropertyChanged(nameof(AdminSettingsAdded));
+            });
+        }
+
+        private void SelectPrinter()
+        {
+            var dialog = UI.Resolve<ISelectBluetoothPrinterDialog>();
+            dialog.ShowDialogNonBlocking();
+        }
+
+        private EditableDataFieldSettingsText InfoField(string title, string value) =>
+            new EditableDataFieldSettingsText { Title = title, Value = value };
+
+        public override void Dispose()
+        {
+            SunOrLightChanged -= OnSunOrLightChanged;
+            base.Dispose();
+        }
+    }
+}

@@ -1,0 +1,407 @@
+// Stands in for the Android system side of an app (plain host stand-in): the activity stack and its lifecycle,
+// services, broadcasts, system services, shown dialogs and menus, and what a user does on the screen. The device
+// program drives it; tests can too.
+using System.Reflection;
+using Android.Content;
+using Android.Content.Res;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Views.InputMethods;
+using Android.Widget;
+
+namespace Android.App
+{
+    public static class AppHost
+    {
+        static readonly object gate = new();
+        static readonly List<Activity> stack = new();
+        static readonly List<Dialog> dialogs = new();
+        static readonly Dictionary<Type, Service> services = new();
+        static readonly List<(Context Owner, BroadcastReceiver Receiver, IntentFilter Filter)> receivers = new();
+        static readonly Dictionary<string, Java.Lang.Object> systemServices = new();
+        static string dataDir;
+        static int startId;
+
+        public static string PackageName { get; set; } = "app";
+        /// <summary>The app's data folder: files, cache, shared_prefs, external storage.</summary>
+        public static string DataDir { get => dataDir ??= Path.Combine(Path.GetTempPath(), "android-host", PackageName); set => dataDir = value; }
+        public static string FilesDir => Path.Combine(DataDir, "files");
+        public static string CacheDir => Path.Combine(DataDir, "cache");
+        /// <summary>Where toasts, dialogs shown, notifications and crashes are written.</summary>
+        public static TextWriter Output { get; set; } = Console.Out;
+        public static Application Application { get; private set; }
+        public static Type LauncherActivity { get; set; }
+        public static int Icon { get; set; }
+        public static bool InBackground { get; private set; }
+        /// <summary>Receivers the manifest declares, with their filters.</summary>
+        public static List<(Type Type, IntentFilter Filter)> ManifestReceivers { get; } = new();
+        /// <summary>Activities the manifest declares with intent filters.</summary>
+        public static List<(Type Type, IntentFilter Filter)> ManifestActivities { get; } = new();
+        internal static AlarmManager Alarms => (AlarmManager)Service(Context.AlarmService, () => new AlarmManager());
+
+        public static IReadOnlyList<Activity> Activities { get { lock (gate) return stack.ToList(); } }
+        public static Activity TopActivity { get { lock (gate) return stack.LastOrDefault(); } }
+        public static Dialog TopDialog { get { lock (gate) return dialogs.LastOrDefault(); } }
+        public static PopupMenu Popup { get; private set; }
+        public static bool IsUiThread => Looper.MainLooper.IsCurrentThread;
+
+        public static void Print(string line) { lock (Output) Output.WriteLine(line); }
+
+        internal static void Crash(Exception e)
+        {
+            if (!AndroidEnvironment.Raise(e)) Print("[crash] " + e);
+        }
+
+        /// <summary>Runs work on the UI thread and waits for it.</summary>
+        public static void RunOnUi(Action work) => Looper.MainLooper.Run(work);
+
+        /// <summary>Waits until the UI thread has had nothing to do for the settle time.</summary>
+        public static bool WaitForIdle(int settleMillis = 200, int timeoutMillis = 15000) => Looper.MainLooper.WaitForIdle(settleMillis, timeoutMillis);
+
+        /// <summary>Creates the application (OnCreate) and starts the launcher activity, on the UI thread.</summary>
+        public static void Start(Application app, Type launcher)
+        {
+            LauncherActivity = launcher;
+            RunOnUi(() =>
+            {
+                Application = app ?? new Application();
+                Application.Attach(new Context());
+                Application.OnCreate();
+            });
+            if (launcher != null)
+                StartActivity(Application, new Intent(Application, launcher).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryLauncher).AddFlags(ActivityFlags.NewTask), -1);
+        }
+
+        /// <summary>Ends everything the last app left behind: activities, dialogs, services, receivers.</summary>
+        public static void Reset()
+        {
+            RunOnUi(() =>
+            {
+                foreach (var a in Activities.AsEnumerable().Reverse()) Destroy(a);
+                foreach (var s in services.Values.ToList()) s.OnDestroy();
+                lock (gate) { dialogs.Clear(); services.Clear(); receivers.Clear(); }
+                Popup = null;
+                InBackground = false;
+                Application = null;
+            });
+            ManifestReceivers.Clear();
+            ManifestActivities.Clear();
+            ResourceTable.ClearValues();
+        }
+
+        /// <summary>A type by .NET full name, by the Name of its [Activity]/[Service]/[Application]/[BroadcastReceiver], or by lower-case package name.</summary>
+        public static Type FindType(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            var types = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+                .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } }).ToList();
+            string Declared(Type t) => t.GetCustomAttribute<ActivityAttribute>()?.Name ?? t.GetCustomAttribute<ServiceAttribute>()?.Name
+                ?? t.GetCustomAttribute<ApplicationAttribute>()?.Name ?? t.GetCustomAttribute<BroadcastReceiverAttribute>()?.Name;
+            if (name.StartsWith(".")) name = PackageName + name;
+            return types.FirstOrDefault(t => t.FullName == name) ?? types.FirstOrDefault(t => Declared(t) == name)
+                ?? types.FirstOrDefault(t => string.Equals(t.FullName, name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        internal static Type ResolveActivityType(Intent intent)
+        {
+            if (intent.Component != null) return intent.Component.Type ?? FindType(intent.Component.ClassName);
+            return ManifestActivities.FirstOrDefault(m => m.Filter.Matches(intent)).Type;
+        }
+
+        static Java.Lang.Object Service(string name, Func<Java.Lang.Object> make)
+        {
+            lock (systemServices) return systemServices.TryGetValue(name, out var s) ? s : systemServices[name] = make();
+        }
+
+        internal static Java.Lang.Object GetSystemService(Context context, string name) => name switch
+        {
+            Context.AlarmService => Service(name, () => new AlarmManager()),
+            Context.NotificationService => Service(name, () => new NotificationManager()),
+            Context.UiModeService => Service(name, () => new UiModeManager()),
+            Context.ClipboardService => Service(name, () => new ClipboardManager()),
+            Context.ConnectivityService => Service(name, () => new Android.Net.ConnectivityManager()),
+            Context.InputMethodService => Service(name, () => new InputMethodManager()),
+            Context.SensorService => Service(name, () => new Android.Hardware.SensorManager()),
+            Context.WindowService => Service(name, () => new WindowManager()),
+            Context.LayoutInflaterService => LayoutInflater.From(context),
+            _ => null
+        };
+
+        // Activities
+
+        internal static void StartActivity(Context from, Intent intent, int requestCode)
+        {
+            var type = ResolveActivityType(intent) ?? throw new ActivityNotFoundException($"No Activity found to handle {intent}");
+            Looper.MainLooper.Post(() => Launch(from as Activity, type, intent, requestCode));
+        }
+
+        static void Launch(Activity caller, Type type, Intent intent, int requestCode)
+        {
+            InBackground = false;
+            var top = TopActivity;
+            var flags = intent.Flags;
+            var existing = Activities.LastOrDefault(a => a.GetType() == type && !a.IsFinishing);
+            if (existing != null && (existing == top && flags.HasFlag(ActivityFlags.SingleTop) || flags.HasFlag(ActivityFlags.ClearTop) || flags.HasFlag(ActivityFlags.ReorderToFront)))
+            {
+                if (flags.HasFlag(ActivityFlags.ClearTop)) foreach (var above in Activities.SkipWhile(a => a != existing).Skip(1)) above.Finish();
+                else if (existing != top) { lock (gate) { stack.Remove(existing); stack.Add(existing); } if (top?.LifeState == Activity.State.Resumed) top.PerformPause(); }
+                if (existing.LifeState == Activity.State.Resumed) existing.PerformPause();
+                existing.PerformNewIntent(intent);
+                BringUp(existing, null);
+                return;
+            }
+            var activity = (Activity)Activator.CreateInstance(type, true);
+            activity.Intent = intent;
+            activity.Attach(Application);
+            if (requestCode >= 0) { activity.Caller = caller; activity.RequestCode = requestCode; }
+            if (top?.LifeState == Activity.State.Resumed) top.PerformPause();
+            lock (gate) stack.Add(activity);
+            activity.PerformCreate(null);
+            BringUp(activity, null);
+            if (top != null && top.LifeState == Activity.State.Started) top.PerformStop();
+            if (flags.HasFlag(ActivityFlags.ClearTask) && flags.HasFlag(ActivityFlags.NewTask))
+                foreach (var old in Activities.Where(a => a != activity)) { old.Finish(); }
+        }
+
+        static void BringUp(Activity a, Bundle saved)
+        {
+            if (a.IsFinishing || a.LifeState == Activity.State.Destroyed) return;
+            if (a.LifeState == Activity.State.Created) a.PerformStart(saved);
+            if (!a.IsFinishing && a.LifeState == Activity.State.Started && TopActivity == a) a.PerformResume();
+        }
+
+        /// <summary>Ends a finishing activity: pause, the one below comes back (with the result), stop, destroy.</summary>
+        internal static void Destroy(Activity a)
+        {
+            if (a.LifeState == Activity.State.Destroyed) return;
+            var wasTop = TopActivity == a;
+            foreach (var d in dialogs.ToList().Where(d => d.OwnerActivity == a)) RemoveDialog(d);
+            if (a.LifeState == Activity.State.Resumed) a.PerformPause();
+            lock (gate) stack.Remove(a);
+            if (a.Caller != null && a.Caller.LifeState != Activity.State.Destroyed)
+            {
+                var (code, data) = a.ResultToSend;
+                a.Caller.PerformResult(a.RequestCode, code, data);
+            }
+            if (wasTop && TopActivity is { } next && !InBackground) BringUp(next, null);
+            if (a.LifeState == Activity.State.Started) a.PerformStop();
+            a.PerformDestroy();
+        }
+
+        internal static void Recreate(Activity a)
+        {
+            if (a.LifeState == Activity.State.Destroyed) return;
+            var wasResumed = a.LifeState == Activity.State.Resumed;
+            var saved = a.PerformSaveState();
+            if (wasResumed) a.PerformPause();
+            if (a.LifeState == Activity.State.Started) a.PerformStop();
+            a.PerformDestroy();
+            var fresh = (Activity)Activator.CreateInstance(a.GetType(), true);
+            fresh.Intent = a.Intent;
+            fresh.Attach(Application);
+            fresh.Caller = a.Caller; fresh.RequestCode = a.RequestCode;
+            lock (gate) stack[stack.IndexOf(a)] = fresh;
+            fresh.PerformCreate(saved);
+            if (!fresh.IsFinishing) fresh.PerformStart(saved);
+            if (wasResumed && !fresh.IsFinishing) fresh.PerformResume();
+        }
+
+        internal static void MoveTaskToBack()
+        {
+            InBackground = true;
+            var top = TopActivity;
+            if (top?.LifeState == Activity.State.Resumed) top.PerformPause();
+            if (top?.LifeState == Activity.State.Started) top.PerformStop();
+        }
+
+        // Services and broadcasts
+
+        internal static ComponentName StartService(Context from, Intent intent)
+        {
+            var type = intent.Component == null ? null : intent.Component.Type ?? FindType(intent.Component.ClassName);
+            if (type == null || !typeof(Service).IsAssignableFrom(type)) return null;
+            Looper.MainLooper.Post(() =>
+            {
+                Service s;
+                bool created = false;
+                lock (gate)
+                    if (!services.TryGetValue(type, out s)) { s = services[type] = (Service)Activator.CreateInstance(type, true); created = true; }
+                if (created) { s.Attach(Application); s.OnCreate(); }
+                s.OnStartCommand(intent, 0, Interlocked.Increment(ref startId));
+            });
+            return new ComponentName(PackageName, type.FullName);
+        }
+
+        internal static bool StopService(Intent intent)
+        {
+            var type = intent.Component == null ? null : intent.Component.Type ?? FindType(intent.Component.ClassName);
+            Service s;
+            lock (gate) if (type == null || !services.Remove(type, out s)) return false;
+            Looper.MainLooper.Post(s.OnDestroy);
+            return true;
+        }
+
+        public static IReadOnlyCollection<Service> RunningServices { get { lock (gate) return services.Values.ToList(); } }
+
+        internal static Intent RegisterReceiver(Context owner, BroadcastReceiver receiver, IntentFilter filter)
+        {
+            lock (gate) receivers.Add((owner, receiver, filter));
+            return null;
+        }
+
+        internal static void UnregisterReceiver(BroadcastReceiver receiver)
+        {
+            lock (gate)
+                if (receivers.RemoveAll(r => r.Receiver == receiver) == 0)
+                    throw new Java.Lang.IllegalArgumentException("Receiver not registered: " + receiver);
+        }
+
+        /// <summary>Delivers on the UI thread to registered receivers whose filter takes the intent and to manifest receivers (new instances).</summary>
+        internal static void SendBroadcast(Intent intent)
+        {
+            var explicitType = intent.Component == null ? null : intent.Component.Type ?? FindType(intent.Component.ClassName);
+            List<(Context, BroadcastReceiver)> targets;
+            lock (gate)
+                targets = receivers.Where(r => explicitType != null ? r.Receiver.GetType() == explicitType : r.Filter.Matches(intent)).Select(r => (r.Owner, r.Receiver)).ToList();
+            foreach (var m in ManifestReceivers.Where(m => explicitType != null ? m.Type == explicitType : m.Filter.Matches(intent)))
+                targets.Add((Application, (BroadcastReceiver)Activator.CreateInstance(m.Type, true)));
+            if (explicitType != null && targets.Count == 0 && typeof(BroadcastReceiver).IsAssignableFrom(explicitType))
+                targets.Add((Application, (BroadcastReceiver)Activator.CreateInstance(explicitType, true)));
+            foreach (var (ctx, r) in targets) Looper.MainLooper.Post(() => r.OnReceive(ctx ?? Application, intent));
+        }
+
+        // What is shown
+
+        internal static void PushDialog(Dialog d)
+        {
+            lock (gate) { dialogs.Remove(d); dialogs.Add(d); }
+        }
+
+        internal static void RemoveDialog(Dialog d) { lock (gate) dialogs.Remove(d); }
+        internal static void ShowPopup(PopupMenu p) => Popup = p;
+        internal static void DismissPopup(PopupMenu p) { if (Popup == p) Popup = null; }
+
+        /// <summary>The root view of what is in front: a shown dialog, else the top activity.</summary>
+        public static View ScreenRoot => TopDialog?.Window.DecorView ?? (InBackground ? null : TopActivity?.Window.DecorView);
+
+        /// <summary>The items the user can pick now: an open popup menu, else the top activity's options menu.</summary>
+        public static IMenu CurrentMenu => Popup?.Menu ?? (TopDialog == null ? TopActivity?.OptionsMenu : null);
+
+        // What the user does (each runs on the UI thread)
+
+        /// <summary>A finger down and up on the view; false when the view is hidden or disabled.</summary>
+        public static bool Tap(View view)
+        {
+            var done = false;
+            RunOnUi(() =>
+            {
+                if (!view.IsShown || !view.Enabled) return;
+                TopActivity?.OnUserInteraction();
+                var t = System.Environment.TickCount64;
+                view.DispatchTouchEvent(MotionEvent.Obtain(t, t, MotionEventActions.Down, 1, 1, 0));
+                done = view.DispatchTouchEvent(MotionEvent.Obtain(t, t + 50, MotionEventActions.Up, 1, 1, 0)) || view is EditText;
+                if (view is EditText) view.RequestFocus();
+            });
+            return done;
+        }
+
+        /// <summary>Focuses the field, selects its text and types the new text over it; "\n" at the end presses the action key.</summary>
+        public static bool Type(TextView view, string text)
+        {
+            var ok = false;
+            RunOnUi(() =>
+            {
+                if (!view.IsShown || !view.Enabled) return;
+                view.RequestFocus();
+                if (view is EditText e) e.SelectAll();
+                var action = text.EndsWith("\\n");
+                view.TypeText(action ? text[..^2] : text);
+                if (action) view.OnEditorAction(view.ImeOptions == ImeAction.Unspecified ? ImeAction.Done : view.ImeOptions);
+                ok = true;
+            });
+            return ok;
+        }
+
+        /// <summary>Picks a menu item by id: from the open popup, else from the options menu (android:home is the action bar's up button).</summary>
+        public static bool PickMenuItem(int id)
+        {
+            var ok = false;
+            RunOnUi(() =>
+            {
+                if (Popup is { } p)
+                {
+                    if (p.Menu.FindItem(id) is { IsVisible: true, IsEnabled: true } pi) ok = p.Pick(pi) || true;
+                    return;
+                }
+                var a = TopActivity;
+                if (a == null || TopDialog != null) return;
+                if (a.OptionsMenu != null) a.OnPrepareOptionsMenu(a.OptionsMenu);
+                var item = a.OptionsMenu?.FindItem(id);
+                if (item == null && id == Android.Resource.Id.Home) item = new MenuBuilder(a).Add(0, id, 0, "home");
+                if (item == null || !item.IsVisible || !item.IsEnabled) return;
+                a.OnUserInteraction();
+                a.PerformOptionsItemSelected(item);
+                ok = true;
+            });
+            return ok;
+        }
+
+        /// <summary>Picks row n of a list: an adapter view's item click, a recycler row's click, or an auto-complete suggestion.</summary>
+        public static bool PickRow(View list, int n)
+        {
+            var ok = false;
+            RunOnUi(() =>
+            {
+                switch (list)
+                {
+                    case AutoCompleteTextView ac when ac.Adapter != null && n < ac.Adapter.Count:
+                        ac.PerformCompletion(n); ok = true; break;
+                    case AdapterView av when n < av.ChildCount:
+                        ok = av.PerformItemClick(av.GetChildAt(n), n, av.GetItemIdAtPosition(n - (av is ListView lv ? lv.HeaderViewsCount : 0)));
+                        break;
+                    case AndroidX.RecyclerView.Widget.RecyclerView rv when rv.GetChildAt(n) is { } row:
+                        ok = row.PerformClick(); break;
+                    case ViewGroup g when g.GetChildAt(n) is { } child:
+                        ok = child.PerformClick(); break;
+                }
+            });
+            return ok;
+        }
+
+        /// <summary>The back key: closes a popup, goes to a shown dialog, else to the top activity.</summary>
+        public static void Back()
+        {
+            RunOnUi(() =>
+            {
+                if (Popup != null) { Popup = null; return; }
+                var t = System.Environment.TickCount64;
+                var down = new KeyEvent(KeyEventActions.Down, Keycode.Back);
+                var up = new KeyEvent(KeyEventActions.Up, Keycode.Back);
+                if (TopDialog is { } d) { d.DispatchKeyEvent(down); d.DispatchKeyEvent(up); return; }
+                if (TopActivity is { } a && !InBackground) { a.DispatchKeyEvent(down); a.DispatchKeyEvent(up); }
+            });
+        }
+    }
+}
+
+namespace Java.Lang
+{
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException(string message) : base(message) { }
+    }
+}
+
+namespace Android.Content
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class BroadcastReceiverAttribute : Attribute
+    {
+        public string Name { get; set; }
+        public string Label { get; set; }
+        public bool Enabled { get; set; } = true;
+        public bool Exported { get; set; }
+        public string Permission { get; set; }
+    }
+}

@@ -1,0 +1,108 @@
+// Stands in for the Datalogic device SDK (Com.Datalogic.Device, Com.Datalogic.Decode): scanner properties kept
+// by the barcode manager. This host is no Datalogic device, so it reports no scan engine.
+using System.Collections.Generic;
+
+namespace Com.Datalogic.Device
+{
+    public static class ErrorManager
+    {
+        public static bool ExceptionsEnabled { get; private set; }
+
+        public static void EnableExceptions(bool enable) => ExceptionsEnabled = enable;
+    }
+}
+
+namespace Com.Datalogic.Device.Info
+{
+    public sealed class BarcodeScannerType
+    {
+        private readonly string _name;
+        private BarcodeScannerType(string name) { _name = name; }
+
+        public static readonly BarcodeScannerType None = new BarcodeScannerType("NONE");
+
+        public override string ToString() => _name;
+    }
+
+    public static class SYSTEM
+    {
+        /// <summary>The device's scan engine: none here.</summary>
+        public static BarcodeScannerType BarcodeScannerType => BarcodeScannerType.None;
+    }
+}
+
+namespace Com.Datalogic.Decode
+{
+    public enum IntentDeliveryMode { StartActivity = 0, StartService = 1, Broadcast = 2 }
+
+    /// <summary>The scan engine's settings, as last stored.</summary>
+    public class BarcodeManager
+    {
+        internal Dictionary<string, object> Settings { get; } = new Dictionary<string, object>();
+    }
+}
+
+namespace Com.Datalogic.Decode.Configuration
+{
+    public class Property<T>
+    {
+        internal Property(string key) { Key = key; }
+        internal string Key { get; }
+        internal bool Changed { get; private set; }
+        public T Get() => Value;
+        public void Set(T value) { Value = value; Changed = true; }
+        internal T Value { get; set; }
+    }
+
+    public class KeyboardWedge
+    {
+        public Property<bool> Enable { get; } = new Property<bool>("KeyboardWedge.Enable");
+    }
+
+    public class IntentWedge
+    {
+        public Property<bool> Enable { get; } = new Property<bool>("IntentWedge.Enable");
+        public Property<string> Action { get; } = new Property<string>("IntentWedge.Action");
+        public Property<string> Category { get; } = new Property<string>("IntentWedge.Category");
+        public Property<IntentDeliveryMode> DeliveryMode { get; } = new Property<IntentDeliveryMode>("IntentWedge.DeliveryMode");
+    }
+
+    public class ScannerProperties
+    {
+        public KeyboardWedge KeyboardWedge { get; } = new KeyboardWedge();
+        public IntentWedge IntentWedge { get; } = new IntentWedge();
+
+        /// <summary>The manager's current settings, to be changed and stored back.</summary>
+        public static ScannerProperties Edit(BarcodeManager manager)
+        {
+            var props = new ScannerProperties();
+            foreach (var p in props.All())
+            {
+                if (manager.Settings.TryGetValue(p.key, out var value)) p.load(value);
+            }
+            return props;
+        }
+
+        /// <summary>Writes the changed settings to the manager; 0 on success.</summary>
+        public int Store(BarcodeManager manager, bool save)
+        {
+            foreach (var p in All())
+            {
+                if (p.changed) manager.Settings[p.key] = p.value;
+            }
+            return 0;
+        }
+
+        private IEnumerable<(string key, bool changed, object value, System.Action<object> load)> All()
+        {
+            yield return Entry(KeyboardWedge.Enable);
+            yield return Entry(IntentWedge.Enable);
+            yield return Entry(IntentWedge.Action);
+            yield return Entry(IntentWedge.Category);
+            yield return Entry(IntentWedge.DeliveryMode);
+        }
+
+        private static (string, bool, object, System.Action<object>) Entry<T>(Property<T> p)
+            => (p.Key, p.Changed, p.Value, v => p.Value = (T)v);
+    }
+}

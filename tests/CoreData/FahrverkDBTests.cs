@@ -1,0 +1,163 @@
+using System.Data;
+using DortaRia.Common.DB.Enums;
+using DortaRia.Core;
+using DortaRia.Core.DB;
+using DortaRia.Core.Forms;
+using DortaRia.Core.FVDB.DBStructure;
+using DortaRia.Core.FVDB.SQL;
+using DortaRia.Droid.Sqlite;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Manage;
+using DortaRia.Mobile.Ppcc.Shared;
+using MvvmCross;
+using MvvmCross.IoC;
+using Xunit;
+
+namespace DortaRia.Tests.CoreData;
+
+/// <summary>
+/// The data layer as the view models use it: FahrverkDB opened on a SQLite file made with the
+/// app's own table definitions, in the place the PPCC service stand-in names (its DBPath).
+/// </summary>
+[Collection("PPCC")]
+public sealed class FahrverkDBTests : IDisposable
+{
+    private const int DeviceId = 7;
+    private readonly string mFolder = Directory.CreateTempSubdirectory("coredata").FullName;
+    private readonly PpccServiceCore mService;
+    private readonly FahrverkDB mDb;
+
+    private sealed class StatusBar : IStatusBarNotify
+    {
+        public void SetStatusText(string text)
+        {
+        }
+    }
+
+    public FahrverkDBTests()
+    {
+        Mvx.IoCProvider = new MvxIoCContainer();
+        UI.Register<IDbConnectionFactory, SqliteConnectionFactory>();
+        UI.Register<IDbParameterFactory>(new SqliteParameterFactory());
+        UI.Register<IDbMaintenance, SqliteMaintenance>();
+
+        mService = new PpccServiceCore(Path.Combine(mFolder, "data"), Path.Combine(mFolder, "server"), Path.Combine(mFolder, "printer"));
+        mService.Start();
+        string dbPath = new PPCCManager().Settings!.DBPath;
+        CreateDatabase(dbPath);
+
+        mDb = new FahrverkDB(new StatusBar());
+    }
+
+    public void Dispose()
+    {
+        mDb.Dispose();
+        mDb.PPCCManage?.Stop();
+        mService.Stop();
+        Directory.Delete(mFolder, true);
+    }
+
+    /// <summary>The database the server would send: the app's tables, this device, a driver, a tour with two orders.</summary>
+    private static void CreateDatabase(string dbPath)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(dbPath)!);
+        DbMaintenance.CreateDatabase(dbPath, null);
+        using var conn = DbConnectionFactory.Create(dbPath, null);
+        DBManager.CreateMissingTables(conn);
+        Insert(conn, DBTables.tDevice, (tDevice.id, DeviceId), (tDevice.gebietID, 1), (tDevice.firmenID, 1), (tDevice.kfzID, 3),
+            (tDevice.verkStart, 100), (tDevice.sessStart, 5));
+        Insert(conn, DBTables.tKFZ, (tKFZ.id, 3), (tKFZ.kennz, "W-123"), (tKFZ.kfzNr, "T3"));
+        Insert(conn, DBTables.tFirma, (tFirma.id, 1), (tFirma.name, "Oil Company"), (tFirma.kurzbez, "OC"));
+        Insert(conn, DBTables.tFahrer, (tFahrer.id, 11), (tFahrer.nummer, "11"), (tFahrer.name, "Driver"));
+        Insert(conn, DBTables.tTour, (tTour.deviceID, DeviceId), (tTour.id, 50), (tTour.nr, "T-50"), (tTour.firmenID, 1),
+            (tTour.tourDate, new DateTime(2024, 5, 2)), (tTour.tourInfo, "north"), (tTour.state, (byte)TourState.Open));
+        foreach (var order in new[] { 1, 2 })
+        {
+            Insert(conn, DBTables.tBestellung, (tBestellung.deviceID, DeviceId), (tBestellung.tourID, 50), (tBestellung.id, order),
+                (tBestellung.firmenID, 1), (tBestellung.kundenID, 20 + order), (tBestellung.kundenPos, 0), (tBestellung.state, (byte)TourState.Open));
+        }
+    }
+
+    private static void Insert(IDbConnection conn, DBTables table, params (Enum column, object value)[] values)
+    {
+        using var insert = new SqlInsert(conn, table);
+        foreach (var (column, value) in values)
+            insert.Set(column, value);
+        insert.Run();
+    }
+
+    [Fact]
+    public void LoginDataOfASessionIsSavedAndReadBack()
+    {
+        Assert.Equal(SessionStatus.SessIsEnded, mDb.Session.getSessionIsStarted());
+
+        int sessId = mDb.SaveLoginData(SessionStatus.SessIsBeginFound, 0m, new DateTime(2024, 5, 2), "start", 120m, null, null);
+
+        // The first session of the device starts at the server's tDevice.sessStart.
+        Assert.Equal(5, sessId);
+        Assert.Equal(5, mDb.Session.GetDeviceStartSessId());
+        Assert.Equal(SessionStatus.SessIsStarted, mDb.Session.getSessionIsStarted());
+        Assert.Equal(sessId, mDb.GetSessID());
+
+        mDb.Session.SaveSession(null, SessionStatus.SessIsEnded, 0m, "end", null, false, new DateTime(2024, 5, 2), out int closedId, null);
+        Assert.Equal(sessId, closedId);
+        Assert.Equal(SessionStatus.SessIsEnded, mDb.Session.getSessionIsStarted());
+    }
+
+    [Fact]
+    public void ASaleWithItsLinesIsWrittenAndRead()
+    {
+        var conn = mDb.GetDBConnection();
+        Insert(conn, DBTables.tVerkauf, (tVerkauf.deviceID, DeviceId), (tVerkauf.id, 100), (tVerkauf.sessID, 1), (tVerkauf.Belegnr, 4711),
+            (tVerkauf.firmenID, 1), (tVerkauf.kundenID, 21), (tVerkauf.kundenPos, 0), (tVerkauf.abladeID, 0), (tVerkauf.Belegart, (byte)1),
+            (tVerkauf.fahrerID, 11), (tVerkauf.Verkaufsdatum, new DateTime(2024, 5, 2, 10, 0, 0)), (tVerkauf.Wertex, 100.0),
+            (tVerkauf.Wertmwst, 20.0), (tVerkauf.Wertin, 120.0), (tVerkauf.mwstCount, 1), (tVerkauf.articleCount, (byte)2),
+            (tVerkauf.DRUCKKZ, true), (tVerkauf.Storno, false), (tVerkauf.SKZ, (byte)0), (tVerkauf.version, 1),
+            (tVerkauf.tourverkauf, 50), (tVerkauf.belegTyp, 1));
+        foreach (var (line, quantity) in new[] { (1, 500.0), (2, 20.0) })
+        {
+            Insert(conn, DBTables.tVerkauflinie, (tVerkauflinie.deviceID, DeviceId), (tVerkauflinie.verkaufID, 100),
+                (tVerkauflinie.eintrag, line), (tVerkauflinie.artID, line), (tVerkauflinie.Menge, quantity), (tVerkauflinie.Preis, 1.2));
+        }
+
+        var receipt = Assert.Single(mDb.Receipt.GetAllReceipts());
+
+        Assert.Equal(100, receipt.SaleID);
+        Assert.Equal("4711", receipt.ReceiptNr);
+        Assert.Equal(120m, receipt.TotalPrice_InclTax);
+        Assert.Equal(new[] { 500m, 20m }, receipt.Articles.Select(a => a.Quantity));
+
+        // A sale id the device already used is never handed out again.
+        Assert.True(mDb.CheckVerkaufIDStart());
+        using var cmd = conn.CreateCommand();
+        cmd.CommandText = "SELECT verkStart FROM tDevice WHERE id = " + DeviceId;
+        Assert.Equal(101L, cmd.ExecuteScalar());
+    }
+
+    [Fact]
+    public void ATourWithItsOrdersIsLoaded()
+    {
+        var tour = mDb.Tour.getTourData(50);
+
+        Assert.Equal("T-50", tour.TourNr);
+        Assert.Equal(new DateTime(2024, 5, 2), tour.TourDate);
+        Assert.Equal("north", tour.TourInfo);
+        Assert.Equal(1, mDb.Tour.GetTourFirma(50));
+        Assert.True(mDb.Order.GetBestellungFirmenID(50, 2, out int company));
+        Assert.Equal(1, company);
+        Assert.False(mDb.Order.GetBestellungFirmenID(50, 3, out _));
+
+        Assert.True(mDb.Order.setBestellState(2, 50, TourState.ENDE));
+        using var select = DBManageTable.SQLCommandBuilderHelper.GetSelect(mDb.GetDBConnection());
+        select.SELECT(tBestellung.id, tBestellung.state);
+        select.WHERE().EQUAL(tBestellung.tourID, 50);
+        select.ORDERBY(tBestellung.id, true);
+        var states = new List<TourState>();
+        using (var reader = select.Do())
+        {
+            while (reader.Read())
+                states.Add((TourState)reader.GetByte(tBestellung.state, 0));
+        }
+
+        Assert.Equal(new[] { TourState.Open, TourState.Closed }, states);
+    }
+}
