@@ -127,6 +127,7 @@ namespace Android.Content
         public Intent(string action) { Action = action; }
         public Intent(string action, Android.Net.Uri uri) { Action = action; Data = uri; }
         public Intent(Context packageContext, Type type) { Component = new ComponentName(packageContext, type); }
+        public Intent(Context packageContext, Java.Lang.Class cls) : this(packageContext, cls.Type) { }
         public Intent(Intent other)
         {
             Action = other.Action; Component = other.Component; Flags = other.Flags; Data = other.Data; Type = other.Type; Package = other.Package;

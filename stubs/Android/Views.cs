@@ -18,6 +18,7 @@ namespace Android.Views
     public enum FocusSearchDirection { Backward = 1, Forward = 2, Left = 17, Up = 33, Right = 66, Down = 130 }
     public enum MeasureSpecMode { Unspecified = 0, Exactly = 0x40000000, AtMost = unchecked((int)0x80000000) }
     public enum SoundEffects { Click = 0 }
+    public enum LayoutDirection { Ltr = 0, Rtl = 1, Inherit = 2, Locale = 3 }
     public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3, Outside = 4, Mask = 255 }
     public enum KeyEventActions { Down = 0, Up = 1, Multiple = 2 }
     public enum DescendantFocusability { BeforeDescendants = 0x20000, AfterDescendants = 0x40000, BlockDescendants = 0x60000 }
@@ -49,6 +50,7 @@ namespace Android.Views
     {
         public ContextThemeWrapper() { }
         public ContextThemeWrapper(Context @base, int themeResId) : base(@base) { ThemeResId = themeResId; }
+        public ContextThemeWrapper(Context @base, Resources.Theme theme) : base(@base) { }
         public ContextThemeWrapper(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public int ThemeResId { get; private set; }
         public virtual void SetTheme(int resid) => ThemeResId = resid;

@@ -233,7 +233,7 @@ namespace MvvmCross.Platforms.Android.Binding.Target
             registry.RegisterFactory(new MvxCustomBindingFactory<ImageView>("DrawableId", v => new MvxImageViewDrawableBinding(v)));
             registry.RegisterFactory(new MvxCustomBindingFactory<ImageView>("Drawable", v => new MvxImageViewDrawableBinding(v)));
             MvvmCross.Plugin.Color.Platforms.Android.MvxColorBindings.FillTargetFactories(registry);
-            foreach (var type in new[] { typeof(MvxListView), typeof(MvxLinearLayout), typeof(MvvmCross.DroidX.RecyclerView.MvxRecyclerView) })
+            foreach (var type in new[] { typeof(MvxListView), typeof(MvvmCross.DroidX.RecyclerView.MvxRecyclerView) })
                 foreach (var name in new[] { "ItemClick", "ItemLongClick" })
                     RegisterProperty(registry, type, name);
         }

@@ -1,6 +1,6 @@
 using System;
 using MvvmCross.Converters;
-using DortaRia.Mobile.Ppcc.Core.PpccStates;
+using static DortaRia.Mobile.Ppcc.Core.PpccStates;
 
 namespace DortaRia.Droid.Converter
 {

@@ -9,7 +9,7 @@ using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Views.Fragments;
 using DortaRia.Core;
 using DortaRia.Core.Ui;
-using DortaRia.Core.UI;
+using static DortaRia.Core.UI;
 using DortaRia.Core.Utils;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Dialogs;

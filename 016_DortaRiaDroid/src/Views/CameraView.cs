@@ -15,7 +15,7 @@ using System.IO;
 using System.Threading.Tasks;
 using DortaRia.Common.MobileLogging;
 using DortaRia.Core;
-using DortaRia.Core.UI;
+using static DortaRia.Core.UI;
 using DortaRia.Core.Utils.Images;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Dialogs;

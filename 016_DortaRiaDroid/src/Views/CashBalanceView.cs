@@ -8,7 +8,7 @@ using DortaRia.Droid.Utils;
 using DortaRia.Droid.ViewBaseClasses;
 using DortaRia.Core;
 using DortaRia.Droid.ViewHelpers.ActionBar;
-using DortaRia.Core.UI;
+using static DortaRia.Core.UI;
 using DortaRia.Core.FVDB.SVZ;
 using DortaRia.Common.DB.Enums;
 using DortaRia.Core.ViewContracts;

@@ -3,7 +3,7 @@ using Android.OS;
 using Android.Views;
 
 using DortaRia.Core.FVDB;
-using DortaRia.Core.UI;
+using static DortaRia.Core.UI;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.Work;
 using DortaRia.Droid.ViewBaseClasses;

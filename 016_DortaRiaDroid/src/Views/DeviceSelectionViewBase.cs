@@ -5,7 +5,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
-using DortaRia.Core.UI;
+using static DortaRia.Core.UI;
 using MvvmCross.Platforms.Android.Binding;
 using MvvmCross.Binding.BindingContext;
 using DortaRia.Core.ViewContracts;

@@ -20,7 +20,7 @@ using DortaRia.Core.UserControls;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Mobile.Ppcc.Core;
 using DortaRia.Mobile.Ppcc.Core.Configuration;
-using DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
+using static DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.AssessmentService;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem;
 using DortaRia.Mobile.Ppcc.Droid.Common;

@@ -7,7 +7,7 @@ using Android.OS;
 using Android.Views;
 using Android.Util;
 using DortaRia.Core;
-using DortaRia.Core.UI;
+using static DortaRia.Core.UI;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Dialogs;
 using DortaRia.Core.ViewModels;

@@ -27,7 +27,7 @@ using DortaRia.Droid.Controls;
 using Android.Content.Res;
 using Android.Views.InputMethods;
 using Android.Text.Method;
-using DortaRia.Core.UI;
+using static DortaRia.Core.UI;
 using AndroidX.AppCompat.App;
 using Android.Graphics.Drawables;
 using DortaRia.Droid.ViewHelpers.ActionBar;

@@ -11,7 +11,7 @@ using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using DortaRia.Core;
 using DortaRia.Core.Logistics;
-using DortaRia.Core.UI;
+using static DortaRia.Core.UI;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Dialogs;
 using DortaRia.Core.ViewModels;

@@ -1,6 +1,6 @@
 using Android.Views;
 using DortaRia.Common.DB.Enums;
-using DortaRia.Core.TimeTable.TimeDB;
+using static DortaRia.Core.TimeTable.TimeDB;
 using DortaRia.Core.Utils.Helper;
 using _Microsoft.Android.Resource.Designer;
 

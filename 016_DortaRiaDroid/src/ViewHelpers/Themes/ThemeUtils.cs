@@ -14,7 +14,7 @@ using LayoutDirection = Android.Views.LayoutDirection;
 using Resource = _Microsoft.Android.Resource.Designer.Resource;
 using DortaRia.Core.ViewModels;
 using Java.Util;
-using DortaRia.Core.DB.GPSDB;
+using static DortaRia.Core.DB.GPSDB;
 
 namespace DortaRia.Droid.ViewHelpers.Themes
 {

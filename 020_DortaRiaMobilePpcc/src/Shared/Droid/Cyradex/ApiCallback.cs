@@ -7,7 +7,6 @@ using Com.Cyradex.Sdk.Remoteapi.Model;
 using Java.Lang;
 using DortaRia.Common.MobileLogging;
 using DortaRia.Mobile.Ppcc.Core;
-using DortaRia.Mobile.Ppcc.Core.GlobalObjects;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Navigation;
 using static DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Navigation.NaviEventType;
 using Exception = System.Exception;

@@ -24,15 +24,12 @@ using Java.Util;
 using Java.Util.Logging;
 using DortaRia.Common.MobileLogging;
 using DortaRia.Mobile.Ppcc.Core;
-using DortaRia.Mobile.Ppcc.Core.DataManager;
-using DortaRia.Mobile.Ppcc.Core.GlobalObjects;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Navigation;
 using static DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Navigation.NaviEventType;
 using Environment = System.Environment;
 using Exception = System.Exception;
 using File = System.IO.File;
-using Settings = DortaRia.Mobile.Ppcc.Core.GlobalObjects.Settings;
 using Uri = Android.Net.Uri;
 
 namespace DortaRia.Mobile.Ppcc.Shared.Droid.Cyradex
