@@ -7,6 +7,7 @@ using Android.OS;
 using Android.Widget;
 using DortaRia.Common.MobileLogging;
 using DortaRia.Core.PlatformSpecific;
+using TextToSpeech = Android.Speech.Tts.TextToSpeech;
 
 namespace DortaRia.Droid
 {

@@ -53,10 +53,10 @@ namespace DortaRia.Droid.Controls
             // Inflating with this as the root attaches the layout's children directly to this
             // control.
             View v = LayoutInflater.From(context).Inflate(Resource.Layout.cancelableedittext, this);
-            SearchText = v.FindViewById<EditText>(Id.searchfield);
+            SearchText = v.FindViewById<EditText>(Resource.Id.searchfield);
             SearchText.ImeOptions = ImeAction.Done;
-            _ivLens = v.FindViewById<ImageView>(Id.lens);
-            _ivCancel = v.FindViewById<ImageView>(Id.cancel);
+            _ivLens = v.FindViewById<ImageView>(Resource.Id.lens);
+            _ivCancel = v.FindViewById<ImageView>(Resource.Id.cancel);
             _ivCancel.Visibility = ViewStates.Gone;
 
             SearchText.TextChanged += (sender, args) =>

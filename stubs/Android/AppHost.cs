@@ -331,7 +331,7 @@ namespace Android.App
             {
                 if (Popup is { } p)
                 {
-                    if (p.Menu.FindItem(id) is { IsVisible: true, IsEnabled: true } pi) ok = p.Pick(pi) || true;
+                    if (p.Menu.FindItem(id) is { IsVisible: true, IsEnabled: true } pi) { p.Pick(pi); ok = true; }
                     return;
                 }
                 var a = TopActivity;

@@ -27,6 +27,7 @@ namespace Android.Net
     public sealed class NetworkInfo : Java.Lang.Object
     {
         public bool IsConnected => true;
+        public bool IsConnectedOrConnecting => true;
         public bool IsAvailable => true;
         public string TypeName => "ETHERNET";
     }

@@ -57,7 +57,7 @@ namespace Android.Content.Res
         static readonly Dictionary<(string Type, string Name), int> ids = new();
         static readonly Dictionary<int, (string Type, string Name)> names = new();
         static readonly Dictionary<string, Dictionary<(string, string), XElement>> values = new();
-        static bool designerLoaded;
+        static bool designerLoaded, loadTried;
         static int nextId = 0x7f990000;
 
         static ResourceTable()
@@ -96,8 +96,11 @@ namespace Android.Content.Res
         {
             if (designerLoaded) return;
             var t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(DesignerType, false)).FirstOrDefault(x => x != null);
-            if (t == null)
+            if (t == null && !loadTried)
+            {
+                loadTried = true;
                 try { t = Assembly.Load(DesignerAssembly).GetType(DesignerType, false); } catch (Exception) { }
+            }
             if (t == null) return;
             designerLoaded = true;
             lock (gate)

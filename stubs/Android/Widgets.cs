@@ -481,6 +481,10 @@ namespace Android.Widget
     {
         public HorizontalScrollView(Context context) : base(context) { }
         public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public void ScrollTo(int x, int y) { ScrollX = x; ScrollY = y; }
+        public void ScrollBy(int x, int y) => ScrollTo(ScrollX + x, ScrollY + y);
+        public void SmoothScrollBy(int dx, int dy) => ScrollBy(dx, dy);
+        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
     }
 
     public sealed class Space : View

@@ -289,7 +289,7 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         }
     }
 
-    /// <summary>A list whose rows come from an MvxAdapter; a row click runs ItemClick with the row's item.</summary>
+    /// <summary>A list whose rows come from an MvxAdapter; a row click runs ItemClick with the row's item (header rows not counted).</summary>
     public class MvxListView : ListView
     {
         public MvxListView(Context context, IAttributeSet attrs) : this(context, attrs, new MvxAdapter(context))
@@ -355,6 +355,7 @@ namespace MvvmCross.Platforms.Android.Binding.Views
 
         protected bool ExecuteCommandOnItem(ICommand command, int position)
         {
+            position -= HeaderViewsCount;
             var item = position >= 0 && position < (Adapter?.Count ?? 0) ? Adapter.GetRawItem(position) : null;
             if (command == null || item == null || !command.CanExecute(item))
                 return false;

@@ -5,7 +5,7 @@ using static DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer.EventDe
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Manage;
 using Dortaria.TextMessage;
-using static DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer;
 
 namespace DortaRia.Core.Dialogs;
 

@@ -4,7 +4,7 @@ using DortaRia.Core.Helper;
 using DortaRia.Core.ViewContracts.Dialogs;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Manage;
 using Xamarin.Essentials;
-using static DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer;
 using Dortaria.TextMessage;
 
 namespace DortaRia.Core.Dialogs;

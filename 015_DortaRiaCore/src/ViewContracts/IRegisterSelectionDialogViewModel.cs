@@ -4,7 +4,7 @@ using DortaRia.Common.DB.Enums;
 using DortaRia.Core.FVDB.Message;
 using DortaRia.Core.ViewContracts.Data;
 using DortaRia.Core.ViewContracts.Dialogs;
-using DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
+using static DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
 using MvvmCross.Commands;
 
 namespace DortaRia.Core.ViewContracts

@@ -18,6 +18,8 @@ using DortaRia.Core.FVDB.SVZ;
 
 namespace DortaRia.Core.ViewModels
 {
+    using Tour = DortaRia.Core.ViewContracts.Data.Tour;
+
     public class InventoryProductsViewModel : DortaRiaBaseViewModel, IInventoryProductsViewModel
     {
         private List<Product> _allProducts;

@@ -197,7 +197,7 @@ namespace DortaRia.Core.ViewModels
                 if (_workContext?.IsTestbed != true)
                 {
                     Dispose();
-                    _ = UI.ShowViewModel<ISplashScreenViewModel>();
+                    UI.ShowViewModel<ISplashScreenViewModel>();
                     return;
                 }
             }

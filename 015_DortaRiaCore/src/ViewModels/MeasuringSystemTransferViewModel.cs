@@ -8,7 +8,7 @@ using DortaRia.Core.ViewContracts.Data;
 using DortaRia.Core.ViewContracts.Dialogs;
 using DortaRia.Core.Work.Osr;
 using DortaRia.Mobile.Ppcc.Core;
-using DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
+using static DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Manage;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem;

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
 using Dortaria.TextMessage;
+using DortaRia.Core.Compartments;
 using DortaRia.Core.Forms;
 using DortaRia.Core.FVDB.Artikel;
 using DortaRia.Core.FVDB.SVZ;
@@ -430,8 +431,33 @@ namespace DortaRia.Core.ViewModels
             RegisterUi.ShowReceive(this, useGravityDrop);
         }
 
-        public IEnumerable<(List<BeladeAction> BeladeActions, List<int> IDs)> GetLoadingProductBlendActions() =>
-            Enumerable.Empty<(List<BeladeAction>, List<int>)>();
+        /// <summary>
+        /// For a loading whose loaded products are exactly the parts of a blend: the loading of each
+        /// part, with the ids of the blends they make up.
+        /// </summary>
+        public IEnumerable<(List<BeladeAction> BeladeActions, List<int> IDs)> GetLoadingProductBlendActions()
+        {
+            if (_tourPosition?.IsLoading != true)
+            {
+                yield break;
+            }
+            var parts = AllProducts.Where(p => p.Sold && !p.IsTextProduct && p.SoldAmount > 0).ToList();
+            if (parts.Count < 2)
+            {
+                yield break;
+            }
+            var blendIds = ProductBlendDb.LoadBlendProductIdsThatMatchExactly(parts.Select(p => p.ProductId).ToList());
+            if (blendIds.Count > 0)
+            {
+                yield return (parts.Select(p => new BeladeAction
+                {
+                    ProductId = p.ProductId,
+                    Quantity = (decimal)p.SoldAmount,
+                    VehicleId = p.VehicleId,
+                    CompartmentId = p.CompartmentId
+                }).ToList(), blendIds);
+            }
+        }
 
         public IMvxCommand ProductSendToRegisterCommand => new MvxCommand(ProductSendToRegister);
         public IMvxCommand ProductReceiveFromRegisterCommand => new MvxCommand(ProductReceiveFromRegister);
@@ -547,7 +573,7 @@ namespace DortaRia.Core.ViewModels
 
         public bool IsTestBed => _workContext.IsTestbed;
 
-        public bool IsReceiptVisible => _workContext.DB.svz.CashBalanceOptions.HasFlag(CashBalanceOptions.DisplayPaymentReceiptMenu);
+        public bool IsReceiptVisible => _workContext.DB.svz.CashBalanceOptions.HasFlag(CashBalanceOptions.PaymentReceipt);
 
         public bool IsPostDataEntryVisible => AdditionalFieldsExist == true;
 

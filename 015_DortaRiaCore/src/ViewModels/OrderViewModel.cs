@@ -238,7 +238,7 @@ namespace DortaRia.Core.ViewModels
 
         public bool IsDeliveryPointAssessmentVisible => _tourPosition?.AssessmentFormId > 0;
 
-        public bool IsPaymentReceiptVisible => _context.DB.svz.CashBalanceOptions.HasFlag(CashBalanceOptions.DisplayPaymentReceiptMenu);
+        public bool IsPaymentReceiptVisible => _context.DB.svz.CashBalanceOptions.HasFlag(CashBalanceOptions.PaymentReceipt);
 
         #endregion
 

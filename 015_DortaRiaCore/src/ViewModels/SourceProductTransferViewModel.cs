@@ -82,7 +82,7 @@ using DortaRia.Mobile.Ppcc.Core.Common.DeviceData;
 using Dortaria.Mobile.Ppcc.Core.Common.MeasurementData;
 using Dortaria.Mobile.Ppcc.Core.Common.MessengerMessages;
 using DortaRia.Mobile.Ppcc.Core.Configuration;
-using DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
+using static DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
 using DortaRia.Mobile.Ppcc.Core.IPCConnections.Rs232;
 using Unit = DortaRia.Mobile.Ppcc.Core.Common.DeviceData.Unit;
 

@@ -10,7 +10,7 @@ using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Data;
 using DortaRia.Core.ViewContracts.Dialogs;
 using DortaRia.Mobile.Ppcc.Core.Configuration;
-using DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
+using static DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
 using System;
 using System.IO;
 using System.Linq;

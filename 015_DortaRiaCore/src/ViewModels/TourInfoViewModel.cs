@@ -7,6 +7,8 @@ using DortaRia.Core.ViewContracts.Data;
 
 namespace DortaRia.Core.ViewModels;
 
+using Tour = DortaRia.Core.ViewContracts.Data.Tour;
+
 /// <summary>
 /// Shows one tour with its stops; the tour comes from the Tour view parameter, which is removed on
 /// dispose.

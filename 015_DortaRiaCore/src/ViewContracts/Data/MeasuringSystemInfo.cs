@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
+using static DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem;
 
 namespace DortaRia.Core.ViewContracts.Data

@@ -7,7 +7,7 @@ using Dortaria.TextMessage;
 using DortaRia.Common.MobileLogging;
 using DortaRia.Core.Messsystem;
 using DortaRia.Mobile.Ppcc.Core.Configuration;
-using DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
+using static DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
 
 namespace DortaRia.Core.ViewContracts.Data
 {

@@ -9,7 +9,7 @@ using DortaRia.Common.MobileLogging;
 using DortaRia.Core.Compartments.Data;
 using DortaRia.Core.MultiplatformClasses;
 using DortaRia.Mobile.Ppcc.Core.Configuration;
-using DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
+using static DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
 
 namespace DortaRia.Core.ViewContracts.Data
 {

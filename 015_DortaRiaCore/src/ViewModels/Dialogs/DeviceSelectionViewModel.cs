@@ -25,7 +25,7 @@ namespace DortaRia.Core.ViewModels.Dialogs
     /// Registers the handheld as one of the company's free vehicles. The db handle and the last
     /// previous-registration event are static so they outlive any one dialog instance.
     /// </summary>
-    public class DeviceSelectionViewModel : DeviceSelectionViewModelBase, IPlayButtonLayout
+    public class DeviceSelectionViewModel : DeviceSelectionViewModelBase, IPlayButtonLayout, ViewContracts.IDeviceSelectionViewModel
     {
         private static IImportExportDB _db;
         /// <summary>

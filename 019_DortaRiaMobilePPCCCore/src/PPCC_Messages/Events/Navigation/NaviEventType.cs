@@ -7,6 +7,9 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Navigation
     {
         OffRoute,
         RouteFinished,
-        EtaChanged
+        EtaChanged,
+        // The vehicle's position, where a route to the destination starts, changed (sent by the
+        // Cyradex navigation).
+        NavigationStartingPointChanged
     }
 }

@@ -63,7 +63,7 @@ namespace DortaRia.Mobile.Ppcc.Shared.Droid.Cyradex
 						_timer = null;
 					}
 					EventManager.SendEvent(
-						new EventCyradexChange(new CyradexEventMessage(NaviEventType.DeliveryReached)));
+						new EventCyradexChange(new CyradexEventMessage(NaviEventType.RouteFinished, null)));
 					Log.Trace("Cyradex Event - Route finished");
 					break;
 				case RouteCanceledEvent:
@@ -77,7 +77,7 @@ namespace DortaRia.Mobile.Ppcc.Shared.Droid.Cyradex
 					break;
 				case DrivingPositionChangedEvent:
 					EventManager.SendEvent(new EventCyradexChange(new CyradexEventMessage(
-						NaviEventType.NavigationStartingPointChanged)));
+						NaviEventType.NavigationStartingPointChanged, null)));
 					break;
 				case RouteComputedEvent:
 					// The timer is only created while runThread is false; otherwise no ETA polling

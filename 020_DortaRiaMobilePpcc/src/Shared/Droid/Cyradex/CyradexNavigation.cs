@@ -251,7 +251,7 @@ namespace DortaRia.Mobile.Ppcc.Shared.Droid.Cyradex
                     {
                         eta = etaNow;
                         EventManager.SendEvent(new EventCyradexChange(
-                            new CyradexEventMessage(estimatedTimeChange, eta)));
+                            new CyradexEventMessage(EtaChanged, eta)));
                     }
                 }
             }

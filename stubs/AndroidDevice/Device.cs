@@ -1,0 +1,213 @@
+// Stands in for an Android device (plain host stand-in): boots an app from its AndroidManifest.xml on the Android
+// stand-in, prints the screen as text and takes the user's commands from standard input.
+using System.Reflection;
+using System.Runtime.Loader;
+using System.Text;
+using System.Xml.Linq;
+using Android.App;
+using Android.Content;
+using Android.Content.Res;
+using Android.Views;
+using Android.Widget;
+
+namespace AndroidDevice
+{
+    public static class Device
+    {
+        const string AndroidNs = "http://schemas.android.com/apk/res/android";
+
+        /// <summary>Usage: AndroidDevice &lt;AndroidManifest.xml&gt; &lt;app assembly&gt; [data folder]; commands come from standard input.</summary>
+        public static int Main(string[] args)
+        {
+            if (args.Length < 2)
+            {
+                Console.Error.WriteLine("usage: AndroidDevice <AndroidManifest.xml> <app assembly> [data folder]");
+                return 2;
+            }
+            Boot(args[0], args[1], args.Length > 2 ? args[2] : Path.Combine(Environment.CurrentDirectory, "device-data"));
+            Run(Console.In, Console.Out);
+            return 0;
+        }
+
+        /// <summary>
+        /// Loads the app, reads its manifest, creates the application and starts the launcher activity. Resources are
+        /// read from the res folder beside the app assembly unless another is given.
+        /// </summary>
+        public static void Boot(string manifestPath, string assemblyPath, string dataDir, string resourceRoot = null)
+        {
+            var appDir = Path.GetDirectoryName(Path.GetFullPath(assemblyPath));
+            AssemblyLoadContext.Default.Resolving += (ctx, name) =>
+                File.Exists(Path.Combine(appDir, name.Name + ".dll")) ? ctx.LoadFromAssemblyPath(Path.Combine(appDir, name.Name + ".dll")) : null;
+            var loaded = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetName().Name).ToHashSet();
+            foreach (var dll in Directory.GetFiles(appDir, "*.dll"))
+                try { if (loaded.Add(AssemblyName.GetAssemblyName(dll).Name)) AssemblyLoadContext.Default.LoadFromAssemblyPath(dll); } catch (Exception) { }
+            AssemblyLoadContext.Default.LoadFromAssemblyPath(Path.GetFullPath(assemblyPath));
+
+            var manifest = XDocument.Load(manifestPath).Root;
+            XName A(string n) => XName.Get(n, AndroidNs);
+            AppHost.PackageName = (string)manifest.Attribute("package") ?? AppHost.PackageName;
+            AppHost.DataDir = Path.GetFullPath(dataDir);
+            Directory.CreateDirectory(AppHost.DataDir);
+            ResourceTable.Root = resourceRoot ?? Path.Combine(appDir, "res");
+
+            var application = manifest.Element("application");
+            Type launcher = null;
+            foreach (var e in application?.Elements() ?? Enumerable.Empty<XElement>())
+            {
+                var type = AppHost.FindType((string)e.Attribute(A("name")));
+                if (type == null) { AppHost.Print($"[device] {e.Name.LocalName} {(string)e.Attribute(A("name"))} not found in the app"); continue; }
+                foreach (var f in e.Elements("intent-filter"))
+                {
+                    var filter = new IntentFilter();
+                    foreach (var a in f.Elements("action")) filter.AddAction((string)a.Attribute(A("name")));
+                    foreach (var c in f.Elements("category")) filter.AddCategory((string)c.Attribute(A("name")));
+                    if (e.Name.LocalName == "receiver") AppHost.ManifestReceivers.Add((type, filter));
+                    if (e.Name.LocalName != "activity") continue;
+                    if (filter.HasAction(Intent.ActionMain) && filter.HasCategory(Intent.CategoryLauncher)) launcher ??= type;
+                    else AppHost.ManifestActivities.Add((type, filter));
+                }
+            }
+            if (launcher == null) throw new InvalidOperationException("The manifest names no activity with a MAIN/LAUNCHER intent filter.");
+
+            var appType = AppHost.FindType((string)application.Attribute(A("name")));
+            Application app = null;
+            if (appType != null)
+                app = appType.GetConstructor(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, Type.EmptyTypes) != null
+                    ? (Application)Activator.CreateInstance(appType, true)
+                    : (Application)Activator.CreateInstance(appType, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer }, null);
+            AppHost.Start(app, launcher);
+            AppHost.WaitForIdle();
+        }
+
+        /// <summary>Prints the screen, then runs each command line and prints the screen again, until quit or the end of input.</summary>
+        public static void Run(TextReader input, TextWriter output)
+        {
+            output.Write(Screen());
+            string line;
+            while ((line = input.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                output.WriteLine("> " + line);
+                var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+                var cmd = parts[0].ToLowerInvariant();
+                if (cmd == "quit") break;
+                var message = Execute(cmd, parts);
+                if (message != null) output.WriteLine(message);
+                AppHost.WaitForIdle();
+                output.Write(Screen());
+            }
+        }
+
+        static string Execute(string cmd, string[] p)
+        {
+            try
+            {
+                switch (cmd)
+                {
+                    case "show": return null;
+                    case "back": AppHost.Back(); return null;
+                    case "tap" when p.Length > 1:
+                        return Find(p[1]) is { } v ? (AppHost.Tap(v) ? null : $"! {p[1]} did nothing") : $"! no view {p[1]} on the screen";
+                    case "type" when p.Length > 1:
+                        return Find(p[1]) is TextView t ? (AppHost.Type(t, p.Length > 2 ? p[2] : "") ? null : $"! {p[1]} takes no text now") : $"! no text field {p[1]} on the screen";
+                    case "menu" when p.Length > 1:
+                        var id = p[1] is "home" or "android:home" ? Android.Resource.Id.Home : ResourceTable.GetId("id", p[1]);
+                        return id != 0 && AppHost.PickMenuItem(id) ? null : $"! no menu item {p[1]}";
+                    case "row" when p.Length > 2 && int.TryParse(p[2], out var n):
+                        return Find(p[1]) is { } list ? (AppHost.PickRow(list, n) ? null : $"! {p[1]} has no row {n}") : $"! no list {p[1]} on the screen";
+                    default: return "! commands: show, tap <id>, type <id> <text>, menu <id>, row <listId> <n>, back, quit";
+                }
+            }
+            catch (Exception e) { return "! " + e.Message; }
+        }
+
+        static IEnumerable<View> Roots()
+        {
+            if (AppHost.ScreenRoot is { } r) yield return r;
+            if (AppHost.TopActivity is AndroidX.AppCompat.App.AppCompatActivity { SupportActionBar: { DisplayShowCustom: true, CustomView: { } custom } }) yield return custom;
+            var menu = AppHost.CurrentMenu;
+            for (int i = 0; menu != null && i < menu.Size(); i++) if (menu.GetItem(i) is { IsVisible: true, ActionView: { } av }) yield return av;
+        }
+
+        /// <summary>A shown view whose id has the name.</summary>
+        public static View Find(string idName)
+        {
+            View found = null;
+            AppHost.RunOnUi(() => found = Roots().Select(r => Search(r, idName)).FirstOrDefault(v => v != null));
+            return found;
+        }
+
+        static View Search(View v, string name)
+        {
+            if (v.Visibility != ViewStates.Visible) return null;
+            if (v.Id != -1 && ResourceTable.GetName(v.Id) == name) return v;
+            if (v is ViewGroup g)
+                for (int i = 0; i < g.ChildCount; i++)
+                    if (!IsClosedDrawer(g, g.GetChildAt(i)) && Search(g.GetChildAt(i), name) is { } f) return f;
+            return null;
+        }
+
+        static bool IsClosedDrawer(ViewGroup parent, View child) => parent is AndroidX.DrawerLayout.Widget.DrawerLayout d && d.IsDrawerView(child) && !d.IsDrawerOpen(child);
+
+        /// <summary>The screen as text: what is in front, its menu and the views with their ids, texts and states.</summary>
+        public static string Screen()
+        {
+            var sb = new StringBuilder();
+            AppHost.RunOnUi(() =>
+            {
+                var activity = AppHost.TopActivity;
+                if (AppHost.TopDialog is { } dialog) sb.AppendLine($"== dialog {dialog.Title ?? dialog.GetType().Name} (over {activity?.GetType().Name})");
+                else if (activity == null || AppHost.InBackground) { sb.AppendLine("== (no app screen)"); return; }
+                else
+                {
+                    var bar = (activity as AndroidX.AppCompat.App.AppCompatActivity)?.SupportActionBar;
+                    sb.AppendLine($"== {activity.GetType().Name} \"{bar?.Title ?? activity.Title}\"{(bar?.DisplayHomeAsUp == true ? " [home]" : "")}");
+                    if (bar is { DisplayShowCustom: true, CustomView: { } cv }) Print(cv, 1, sb);
+                }
+                var menu = AppHost.CurrentMenu;
+                var items = new List<string>();
+                for (int i = 0; menu != null && i < menu.Size(); i++)
+                {
+                    var item = menu.GetItem(i);
+                    if (!item.IsVisible) continue;
+                    items.Add($"{ResourceTable.GetName(item.ItemId) ?? item.ItemId.ToString()} \"{item.TitleFormatted}\"{(item.IsEnabled ? "" : " disabled")}");
+                    if (item.ActionView != null) Print(item.ActionView, 2, sb);
+                }
+                if (items.Count > 0) sb.AppendLine((AppHost.Popup != null ? "popup: " : "menu: ") + string.Join(", ", items));
+                if (AppHost.ScreenRoot is { } root) Print(root, 1, sb);
+            });
+            return sb.ToString();
+        }
+
+        static void Print(View v, int depth, StringBuilder sb)
+        {
+            if (v.Visibility == ViewStates.Gone) return;
+            var name = v.Id != -1 ? ResourceTable.GetName(v.Id) : null;
+            var text = (v as TextView)?.Text;
+            var line = new StringBuilder(v.GetType().Name);
+            if (name != null && !name.StartsWith("android:")) line.Append(" #").Append(name);
+            if (v is TextView tv)
+            {
+                line.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
+                if (text.Length == 0 && !string.IsNullOrEmpty(tv.Hint)) line.Append(" hint=\"").Append(tv.Hint).Append('"');
+            }
+            if (v is CompoundButton cb) line.Append(cb.Checked ? " [x]" : " [ ]");
+            if (v is ProgressBar pb && !pb.Indeterminate) line.Append($" {pb.Progress}/{pb.Max}");
+            if (!v.Enabled) line.Append(" disabled");
+            if (v.Visibility == ViewStates.Invisible) line.Append(" invisible");
+            if (v.IsFocused) line.Append(" focused");
+            var shown = name != null && !name.StartsWith("android:") || text != null;
+            if (shown) sb.Append(' ', depth * 2).AppendLine(line.ToString());
+            if (v.Visibility == ViewStates.Invisible || v is not ViewGroup g) return;
+            var list = v is AdapterView || v is AndroidX.RecyclerView.Widget.RecyclerView;
+            for (int i = 0; i < g.ChildCount; i++)
+            {
+                var child = g.GetChildAt(i);
+                if (IsClosedDrawer(g, child)) { sb.Append(' ', (depth + 1) * 2).AppendLine("(drawer closed)"); continue; }
+                if (list) sb.Append(' ', (depth + 1) * 2).AppendLine($"[{i}]");
+                Print(child, shown || list ? depth + (list ? 2 : 1) : depth, sb);
+            }
+        }
+    }
+}
