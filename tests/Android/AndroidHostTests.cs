@@ -7,15 +7,15 @@ using Android.Views;
 using Android.Widget;
 using Xunit;
 
-namespace DortaRia.Tests.Host
+namespace DortaRia.Tests.AndroidHost
 {
     /// <summary>Resource ids of the test layouts (what the generated designer class gives the app).</summary>
     public static class R
     {
-        public static class Layout { public const int main = 0x7f0a0001, second = 0x7f0a0002; }
-        public static class Id { public const int title = 0x7f0b0001, name = 0x7f0b0002, agree = 0x7f0b0003, go = 0x7f0b0004, panel = 0x7f0b0005, inner = 0x7f0b0006, done = 0x7f0b0007, action_next = 0x7f0b0008, action_hidden = 0x7f0b0009; }
-        public static class String { public const int hello = 0x7f0c0001, greeting = 0x7f0c0002; }
-        public static class Menu { public const int main = 0x7f0d0001; }
+        public static class Layout { public const int ht_main = 0x7f6a0001, ht_second = 0x7f6a0002; }
+        public static class Id { public const int ht_title = 0x7f6b0001, ht_name = 0x7f6b0002, ht_agree = 0x7f6b0003, ht_go = 0x7f6b0004, ht_panel = 0x7f6b0005, ht_inner = 0x7f6b0006, ht_done = 0x7f6b0007, ht_action_next = 0x7f6b0008, ht_action_hidden = 0x7f6b0009; }
+        public static class String { public const int ht_hello = 0x7f6c0001, ht_greeting = 0x7f6c0002; }
+        public static class Menu { public const int ht_main = 0x7f6d0001; }
     }
 
     public class TestApp : Application
@@ -38,28 +38,28 @@ namespace DortaRia.Tests.Host
         {
             Calls.Add("main create");
             base.OnCreate(savedInstanceState);
-            SetContentView(R.Layout.main);
-            FindViewById<Button>(R.Id.go).Click += (s, e) =>
+            SetContentView(R.Layout.ht_main);
+            FindViewById<Button>(R.Id.ht_go).Click += (s, e) =>
             {
-                var name = FindViewById<EditText>(R.Id.name).Text;
-                FindViewById<TextView>(R.Id.title).Text = FindViewById<CheckBox>(R.Id.agree).Checked ? Resources.GetString(R.String.greeting, name) : "Agree first";
+                var name = FindViewById<EditText>(R.Id.ht_name).Text;
+                FindViewById<TextView>(R.Id.ht_title).Text = FindViewById<CheckBox>(R.Id.ht_agree).Checked ? Resources.GetString(R.String.ht_greeting, name) : "Agree first";
                 Toast.MakeText(this, "greeted " + name, ToastLength.Short).Show();
             };
         }
         protected override void OnResume() { Calls.Add("main resume"); base.OnResume(); }
         protected override void OnPause() { Calls.Add("main pause"); base.OnPause(); }
         protected override void OnStop() { Calls.Add("main stop"); base.OnStop(); }
-        public override bool OnCreateOptionsMenu(IMenu menu) { MenuInflater.Inflate(R.Menu.main, menu); return true; }
+        public override bool OnCreateOptionsMenu(IMenu menu) { MenuInflater.Inflate(R.Menu.ht_main, menu); return true; }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId != R.Id.action_next) return false;
-            StartActivityForResult(new Intent(this, typeof(SecondActivity)).PutExtra("who", FindViewById<EditText>(R.Id.name).Text), 7);
+            if (item.ItemId != R.Id.ht_action_next) return false;
+            StartActivityForResult(new Intent(this, typeof(SecondActivity)).PutExtra("who", FindViewById<EditText>(R.Id.ht_name).Text), 7);
             return true;
         }
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             Calls.Add($"main result {requestCode} {resultCode}");
-            FindViewById<TextView>(R.Id.title).Text = data?.GetStringExtra("answer") ?? "no answer";
+            FindViewById<TextView>(R.Id.ht_title).Text = data?.GetStringExtra("answer") ?? "no answer";
         }
     }
 
@@ -69,8 +69,8 @@ namespace DortaRia.Tests.Host
         {
             MainActivity.Calls.Add("second create");
             base.OnCreate(savedInstanceState);
-            SetContentView(R.Layout.second);
-            FindViewById<Button>(R.Id.done).Click += (s, e) =>
+            SetContentView(R.Layout.ht_second);
+            FindViewById<Button>(R.Id.ht_done).Click += (s, e) =>
             {
                 SetResult(Result.Ok, new Intent().PutExtra("answer", "done by " + Intent.GetStringExtra("who")));
                 Finish();
@@ -83,8 +83,8 @@ namespace DortaRia.Tests.Host
     {
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var view = inflater.Inflate(R.Layout.second, container, false);
-            view.FindViewById(R.Id.done).Click += (s, e) => ((HostActivity)Activity).Asked.Show(Activity.SupportFragmentManager, "ask");
+            var view = inflater.Inflate(R.Layout.ht_second, container, false);
+            view.FindViewById(R.Id.ht_done).Click += (s, e) => ((HostActivity)Activity).Asked.Show(Activity.SupportFragmentManager, "ask");
             return view;
         }
     }
@@ -103,21 +103,21 @@ namespace DortaRia.Tests.Host
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetContentView(R.Layout.main);
-            SupportFragmentManager.BeginTransaction().Replace(R.Id.panel, Part).AddToBackStack(null).Commit();
+            SetContentView(R.Layout.ht_main);
+            SupportFragmentManager.BeginTransaction().Replace(R.Id.ht_panel, Part).AddToBackStack(null).Commit();
         }
     }
 
+    [Collection("Mvx.IoCProvider")]
     public class AndroidHostTests
     {
-        static readonly string Dir = Path.Combine(AppContext.BaseDirectory, "Android");
+        static readonly string Manifest = Path.Combine(AppContext.BaseDirectory, "Android", "AndroidManifest.xml");
         readonly string data = Path.Combine(Path.GetTempPath(), "android-host-tests", Guid.NewGuid().ToString("N"));
 
         public AndroidHostTests()
         {
             AppHost.Reset();
             AppHost.DataDir = data;
-            ResourceTable.Root = Path.Combine(Dir, "res");
             ResourceTable.Register(typeof(R));
             MainActivity.Calls.Clear();
             AppHost.Output = Console.Out;
@@ -128,14 +128,14 @@ namespace DortaRia.Tests.Host
         [Fact]
         public void LayoutIsInflatedWithIdsStringsAndTheAppsViewClass()
         {
-            var root = Ui(() => LayoutInflater.From(new Context()).Inflate(R.Layout.main, null));
+            var root = Ui(() => LayoutInflater.From(new Context()).Inflate(R.Layout.ht_main, null));
 
-            Assert.Equal("Hello", root.FindViewById<TextView>(R.Id.title).Text);
-            Assert.Equal("Name", root.FindViewById<EditText>(R.Id.name).Hint);
-            var panel = root.FindViewById<BoundPanel>(R.Id.panel);
+            Assert.Equal("Hello", root.FindViewById<TextView>(R.Id.ht_title).Text);
+            Assert.Equal("Name", root.FindViewById<EditText>(R.Id.ht_name).Hint);
+            var panel = root.FindViewById<BoundPanel>(R.Id.ht_panel);
             Assert.Equal("Text Name", panel.Binding);
-            Assert.Equal("inside", panel.FindViewById<TextView>(R.Id.inner).Text);
-            Assert.Throws<InflateException>(() => LayoutInflater.From(new Context()).Inflate(0x7f0affff, null));
+            Assert.Equal("inside", panel.FindViewById<TextView>(R.Id.ht_inner).Text);
+            Assert.Throws<InflateException>(() => LayoutInflater.From(new Context()).Inflate(0x7f6affff, null));
         }
 
         [Fact]
@@ -144,13 +144,13 @@ namespace DortaRia.Tests.Host
             AppHost.Start(new TestApp(), typeof(MainActivity));
             AppHost.WaitForIdle();
             var a = (MainActivity)AppHost.TopActivity;
-            var go = a.FindViewById<Button>(R.Id.go);
+            var go = a.FindViewById<Button>(R.Id.ht_go);
 
-            AppHost.Type(a.FindViewById<EditText>(R.Id.name), "Ann");
-            AppHost.Tap(a.FindViewById<CheckBox>(R.Id.agree));
+            AppHost.Type(a.FindViewById<EditText>(R.Id.ht_name), "Ann");
+            AppHost.Tap(a.FindViewById<CheckBox>(R.Id.ht_agree));
             Assert.True(AppHost.Tap(go));
             AppHost.WaitForIdle();
-            Assert.Equal("Hi Ann", a.FindViewById<TextView>(R.Id.title).Text);
+            Assert.Equal("Hi Ann", a.FindViewById<TextView>(R.Id.ht_title).Text);
 
             AppHost.RunOnUi(() => go.Enabled = false);
             Assert.False(AppHost.Tap(go));
@@ -162,16 +162,16 @@ namespace DortaRia.Tests.Host
         {
             AppHost.Start(new TestApp(), typeof(MainActivity));
             AppHost.WaitForIdle();
-            AppHost.Type(((MainActivity)AppHost.TopActivity).FindViewById<EditText>(R.Id.name), "Bo");
-            Assert.False(AppHost.PickMenuItem(R.Id.action_hidden));
-            Assert.True(AppHost.PickMenuItem(R.Id.action_next));
+            AppHost.Type(((MainActivity)AppHost.TopActivity).FindViewById<EditText>(R.Id.ht_name), "Bo");
+            Assert.False(AppHost.PickMenuItem(R.Id.ht_action_hidden));
+            Assert.True(AppHost.PickMenuItem(R.Id.ht_action_next));
             AppHost.WaitForIdle();
             Assert.IsType<SecondActivity>(AppHost.TopActivity);
 
-            AppHost.Tap(AppHost.TopActivity.FindViewById(R.Id.done));
+            AppHost.Tap(AppHost.TopActivity.FindViewById(R.Id.ht_done));
             AppHost.WaitForIdle();
             Assert.Equal(new[] { "main create", "main resume", "main pause", "second create", "main stop", "main result 7 Ok", "main resume", "second destroy" }, MainActivity.Calls);
-            Assert.Equal("done by Bo", AppHost.TopActivity.FindViewById<TextView>(R.Id.title).Text);
+            Assert.Equal("done by Bo", AppHost.TopActivity.FindViewById<TextView>(R.Id.ht_title).Text);
 
             AppHost.Back();
             AppHost.WaitForIdle();
@@ -185,9 +185,9 @@ namespace DortaRia.Tests.Host
             AppHost.WaitForIdle();
             var a = (HostActivity)AppHost.TopActivity;
             Assert.True(a.Part.IsResumed);
-            Assert.Same(a.Part.View, a.FindViewById<ViewGroup>(R.Id.panel).GetChildAt(1));
+            Assert.Same(a.Part.View, a.FindViewById<ViewGroup>(R.Id.ht_panel).GetChildAt(1));
 
-            AppHost.Tap(a.FindViewById(R.Id.done));
+            AppHost.Tap(a.FindViewById(R.Id.ht_done));
             AppHost.WaitForIdle();
             Assert.Equal("Sure?", AppHost.TopDialog.FindViewById<TextView>(Android.Resource.Id.Message).Text);
 
@@ -224,19 +224,19 @@ namespace DortaRia.Tests.Host
         {
             var output = new StringWriter();
             AppHost.Output = output;
-            AndroidDevice.Device.Boot(Path.Combine(Dir, "AndroidManifest.xml"), typeof(MainActivity).Assembly.Location, data, Path.Combine(Dir, "res"));
+            AndroidDevice.Device.Boot(Manifest, typeof(MainActivity).Assembly.Location, data);
 
-            AndroidDevice.Device.Run(new StringReader("type name Cy\ntap agree\ntap go\nmenu action_next\ntap done\ntap nothing\nback\nquit\n"), output);
+            AndroidDevice.Device.Run(new StringReader("type ht_name Cy\ntap ht_agree\ntap ht_go\nmenu ht_action_next\ntap ht_done\ntap nothing\nback\nquit\n"), output);
 
             var text = output.ToString();
             Assert.Contains("== MainActivity", text);
-            Assert.Contains("EditText #name \"Cy\" focused", text);
-            Assert.Contains("CheckBox #agree \"Agree\" [x]", text);
-            Assert.Contains("TextView #title \"Hi Cy\"", text);
+            Assert.Contains("EditText #ht_name \"Cy\" focused", text);
+            Assert.Contains("CheckBox #ht_agree \"Agree\" [x]", text);
+            Assert.Contains("TextView #ht_title \"Hi Cy\"", text);
             Assert.Contains("[toast] greeted Cy", text);
-            Assert.Contains("menu: action_next \"Next\"", text);
+            Assert.Contains("menu: ht_action_next \"Next\"", text);
             Assert.Contains("== SecondActivity", text);
-            Assert.Contains("TextView #title \"done by Cy\"", text);
+            Assert.Contains("TextView #ht_title \"done by Cy\"", text);
             Assert.Contains("! no view nothing on the screen", text);
             Assert.Contains("> back\n== (no app screen)", text.Replace("\r", ""));
         }

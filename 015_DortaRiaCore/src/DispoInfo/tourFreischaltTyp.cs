@@ -6,6 +6,8 @@ namespace DortaRia.Core.DispoInfo
     public enum tourFreischaltTyp : byte
     {
         offen = 0,
-        gesperrt = 1
+        gesperrt = 1,
+        // Name the code also uses for this value.
+        none = offen,
     }
 }

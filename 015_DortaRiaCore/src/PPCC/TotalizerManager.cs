@@ -116,10 +116,16 @@ namespace DortaRia.Core.PPCC
                 new TotalizerDB(_workContext.DB).Store(TotalizerConversion.ToTotalizerDataList(totalizers), _workContext.DB.gpsDB.SessID, _totalizerType, _extId.Value);
         }
 
+        /// <summary>True when Cancel ended the request.</summary>
+        public bool IsCancelled { get; private set; }
+
         public void Cancel()
         {
             lock (_pendingTasks)
+            {
+                IsCancelled = !_finished;
                 _pendingTasks.Clear();
+            }
             Finish();
         }
 

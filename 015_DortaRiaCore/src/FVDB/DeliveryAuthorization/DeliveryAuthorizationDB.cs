@@ -4,6 +4,7 @@ using DortaRia.Common.DB.Enums;
 using DortaRia.Core.DB;
 using DortaRia.Core.FVDB.DBStructure;
 using DortaRia.Core.FVDB.SQL;
+using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Data;
 
 namespace DortaRia.Core.FVDB.DeliveryAuthorization
@@ -70,7 +71,7 @@ namespace DortaRia.Core.FVDB.DeliveryAuthorization
         /// <summary>Records for the current order that no competent person was there to authorize it.</summary>
         public int SetCompetentPersonNotAvailable(IWorkContext workContext)
         {
-            var tourPosition = workContext.GetViewParameter<TourPosition>(ViewContracts.ViewParameter.TourPosition);
+            var tourPosition = workContext.GetViewParameter<TourPosition>(ViewParameter.TourPosition);
             var orders = new List<DeliveryAuthorizationOrder>();
             if (tourPosition != null)
                 orders.Add(new DeliveryAuthorizationOrder(tourPosition));

@@ -8,16 +8,44 @@ using DortaRia.Core.FVDB.SQL;
 
 namespace DortaRia.Core.FVDB.Localize
 {
-    /// <summary>Product names of one language (tArtikelResourceText).</summary>
-    public class ArtikelStrings
+    /// <summary>
+    /// Product names of one language (tArtikelResourceText). Seek places it on a product's row;
+    /// the indexer then reads that row's texts.
+    /// </summary>
+    public class TableStrings
     {
+        private (string kurzBez, string bez, string mengenEinheit)? _current;
+
         public string CultureInfo { get; }
         public Dictionary<int, (string kurzBez, string bez, string mengenEinheit)> Texts { get; } =
             new Dictionary<int, (string, string, string)>();
 
-        public ArtikelStrings(string cultureInfo)
+        public TableStrings(string cultureInfo)
         {
             CultureInfo = cultureInfo;
+        }
+
+        /// <summary>The product's texts, or null when the language has none for it.</summary>
+        public object Seek(int artikelId)
+        {
+            _current = Texts.TryGetValue(artikelId, out var texts) ? texts : null;
+            return _current;
+        }
+
+        public string this[tArtikelResourceText column]
+        {
+            get
+            {
+                if (_current == null)
+                    return null;
+                switch (column)
+                {
+                    case tArtikelResourceText.kurzBez: return _current.Value.kurzBez;
+                    case tArtikelResourceText.bez: return _current.Value.bez;
+                    case tArtikelResourceText.MengenEinheit: return _current.Value.mengenEinheit;
+                    default: return null;
+                }
+            }
         }
     }
 
@@ -41,7 +69,7 @@ namespace DortaRia.Core.FVDB.Localize
         /// <summary>When set, each table is localized only the first time for a language.</summary>
         public bool LocalizeEachTableOnlyOnce { get; set; }
 
-        public ArtikelStrings ArtikelStrings { get; private set; }
+        public TableStrings ArtikelStrings { get; private set; }
 
         private static IDbConnection Connection => FvRegistry.Resolve<IDBManager>().GetDBConnection();
 
@@ -82,7 +110,7 @@ namespace DortaRia.Core.FVDB.Localize
         /// <summary>Reads the product names of the language; false when there are none.</summary>
         public bool LoadCustomerCultureInfo()
         {
-            var strings = new ArtikelStrings(CultureInfo);
+            var strings = new TableStrings(CultureInfo);
             try
             {
                 using (var select = DBManageTable.SQLCommandBuilderHelper.GetSelect(Connection))

@@ -94,6 +94,7 @@ namespace DortaRia.Core.ViewContracts.Data
             Adr = reader.GetString(tLoadlocation.adr, "");
             CityZip = AddressConverter.GetCityAddressLine(reader.GetString(tLoadlocation.plzStr, null), reader.GetString(tLoadlocation.ort, ""), reader.GetInt32(tLoadlocation.landID, 0), reader.GetString(tLoadlocation.federalState, null), reader.GetInt32(tLoadlocation.plz, 0));
             DataId = reader.GetInt32(tLoadlocation.id, 0);
+            CompanyId = reader.GetInt32(tTourBeladung.firmenID, 0);
 
             // DateTime.MinValue is the reader's marker for a missing value; it becomes a null
             // PlanTimeFrom rather than a real date.

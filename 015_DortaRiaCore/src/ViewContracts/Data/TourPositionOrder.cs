@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
 using DortaRia.Common.DB.Enums;
-using DortaRia.Core.CoreServices.Repositories;
 using DortaRia.Core.DispoInfo;
 using DortaRia.Core.FVCommon;
 using DortaRia.Core.FVDB;
@@ -13,8 +12,6 @@ using DortaRia.Core.FVDB.DBStructure;
 using DortaRia.Core.FVDB.SQL;
 using DortaRia.Core.FVDB.SVZ;
 using DortaRia.Core.GlobalSettings;
-using DortaRia.Core.GlobalSettings.Models;
-using DortaRia.Core.StartupClasses;
 using DortaRia.Core.Work.Helper;
 
 namespace DortaRia.Core.ViewContracts.Data
@@ -318,6 +315,7 @@ namespace DortaRia.Core.ViewContracts.Data
             TourPositionTag |= TourPositionTagHelper.GetPaymentTag(paymentMode);
 
             // Tax applies unless the customer explicitly turns it off.
+            CompanyId = reader.GetInt32(tKunde.firmenID, 0);
             UseTax = reader.GetBool(tKunde.useMwst, true);
             TaxGroup = reader.GetInt32(tKunde.mwstGrp, 0);
 

@@ -31,7 +31,7 @@ namespace DortaRia.Droid.ViewHelpers.Controls
         {
         }
 
-        private class EditableDataFieldListAdapter : MvxAdapter
+        private class EditableDataFieldListAdapter : MvxAdapter, IMvxAdapterWithChangedEvent
         {
             private class FieldDef
             {

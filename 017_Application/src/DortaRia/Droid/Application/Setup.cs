@@ -83,7 +83,7 @@ namespace DortaRia.Droid.Application
             // the thread culture affects that parsing and formatting.
             SetThreadCultureToEnglish();                                    // die Thread culture auf englisch setzen
 
-            var app = new DortaRia.Core.App();
+            var app = new DortaRia.Droid.App();
 
             // Register UI Dialogs and View Models
             UI.Register<DortaRia.Core.ViewContracts.Dialogs.IDataTransferDialog, DataTransferDialog>();
