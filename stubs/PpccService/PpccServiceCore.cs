@@ -94,6 +94,7 @@ namespace DortaRia.Mobile.Ppcc.Shared
             _registerQueue.Stop();
             _transferQueue.Stop();
             _printerQueue.Stop();
+            _updateQueue?.Stop();
         }
 
         public void Dispose() => Stop();
@@ -174,6 +175,10 @@ namespace DortaRia.Mobile.Ppcc.Shared
                     return task.TaskID;
                 case IPpccCmdList[] list:
                     return SetInstalledDataVersions(list);
+                case ForceUpdateRequestWith force:
+                    return LookForUpdates(force.Versions);
+                case UpdateGet get:
+                    return GetUpdates(get.UpdateChoice);
                 case RegisterForEvent register:
                     var type = register.GetEventTypeOrNull();
                     if (type == null) return false;
@@ -260,6 +265,10 @@ namespace DortaRia.Mobile.Ppcc.Shared
                     return Config.Settings.MeasurementSystemList.AnyRegisterIsUsed();
                 case SmallMsg.AnyRegisterNeedsOrderDataForProvidingMSysArticleId:
                     return RegisterFeatures.Contains(RegisterFeature.NeedsOrderDataForProvidingMSysArticleId);
+                case SmallMsg.LookForUpdates:
+                    return LookForUpdates(null);
+                case SmallMsg.InitializeDataVersions:
+                    return LookForUpdates(null, true);
                 case SmallMsg.ResetConfig:
                     Config.Delete();
                     return null;

@@ -60,6 +60,13 @@ namespace DortaRia.Core.Compartments
             return info;
         }
 
+        /// <summary>The vehicles (with their compartments) of the given ids that exist.</summary>
+        public static List<CompartmentHolder> LoadVehicles(IEnumerable<int> kfzIds)
+        {
+            var conn = Db.GetDBConnection();
+            return kfzIds.Select(id => LoadHolder(conn, id)).Where(h => h != null).ToList();
+        }
+
         private static CompartmentHolder LoadHolder(System.Data.IDbConnection conn, int kfzId)
         {
             CompartmentHolder holder = null;

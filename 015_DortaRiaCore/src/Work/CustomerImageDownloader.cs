@@ -7,6 +7,7 @@ using DortaRia.Core.Utils.Images;
 using DortaRia.Core.PlatformSpecific;
 using DortaRia.Mobile.Ppcc.Core.CustomerImages;
 using Fahrverkauf.Server.Watcher.MobileDeviceWebService.Contract;
+using CustomerImage = Fahrverkauf.Server.Watcher.MobileDeviceWebService.Contract.CustomerImage;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Manage;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer;
 using DortaRia.Core.ViewContracts;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DortaRia.Common.DB.Enums;
 using DortaRia.Core.FVDB.Config;
+using DortaRia.Core.FVDB.VerkaufPayment;
 using DortaRia.Core.Utils;
 using DortaRia.Core.Work;
 
