@@ -6,6 +6,12 @@ namespace MobileDevicePortal
         ErrorUnknownCompanyName,
         ErrorWrongCompanyPassword,
         ErrorCompanyDataInvalid,
-        ErrorFileDoesntExist
+        ErrorFileDoesntExist,
+        // Names the app uses for these values.
+        Ok = Success,
+        UnknownCompanyName = ErrorUnknownCompanyName,
+        WrongCompanyPassword = ErrorWrongCompanyPassword,
+        CompanyDataInvalid = ErrorCompanyDataInvalid,
+        FileDoesntExist = ErrorFileDoesntExist
     }
 }

@@ -7,6 +7,11 @@ namespace DortaRia.Common.DeviceDataUpdate
 	{
 		Live,
 
-		LiveCopy
+		LiveCopy,
+
+		// Names the app uses for these values: a normal install, or a live copy of another device
+		// (its serial number is kept).
+		Normal = Live,
+		Liveclone = LiveCopy
 	}
 }

@@ -14,6 +14,7 @@ using DortaRia.Core.FormManager;
 using DortaRia.Core.FVDB;
 using DortaRia.Core.FVDB.DBEnum;
 using DortaRia.Core.FVDB.Helper;
+using DortaRia.Core.FVDB.VerkaufPayment;
 using DortaRia.Core.Messsystem;
 using DortaRia.Core.Messsystem.CompartmentData;
 using DortaRia.Core.MultiplatformClasses;

@@ -29,7 +29,11 @@ namespace DortaRia.Mobile.Ppcc.Core
             Unknown,
             Connected,
             Disconnected,
-            PartsConnected
+            PartsConnected,
+            // Names the app also uses for these values.
+            Success = Connected,
+            PartiallyConnected = PartsConnected,
+            RegisterNotChecked = Invisible
         }
 
         public static event Action OnGpsSignalAvailableChanged;

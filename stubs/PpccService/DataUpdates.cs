@@ -44,7 +44,6 @@ namespace DortaRia.Mobile.Ppcc.Shared
             if (look.Initialize && deviceId <= 0)
                 return ((int)UpdateStatus.InitializeDataVersions_RegistrationOutstanding, null);
 
-            task.Status = (int)UpdateStatus.CheckForUpdate;
             var newer = ServerPackages(deviceId)
                 .Where(p => look.Forced.Any(f => f.DataTyp == p.Typ) || p.VersionTo > Installed(p.Typ, p.ExternalID))
                 .ToList();
@@ -53,7 +52,6 @@ namespace DortaRia.Mobile.Ppcc.Shared
             if (newer.Count == 0)
                 return ((int)(look.Forced.Length > 0 ? UpdateStatus.Finished_NoNewUpdate : UpdateStatus.AutoCheck_NoUpdate), null);
 
-            task.Status = (int)UpdateStatus.Transfer00Percent;
             Directory.CreateDirectory(UpdateFolder);
             foreach (var package in newer)
             {

@@ -85,5 +85,9 @@ namespace DortaRia.Core.FVDB
             foreach (var field in fields)
                 field.OriginalWert = field.Wert;
         }
+
+        /// <summary>The fields to show, in their number order.</summary>
+        public static System.Collections.Generic.List<AdditionalField> CurrentFields(this System.Collections.Generic.List<AdditionalField> fields) =>
+            fields.OrderBy(f => f.Nr).ToList();
     }
 }

@@ -62,14 +62,51 @@ namespace DortaRia.Core.FVDB
         public bool LoadFahrer() => VersManager.RequestUpdate(VersionTyp.Fahrer) > 0;
 
         /// <summary>
-        /// Requests the list of free devices from the server; the progress is reported through
-        /// refreshStatus. The list comes with the next device data update, so none is known yet.
+        /// Requests the list of free devices from the server anew and returns the devices known so
+        /// far (the devices other than this one in tDevice with their vehicle); the server's list
+        /// arrives with the device data update.
         /// </summary>
         public List<FreeDevice> LoadFreeDeviceList(Action<int> refreshStatus, DeviceSelectionColumn sortColumn)
         {
             int taskId = VersManager.RequestUpdate(VersionTyp.FreeDevices);
             Log.Event("LoadFreeDeviceList", "task", taskId.ToString());
-            return new List<FreeDevice>();
+            return ReadDevices(sortColumn, _db.GetDeviceID());
+        }
+
+        /// <summary>Like LoadFreeDeviceList, with this device among them (to change to another device).</summary>
+        public List<FreeDevice> LoadAllDeviceList(Action<int> refreshStatus, DeviceSelectionColumn sortColumn)
+        {
+            int taskId = VersManager.RequestUpdate(VersionTyp.FreeDevices);
+            Log.Event("LoadAllDeviceList", "task", taskId.ToString());
+            return ReadDevices(sortColumn, null);
+        }
+
+        private List<FreeDevice> ReadDevices(DeviceSelectionColumn sortColumn, int? exceptDeviceId)
+        {
+            var devices = new List<FreeDevice>();
+            using (var select = DBStructure.DBManageTable.SQLCommandBuilderHelper.GetSelect(_db.GetDBConnection()))
+            {
+                select.SelectJoints(DBStructure.tDevice.id, DBStructure.tDevice.bez, DBStructure.tKFZ.kfzNr, DBStructure.tKFZ.kennz, DBStructure.tKFZ.bez);
+                select.JOIN(DBStructure.DBTables.tDevice, SQL.Join.LeftOuter, DBStructure.DBTables.tKFZ).EQUAL(DBStructure.tDevice.kfzID, DBStructure.tKFZ.id);
+                if (exceptDeviceId != null)
+                    select.WHERE().NOTEQUAL(DBStructure.tDevice.id, exceptDeviceId.Value);
+                select.ORDERBY(DBStructure.tDevice.id, true);
+                using (var reader = select.Do())
+                {
+                    while (reader.Read())
+                    {
+                        devices.Add(new FreeDevice(sortColumn)
+                        {
+                            Id = reader.GetInt32(DBStructure.tDevice.id, 0),
+                            VehicleName = reader.GetString(DBStructure.tKFZ.bez, reader.GetString(DBStructure.tDevice.bez, "")),
+                            VehicleNr = reader.GetString(DBStructure.tKFZ.kfzNr, ""),
+                            LicensePlate = reader.GetString(DBStructure.tKFZ.kennz, ""),
+                        });
+                    }
+                }
+            }
+
+            return devices;
         }
     }
 }

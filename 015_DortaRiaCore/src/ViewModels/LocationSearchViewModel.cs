@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
-using DortaRia.Core.Config.Editable;
 using static DortaRia.Core.DB.GPSDB;
 using DortaRia.Core.FormManager;
 using DortaRia.Core.Tour;

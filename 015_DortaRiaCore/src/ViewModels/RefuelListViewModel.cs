@@ -9,6 +9,7 @@ using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using DortaRia.Common.MobileLogging;
 using DortaRia.Core.Compartments;
+using DortaRia.Common.DB.Enums;
 using DortaRia.Core.FVDB;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Data;

@@ -84,7 +84,6 @@ using Dortaria.Mobile.Ppcc.Core.Common.MessengerMessages;
 using DortaRia.Mobile.Ppcc.Core.Configuration;
 using static DortaRia.Mobile.Ppcc.Core.Configuration.Settings;
 using DortaRia.Mobile.Ppcc.Core.IPCConnections.Rs232;
-using Unit = DortaRia.Mobile.Ppcc.Core.Common.DeviceData.Unit;
 
 namespace DortaRia.Core.ViewModels
 {

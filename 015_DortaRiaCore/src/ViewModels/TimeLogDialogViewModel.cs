@@ -10,6 +10,7 @@ using DortaRia.Common.DB.Enums;
 using DortaRia.Core.ArtSet;
 using DortaRia.Core.External.Events;
 using DortaRia.Core.External;
+using DortaRia.Core.DB.Events;
 using DortaRia.Core.Dialogs;
 using DortaRia.Core.FVDB;
 using DortaRia.Core.FVDB.Helper;

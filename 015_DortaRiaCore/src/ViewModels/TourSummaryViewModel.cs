@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using MvvmCross.Commands;
-using DortaRia.Core.FVDB.Article.ImageManagement;
 using DortaRia.Core.FVDB.Signature;
 using DortaRia.Core.FVDB.SVZ;
 using DortaRia.Core.FVDB.Tour;

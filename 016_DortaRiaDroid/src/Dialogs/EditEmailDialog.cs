@@ -124,7 +124,7 @@ namespace DortaRia.Droid.Dialogs
             _validationMessage = validationMessage;
         }
 
-        public (string result, bool createNewPpgFile) ShowDialog()
+        public (string eMailAddress, bool sendEmail) ShowDialog()
         {
             string newText = ShowDialog(() =>
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using DortaRia.Core;
 using Android.Content.Res;
+using Orientation = Android.Content.Res.Orientation;
 using Android.OS;
 using Android.Views;
 using Android.Widget;

@@ -4,6 +4,7 @@ using MvvmCross.Platforms.Android.Views.Fragments;
 using MvvmCross.ViewModels;
 using Android.App;
 using Android.Content.Res;
+using Orientation = Android.Content.Res.Orientation;
 using Android.OS;
 using Android.Views;
 using Android.Widget;

@@ -5,6 +5,7 @@ using MvvmCross.ViewModels;
 using System;
 using Android.App;
 using Android.Content.Res;
+using Orientation = Android.Content.Res.Orientation;
 using Android.OS;
 using Android.Views;
 using Android.Widget;

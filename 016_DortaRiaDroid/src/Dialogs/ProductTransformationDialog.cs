@@ -18,7 +18,7 @@ namespace DortaRia.Droid.Dialogs
     /// Lets the user choose a replacement for an article; the result is the view model's selected
     /// article.
     /// </summary>
-    public class ProductTransformationDialog : DialogFragmentBase<UmwandelArtikel>, IProductTransformationDialog
+    public class ProductTransformationDialog : DialogFragmentBase<UmwandelArtikel?>, IProductTransformationDialog
     {
         public ProductTransformationDialog()
         {
@@ -53,7 +53,7 @@ namespace DortaRia.Droid.Dialogs
             return dialog;
         }
 
-        public UmwandelArtikel ShowDialog(Article article)
+        public UmwandelArtikel? ShowDialog(Article article)
         {
             // The article being replaced must be set before the dialog is shown.
             ViewModel.ReplacedArticle = article;

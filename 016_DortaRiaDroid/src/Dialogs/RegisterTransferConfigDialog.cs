@@ -9,7 +9,7 @@ using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Views.Fragments;
 using DortaRia.Core.ViewContracts.Dialogs;
 using DortaRia.Droid.Base;
-using static DortaRia.Core.UI;
+using DortaRia.Core;
 using DortaRia.Core.ViewContracts.Data;
 using DortaRia.Droid.ViewHelpers;
 

@@ -9,7 +9,7 @@ using MvvmCross.Platforms.Android.Views.Fragments;
 using MvvmCross.ViewModels;
 using DortaRia.Core.FVDB.Helper;
 using DortaRia.Core.SafetyCheck;
-using static DortaRia.Core.UI;
+using DortaRia.Core;
 using DortaRia.Core.ViewContracts.Data;
 using DortaRia.Core.ViewContracts.Dialogs;
 using DortaRia.Droid.Base;

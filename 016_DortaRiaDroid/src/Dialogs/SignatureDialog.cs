@@ -65,7 +65,7 @@ namespace DortaRia.Droid.Dialogs
             return alertDialog;
         }
         /// <inheritdoc />
-        public (byte[], string Name, bool) ShowDialog()
+        public (byte[] data, string uri, bool sendViaEmail) ShowDialog()
         {
             // Blocks until the dialog is closed, so the flag and view model values read next are
             // final.

@@ -4,7 +4,7 @@ using Android.Views;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Views.Fragments;
 using DortaRia.Core.FVDB.Fahrer;
-using static DortaRia.Core.UI;
+using DortaRia.Core;
 using DortaRia.Core.ViewContracts.Dialogs;
 using DortaRia.Droid.Base;
 using DortaRia.Droid.Utils.NfcScanning;

@@ -5,7 +5,7 @@ using Android.Views;
 using Android.Widget;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Views.Fragments;
-using static DortaRia.Core.UI;
+using DortaRia.Core;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Data;
 using DortaRia.Core.ViewContracts.Dialogs;
@@ -86,7 +86,7 @@ namespace DortaRia.Droid.Dialogs
         }
 
         /// <inheritdoc />
-        public new (int? number, int? spindle) ShowDialog() => base.ShowDialog(() => 
+        public new (int? TankId, int? PresetQuantity) ShowDialog() => base.ShowDialog(() => 
         (
             ((SelectableItem<object>)ViewModel.SelectedTank)?.Number, 
             (((Abladestelle)((SelectableItem<object>)ViewModel.SelectedTank)?.Item)?.CustomerPos ?? 0)

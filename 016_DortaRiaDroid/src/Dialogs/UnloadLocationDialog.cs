@@ -97,7 +97,7 @@ namespace DortaRia.Droid.Dialogs
             }
         }
 
-        public (int? LocationId, int? CustomerPos) ShowDialog()
+        public (int? customerID, int? customerPos) ShowDialog()
         {
             // With no location selected, both parts of the tuple are null.
             return ShowDialog(() => (ViewModel.Location?.Id, ViewModel.Location?.CustomerPos));

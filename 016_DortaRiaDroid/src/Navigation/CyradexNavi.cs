@@ -97,7 +97,7 @@ namespace DortaRia.Droid.Navigation
                     Latitude = c.Latitude,
                     Longitude = c.Longitude
                 });
-                CyradexNavigation.Instance.NavigationViaItinerary(cyradexPois);
+                CyradexNavigation.Instance.NavigationViaItinerary(cyradexPois, null, null);
             }
         }
 

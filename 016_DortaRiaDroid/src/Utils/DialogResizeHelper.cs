@@ -12,7 +12,7 @@ namespace DortaRia.Droid.Utils
         /// A padding left at 0 keeps the decor view's current padding, so an explicit zero inset
         /// cannot be set.
         /// </summary>
-        public static void SetPadding(Dialog dialog, float leftPadding = 0f, float topPadding = 0f, float rightPadding = 0f, float bottomPadding = 0f)
+        public static void SetPadding(this Dialog dialog, float leftPadding = 0f, float topPadding = 0f, float rightPadding = 0f, float bottomPadding = 0f)
         {
             leftPadding = leftPadding.Equals(0f) ? dialog.Window.DecorView.PaddingLeft : leftPadding;
             topPadding = topPadding.Equals(0f) ? dialog.Window.DecorView.PaddingTop : topPadding;

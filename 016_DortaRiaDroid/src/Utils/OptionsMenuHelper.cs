@@ -8,7 +8,7 @@ namespace DortaRia.Droid.Utils
         /// <summary>
         /// Returns the action view of the action_dot item; throws if the menu lacks that item.
         /// </summary>
-        public static View GetView(IMenu menu)
+        public static View GetView(this IMenu menu)
         {
             return menu.FindItem(Resource.Id.action_dot).ActionView;
         }

@@ -70,5 +70,13 @@ namespace DortaRia.Droid.ViewHelpers
                     break;
             }
         }
+
+        /// <summary>
+        /// The tour quick print is offered when the device settings switch it on.
+        /// </summary>
+        public static bool IsTourQuickPrintVisible()
+        {
+            return UI.IsWorkContextInitialized(out var wc) && wc.DB.svz.GetBool(Core.FVDB.SVZ.SvzValues.ShowTransportPaperQuickPrint);
+        }
     }
 }

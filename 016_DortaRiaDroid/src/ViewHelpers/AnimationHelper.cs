@@ -34,6 +34,14 @@ namespace DortaRia.Droid.ViewHelpers
             }
         }
 
+        /// <summary>
+        /// Looks the image views up in the given view.
+        /// </summary>
+        public AnimationHelper(View view, params int[] resourceIds)
+            : this(id => view.FindViewById<ImageView>(id), resourceIds)
+        {
+        }
+
         private void AddAnimationDrawable(AnimationDrawable animDrawable)
         {
             _animationDrawables.Add(animDrawable);

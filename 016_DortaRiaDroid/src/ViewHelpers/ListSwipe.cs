@@ -15,7 +15,7 @@ namespace DortaRia.Droid.ViewHelpers
         /// Left swipe removes a received order, right swipe includes it; other directions do
         /// nothing.
         /// </summary>
-        public static void InstallForMeasuringSystemReceiveList(View view, IRegisterUI registerUi)
+        public static void InstallForMeasuringSystemReceiveList(this View view, IRegisterUI registerUi)
         {
             var listSwipeListener =
                 new ListSwipeGestureListener(

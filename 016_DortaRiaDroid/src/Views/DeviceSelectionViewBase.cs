@@ -5,7 +5,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
-using static DortaRia.Core.UI;
+using DortaRia.Core;
 using MvvmCross.Platforms.Android.Binding;
 using MvvmCross.Binding.BindingContext;
 using DortaRia.Core.ViewContracts;

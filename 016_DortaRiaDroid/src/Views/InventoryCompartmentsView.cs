@@ -13,6 +13,8 @@ using DortaRia.Droid.ViewHelpers.Controls.CompartmentView;
 using MvvmCross.Commands;
 using DortaRia.Droid.ViewHelpers;
 using DortaRia.Core.ViewModels;
+using FVDB = DortaRia.Core.FVDB;
+using DispoInfo = DortaRia.Core.DispoInfo;
 
 namespace DortaRia.Droid.Views
 {

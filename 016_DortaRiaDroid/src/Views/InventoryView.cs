@@ -15,6 +15,7 @@ using DortaRia.Droid.Utils;
 using DortaRia.Droid.ViewBaseClasses;
 using DortaRia.Droid.ViewHelpers;
 using DortaRia.Droid.ViewHelpers.ActionBar;
+using FVDB = DortaRia.Core.FVDB;
 
 namespace DortaRia.Droid.Views
 {

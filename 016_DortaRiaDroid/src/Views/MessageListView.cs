@@ -32,7 +32,7 @@ namespace DortaRia.Droid.Views
             // checked.
             listener.OnSwipe += (int i, SwipeDirection direction) =>
             {
-                if (direction == SwipeDirection.RIGHT && i > -1)
+                if (direction == SwipeDirection.Right && i > -1)
                 {
                     ViewModel.ArchiveMessage(ViewModel.MessageList[i]);
                 }

@@ -4,6 +4,7 @@ using AndroidX.Core.Content;
 using AndroidX.RecyclerView.Widget;
 using MvvmCross.DroidX.RecyclerView;
 using System;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -26,6 +27,7 @@ using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem;
 using DortaRia.Mobile.Ppcc.Droid.Common;
 using Dortaria.TextMessage;
 using AView = Android.Views.View;
+using FVDB = DortaRia.Core.FVDB;
 
 namespace DortaRia.Droid.Views
 {

@@ -1,5 +1,6 @@
 using Android.Views;
 using System;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
 using DortaRia.Droid.Utils;
 using DortaRia.Droid.ViewBaseClasses;
 using DortaRia.Droid.ViewHelpers;
@@ -7,6 +8,7 @@ using DortaRia.Droid.ViewHelpers.ActionBar;
 using DortaRia.Core;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewModels;
+using FVDB = DortaRia.Core.FVDB;
 
 namespace DortaRia.Droid.Views
 {

@@ -6,6 +6,7 @@ using AndroidX.AppCompat.App;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Droid.Controls.AutoCompleteSpinner;
+using DortaRia.Droid.Utils;
 using DortaRia.Droid.ViewBaseClasses;
 using DortaRia.Droid.ViewHelpers.ActionBar;
 using DortaRia.Droid.ViewHelpers.Controls.CompartmentView;

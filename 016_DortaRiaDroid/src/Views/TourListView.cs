@@ -10,6 +10,7 @@ using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Journal;
 using DortaRia.Core.ViewModels.Journal;
 using DortaRia.Droid.Controls.IxrorioMvxRecyclerView;
+using DortaRia.Droid.Utils;
 using DortaRia.Droid.ViewBaseClasses;
 using DortaRia.Droid.ViewHelpers;
 using DortaRia.Droid.ViewHelpers.ActionBar;

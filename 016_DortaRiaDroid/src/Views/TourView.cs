@@ -70,7 +70,7 @@ namespace DortaRia.Droid.Views
                 // the total width of its buttons.
                 if (actionState == ItemTouchHelper.ActionStateSwipe)
                 {
-                    if (ButtonState != SwipeButtonsStates.None)
+                    if (ButtonState != SwipeButtonsStates.Gone)
                     {
                         // Following line limits swipe movement
                         dX = ButtonState == SwipeButtonsStates.LeftVisible ?
@@ -93,7 +93,7 @@ namespace DortaRia.Droid.Views
 
                 // When no buttons are open, the row's menu flag is cleared and it is drawn at the
                 // raw offset.
-                if (ButtonState == SwipeButtonsStates.None)
+                if (ButtonState == SwipeButtonsStates.Gone)
                 {
                     // Doing this to not display the AdapterPosition -1 when selecting a different row
                     if (viewHolder.LayoutPosition >= 0)
@@ -171,7 +171,7 @@ namespace DortaRia.Droid.Views
                 int indexer = ViewModel.FirstOpenTourPositionIndex > 0 ? ViewModel.FirstOpenTourPositionIndex : ViewModel.VisibleTourPositions.Count - 1;
                 if (indexer > 0)
                 {
-                    toTopScroller = new LinearSmoothScrollerToTop(recyclerView.Context, indexer);
+                    toTopScroller = new LinearSmoothScrollerToTop(recyclerView.Context, indexer, false, 1.0);
                 }
                 else
                 {

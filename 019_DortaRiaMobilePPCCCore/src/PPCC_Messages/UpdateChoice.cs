@@ -27,6 +27,12 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages
         /// </summary>
         NewUpdateInfos = NewUpdates | WithoutFileName,
         OldAndNewInitialDataUpdates = NewInitialDataUpdates | OldInitialData,
-        OldInitialDataAndNewUpdates = NewUpdates | OldInitialData 
+        OldInitialDataAndNewUpdates = NewUpdates | OldInitialData,
+        /// <summary>
+        /// All updates, new and old, so the caller can judge them by their status: files (61), or
+        /// file infos as well (63).
+        /// </summary>
+        FilesUseStatus = NewUpdates | OldInitialData | OldNonInitialData,
+        ArticleDataUseStatusRequestSynid = NewUpdateInfos | OldInitialData | OldNonInitialData
     }
 }

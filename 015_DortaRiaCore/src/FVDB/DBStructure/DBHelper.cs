@@ -46,7 +46,7 @@ namespace DortaRia.Core.FVDB.DBStructure
             if (lower.StartsWith("is") || lower.StartsWith("has") || lower.StartsWith("use") || lower.StartsWith("allow")
                 || lower.StartsWith("hat") || lower.StartsWith("muss") || lower.EndsWith("locked") || lower == "liquid")
                 return new ColDef(SqlDbType.Bit, true);
-            if (lower.StartsWith("sign") || lower.EndsWith("image") || lower.EndsWith("data") || lower == "bild")
+            if ((lower.StartsWith("sign") && !lower.EndsWith("name")) || lower.EndsWith("image") || lower.EndsWith("data") || lower == "bild")
                 return new ColDef(SqlDbType.Image, true);
             return new ColDef(SqlDbType.NVarChar, 4000, true);
         }

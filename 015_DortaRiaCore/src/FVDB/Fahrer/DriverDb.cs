@@ -8,7 +8,7 @@ using DortaRia.Core.FVDB.DBStructure;
 namespace DortaRia.Core.FVDB.Fahrer
 {
     /// <summary>A driver who may log in (tFahrer).</summary>
-    public struct FahrerInfo
+    public class FahrerInfo
     {
         public int ID { get; set; }
         public string Nr { get; set; }

@@ -216,6 +216,8 @@ namespace DortaRia.Core.FVDB.SQL
         	return GetColumnOrDBNull(aColumn, typeof(bool));
         }
 
+        public byte[] GetByteArray(Enum aColumn) => GetByteArray(aColumn, null);
+
         public byte[] GetByteArray(Enum aColumn, byte[] defaultValue)
         {
             CheckSysType(aColumn, typeof(byte[]));

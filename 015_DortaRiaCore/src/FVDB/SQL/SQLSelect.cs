@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
 using System.Linq;
 using System.Text;
 using DortaRia.Core.FVDB.DBStructure;
@@ -155,11 +156,35 @@ namespace DortaRia.Core.FVDB.SQL
 
         private (Enum column, string text)? _orderByStartingMatch;
 
+        /// <summary>Only groups with exactly count rows.</summary>
+        public void HAVING_COUNT_EQUAL(int count) => _having = $"COUNT(*) = {count}";
+
         public void HAVING_COUNT_EQUAL(Enum column, int count) => _having = $"COUNT({SQLWhere.Column(column)}) = {count}";
 
         public void HAVING_COUNT_GREATER(Enum column, int count) => _having = $"COUNT({SQLWhere.Column(column)}) > {count}";
 
+        /// <summary>A select written into another statement (IN_SubSelect); it runs with that statement.</summary>
+        internal SQLSelect()
+        {
+        }
+
+        /// <summary>The statement and its parameters, for use inside another statement.</summary>
+        internal (string sql, List<DbParameter> parameters) BuildSubSelect()
+        {
+            var parameters = new List<DbParameter>();
+            return (BuildSql(parameters), parameters);
+        }
+
         private string BuildSql()
+        {
+            var parameters = new List<DbParameter>();
+            string sql = BuildSql(parameters);
+            _cmd.Parameters.Clear();
+            parameters.ForEach(p => _cmd.Parameters.Add(p));
+            return sql;
+        }
+
+        private string BuildSql(List<DbParameter> allParameters)
         {
             var sql = new StringBuilder("SELECT ");
             if (Distinct)
@@ -172,19 +197,18 @@ namespace DortaRia.Core.FVDB.SQL
             string from = _from ?? _columns.First().GetType().Name;
             sql.Append(" FROM ").Append(from);
 
-            _cmd.Parameters.Clear();
             foreach (var (join, table, on) in _joins)
             {
                 var (onSql, parameters) = on.Compile();
                 sql.Append(' ').Append(join).Append(' ').Append(table).Append(" ON ").Append(onSql);
-                parameters.ForEach(p => _cmd.Parameters.Add(p));
+                allParameters.AddRange(parameters);
             }
 
             if (_where != null && !_where.IsEmpty)
             {
                 var (whereSql, parameters) = _where.Compile();
                 sql.Append(" WHERE ").Append(whereSql);
-                parameters.ForEach(p => _cmd.Parameters.Add(p));
+                allParameters.AddRange(parameters);
             }
 
             if (_groupBy.Count > 0)
@@ -197,7 +221,7 @@ namespace DortaRia.Core.FVDB.SQL
                 if (_orderByStartingMatch != null)
                 {
                     var parameter = DbParameterFactory.Create("@startingMatch", (_orderByStartingMatch.Value.text ?? "") + "%");
-                    _cmd.Parameters.Add(parameter);
+                    allParameters.Add(parameter);
                     sql.Append("CASE WHEN ").Append(SQLWhere.Column(_orderByStartingMatch.Value.column))
                         .Append(" LIKE @startingMatch THEN 0 ELSE 1 END, ");
                 }

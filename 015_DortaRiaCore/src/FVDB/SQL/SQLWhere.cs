@@ -115,6 +115,21 @@ namespace DortaRia.Core.FVDB.SQL
             return this;
         }
 
+        /// <summary>The column's value is among the values the select built by the action returns.</summary>
+        public SQLWhere IN_SubSelect(Enum column, Action<SQLSelect> buildSelect) => SubSelect(column, buildSelect, " IN ");
+
+        public SQLWhere NOTIN_SubSelect(Enum column, Action<SQLSelect> buildSelect) => SubSelect(column, buildSelect, " NOT IN ");
+
+        private SQLWhere SubSelect(Enum column, Action<SQLSelect> buildSelect, string op)
+        {
+            var select = new SQLSelect();
+            buildSelect(select);
+            var (sql, parameters) = select.BuildSubSelect();
+            Start().Append(Column(column)).Append(op).Append("(").Append(sql).Append(")");
+            _parameters.AddRange(parameters);
+            return this;
+        }
+
         public SQLWhere IN(Enum column, IEnumerable values) => InList(column, values, " IN ");
 
         public SQLWhere NOTIN(Enum column, IEnumerable values) => InList(column, values, " NOT IN ");

@@ -160,6 +160,24 @@ namespace DortaRia.Core.FVDB.VerkaufPayment
             }
         }
 
+        /// <summary>
+        /// Sets the text of the sale's text line for the order position (a text article), adding
+        /// the line when there is none yet.
+        /// </summary>
+        public void SetText(int bestellEintrag, string textArticleNr, string text)
+        {
+            var row = GetAllTextArticles().FirstOrDefault(r => (int)r[(int)TONr.BestellEintrag] == bestellEintrag);
+            if (row == null)
+            {
+                int eintrag = AddLine(null, 0m, 0m, text);
+                row = Verkauf.Rows.Cast<DataRow>().First(r => (int)r[(int)TONr.Eintrag] == eintrag);
+                row[(int)TONr.BestellEintrag] = bestellEintrag;
+                row[(int)TONr.ArtNr] = textArticleNr;
+            }
+
+            row[(int)TONr.Text] = text;
+        }
+
         /// <summary>The text lines, in line order.</summary>
         public IEnumerable<DataRow> GetAllTextArticles() =>
             Verkauf.Rows.Cast<DataRow>().Where(r => r[(int)TONr.IsText] is bool isText && isText).OrderBy(r => (int)r[(int)TONr.Eintrag]);

@@ -18,7 +18,6 @@ using DortaRia.Core.Print.Printer;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.Work;
 using DortaRia.Core.Work.Helper.Image;
-using Image = DortaRia.Core.Work.Helper.Image.Image;
 
 #endregion
 

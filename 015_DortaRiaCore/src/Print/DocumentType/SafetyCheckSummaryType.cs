@@ -8,6 +8,8 @@ namespace DortaRia.Core.Print.DocumentType
         All,
         Ok,
         Warning,
-        Defect
+        Defect,
+        // Names the code also uses for these values.
+        Minor = Warning
     }
 }

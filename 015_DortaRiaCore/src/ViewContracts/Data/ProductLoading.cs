@@ -14,7 +14,7 @@ namespace DortaRia.Core.ViewContracts.Data
     /// via the TourLoadingEntry constructor.
     /// </summary>
     [Serializable]
-    public class ProductLoading : Product, ISqlFillable
+    public partial class ProductLoading : Product, ISqlFillable
     {
         public override bool IsLoading
         {

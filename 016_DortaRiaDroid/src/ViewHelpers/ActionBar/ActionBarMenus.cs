@@ -1,4 +1,5 @@
 using Android.Views;
+using Android.Widget;
 using DortaRia.Common.DB.Enums;
 using static DortaRia.Core.TimeTable.TimeDB;
 using DortaRia.Core.Utils.Helper;
@@ -18,6 +19,25 @@ namespace DortaRia.Droid.ViewHelpers.ActionBar
             // The click goes on the action view, not the menu item, so the item's ActionView must
             // be set in the layout or this throws.
             menu.FindItem(Resource.Id.action_quickprint).ActionView.SetOnClickListener(new SimpleOnClickListener(Core.UI.ShowTourQuickPrintDialog));
+        }
+
+        /// <summary>
+        /// Adds the time log icon, which opens the driver's time log. Only with time management
+        /// is there a time log, so otherwise the menu gets no item.
+        /// </summary>
+        public static void RegisterTimeLogActions(IMenu menu, MenuInflater inflater)
+        {
+            if (!Core.UI.IsWorkContextInitialized(out var wc) || !wc.DB.svz.UsingTimeManagement)
+                return;
+
+            var context = Android.App.Application.Context;
+            var button = new ImageButton(context);
+            button.SetImageResource(Resource.Drawable.AbTimeLogIconsPadding);
+            button.SetOnClickListener(new SimpleOnClickListener(Core.UI.ShowViewModel<Core.ViewContracts.ITimeLogListViewModel>));
+
+            var item = menu.Add(0, 0, 0, context.GetString(Resource.String.MenuItem_timelog));
+            item.SetActionView(button);
+            item.SetShowAsAction(ShowAsAction.Always);
         }
     }
 }

@@ -145,7 +145,7 @@ namespace DortaRia.Droid.ViewHelpers.ActionBar
         private readonly  Action<IMenu> _afterInflate;
         private readonly Action<int> _menuItemClicked;
 
-        public TopMenuIconClickListener(int? menuId, Action<IMenu> actionAfterInflate,  Action<int> actionAfterItemClicked)
+        public TopMenuIconClickListener(int? menuId, Action<IMenu> actionAfterInflate,  Action<int> actionAfterItemClicked = null)
         {
             _menuResId = menuId;
             _afterInflate = actionAfterInflate;

@@ -7,5 +7,9 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem
     {
         Normal,
         DuringDelivery,
+        // Names the app also uses for these values.
+        Current = Normal,
+        ActiveTotalizers = Normal,
+        AfterPreset = DuringDelivery,
     }
 }

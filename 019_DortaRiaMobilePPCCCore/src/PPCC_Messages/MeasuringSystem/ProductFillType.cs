@@ -21,6 +21,12 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem
         /// <summary>
         /// OrderedQuantity equals 3, both bits set.
         /// </summary>
-        OrderedQuantity = SetProduct | SetQuantity
+        OrderedQuantity = SetProduct | SetQuantity,
+
+        // Names the app uses for the order's register fill type (BestellInfoFillType): no register
+        // order, the product with the ordered quantity only, or product and preset quantity.
+        NoMeasuringSystemOrder = None,
+        OrderedQuantityOnly = SetProduct,
+        QuantityAndPresetFromRegisteredQuantity = OrderedQuantity
     }
 }

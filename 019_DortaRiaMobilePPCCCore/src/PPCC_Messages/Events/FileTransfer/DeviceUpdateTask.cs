@@ -38,6 +38,37 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer
         /// </summary>
         UpdateSuccessful,
         UpdateUnsuccessful,
-        ErrorCheckingUpdateReady
+        ErrorCheckingUpdateReady,
+
+        /// <summary>
+        /// Steps of a data request to the server and of handling the package it sends, as the app
+        /// follows them (appended, so the values above keep their numbers).
+        /// </summary>
+        NotInit,
+        RequestSend,
+        RequestFinished,
+        RequestResult,
+        WaitForRequestInWorkingQueue,
+        WaitForUpdates,
+        DownloadUpdatePackageRequestForUpdateVersion,
+        DownloadUpdateDataFileReceive,
+        DownloadUpdateSetupFileReceive,
+        DownloadUpdateFormularFileReceive,
+        DownloadDoIUpdate,
+        DownloadUpdatePackageNoNewVersionFinished,
+        DownloadUpdateDataNotImported,
+        HandlingUpdateStarted,
+        UnzipUpdateStarted,
+        UnzipUpdateFinished,
+        UnzipUpdateError,
+        UpdateFilesStarted,
+        HandlingUpdateFinished,
+        ErrorWrongStartupTime,
+        Timeout,
+        SendFreeDevicesRequestNoData,
+        SendFreeDevicesRequestNeedFull,
+        // The final results under the names the app uses.
+        UpdateFilesFinished = UpdateSuccessful,
+        UpdateFilesFinishedWithError = UpdateUnsuccessful
     }
 }

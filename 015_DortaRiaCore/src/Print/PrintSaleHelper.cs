@@ -1,0 +1,217 @@
+using System.Data;
+using DortaRia.Common.DB.Enums;
+using DortaRia.Common.MobileLogging;
+using DortaRia.Core.FVDB;
+using DortaRia.Core.FVDB.DBEnum;
+using DortaRia.Core.FVDB.DBStructure;
+using DortaRia.Core.FVDB.Helper;
+using DortaRia.Core.FVDB.SQL;
+using DortaRia.Core.FVDB.VerkaufPayment;
+using DortaRia.Core.Print.DocumentType;
+using DortaRia.Core.SafetyCheck;
+using DortaRia.Core.Work;
+
+namespace DortaRia.Core.Print
+{
+    /// <summary>What a reprint or cancellation of a stored sale needs: its ids and how it was printed.</summary>
+    public class ReprintOrStornoData
+    {
+        public ReprintOrStornoData(VerkaufIDBelegNr oldIDs, VerkaufStornoKZ oldStornoKZ, printStartTyp startDruck)
+        {
+            OldIDs = oldIDs;
+            OldStornoKZ = oldStornoKZ;
+            StartDruck = startDruck;
+        }
+
+        public VerkaufIDBelegNr OldIDs { get; }
+        public VerkaufStornoKZ OldStornoKZ { get; set; }
+        public printStartTyp StartDruck { get; set; }
+        public int FahrerID { get; set; }
+        public int RowCount { get; set; }
+        public int PrintCount { get; set; }
+        public DateTime VerkaufsDate { get; set; }
+        public int TourID { get; set; }
+        public int BestellID { get; set; }
+    }
+
+    public static class PrintSaleHelper
+    {
+        /// <summary>
+        /// Prints the receipt of the sale being entered. A new sale (no reprint data) is first
+        /// stored under the next free receipt number of its company, with its lines, and its
+        /// articles are booked off the stock; a reprint or cancellation prints the stored sale
+        /// again under its old number.
+        /// </summary>
+        public static PrintPrinted StartPrinter(VerkaufTable tempVerkauf, ref BelegTyp belegTyp, ZKonditionenKondi zahlart, PrintDruckTyp druckTyp,
+            out VerkaufIDBelegNr hauptVerkID, out bool childPrintCancel, out Dictionary<BereichsTyp, int> printerBereichsCountDict,
+            ReprintOrStornoData reprintOrStornoData, decimal? nettoWert, string signature, decimal? nettoBelegNettoWert, bool returnSheetReprint)
+        {
+            var wc = UI.Resolve<IWorkContext>();
+            childPrintCancel = false;
+            printerBereichsCountDict = new Dictionary<BereichsTyp, int>();
+
+            if (reprintOrStornoData != null)
+            {
+                hauptVerkID = reprintOrStornoData.OldIDs;
+                hauptVerkID.DruckVersion++;
+                return Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature);
+            }
+
+            var firma = tempVerkauf.Customer?.DruckFirma ?? tempVerkauf.Customer?.Firma;
+            const BereichsTyp bereich = BereichsTyp.verkauf;
+            var belegNr = firma?.GetInfoNextFreeBelegNr(bereich) ?? 0;
+            if (belegNr == 0)
+            {
+                Log.Error("PrintSaleHelper: no free receipt number for company " + firma?.ID);
+                hauptVerkID = null;
+                return PrintPrinted.printStartErr;
+            }
+
+            var verkaufId = StoreSale(wc, tempVerkauf, belegTyp, zahlart, firma, bereich, belegNr);
+            hauptVerkID = new VerkaufIDBelegNr(firma, bereich, belegNr, verkaufId) { DruckVersion = 1 };
+            printerBereichsCountDict[bereich] = 1;
+            var printed = Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature);
+            if (printed == PrintPrinted.printed)
+                wc.DB.dbVerkauf.SetVerkaufPrintStorno(1, belegTyp, hauptVerkID, false, VerkaufStornoKZ.noStorno, false, VerkaufDruckKZ.printed, true);
+            return printed;
+        }
+
+        private static PrintPrinted Print(IWorkContext wc, VerkaufTable sale, BelegTyp belegTyp, VerkaufIDBelegNr ids, PrintDruckTyp druckTyp, string signature)
+        {
+            try
+            {
+                return new SaleReceipt(wc).GeneratePrint(sale, belegTyp, ids.Firma?.ID ?? 1, ids.BelegNr, druckTyp, signature)
+                    ? PrintPrinted.printed
+                    : PrintPrinted.printerror;
+            }
+            catch (Exception e)
+            {
+                Log.Error(e, "PrintSaleHelper.Print");
+                return PrintPrinted.printerror;
+            }
+        }
+
+        private static int StoreSale(IWorkContext wc, VerkaufTable sale, BelegTyp belegTyp, ZKonditionenKondi zahlart, Firma firma, BereichsTyp bereich, int belegNr)
+        {
+            var conn = wc.DB.getDBConnection();
+            var deviceId = FvRegistry.Resolve<KfzDeviceInfo>().DeviceID;
+            var activeData = FvRegistry.Resolve<ActiveDataInfo>();
+            var lines = sale.Verkauf.Rows.Cast<DataRow>().ToList();
+            decimal Quantity(DataRow r) => Convert.ToDecimal(r[(int)TONr.Menge]) + Convert.ToDecimal(r[(int)TONr.Menge_Mehr]);
+            decimal Net(DataRow r) => Convert.ToDecimal(r[(int)TONr.Preis]) * Quantity(r) * (1 - Convert.ToDecimal(r[(int)TONr.Rabatt]) / 100m);
+            var net = lines.Sum(Net);
+            var gross = lines.Sum(r => Net(r) * (1 + Convert.ToDecimal(r[(int)TONr.MwSt]) / 100m));
+
+            using (var transaction = conn.BeginTransaction())
+            {
+                int id;
+                using (var cmd = conn.CreateCommand())
+                {
+                    cmd.Transaction = transaction;
+                    cmd.CommandText = $"SELECT IFNULL(MAX({tVerkauf.id}), 0) + 1 FROM {DBTables.tVerkauf} WHERE {tVerkauf.deviceID} = @device";
+                    cmd.Parameters.Add(DbParameterFactory.Create("@device", deviceId));
+                    id = Convert.ToInt32(cmd.ExecuteScalar());
+                }
+
+                using (var insert = new SqlInsert(conn, DBTables.tVerkauf))
+                {
+                    insert.SetTransaction(transaction);
+                    insert.Set(tVerkauf.deviceID, deviceId);
+                    insert.Set(tVerkauf.id, id);
+                    insert.Set(tVerkauf.Belegnr, belegNr);
+                    insert.Set(tVerkauf.firmenID, firma.ID);
+                    insert.Set(tVerkauf.kundenID, sale.Customer?.ID ?? 0);
+                    insert.Set(tVerkauf.kundenPos, sale.Customer?.POS ?? 0);
+                    insert.Set(tVerkauf.Belegart, (byte)belegTyp);
+                    insert.Set(tVerkauf.fahrerID, activeData?.FahrerID ?? 0);
+                    insert.Set(tVerkauf.Verkaufsdatum, DateTime.Now);
+                    insert.Set(tVerkauf.Wertex, net);
+                    insert.Set(tVerkauf.Wertmwst, gross - net);
+                    insert.Set(tVerkauf.Wertin, gross);
+                    insert.Set(tVerkauf.articleCount, lines.Count);
+                    insert.Set(tVerkauf.DRUCKKZ, false);
+                    insert.Set(tVerkauf.Storno, false);
+                    insert.Set(tVerkauf.SKZ, (byte)0);
+                    insert.Set(tVerkauf.sessID, wc.DB.gpsDB.SessID);
+                    insert.Set(tVerkauf.tourverkauf, activeData?.TourID ?? 0);
+                    insert.Set(tVerkauf.version, 1);
+                    insert.Set(tVerkauf.zahlart, (byte)zahlart);
+                    insert.SetCurrentDate(tVerkauf.changeDate);
+                    insert.Run();
+                }
+
+                var ladung = wc.DB.GetLagerLadungDB();
+                foreach (var line in lines)
+                {
+                    using (var insert = new SqlInsert(conn, DBTables.tVerkauflinie))
+                    {
+                        insert.SetTransaction(transaction);
+                        insert.Set(tVerkauflinie.deviceID, deviceId);
+                        insert.Set(tVerkauflinie.verkaufID, id);
+                        insert.Set(tVerkauflinie.eintrag, line[(int)TONr.Eintrag]);
+                        insert.Set(tVerkauflinie.artID, line[(int)TONr.ArtID]);
+                        insert.Set(tVerkauflinie.Menge, Quantity(line));
+                        insert.Set(tVerkauflinie.Preis, line[(int)TONr.Preis]);
+                        insert.Set(tVerkauflinie.Rabatt, line[(int)TONr.Rabatt]);
+                        insert.Set(tVerkauflinie.Text, line[(int)TONr.Text]);
+                        insert.Set(tVerkauflinie.mwst, line[(int)TONr.MwSt]);
+                        insert.Set(tVerkauflinie.tanknr, line[(int)TONr.TankNr]);
+                        insert.Set(tVerkauflinie.SKZ, (byte)0);
+                        insert.SetCurrentDate(tVerkauflinie.changeDate);
+                        insert.Run();
+                    }
+                    if (line[(int)TONr.ArtID] is int artId && artId > 0)
+                        ladung.SetLagerstand(-Quantity(line), artId, false, DateTime.Now, 0, activeData?.TourID ?? 0, 0, 0, id, LadungTyp.Sale, transaction: transaction);
+                }
+
+                using (var update = new SqlUpdate(conn, DBTables.tBelegbereich))
+                {
+                    update.SetTransaction(transaction);
+                    update.Set(tBelegbereich.activeBeleg, belegNr);
+                    update.SetCurrentDate(tBelegbereich.changeDate);
+                    update.SetCondition(tBelegbereich.deviceID, deviceId);
+                    update.SetCondition(tBelegbereich.firmenID, firma.ID);
+                    update.SetCondition(tBelegbereich.typ, (int)bereich);
+                    update.Execute();
+                }
+                transaction.Commit();
+
+                if (firma.InitBelegBereich.TryGetValue(bereich, out var range))
+                    range.ActiveBeleg = belegNr;
+                return id;
+            }
+        }
+    }
+
+    public static class PrintProgsHelper
+    {
+        /// <summary>Prints a login or logout check (and a vehicle inspection) when the settings ask for it.</summary>
+        public static void PrintSafetyCheckIfNeeded(FVDB.SafetyResultDb.SavedSafetyResult savedResult, ISafetyCheckController controller)
+        {
+            if (savedResult == null || !UI.IsWorkContextInitialized(out var wc)
+                || !wc.DB.svz.GetBool(FVDB.SVZ.SvzValues.PrintLoginLogoutSafetyCheck))
+                return;
+            var document = new DocumentType.SafetyCheck(wc);
+            document.LoadData(FvRegistry.Resolve<KfzDeviceInfo>().DeviceID, savedResult.SessID, savedResult.ResultID);
+            document.GeneratePrint(wc.DB.svz.PrintCultureInfoStr);
+        }
+
+        /// <summary>
+        /// The tour documents of the selection (collective invoice, sales log, transport papers,
+        /// tour papers…). No layouts of these documents are part of this build: the request is
+        /// journaled and false returned.
+        /// </summary>
+        public static bool PrintTourDocuments(IWorkContext context, int tourId, PrintSelect documents)
+        {
+            documents &= ~PrintSelect.WithoutUserConfirmation;
+            if (documents == PrintSelect.None || context?.DB?.svz == null)
+                return false;
+            Log.Event("PrintTourDocuments", new Dictionary<string, string>
+            {
+                ["TourId"] = tourId.ToString(),
+                ["Documents"] = documents.ToString(),
+            }, LogCategory.Print);
+            return false;
+        }
+    }
+}

@@ -1,0 +1,312 @@
+using System.Data;
+using DortaRia.Common.DB.Enums;
+using DortaRia.Core.DB;
+using DortaRia.Core.FVDB;
+using DortaRia.Core.FVDB.DBStructure;
+using DortaRia.Core.FVDB.Helper;
+using DortaRia.Core.ViewContracts;
+using DortaRia.Core.ViewContracts.Data;
+using DortaRia.Core.Work;
+using Newtonsoft.Json;
+
+namespace DortaRia.Core.Tour
+{
+    /// <summary>The order being delivered: its id, company and entries, and the register data of its lines.</summary>
+    [Serializable]
+    [JsonObject(MemberSerialization.OptIn)]
+    public class TourBestellung
+    {
+        [NonSerialized]
+        private TourManager _tm;
+        private int _lastIssuedEintrag;
+
+        [JsonConstructor]
+        private TourBestellung()
+        {
+        }
+
+        public TourBestellung(TourManager tm)
+        {
+            _tm = tm;
+        }
+
+        private TourManager Tm => _tm ??= UI.Resolve<IWorkContext>().TM as TourManager;
+
+        [JsonProperty]
+        public TourBestellInfo BestellInfo { get; private set; } = new TourBestellInfo();
+
+        /// <summary>The order being delivered (0 for a sale without order).</summary>
+        public int tmGetBestellID() => TourManager.ActiveInfo?.BestellID ?? 0;
+
+        /// <summary>The company of the order, else the one of the customer.</summary>
+        public int tmGetBestellFirmenID()
+        {
+            var context = Tm.Context;
+            if (context.DB.Order.GetBestellungFirmenID(Tm.TourID, tmGetBestellID(), out var firmenId) && firmenId != 0)
+                return firmenId;
+            return context.TempVerkauf.Customer?.Firma ?? 0;
+        }
+
+        /// <summary>
+        /// A new entry number of the order for the article: after the planned entries, the lines
+        /// of the sale and the numbers given before.
+        /// </summary>
+        public int tmGetNewBestellungID(int artID)
+        {
+            var context = Tm.Context;
+            var inDb = new TourStateDb(context).GetMaxOrderEntry(Tm.TourID, tmGetBestellID());
+            var inSale = context.TempVerkauf.Verkauf.Rows.Cast<DataRow>()
+                .Select(r => r[(int)TONr.BestellEintrag] is int e ? e : 0)
+                .DefaultIfEmpty(0).Max();
+            _lastIssuedEintrag = Math.Max(Math.Max(inDb, inSale), _lastIssuedEintrag) + 1;
+            return _lastIssuedEintrag;
+        }
+
+        /// <summary>A trailer parking place (way point) is done once reached: the stop is closed and the tour shown.</summary>
+        public void HaengerstellPlatz()
+        {
+            SetState(TourState.Closed);
+            Tm.BreakAndReturnToTour();
+        }
+
+        /// <summary>The order is not delivered: it is marked jumped over and the tour shown.</summary>
+        public void tmJumpOverBestellung()
+        {
+            SetState(TourState.JumpOver);
+            Tm.BreakAndReturnToTour();
+        }
+
+        internal void SetState(TourState state)
+        {
+            var bestellId = tmGetBestellID();
+            if (bestellId != 0)
+                Tm.Context.DB.Order.setBestellState(bestellId, Tm.TourID, state);
+            var tourPosition = Tm.Context.GetViewParameterOrDefault<TourPosition>(ViewParameter.TourPosition);
+            if (tourPosition != null && tourPosition.Id == bestellId && !tourPosition.IsLoading)
+                tourPosition.OrderState = state;
+            _lastIssuedEintrag = 0;
+            Tm.DataAvailableForExport = true;
+        }
+    }
+
+    /// <summary>The register deliveries of the order's lines (by entry) and the planned quantities.</summary>
+    [Serializable]
+    public class TourBestellInfo
+    {
+        [JsonProperty]
+        private readonly List<TourMSData> _msData = new List<TourMSData>();
+
+        public void AddMSData(TourMSData data)
+        {
+            if (data != null)
+                _msData.Add(data);
+        }
+
+        /// <summary>The register deliveries of the entry; artID 0 for those of any article.</summary>
+        public List<TourMSData> GetTourMSData(int eintrag, int artID)
+            => _msData.Where(d => d.Eintrag == eintrag && (artID == 0 || d.ArtID == artID)).ToList();
+
+        public void Clear() => _msData.Clear();
+
+        /// <summary>The ordered quantity of the entry of the active order (0 when not planned).</summary>
+        public decimal GetBestellmengeByEintrag(int eintrag)
+        {
+            var context = UI.Resolve<IWorkContext>();
+            return new TourStateDb(context).GetOrderedQuantity(context.TM.TourID, context.TM.Bestellung.tmGetBestellID(), eintrag);
+        }
+
+        /// <summary>More than ordered is delivered, or the article is not in the order at all.</summary>
+        public bool IsAdditionalDeliveryRequired(Article article, decimal actualQuantity)
+        {
+            var eintrag = article?.TInfo?.BestellEintrag ?? 0;
+            if (eintrag == 0)
+                return actualQuantity > 0;
+            return actualQuantity > GetBestellmengeByEintrag(eintrag);
+        }
+    }
+
+    /// <summary>The loading being worked on.</summary>
+    public class TourBeladung
+    {
+        private readonly TourManager _tm;
+
+        public TourBeladung(TourManager tm)
+        {
+            _tm = tm;
+        }
+
+        public int BeladeIDLoaded => _tm.Context.DB.activeData.LoadingId;
+
+        public bool IsInUse() => _tm.TourWorkingMode == DispoInfo.workingModeTyp.beladen && _tm.Context.TempBeladung?.LoadLoc != null;
+    }
+
+    /// <summary>The build of the tour: the stop worked on and whether the tour was started.</summary>
+    public class TourStructure
+    {
+        private readonly TourManager _tm;
+
+        public TourStructure(TourManager tm)
+        {
+            _tm = tm;
+        }
+
+        /// <summary>The loading stop being worked on, null when it is no loading.</summary>
+        public TourPositionLoading TourPositionLoading =>
+            _tm.Context.GetViewParameterOrDefault<TourPosition>(ViewParameter.TourPosition) as TourPositionLoading;
+
+        /// <summary>True once a stop of the tour was worked on (done, jumped over or journaled).</summary>
+        public bool tmTourGestartet() => new TourStateDb(_tm.Context).IsTourStarted(_tm.TourID);
+    }
+
+    /// <summary>The additional fields of the tour.</summary>
+    public class TourZusatzfelder
+    {
+        private readonly TourManager _tm;
+
+        public TourZusatzfelder(TourManager tm)
+        {
+            _tm = tm;
+        }
+    }
+
+    /// <summary>The stock taking of the tour.</summary>
+    public class TourInventur
+    {
+        private readonly TourManager _tm;
+
+        public TourInventur(TourManager tm)
+        {
+            _tm = tm;
+        }
+
+        public int InventurID => _tm.Context.DB.activeData.InventurId;
+    }
+
+    /// <summary>The article conversions of the tour.</summary>
+    public class TourArticleUmw
+    {
+        private readonly TourManager _tm;
+
+        public TourArticleUmw(TourManager tm)
+        {
+            _tm = tm;
+        }
+    }
+
+    /// <summary>The articles of the active order.</summary>
+    public class TourBestellArticles
+    {
+        private readonly TourManager _tm;
+
+        public TourBestellArticles(TourManager tm)
+        {
+            _tm = tm;
+        }
+
+        /// <summary>The order holds an article more than once (several tanks), so lines go by tank number.</summary>
+        public bool MultiArtice => new TourStateDb(_tm.Context).HasArticleOnSeveralEntries(_tm.TourID, _tm.Bestellung.tmGetBestellID());
+
+        /// <summary>Raised when the stock of an article in the order list changed (deleted: the line was removed).</summary>
+        public event Action<Article, bool> ListChanged;
+
+        public void RefreshList(Article selectArt, bool isDelete)
+        {
+            if (selectArt != null)
+                FvRegistry.Resolve<LagerstandsView>()?.ResetArtikel(selectArt.ID);
+            ListChanged?.Invoke(selectArt, isDelete);
+        }
+    }
+
+    /// <summary>The tour and order rows the tour manager reads and writes.</summary>
+    internal class TourStateDb : DbBase
+    {
+        public TourStateDb(IWorkContext context) : base(context.DB)
+        {
+        }
+
+        public int GetMaxOrderEntry(int tourId, int orderId)
+        {
+            using (var select = CreateSelect())
+            {
+                select.SELECT(tBestellInfo.eintrag);
+                select.WHERE().EQUAL(tBestellInfo.tourID, tourId).AND().EQUAL(tBestellInfo.id, orderId);
+                return select.ExecuteQuerySingleColumn<int>().DefaultIfEmpty(0).Max();
+            }
+        }
+
+        public decimal GetOrderedQuantity(int tourId, int orderId, int entry)
+        {
+            using (var select = CreateSelect())
+            {
+                select.SELECT(tBestellInfo.menge);
+                select.WHERE().EQUAL(tBestellInfo.tourID, tourId).AND().EQUAL(tBestellInfo.id, orderId)
+                    .AND().EQUAL(tBestellInfo.eintrag, entry);
+                using (var reader = select.Do())
+                    return reader.Read() ? reader.GetDecimal(tBestellInfo.menge, 0m) : 0m;
+            }
+        }
+
+        public bool HasArticleOnSeveralEntries(int tourId, int orderId)
+        {
+            using (var select = CreateSelect())
+            {
+                select.SELECT(tBestellInfo.artikelID);
+                select.WHERE().EQUAL(tBestellInfo.tourID, tourId).AND().EQUAL(tBestellInfo.id, orderId);
+                var articles = select.ExecuteQuerySingleColumn<int>();
+                return articles.Count != articles.Distinct().Count();
+            }
+        }
+
+        public int CountOpenOrders(int tourId)
+        {
+            using (var select = CreateSelect())
+            {
+                select.SELECT(tBestellung.id);
+                select.WHERE().EQUAL(tBestellung.tourID, tourId).AND().IN(tBestellung.state, new[] { (int)TourState.Open, (int)TourState.Hold });
+                return select.ExecuteCount();
+            }
+        }
+
+        public bool IsTourStarted(int tourId)
+        {
+            if (tourId == 0)
+                return false;
+            using (var select = CreateSelect())
+            {
+                select.SELECT(tTourAblauf.id);
+                select.WHERE().EQUAL(tTourAblauf.tourID, tourId);
+                if (select.ExecuteCount() > 0)
+                    return true;
+            }
+            using (var select = CreateSelect())
+            {
+                select.SELECT(tBestellung.id);
+                select.WHERE().EQUAL(tBestellung.tourID, tourId).AND().NOTIN(tBestellung.state, new[] { (int)TourState.Open, (int)TourState.Hold });
+                return select.ExecuteCount() > 0;
+            }
+        }
+
+        public bool IsTourClosed(int tourId)
+        {
+            using (var select = CreateSelect())
+            {
+                select.SELECT(tTour.state);
+                select.WHERE().EQUAL(tTour.id, tourId);
+                var state = select.ExecuteScalar<int>();
+                return state is (int)TourState.Closed or (int)TourState.Sent or (int)TourState.ClosedByServer;
+            }
+        }
+
+        public void SetTourState(int tourId, TourState state)
+        {
+            using (var update = CreateUpdate(DBTables.tTour))
+            {
+                update.Set(tTour.state, (byte)state);
+                update.Set(tTour.skz, 1);
+                update.SetCurrentDate(tTour.changeDate);
+                update.SetCondition(tTour.id, tourId);
+                update.Execute();
+            }
+        }
+    }
+}

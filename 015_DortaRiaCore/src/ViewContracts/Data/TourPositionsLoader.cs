@@ -1,0 +1,63 @@
+using System.Collections.ObjectModel;
+using DortaRia.Core.MultiplatformClasses;
+using DortaRia.Core.Utils;
+
+namespace DortaRia.Core.ViewContracts.Data
+{
+    /// <summary>
+    /// The positions of a tour as the tour screens show them. The last positions loaded are kept
+    /// in the work context (LastLoadedTourPositions) until a change of the tour clears them.
+    /// </summary>
+    public static class TourPositionsLoader
+    {
+        private sealed class LoadedTourPositions
+        {
+            public int TourId;
+            public List<TourPosition> Positions;
+        }
+
+        /// <summary>
+        /// The tour's positions, from the kept ones unless reloading is asked or another tour was
+        /// loaded last: loadings only when asked, OSR child orders only when asked (they always
+        /// hang under their parent).
+        /// </summary>
+        public static UiSafeObservableCollection<TourPosition> LoadTourPositions(IWorkContext context, int tourId, bool reload,
+            bool withLoadings, bool withOsrChildren)
+        {
+            LoadedTourPositions loaded = null;
+            if (!reload && context.ViewParametersNotSerialized.TryGetValue(ViewParameterNotSerialized.LastLoadedTourPositions, out var kept))
+                loaded = kept as LoadedTourPositions;
+            if (loaded == null || loaded.TourId != tourId)
+            {
+                loaded = new LoadedTourPositions { TourId = tourId, Positions = DBLoader.LoadTourPositions(tourId) };
+                context.ViewParametersNotSerialized[ViewParameterNotSerialized.LastLoadedTourPositions] = loaded;
+            }
+
+            var ids = new HashSet<int>(loaded.Positions.Where(p => !p.IsLoading).Select(p => p.Id));
+            return new UiSafeObservableCollection<TourPosition>(loaded.Positions.Where(p =>
+                (withLoadings || !p.IsLoading) && (withOsrChildren || p.IsLoading || p.ParentId == 0 || !ids.Contains(p.ParentId))));
+        }
+
+        /// <summary>The next load reads the positions from the database again.</summary>
+        public static void ClearLastLoadedTourPositions(IWorkContext context)
+        {
+            context?.ViewParametersNotSerialized.Remove(ViewParameterNotSerialized.LastLoadedTourPositions);
+        }
+
+        /// <summary>
+        /// The positions to list, closed ones only when they are to be visible; positions of the
+        /// same location get the same colour, closed ones the closed colour.
+        /// </summary>
+        public static ObservableCollection<TourPosition> GetVisibleTourPositions(IWorkContext context, IEnumerable<TourPosition> tourPositions,
+            bool closedPositionsVisible = true)
+        {
+            var visible = tourPositions.Where(tp => closedPositionsVisible || !tp.Closed).ToList();
+            CustomerColors.AssignColors(visible.Where(tp => !tp.Closed && !string.IsNullOrEmpty(tp.LocationNumber)));
+            foreach (var closed in visible.Where(tp => tp.Closed))
+                closed.Color = CustomerColors.ClosedColor;
+            if (context?.DB?.svz?.ShowOrderNrAtTrip == true)
+                visible.ForEach(tp => tp.ShowOrderNrAtTripSvz = true);
+            return new UiSafeObservableCollection<TourPosition>(visible);
+        }
+    }
+}
