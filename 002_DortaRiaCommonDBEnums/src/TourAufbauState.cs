@@ -16,5 +16,7 @@ namespace DortaRia.Common.DB.Enums
         ReadyToExecute = NotLoaded,
         Executing = Active,
         Closed = Finished,
+        // A part begun and not finished (the tour was interrupted).
+        TeilweiseAbgearbeitet = Active,
     }
 }

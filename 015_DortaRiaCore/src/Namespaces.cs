@@ -113,3 +113,4 @@ namespace FVCore.Ng { }
 namespace FvFramework { }
 namespace JaldeRo.Common.Tools { }
 namespace DortaRia.Core.Resources { }
+namespace DortaRia.Core.PPCC { }

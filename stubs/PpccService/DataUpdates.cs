@@ -3,7 +3,8 @@
 // <DataTyp>_<ExternalID>_<Version>.xml. Looking for updates, the PPCC compares the server's versions with the
 // versions the app reported installed, downloads each newer package the way the server makes it (a DataSet
 // written with its schema, zipped with the PPCC's ZIP password) into its update folder, and lists the
-// downloaded packages for the app to import (UpdateGet). A device with no id yet gets only company-wide data.
+// downloaded packages for the app to import (UpdateGet), reporting its steps as device update task events. A
+// device with no id yet gets only company-wide data.
 using System.Data;
 using UpdateStatus = DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer.UpdateStatus;
 using DortaRia.Mobile.Ppcc.Core;
@@ -42,7 +43,12 @@ namespace DortaRia.Mobile.Ppcc.Shared
             var look = (UpdateLook)((ServiceTask)task).Request;
             var deviceId = Config.Settings.Device.DeviceId;
             if (look.Initialize && deviceId <= 0)
+            {
+                Step(DeviceUpdateTask.UpdateFilesFinishedWithError);
                 return ((int)UpdateStatus.InitializeDataVersions_RegistrationOutstanding, null);
+            }
+
+            Step(DeviceUpdateTask.WaitForUpdates);
 
             var newer = ServerPackages(deviceId)
                 .Where(p => look.Forced.Any(f => f.DataTyp == p.Typ) || p.VersionTo > Installed(p.Typ, p.ExternalID))
@@ -50,8 +56,13 @@ namespace DortaRia.Mobile.Ppcc.Shared
             lock (_downloaded)
                 newer.RemoveAll(p => _downloaded.Any(d => !d.Processed && d.Typ == p.Typ && d.ExternalID == p.ExternalID && d.VersionTo == p.VersionTo));
             if (newer.Count == 0)
+            {
+                Step(DeviceUpdateTask.DownloadUpdatePackageNoNewVersionFinished);
+                Step(DeviceUpdateTask.UpdateFilesFinished);
                 return ((int)(look.Forced.Length > 0 ? UpdateStatus.Finished_NoNewUpdate : UpdateStatus.AutoCheck_NoUpdate), null);
+            }
 
+            Step(DeviceUpdateTask.DownloadUpdateDataFileReceive);
             Directory.CreateDirectory(UpdateFolder);
             foreach (var package in newer)
             {
@@ -62,8 +73,11 @@ namespace DortaRia.Mobile.Ppcc.Shared
                     _downloaded.Add(package);
                 }
             }
+            Step(DeviceUpdateTask.UpdateFilesFinished);
             return ((int)UpdateStatus.Finished, null);
         }
+
+        private static void Step(DeviceUpdateTask step) => EventManager.SendEvent(new EventDeviceUpdateTask(step));
 
         private int Installed(DataTyp typ, int externalId) =>
             InstalledDataVersions?.FirstOrDefault(v => v.DataTyp == typ && v.ExternalID == externalId)?.InstalledVersion

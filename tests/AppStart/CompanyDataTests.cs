@@ -22,6 +22,7 @@ public sealed class CompanyDataTests : IDisposable
     private readonly PpccServiceCore _service;
     private readonly PPCCManager _manager;
     private readonly List<EventUpdate> _events = new();
+    private readonly List<DeviceUpdateTask> _steps = new();
 
     public CompanyDataTests()
     {
@@ -32,6 +33,7 @@ public sealed class CompanyDataTests : IDisposable
         _service.Start();
         _manager = new PPCCManager();
         _manager.GetEventHandle<EventUpdate>().Received += (_, e) => { lock (_events) _events.Add(e.PpccEvent); };
+        _manager.GetEventHandle<EventDeviceUpdateTask>().Received += (_, e) => { lock (_steps) _steps.Add(e.PpccEvent.Status); };
         Assert.True(_manager.Start());
     }
 
@@ -63,6 +65,7 @@ public sealed class CompanyDataTests : IDisposable
         _manager.SetDeviceId(101);
 
         Assert.Equal(UpdateStatus.Finished, Ended(_manager.LookForUpdates()));
+        lock (_steps) Assert.Equal(DeviceUpdateTask.UpdateFilesFinished, _steps.Last());
 
         var updates = _manager.GetUpdates(UpdateChoice.NewUpdates).SelectMany(f => f.UpdatesInFile).ToList();
         Assert.Equal(new[] { DataTyp.Grunddaten, DataTyp.Tourdaten, DataTyp.Devicedaten, DataTyp.Fahrer, DataTyp.FreeDevices },
@@ -90,7 +93,7 @@ public sealed class CompanyDataTests : IDisposable
         Assert.Equal(UpdateStatus.Finished, Ended(taskId));
         var updates = _manager.GetUpdates(UpdateChoice.NewUpdates).SelectMany(f => f.UpdatesInFile).ToList();
         Assert.DoesNotContain(updates, u => u.Typ is DataTyp.Devicedaten or DataTyp.Tourdaten);
-        var devices = Table(updates.Single(u => u.Typ == DataTyp.FreeDevices), "FreeDevice");
-        Assert.Equal(new[] { "HF-101", "HF-102" }, devices.Rows.Cast<DataRow>().Select(r => (string)r["LicensePlate"]));
+        var vehicles = Table(updates.Single(u => u.Typ == DataTyp.FreeDevices), "tKFZ");
+        Assert.Equal(new[] { "HF-101", "HF-102" }, vehicles.Rows.Cast<DataRow>().Select(r => (string)r["kennz"]));
     }
 }

@@ -1,10 +1,13 @@
 using System.Data;
+using System.Reflection;
 using DortaRia.Common.DB.Enums;
 using DortaRia.Core;
 using DortaRia.Core.DB;
 using DortaRia.Core.Forms;
 using DortaRia.Core.FVDB.DBStructure;
 using DortaRia.Core.FVDB.SQL;
+using DortaRia.Core.ViewContracts;
+using DortaRia.Core.ViewContracts.Data;
 using DortaRia.Droid.Sqlite;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Manage;
 using DortaRia.Mobile.Ppcc.Shared;
@@ -75,6 +78,22 @@ public sealed class FahrverkDBTests : IDisposable
             Insert(conn, DBTables.tBestellung, (tBestellung.deviceID, DeviceId), (tBestellung.tourID, 50), (tBestellung.id, order),
                 (tBestellung.firmenID, 1), (tBestellung.kundenID, 20 + order), (tBestellung.kundenPos, 0), (tBestellung.state, (byte)TourState.Open));
         }
+    }
+
+    /// <summary>The work context the screens hand the loaders: only its database and parameters are used.</summary>
+    public class WorkContextStub : DispatchProxy
+    {
+        public FahrverkDB Db;
+        private readonly Dictionary<ViewParameter, object> mParameters = new();
+        private readonly Dictionary<ViewParameterNotSerialized, object> mNotSerialized = new();
+
+        protected override object Invoke(MethodInfo method, object[] args) => method.Name switch
+        {
+            "get_DB" => Db,
+            "get_ViewParameters" => mParameters,
+            "get_ViewParametersNotSerialized" => mNotSerialized,
+            _ => method.ReturnType.IsValueType && method.ReturnType != typeof(void) ? Activator.CreateInstance(method.ReturnType) : null,
+        };
     }
 
     private static void Insert(IDbConnection conn, DBTables table, params (Enum column, object value)[] values)
@@ -159,5 +178,47 @@ public sealed class FahrverkDBTests : IDisposable
         }
 
         Assert.Equal(new[] { TourState.Open, TourState.Closed }, states);
+    }
+
+    [Fact]
+    public void ATourIsLoadedWithItsPositionsAndProducts()
+    {
+        var conn = mDb.GetDBConnection();
+        Insert(conn, DBTables.tArtikel, (tArtikel.id, 5), (tArtikel.artNr, "D5"), (tArtikel.bez, "Diesel"), (tArtikel.kurzBez, "DI"),
+            (tArtikel.MengenEinheit, "l"), (tArtikel.liquid, true), (tArtikel.firmenID, 1));
+        Insert(conn, DBTables.tTourAufbau, (tTourAufbau.deviceID, DeviceId), (tTourAufbau.tourID, 50), (tTourAufbau.id, 1), (tTourAufbau.state, (byte)1));
+        foreach (var order in new[] { 1, 2 })
+        {
+            Insert(conn, DBTables.tKunde, (tKunde.id, 20 + order), (tKunde.pos, 0), (tKunde.Nr, "K" + order), (tKunde.Name1, "Customer " + order),
+                (tKunde.firmenID, 1), (tKunde.adr, "Street " + order), (tKunde.ort, "Town"));
+            // The second order comes first in the tour build.
+            Insert(conn, DBTables.tTourAufbauPart, (tTourAufbauPart.deviceID, DeviceId), (tTourAufbauPart.tourID, 50), (tTourAufbauPart.aufbauID, 1),
+                (tTourAufbauPart.pos, order), (tTourAufbauPart.sortierung, 3 - order), (tTourAufbauPart.extID, order),
+                (tTourAufbauPart.typ, (byte)TourAufbauPartTyp.Bestellung), (tTourAufbauPart.gesperrt, false));
+        }
+        Insert(conn, DBTables.tBestellInfo, (tBestellInfo.deviceID, DeviceId), (tBestellInfo.tourID, 50), (tBestellInfo.id, 2), (tBestellInfo.eintrag, 1),
+            (tBestellInfo.artikelID, 5), (tBestellInfo.menge, 1500.0), (tBestellInfo.preis, 1.1), (tBestellInfo.proMenge, 1.0));
+
+        var context = DispatchProxy.Create<IWorkContext, WorkContextStub>();
+        ((WorkContextStub)(object)context).Db = mDb;
+        UI.Register(context);
+
+        var positions = TourPositionsLoader.LoadTourPositions(context, 50, true, true, false);
+
+        Assert.Equal(new[] { 2, 1 }, positions.Select(p => p.Id));
+        var first = positions[0];
+        Assert.Equal("Customer 2", first.Name1);
+        Assert.Equal("Street 2, Town", first.AddressSingleLine);
+        var product = Assert.IsType<ProductOrder>(Assert.Single(first.Products));
+        Assert.Equal(("Diesel", 1500m, false), (product.Name, product.PlannedAmount, product.Sold));
+        Assert.Empty(positions[1].Products);
+
+        // The positions are kept for the tour until a change clears them.
+        mDb.Order.setBestellState(1, 50, TourState.ENDE);
+        Assert.False(TourPositionsLoader.LoadTourPositions(context, 50, false, true, false)[1].Closed);
+        TourPositionsLoader.ClearLastLoadedTourPositions(context);
+        var reloaded = TourPositionsLoader.LoadTourPositions(context, 50, false, true, false);
+        Assert.True(reloaded[1].Closed);
+        Assert.Single(TourPositionsLoader.GetVisibleTourPositions(context, reloaded, false));
     }
 }

@@ -105,6 +105,9 @@ public sealed class CoreViewModelTests : IDisposable
             (tDevice.verkStart, 100), (tDevice.sessStart, 5));
         Insert(conn, DBTables.tKFZ, (tKFZ.id, 3), (tKFZ.kennz, "W-123"), (tKFZ.kfzNr, "T3"));
         Insert(conn, DBTables.tFirma, (tFirma.id, 1), (tFirma.name, "Oil Company"), (tFirma.kurzbez, "OC"));
+        Insert(conn, DBTables.tBelegbereich, (tBelegbereich.deviceID, DeviceId), (tBelegbereich.firmenID, 1), (tBelegbereich.typ, (int)BereichsTyp.verkauf),
+            (tBelegbereich.beleg1von, 1000), (tBelegbereich.beleg1bis, 1999), (tBelegbereich.beleg2von, 0), (tBelegbereich.beleg2bis, 0),
+            (tBelegbereich.belegStart, 1000), (tBelegbereich.activeBeleg, 0));
         Insert(conn, DBTables.tFahrer, (tFahrer.id, DriverId), (tFahrer.nummer, "11"), (tFahrer.name, "Driver"));
         Insert(conn, DBTables.tKunde, (tKunde.id, CustomerId), (tKunde.pos, 0), (tKunde.Nr, "K21"), (tKunde.firmenID, 1),
             (tKunde.Name1, "Farm"), (tKunde.adr, "Road 1"), (tKunde.plz, 1010), (tKunde.ort, "Town"), (tKunde.useMwst, true));
@@ -151,7 +154,7 @@ public sealed class CoreViewModelTests : IDisposable
         var vm = new MessageSendViewModel { MessageHeading = " Delay ", MessageContent = "Traffic jam on the A1" };
 
         Assert.True(vm.IsSendEnabled);
-        Assert.True(vm.Send() > 0);
+        Assert.NotEqual(0, vm.Send());
 
         var row = Assert.Single(Rows($"SELECT title, message, direction, fahrerID FROM tShortMessage"));
         Assert.Equal(new object[] { "Delay", "Traffic jam on the A1", (long)ShortMessageDirection.Outgoing, (long)DriverId }, row);

@@ -128,6 +128,10 @@ namespace DortaRia.Core.DB
             GPSInfoEquipmentChangeEvent changeEvent) =>
             Insert(GPSInfoTyp.EquipmentChange, orderId, orderPos, equipmentId, tourId, GetKMStand(), null, (int)changeEvent);
 
+        /// <summary>Journals that the next customer of the tour is told of the coming arrival; returns the entry id.</summary>
+        public int SetArrivalAnnouncement(int tourId, int orderId, int customerId, int customerPos) =>
+            Insert(GPSInfoTyp.UpcomingCustomerArrival, orderId, customerId, customerPos, tourId, GetKMStand());
+
         /// <summary>Journals a loaded data version; returns the entry id.</summary>
         public int VersionLoaded(int typ, int versionsnr, int fromVersion, decimal calcKmStand) =>
             Insert(GPSInfoTyp.VersionLoaded, typ, versionsnr, fromVersion, 0, calcKmStand);

@@ -8,6 +8,8 @@ namespace DortaRia.Core.DispoInfo
         verkauf,
         beladen,
         inventur,
-        containerLoad
+        containerLoad,
+        // Name the code also uses: delivering on the tour is selling.
+        tour = verkauf,
     }
 }

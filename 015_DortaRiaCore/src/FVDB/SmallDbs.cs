@@ -54,33 +54,41 @@ namespace DortaRia.Core.FVDB
             _svz = svz;
         }
 
-        public List<LoadLocation> SearchLoadLoc(Search.SearchList searchList, out bool tooManyToDisplay)
+        /// <summary>
+        /// The load locations matching the search, as search hits, by id or by number as the
+        /// setting says; at most MaxResults, tooManyToDisplay telling there were more.
+        /// </summary>
+        public List<ViewContracts.Data.SearchLocation> SearchLoadLoc(Search.SearchList searchList, out bool tooManyToDisplay)
         {
-            var result = new List<LoadLocation>();
+            var result = new List<ViewContracts.Data.SearchLocation>();
             using (var select = CreateSelect())
             {
-                select.SELECT(tLoadlocation.id, tLoadlocation.firmenID, tLoadlocation.Nr, tLoadlocation.Name1, tLoadlocation.Name2,
-                    tLoadlocation.adr, tLoadlocation.plz, tLoadlocation.ort, tLoadlocation.latitude, tLoadlocation.longitude, tLoadlocation.barcode);
+                select.SELECT(tLoadlocation.id, tLoadlocation.Nr, tLoadlocation.Name1, tLoadlocation.Name2, tLoadlocation.adr, tLoadlocation.plz,
+                    tLoadlocation.plzStr, tLoadlocation.ort, tLoadlocation.landID, tLoadlocation.federalState, tLoadlocation.latitude,
+                    tLoadlocation.longitude, tLoadlocation.typ, tLoadlocation.kontaktTel);
                 searchList.ApplyToQuery(DBManageTable.SQLCommandBuilderHelper, select.WHERE());
-                select.ORDERBY(tLoadlocation.Nr, true);
+                bool byNumber = _svz.GetEnum<SVZ.SearchLoadLocationsOrderBy>(SVZ.SvzValues.SearchLoadLocationsOrderBy).HasFlag(SVZ.SearchLoadLocationsOrderBy.Number);
+                select.ORDERBY(byNumber ? tLoadlocation.Nr : tLoadlocation.id, true);
                 select.TopSelect = MaxResults + 1;
                 using (var reader = select.Do())
                 {
                     while (reader.Read())
                     {
-                        result.Add(new LoadLocation
+                        result.Add(new ViewContracts.Data.SearchLocation
                         {
-                            ID = reader.GetInt32(tLoadlocation.id, 0),
-                            FirmenID = reader.GetInt32(tLoadlocation.firmenID, 0),
-                            Nr = reader.GetString(tLoadlocation.Nr, ""),
+                            Id = reader.GetInt32(tLoadlocation.id, 0),
+                            Number = reader.GetString(tLoadlocation.Nr, ""),
                             Name1 = reader.GetString(tLoadlocation.Name1, ""),
-                            Name2 = reader.GetString(tLoadlocation.Name2, ""),
+                            Name2 = reader.GetString(tLoadlocation.Name2, null),
                             Adr = reader.GetString(tLoadlocation.adr, ""),
-                            Plz = reader.GetString(tLoadlocation.plz, ""),
-                            Ort = reader.GetString(tLoadlocation.ort, ""),
-                            Latitude = reader.GetDecimal(tLoadlocation.latitude, 0),
-                            Longitude = reader.GetDecimal(tLoadlocation.longitude, 0),
-                            Barcode = reader.GetString(tLoadlocation.barcode, null),
+                            CityZip = FVCommon.AddressConverter.GetCityAddressLine(reader.GetString(tLoadlocation.plzStr, null),
+                                reader.GetString(tLoadlocation.ort, ""), reader.GetInt32(tLoadlocation.landID, 0),
+                                reader.GetString(tLoadlocation.federalState, null), reader.GetInt32(tLoadlocation.plz, 0)),
+                            ContactPhone = reader.GetString(tLoadlocation.kontaktTel, null),
+                            Latitude = reader.GetDouble(tLoadlocation.latitude, 0),
+                            Longitude = reader.GetDouble(tLoadlocation.longitude, 0),
+                            ImageType = reader.GetInt32(tLoadlocation.typ, 1),
+                            LocationType = ViewContracts.Data.TourPositionType.Loading,
                         });
                     }
                 }
@@ -125,13 +133,33 @@ namespace DortaRia.Core.FVDB
             }
         }
 
+        /// <summary>The order number the driver gave the order; marked changed for the export.</summary>
+        public bool SetOrderNumber(int tourId, int orderId, string number) => SetOrderColumn(tourId, orderId, tBestellung.bestellnr, number);
+
+        /// <summary>The customer's purchase order number for the order; marked changed for the export.</summary>
+        public bool SetPurchaseOrderNumber(int tourId, int orderId, string number) =>
+            SetOrderColumn(tourId, orderId, tBestellung.purchaseOrderNumber, number);
+
+        private bool SetOrderColumn(int tourId, int orderId, tBestellung column, string value)
+        {
+            using (var update = CreateUpdate(DBTables.tBestellung))
+            {
+                update.Set(column, value);
+                update.Set(tBestellung.skz, 0);
+                update.SetCurrentDate(tBestellung.changeDate);
+                update.SetCondition(tBestellung.id, orderId);
+                update.SetCondition(tBestellung.tourID, tourId);
+                return update.Execute() == 1;
+            }
+        }
+
         /// <summary>Sets the state of the order and marks it changed for the export.</summary>
         public bool setBestellState(int orderId, int tourId, TourState state)
         {
             using (var update = CreateUpdate(DBTables.tBestellung))
             {
                 update.Set(tBestellung.state, (byte)state);
-                update.Set(tBestellung.skz, 1);
+                update.Set(tBestellung.skz, 0);
                 update.SetCurrentDate(tBestellung.changeDate);
                 update.SetCondition(tBestellung.id, orderId);
                 update.SetCondition(tBestellung.tourID, tourId);

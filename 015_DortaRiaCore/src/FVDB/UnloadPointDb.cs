@@ -73,10 +73,10 @@ namespace DortaRia.Core.FVDB
                     w.AND().EQUAL(tAbladestelle.kundenPos, customer.POS);
             });
 
-        /// <summary>The unloading point with this tank number.</summary>
-        public Abladestelle GetAbladestelle(Customer customer, string tankNr, int unLoadPointCustomerPos) =>
+        /// <summary>The unloading point a product line's tank number refers to (the unloading point's id).</summary>
+        public Abladestelle GetAbladestelle(Customer customer, int tankNr, int unLoadPointCustomerPos) =>
             Load(w => w.EQUAL(tAbladestelle.kundenID, customer.ID).AND().EQUAL(tAbladestelle.kundenPos, unLoadPointCustomerPos)
-                .AND().EQUAL(tAbladestelle.tanknr, tankNr)).FirstOrDefault();
+                .AND().EQUAL(tAbladestelle.id, tankNr)).FirstOrDefault();
 
         /// <summary>The unloading point with this id, or the customer's first one without an id.</summary>
         public Abladestelle GetFirstAbladeDetails(Customer customer, int? abladeNr, int? customerPos = null) =>

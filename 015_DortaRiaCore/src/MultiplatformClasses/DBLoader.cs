@@ -140,17 +140,21 @@ namespace DortaRia.Core.MultiplatformClasses
                     tArtikel.gesgewicht, tArtikel.leergut, tArtikel.noLager, tArtikel.firmenID, tArtikel.color,
                     tArtikel.quantityDecimalPlaces, tArtikel.gegenart, tLager.STAND, tLager.temperature, tLager.fillLevel);
                 select.JOIN(DBTables.tArtikel, Join.Inner, DBTables.tLager).EQUAL(tArtikel.id, tLager.artID);
-                var where = select.WHERE();
-                where.EQUAL(tArtikel.noLager, false);
                 if (onlyWithStock)
-                    where.AND().NOTEQUAL(tLager.STAND, 0);
+                    select.WHERE().NOTEQUAL(tLager.STAND, 0);
                 if (companyId > 0)
-                    where.AND().EQUAL(tArtikel.firmenID, companyId);
+                {
+                    if (onlyWithStock)
+                        select.WHERE().AND();
+                    select.WHERE().EQUAL(tArtikel.firmenID, companyId);
+                }
                 select.ORDERBY(tArtikel.artNr, true);
                 using (var reader = select.Do())
                 {
                     while (reader.Read())
                     {
+                        if (reader.GetBool(tArtikel.noLager, false))
+                            continue;
                         var product = new ProductLoading
                         {
                             ProductId = reader.GetInt32(tArtikel.id, 0),

@@ -1,3 +1,4 @@
+using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Data;
 using System.Collections.Generic;
 using System.Linq;

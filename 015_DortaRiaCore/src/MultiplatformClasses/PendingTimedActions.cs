@@ -8,7 +8,7 @@ namespace DortaRia.Core.MultiplatformClasses
     /// </summary>
     public static class PendingTimedActions
     {
-        private static readonly TimeSpan DefaultDelay = TimeSpan.FromSeconds(5);
+        private const int DefaultDelaySec = 5;
         private static readonly Dictionary<string, (Action Action, Timer Timer)> Pending = new Dictionary<string, (Action, Timer)>();
 
         /// <summary>The ids of the actions still waiting.</summary>
@@ -21,15 +21,15 @@ namespace DortaRia.Core.MultiplatformClasses
             }
         }
 
-        /// <summary>Runs the action after the delay unless it is undone; an action waiting under the same id is replaced.</summary>
-        public static void Do(string id, Action action, TimeSpan? delay = null)
+        /// <summary>Runs the action after the delay (seconds) unless it is undone; an action waiting under the same id is replaced.</summary>
+        public static void Do(string id, Action action, int maximumDelaySec = DefaultDelaySec)
         {
             lock (Pending)
             {
                 Remove(id);
                 var timer = new Timer(_ => Commit(id), null, Timeout.Infinite, Timeout.Infinite);
                 Pending[id] = (action, timer);
-                timer.Change(delay ?? DefaultDelay, Timeout.InfiniteTimeSpan);
+                timer.Change(TimeSpan.FromSeconds(maximumDelaySec), Timeout.InfiniteTimeSpan);
             }
         }
 

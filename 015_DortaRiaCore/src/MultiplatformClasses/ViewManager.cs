@@ -32,7 +32,7 @@ namespace DortaRia.Core.MultiplatformClasses
         public void Reset()
         {
             _workContext.ResetTempVerkauf();
-            Log.Trace("TourManagerSetNew", null, null);
+            Log.Trace("TourManagerSetNew");
             // The temporary sale is reset first, then a fresh TourManager replaces the old one.
             _workContext.TM = new TourManager(_workContext);
         }
@@ -64,6 +64,22 @@ namespace DortaRia.Core.MultiplatformClasses
                 ShowTourList();
             else
                 UI.ShowTour(_workContext);
+        }
+
+        public void CloseBestellung(bool closingViaBurgerMenu)
+        {
+            _workContext.TM?.Break();
+            _workContext.ResetTempVerkauf();
+            _workContext.ViewParameters.Remove(ViewContracts.ViewParameter.Customer);
+            _workContext.ViewParameters.Remove(ViewContracts.ViewParameter.LoadLocation);
+            _workContext.ViewParameters.Remove(ViewContracts.ViewParameter.OrderActionTyp);
+            if (!closingViaBurgerMenu)
+                _workContext.ViewParameters.Remove(ViewContracts.ViewParameter.TourPosition);
+            _workContext.DB.LiveDataSender?.AutoImportEnabled();
+            if (_workContext.TM?.TourID > 0)
+                UI.ShowTour(_workContext);
+            else
+                ShowTourList();
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System.Data;
 using DortaRia.Common.DB.Enums;
 using DortaRia.Common.MobileLogging;
+using DortaRia.Core.DB;
 using DortaRia.Core.FVDB;
 using DortaRia.Core.FVDB.DBEnum;
 using DortaRia.Core.FVDB.DBStructure;
@@ -44,7 +45,7 @@ namespace DortaRia.Core.Print
         /// </summary>
         public static PrintPrinted StartPrinter(VerkaufTable tempVerkauf, ref BelegTyp belegTyp, ZKonditionenKondi zahlart, PrintDruckTyp druckTyp,
             out VerkaufIDBelegNr hauptVerkID, out bool childPrintCancel, out Dictionary<BereichsTyp, int> printerBereichsCountDict,
-            ReprintOrStornoData reprintOrStornoData, decimal? nettoWert, string signature, decimal? nettoBelegNettoWert, bool returnSheetReprint)
+            ReprintOrStornoData reprintOrStornoData, decimal? nettoWert, string signature, string nettoBelegNettoWert, bool returnSheetReprint)
         {
             var wc = UI.Resolve<IWorkContext>();
             childPrintCancel = false;

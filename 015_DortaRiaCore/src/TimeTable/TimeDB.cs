@@ -202,7 +202,7 @@ namespace DortaRia.Core.TimeTable
         }
 
         /// <summary>The session's entries in time order, and the total logged time.</summary>
-        public (List<TimeEntry> allEntries, TimeSpan total) GetAllTimeEntries()
+        public (List<TimeEntry> allEntries, TimeSpan sumTime) GetAllTimeEntries()
         {
             var entries = new List<TimeEntry>();
             var names = new Dictionary<(int, int), string>();

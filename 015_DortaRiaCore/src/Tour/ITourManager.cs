@@ -50,7 +50,7 @@ namespace DortaRia.Core.Tour
         /// <summary>
         /// sysAutomatic marks closing by the system instead of by the user.
         /// </summary>
-        bool tmCloseActiveTour(int tourID, bool sysAutomatic);
+        bool tmCloseActiveTour(int tourID, bool sysAutomatic = false);
 
         /// <summary>
         /// Returns the new odometer reading through newKMStand.

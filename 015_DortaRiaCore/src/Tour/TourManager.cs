@@ -9,6 +9,7 @@ using DortaRia.Core.MultiplatformClasses;
 using DortaRia.Core.Print;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Data;
+using DortaRia.Core.ViewContracts.Dialogs;
 using DortaRia.Core.Work;
 using Newtonsoft.Json;
 
@@ -139,7 +140,7 @@ namespace DortaRia.Core.Tour
         public void LoadLoadlocation(bool showNextView = true)
         {
             var tourPosition = Context.GetViewParameterOrDefault<TourPosition>(ViewParameter.TourPosition);
-            var loadLocation = Context.GetViewParameterOrDefault<LoadLocation>(ViewParameter.LoadLocation) ?? Context.TempBeladung.LoadLoc;
+            var loadLocation = Context.GetViewParameterOrDefault<LoadLocation?>(ViewParameter.LoadLocation) ?? Context.TempBeladung.LoadLoc;
             var loadingId = tourPosition?.IsLoading == true ? tourPosition.Id : 0;
 
             Context.TempBeladung.LoadLoc = loadLocation;

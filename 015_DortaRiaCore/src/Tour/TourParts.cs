@@ -44,7 +44,7 @@ namespace DortaRia.Core.Tour
             var context = Tm.Context;
             if (context.DB.Order.GetBestellungFirmenID(Tm.TourID, tmGetBestellID(), out var firmenId) && firmenId != 0)
                 return firmenId;
-            return context.TempVerkauf.Customer?.Firma ?? 0;
+            return context.TempVerkauf.Customer?.Firma?.ID ?? 0;
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace DortaRia.Core.Tour
 
         public int BeladeIDLoaded => _tm.Context.DB.activeData.LoadingId;
 
-        public bool IsInUse() => _tm.TourWorkingMode == DispoInfo.workingModeTyp.beladen && _tm.Context.TempBeladung?.LoadLoc != null;
+        public bool IsInUse => _tm.TourWorkingMode == DispoInfo.workingModeTyp.beladen && BeladeIDLoaded != 0;
     }
 
     /// <summary>The build of the tour: the stop worked on and whether the tour was started.</summary>

@@ -1,3 +1,4 @@
+using DortaRia.Core.ViewContracts.Messages;
 using System;
 using DortaRia.Common.MobileLogging;
 using DortaRia.Core.FVDB.Artikel;

@@ -5,6 +5,7 @@ using DortaRia.Core.Compartments.Data;
 using DortaRia.Core.DispoInfo;
 using DortaRia.Core.FVDB.SVZ;
 using DortaRia.Core.MultiplatformClasses;
+using DortaRia.Core.Utils;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Data;
 
@@ -68,7 +69,7 @@ namespace DortaRia.Core.ViewModels
 
         public bool UseCompartmentSelection => (Parent as IInventoryViewModel)?.UseCompartmentSelection == true;
 
-        public bool EnforcePlannedProductsForOsr => _workContext?.Osr != null && _workContext.DB.svz.EnforcePlannedProducts;
+        public bool EnforcePlannedProductsForOsr => _workContext?.DB.svz.EnforcePlannedProducts.HasFlag(DBEnum.EnforcePlannedProducts.OSR) == true;
 
         /// <summary>
         /// Opens the product transfer between compartments of the given kind.

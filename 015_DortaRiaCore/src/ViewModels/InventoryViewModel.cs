@@ -200,7 +200,7 @@ namespace DortaRia.Core.ViewModels
             {
                 // The user is told about the unfinished stock transaction here, so callers only
                 // need the returned flag.
-                Forms.FVMsgBox.ShowMsg(TextMsgNg.StockReconciliation_PendingTransaction, TextMsgNg.Menu_stock_reconciliation, Forms.MessageBoxButtons.OK, Forms.MessageBoxDefaultButton.Button1);
+                Core.Forms.FVMsgBox.ShowMsg(TextMsgNg.StockReconciliation_PendingTransaction, TextMsgNg.Menu_stock_reconciliation, Core.Forms.MessageBoxButtons.OK, Core.Forms.MessageBoxDefaultButton.Button1);
                 return true;
             }
             return false;

@@ -216,7 +216,7 @@ namespace DortaRia.Core.ViewModels
         /// <summary>
         /// whether to show the new customer command button
         /// </summary>
-        public bool ShowAddNewCustomer { get { return _context.DB.svz.useNewCustomer.HasFlag(SVZ.NewCustomerOptions.NewCustomer) && !IsOsrLocationSearch; } }
+        public bool ShowAddNewCustomer { get { return _context.DB.svz.useNewCustomer.HasFlag(FVDB.SVZ.NewCustomerOptions.NewCustomer) && !IsOsrLocationSearch; } }
 
 
         /// <summary>

@@ -38,7 +38,8 @@ namespace DortaRia.Core.ViewModels
         public IMvxCommand ClickSendCommand => new MvxCommandWithWaitDialog(() => Send(), () => IsSendEnabled);
 
         /// <summary>
-        /// Returns the id of the stored message, or 0 when there was nothing to send.
+        /// Returns the id of the stored message (messages written on the device have negative
+        /// ids), or 0 when there was nothing to send.
         /// </summary>
         public int Send()
         {

@@ -4,6 +4,7 @@ using MvvmCross.Commands;
 using Dortaria.TextMessage;
 using DortaRia.Common.DB.Enums;
 using DortaRia.Core.Forms;
+using DortaRia.Core.FVDB;
 using DortaRia.Core.FVDB.DBEnum;
 using DortaRia.Core.FVDB.Helper;
 using DortaRia.Core.FVDB.Signature;

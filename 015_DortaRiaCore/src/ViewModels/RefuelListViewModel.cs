@@ -62,7 +62,7 @@ namespace DortaRia.Core.ViewModels
 
         public IBarcodeScanner BarcodeScanner { get; }
         public INfcScanner NfcScanner { get; }
-        public float TotalQuantity => ParentOsrTourPosition.ChildTourPositions.Sum(it => it.Products.Where(p => p.IsLiquid).Sum(pr => pr.SoldAmount));
+        public float TotalQuantity => ParentOsrTourPosition.ChildTourPositions.Sum(it => it.Products.Where(p => p.IsLiquid).Sum(pr => (float)pr.SoldAmount));
         public bool IsPlayButtonEnabled => true;
         public IMvxCommand PlayButtonClickedCommand => new MvxCommandWithWaitDialog(PlayButtonClicked, ViewIsNotClosing);
         public IMvxCommand ScanButtonClickedCommand => new MvxCommandWithWaitDialog(ScanBarcode, null, TextMsgNg.Msg_D_scan_waiting);

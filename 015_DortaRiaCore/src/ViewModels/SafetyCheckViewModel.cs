@@ -493,7 +493,7 @@ namespace DortaRia.Core.ViewModels
             {
                 var dialog = UI.Resolve<ISignatureDialog>();
                 dialog.Initialize(minPixelsSignature);
-                signature = dialog.ShowDialog().Image;
+                signature = dialog.ShowDialog().data;
                 if (signature == null)
                     return false;
             }

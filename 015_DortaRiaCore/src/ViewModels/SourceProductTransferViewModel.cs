@@ -216,7 +216,7 @@ namespace DortaRia.Core.ViewModels
                 // The register question is asked only if at least one measurement system has a
                 // real device. Otherwise CheckedRegister stays false and the register is marked
                 // unused.
-                if (Config.Settings.MeasurementSystemList.List.Any(m => m.Device != MeasurementDevice.NullDevice))
+                if (Config.Settings.MeasurementSystemList.List.Any(m => m.Device != MeasurementSystemDevice.None))
                 {
                     transferToRegister = FVMsgBox.ShowMsg(
                                              TextMsgNg.Compartment_TransferProductDialog_Register,

@@ -397,7 +397,7 @@ namespace DortaRia.Core.ViewModels
 				sqlSelect.SELECT(new tTourAufbauPart[] { tTourAufbauPart.tourID });
 				// Tours with a partly processed part were interrupted; only NotStarted ones are
 				// shown as Paused, later states are kept.
-				sqlSelect.WHERE().Test(tTourAufbauPart.state, Op.Equal, (byte)TourAufbauPartState.TeilweiseAbgearbeitet);
+				sqlSelect.WHERE().Test(tTourAufbauPart.state, Op.Equal, (byte)Common.DB.Enums.TourAufbauState.TeilweiseAbgearbeitet);
 				sqlSelect.Distinct = true;
 
 				using (SQLReader reader = sqlSelect.Do())

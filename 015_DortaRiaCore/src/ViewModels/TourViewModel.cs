@@ -8,6 +8,7 @@ using Dortaria.TextMessage;
 using DortaRia.Core.FVDB.Helper;
 using DortaRia.Core.FVDB.SVZ;
 using DortaRia.Core.MultiplatformClasses;
+using DortaRia.Core.ToolBar;
 using DortaRia.Core.Tour;
 using DortaRia.Core.Utils;
 using DortaRia.Core.ViewContracts;

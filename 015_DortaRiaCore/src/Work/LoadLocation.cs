@@ -1,7 +1,7 @@
 namespace DortaRia.Core.Work
 {
     /// <summary>A load location (depot, tLoadlocation row).</summary>
-    public struct LoadLocation
+    public class LoadLocation
     {
         public int ID { get; set; }
         public int FirmenID { get; set; }

@@ -35,7 +35,7 @@ namespace DortaRia.Core.DB.Export
 
     /// <summary>
     /// Sends the device's data to the server: the rows changed since the last export (skz 0) of
-    /// every table are written as one XML data set, zipped with the PPCC's password, recorded in
+    /// every table (skz 0; rows from the server carry none) are written as one XML data set, zipped with the PPCC's password, recorded in
     /// tExportFile, marked exported and handed to the PPCC for upload; files not sent before go
     /// again first.
     /// </summary>
@@ -118,7 +118,7 @@ namespace DortaRia.Core.DB.Export
                     using (var cmd = conn.CreateCommand())
                     {
                         cmd.Transaction = transaction;
-                        cmd.CommandText = $"SELECT * FROM {table} WHERE IFNULL({skz}, 0) = 0";
+                        cmd.CommandText = $"SELECT * FROM {table} WHERE {skz} = 0";
                         try
                         {
                             var dataTable = new DataTable(table.ToString());
@@ -160,7 +160,7 @@ namespace DortaRia.Core.DB.Export
                     using (var cmd = conn.CreateCommand())
                     {
                         cmd.Transaction = transaction;
-                        cmd.CommandText = $"UPDATE {table} SET {skz} = 1 WHERE IFNULL({skz}, 0) = 0";
+                        cmd.CommandText = $"UPDATE {table} SET {skz} = 1 WHERE {skz} = 0";
                         cmd.ExecuteNonQuery();
                     }
                 }

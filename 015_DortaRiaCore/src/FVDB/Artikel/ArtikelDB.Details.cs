@@ -129,5 +129,57 @@ namespace DortaRia.Core.FVDB.Artikel
 
             return result;
         }
+        /// <summary>
+        /// The products that may be sold (not locked), by number, with their stock on board and
+        /// company; only those that are not liquid when asked.
+        /// </summary>
+        public List<ViewContracts.Data.SearchProduct> LoadSearchProducts(bool onlyNonLiquid = false)
+        {
+            var firmenListe = FvRegistry.Resolve<FirmenListe>();
+            var products = new List<ViewContracts.Data.SearchProduct>();
+            using (var select = DBManageTable.SQLCommandBuilderHelper.GetSelect(Connection))
+            {
+                select.SelectJoints(tArtikel.id, tArtikel.artNr, tArtikel.bez, tArtikel.MengenEinheit, tArtikel.noLager, tArtikel.liquid,
+                    tArtikel.leergut, tArtikel.firmenID, tArtikel.gesperrt, tLager.STAND);
+                select.JOIN(DBTables.tArtikel, Join.LeftOuter, DBTables.tLager).EQUAL(tArtikel.id, tLager.artID);
+                select.ORDERBY(tArtikel.artNr, true);
+                using (var reader = select.Do())
+                {
+                    while (reader.Read())
+                    {
+                        if (reader.GetBool(tArtikel.gesperrt, false) || (onlyNonLiquid && reader.GetBool(tArtikel.liquid, false)))
+                            continue;
+                        int companyId = reader.GetInt32(tArtikel.firmenID, 0);
+                        products.Add(new ViewContracts.Data.SearchProduct
+                        {
+                            Id = reader.GetInt32(tArtikel.id, 0),
+                            Nr = reader.GetString(tArtikel.artNr, ""),
+                            Name = reader.GetString(tArtikel.bez, ""),
+                            Unit = reader.GetString(tArtikel.MengenEinheit, ""),
+                            NoStock = reader.GetBool(tArtikel.noLager, false),
+                            IsLiquid = reader.GetBool(tArtikel.liquid, false),
+                            IsEmpties = reader.GetBool(tArtikel.leergut, false),
+                            CompanyId = companyId,
+                            CompanyShortName = firmenListe?.GetFirma(companyId)?.KurzBez,
+                            InventoryAmount = (decimal)reader.GetDouble(tLager.STAND, 0),
+                        });
+                    }
+                }
+            }
+
+            return products;
+        }
+
+        /// <summary>The product the barcode belongs to (tArtikelBarcode), 0 when none.</summary>
+        public int SearchArtikelBarcode(string barcode)
+        {
+            using (var select = DBManageTable.SQLCommandBuilderHelper.GetSelect(Connection))
+            {
+                select.SELECT(tArtikelBarcode.artID);
+                select.WHERE().EQUAL(tArtikelBarcode.barcode, barcode);
+                select.TopSelect = 1;
+                return select.ExecuteScalar<int>() ?? 0;
+            }
+        }
     }
 }

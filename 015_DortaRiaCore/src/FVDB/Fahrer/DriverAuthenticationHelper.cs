@@ -1,19 +1,22 @@
+using Dortaria.TextMessage;
+using DortaRia.Common.MobileLogging;
 using DortaRia.Core.FVDB.DBStructure;
-using DortaRia.Core.FVDB.SQL;
+using DortaRia.Core.Forms;
 using DortaRia.Core.Utils.Helper;
 using DortaRia.Core.Utils.pcControls;
+using DortaRia.Core.Work;
 
 namespace DortaRia.Core.FVDB.Fahrer
 {
-    /// <summary>The result of a driver check that means the driver passed.</summary>
+    /// <summary>The result of a driver check that went through.</summary>
     public static class DriverAuthenticationCheckResult
     {
         public const LoginResult Success = LoginResult.Ok;
     }
 
     /// <summary>
-    /// Checks a driver who signs in or authorizes: the password and validity from tFahrer, and
-    /// finds drivers by the text typed into the driver field.
+    /// Driver sign-in checks shared by the login and the supervisor authorization: finding the
+    /// driver from the typed text, the password (tFahrer.passwd) and the validity (tFahrer.validDate).
     /// </summary>
     public class DriverAuthenticationHelper
     {
@@ -24,67 +27,22 @@ namespace DortaRia.Core.FVDB.Fahrer
             _workContext = workContext;
         }
 
-        private (string password, DateTime? validDate)? LoadDriver(int driverId)
-        {
-            using (var select = DBManageTable.SQLCommandBuilderHelper.GetSelect(_workContext.DB.GetDBConnection()))
-            {
-                select.SELECT(tFahrer.passwd, tFahrer.validDate);
-                select.WHERE().EQUAL(tFahrer.id, driverId);
-                using (var reader = select.Do())
-                {
-                    if (!reader.Read())
-                        return null;
-                    var validDate = reader.GetDateTimeOrDBNull(tFahrer.validDate);
-                    return (reader.GetString(tFahrer.passwd, ""), validDate is DateTime d ? d : (DateTime?)null);
-                }
-            }
-        }
-
-        /// <summary>A driver without a password passes with any input; otherwise the input must match.</summary>
-        public LoginResult CheckPassword(FahrerInfo driver, string password)
-        {
-            if (driver == null)
-                return LoginResult.InvalidDriver;
-            var stored = LoadDriver(driver.ID);
-            if (stored == null)
-                return LoginResult.InvalidDriver;
-            if (string.IsNullOrEmpty(stored.Value.password) || stored.Value.password == (password ?? ""))
-                return LoginResult.Ok;
-            _workContext.StatusBar?.SetStatusText(Dortaria.TextMessage.TextMsgNg.PasswortFalsch);
-            return LoginResult.InvalidPassword;
-        }
-
-        /// <summary>
-        /// A driver whose validity date has passed is locked; at sign-in the device's date must
-        /// not lie before the newest date in the data.
-        /// </summary>
-        public LoginResult CheckDriverBlocked(FahrerInfo driver, bool login = false)
-        {
-            if (driver == null)
-                return LoginResult.InvalidDriver;
-            var stored = LoadDriver(driver.ID);
-            if (stored == null)
-                return LoginResult.InvalidDriver;
-            if (stored.Value.validDate != null && stored.Value.validDate.Value.Date < DateTime.Today)
-                return LoginResult.UserLocked;
-            if (login && DateTime.Now.Date < _workContext.DB.getHighestDBDate().Date)
-                return LoginResult.InvalidSystemDate;
-            return LoginResult.Ok;
-        }
-
-        /// <summary>The driver whose number or name is the text, when exactly one is.</summary>
+        /// <summary>The driver whose name or number is the text, or the only one containing it; else null.</summary>
         public ComboBoxItem<FahrerInfo> TryToMatchAutoCompleteTextToSingleDriver(string text, List<ComboBoxItem<FahrerInfo>> drivers)
         {
             if (string.IsNullOrWhiteSpace(text) || drivers == null)
                 return null;
             text = text.Trim();
-            var matches = drivers.Where(d => string.Equals(d.Number, text, StringComparison.OrdinalIgnoreCase) ||
-                                             string.Equals(d.Title, text, StringComparison.OrdinalIgnoreCase) ||
-                                             string.Equals(d.ToString(), text, StringComparison.OrdinalIgnoreCase)).ToList();
-            return matches.Count == 1 ? matches[0] : null;
+            var exact = drivers.Where(d => Equals(d.Item?.Name, text) || Equals(d.Item?.Nr, text) || Equals(d.ToString(), text)).ToList();
+            if (exact.Count == 1)
+                return exact[0];
+            var matching = UpdateAutoCompleteSuggestions(text, drivers);
+            return matching.Count == 1 ? matching[0] : null;
+
+            static bool Equals(string a, string b) => string.Equals(a?.Trim(), b, StringComparison.OrdinalIgnoreCase);
         }
 
-        /// <summary>The drivers whose number starts with the text or whose name contains it; all for an empty text.</summary>
+        /// <summary>The drivers whose name or number contains the text (all for no text).</summary>
         public List<ComboBoxItem<FahrerInfo>> UpdateAutoCompleteSuggestions(string text, List<ComboBoxItem<FahrerInfo>> drivers)
         {
             if (drivers == null)
@@ -92,8 +50,62 @@ namespace DortaRia.Core.FVDB.Fahrer
             if (string.IsNullOrWhiteSpace(text))
                 return drivers.ToList();
             text = text.Trim();
-            return drivers.Where(d => (d.Number ?? "").StartsWith(text, StringComparison.OrdinalIgnoreCase) ||
-                                      (d.Title ?? "").IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
+            return drivers.Where(d => Contains(d.Item?.Name) || Contains(d.Item?.Nr) || Contains(d.Title)).ToList();
+
+            bool Contains(string value) => value?.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        /// <summary>A driver without a password signs in without one; a wrong one is reported in the status bar.</summary>
+        public LoginResult CheckPassword(FahrerInfo driver, string password)
+        {
+            if (driver == null)
+                return LoginResult.InvalidDriver;
+            var stored = ReadDriver(driver.ID).password;
+            if (string.IsNullOrEmpty(stored) || string.Equals(stored, password ?? string.Empty, StringComparison.Ordinal))
+                return LoginResult.Ok;
+            _workContext.StatusBar?.SetStatusText(TextMsgNg.PasswortFalsch);
+            return LoginResult.InvalidPassword;
+        }
+
+        public LoginResult CheckDriverBlocked(FahrerInfo driver) => CheckDriverBlocked(driver, false);
+
+        /// <summary>A driver whose validity date has passed is locked; showMessage tells the driver so.</summary>
+        public LoginResult CheckDriverBlocked(FahrerInfo driver, bool showMessage)
+        {
+            if (driver == null)
+                return LoginResult.InvalidDriver;
+            var validDate = ReadDriver(driver.ID).validDate;
+            if (validDate == null || validDate.Value.Date >= DateTime.Today)
+                return LoginResult.Ok;
+            if (showMessage)
+                FVMsgBox.ShowMsg(TextMsgNg.BenutzerGesperrt, null, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1);
+            else
+                _workContext.StatusBar?.SetStatusText(TextMsgNg.BenutzerGesperrt);
+            return LoginResult.UserLocked;
+        }
+
+        private (string password, DateTime? validDate) ReadDriver(int driverId)
+        {
+            try
+            {
+                using (var select = new SQL.SQLSelect(_workContext.DB.GetDBConnection()))
+                {
+                    select.SELECT(tFahrer.passwd, tFahrer.validDate);
+                    select.WHERE().EQUAL(tFahrer.id, driverId);
+                    using (var reader = select.Do())
+                    {
+                        if (!reader.Read())
+                            return (null, null);
+                        var validDate = reader.GetDateTime(tFahrer.validDate);
+                        return (reader.GetString(tFahrer.passwd, null), validDate == DateTime.MinValue ? null : validDate);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Log.Error(e);
+                return (null, null);
+            }
         }
     }
 }

@@ -28,7 +28,7 @@ namespace DortaRia.Core.FVDB.Kunde
     /// updates. Every public method catches and logs its own exceptions and returns a default
     /// (null, empty, false) instead of throwing.
     /// </summary>
-    public class CustomerDb : DbBase
+    public partial class CustomerDb : DbBase
     {
         /// <summary>
         /// Caps both the number of search results returned and the number of customer keys turned

@@ -29,8 +29,8 @@ namespace DortaRia.Core.FVDB.LagerLadung
         public static (int artId, decimal menge, int ladungId)? LastSetLagerstandAction { get; private set; }
 
         public int SetLagerstand(decimal menge, Article article, bool isLoading, DateTime date, int loadLocId, int tourId, int beladeId,
-            int beladePos, int verkaufId, LadungTyp typ, decimal? temperature = null, byte? fillLevel = null, int kfzId = 0,
-            int compartmentId = 0, decimal compartmentInventory = 0, bool rememberSetLagerstandAction = false,
+            int beladePos, int verkaufId, LadungTyp typ, decimal? temperature = null, byte? fillLevel = null, int? kfzId = null,
+            int? compartmentId = null, decimal? compartmentInventory = null, bool rememberSetLagerstandAction = false,
             Guid? allocatedStockId = null, int? fahrerId = null, IDbTransaction transaction = null, bool isExternalDestination = false) =>
             SetLagerstand(menge, article.ID, isLoading, date, loadLocId, tourId, beladeId, beladePos, verkaufId, typ, temperature, fillLevel,
                 kfzId, compartmentId, compartmentInventory, rememberSetLagerstandAction, allocatedStockId, fahrerId, transaction,
@@ -42,8 +42,8 @@ namespace DortaRia.Core.FVDB.LagerLadung
         /// change the own stock.
         /// </summary>
         public int SetLagerstand(decimal menge, int artId, bool isLoading, DateTime date, int loadLocId, int tourId, int beladeId,
-            int beladePos, int verkaufId, LadungTyp typ, decimal? temperature = null, byte? fillLevel = null, int kfzId = 0,
-            int compartmentId = 0, decimal compartmentInventory = 0, bool rememberSetLagerstandAction = false,
+            int beladePos, int verkaufId, LadungTyp typ, decimal? temperature = null, byte? fillLevel = null, int? kfzId = null,
+            int? compartmentId = null, decimal? compartmentInventory = null, bool rememberSetLagerstandAction = false,
             Guid? allocatedStockId = null, int? fahrerId = null, IDbTransaction transaction = null, bool isExternalDestination = false)
         {
             var conn = transaction?.Connection ?? FvRegistry.Resolve<DB.IDBManager>().GetDBConnection();
@@ -89,9 +89,10 @@ namespace DortaRia.Core.FVDB.LagerLadung
                         insert.Set(tLadung.temperature, (double)temperature.Value);
                     if (fillLevel != null)
                         insert.Set(tLadung.fillLevel, fillLevel.Value);
-                    insert.Set(tLadung.kfzID, kfzId);
-                    insert.Set(tLadung.compartmentID, compartmentId);
-                    insert.Set(tLadung.compartmentInventory, (double)compartmentInventory);
+                    insert.Set(tLadung.kfzID, kfzId ?? 0);
+                    insert.Set(tLadung.compartmentID, compartmentId ?? 0);
+                    if (compartmentInventory != null)
+                        insert.Set(tLadung.compartmentInventory, (double)compartmentInventory.Value);
                     if (allocatedStockId != null)
                         insert.Set(tLadung.allocatedStockID, allocatedStockId.Value);
                     insert.SetCurrentDate(tLadung.changeDate);

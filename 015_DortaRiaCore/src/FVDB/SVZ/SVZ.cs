@@ -19,12 +19,6 @@ namespace DortaRia.Core.FVDB.SVZ
     /// </summary>
     public class SVZ
     {
-        /// <summary>Settings of the delivery authorization (JSON value).</summary>
-        public class DeliveryAuthorizationSettings
-        {
-            public int FailureReasonID { get; set; }
-        }
-
         private readonly IDBManager _db;
         private Dictionary<int, string> _values = new Dictionary<int, string>();
 
@@ -97,7 +91,7 @@ namespace DortaRia.Core.FVDB.SVZ
         public MesssystemMode MSAutoMode => GetEnum<MesssystemMode>(SvzValues.MSAutoMode);
         public bool Menge0Erlauben => GetBool(SvzValues.menge0Erlauben);
         public bool AllowShowingSafetyCheckPaper => GetBool(SvzValues.AllowShowingSafetyCheckPaper);
-        public bool AllowUnplannedTours => GetBool(SvzValues.AllowUnplannedTour);
+        public AllowUnplannedMode AllowUnplannedTours => GetEnum(SvzValues.AllowUnplannedTour, AllowUnplannedMode.Never);
         public bool BestellungFirmaStattKundeDruckfirma => GetBool(SvzValues.BestellungFirmaStattKundeDruckfirma);
         public int BrightnessSensorDarkThreshold => GetInt(SvzValues.BrightnessSensorDarkThreshold);
         public int BrightnessSensorLightThreshold => GetInt(SvzValues.BrightnessSensorLightThreshold);
@@ -123,8 +117,8 @@ namespace DortaRia.Core.FVDB.SVZ
         public bool DeactivateProductsAndBillingLogic { get; set; }
         public int DefaultDeliveryPointAssessmentFormID => GetInt(SvzValues.DefaultDeliveryPointAssessmentFormID);
         public int DefaultLoadingPointAssessmentFormId => GetInt(SvzValues.DefaultLoadingPointAssessmentFormId);
-        public DeliveryAuthorizationSettings DeliveryAuthorization =>
-            JsonOrDefault<DeliveryAuthorizationSettings>(SvzValues.DeliveryAuthorization);
+        public SVZSettings.DeliveryAuthorizationValue DeliveryAuthorization =>
+            JsonOrDefault<SVZSettings.DeliveryAuthorizationValue>(SvzValues.DeliveryAuthorization);
         public DepotVersionOptions DepotVersionOptions => GetEnum<DepotVersionOptions>(SvzValues.DepotVersionOptions);
         public int DeviceChangeMinSearchCharacters => GetInt(SvzValues.DeviceChangeMinSearchCharacters);
         public DippingType DippingType => GetEnum<DippingType>(SvzValues.DippingType);
@@ -144,7 +138,8 @@ namespace DortaRia.Core.FVDB.SVZ
         public AskForMileage KMStandTyp => GetEnum<AskForMileage>(SvzValues.kmStandTyp);
         public string LanguageSetting => GetString(SvzValues.LanguageSetting);
         public decimal LineFlushThreshold => GetDecimal(SvzValues.LineFlushThreshold);
-        public bool LoginLogoutSafetyCheckNeedsSignature => GetBool(SvzValues.LoginLogoutSafetyCheckNeedsSignature);
+        /// <summary>Least number of pixels a login or logout safety check signature needs; 0 asks for none.</summary>
+        public int LoginLogoutSafetyCheckNeedsSignature => GetInt(SvzValues.LoginLogoutSafetyCheckNeedsSignature);
         public LoginModes LoginModes => GetEnum<LoginModes>(SvzValues.LoginModes);
         public bool LoginSafetycheckAllItemsPreselected => GetBool(SvzValues.LoginSafetycheckAllItemsPreselected);
         public int MaxInfoTextLen => GetInt(SvzValues.maxInfoTextLen, 255);

@@ -5,7 +5,6 @@ using DortaRia.Core.FVDB.LagerLadung;
 using DortaRia.Core.FVDB.Localize;
 using DortaRia.Core.Messsystem;
 using DortaRia.Core.Messsystem.CompartmentData;
-using DortaRia.Core.PPCC;
 using DortaRia.Core.SafetyCheck;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Data;

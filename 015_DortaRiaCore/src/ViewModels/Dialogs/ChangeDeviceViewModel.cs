@@ -1,3 +1,4 @@
+using DortaRia.Core.ViewContracts.Messages;
 using System;
 using System.Collections.ObjectModel;
 using System.IO;

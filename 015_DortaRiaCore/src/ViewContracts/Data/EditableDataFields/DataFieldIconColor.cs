@@ -9,5 +9,12 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
         Red,
         LightGreen,
         LightRed,
+        Black,
+        /// <summary>The icon in the view's own color.</summary>
+        Default,
+        // Names the Android views use for the driver's answer colors.
+        DriverPositive = LightGreen,
+        DriverNegative = Red,
+        DriverContarcted = LightRed,
     }
 }

@@ -9,5 +9,7 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
         Unloading,
         Loading,
         Empties,
+        // Name the code also uses: no icon.
+        Empty = NoIcon,
     }
 }

@@ -16,6 +16,12 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
         Password,
         Date,
         Time,
-        Invalid
+        Invalid,
+        // Names the code also uses for these values.
+        Integer = Int,
+        Number = Int,
+        FloatOrDecimal = Double,
+        Decimal = Double,
+        Dec = Double,
     }
 }

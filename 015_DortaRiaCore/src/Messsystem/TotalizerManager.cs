@@ -5,7 +5,7 @@ using DortaRia.Mobile.Ppcc.Core.PPCC_Manage;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem;
 
-namespace DortaRia.Core.PPCC
+namespace DortaRia.Core.Messsystem
 {
     /// <summary>
     /// Asks the registers for their totalizers (one request per register) and collects the answers.

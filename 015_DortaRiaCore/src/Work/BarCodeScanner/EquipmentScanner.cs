@@ -1,0 +1,141 @@
+using Dortaria.TextMessage;
+using DortaRia.Common.MobileLogging;
+using DortaRia.Core.FVDB;
+using DortaRia.Core.FVDB.DBStructure;
+using DortaRia.Core.Forms;
+using DortaRia.Core.ViewContracts;
+using DortaRia.Core.ViewContracts.Data;
+using DortaRia.Core.ViewContracts.Dialogs;
+using DortaRia.Core.ViewContracts.Utils;
+
+namespace DortaRia.Core.Work.BarCodeScanner
+{
+    /// <summary>
+    /// Equipment (tank at an unload point) picked by its barcode or NFC tag on the OSR refuel list:
+    /// the equipment found among the orders of the OSR stop opens in the equipment details; an
+    /// unknown code lets the driver choose an existing equipment or enter a new one.
+    /// </summary>
+    public static class EquipmentScanner
+    {
+        /// <summary>Scans a code with the camera and processes it.</summary>
+        public static void Scan(TourPosition osrTourPosition, IBarcodeScanner scanner, IViewModelWithChild viewModel)
+        {
+            scanner ??= UI.TryResolve(out IBarcodeScanner resolved) ? resolved : null;
+            var code = scanner?.ScanCode().GetAwaiter().GetResult();
+            if (string.IsNullOrEmpty(code))
+                return;
+            ProcessScannedCode(code, osrTourPosition, scanner: scanner, viewModel: viewModel, codeType: TextMsgNg.CodeType_Barcode);
+        }
+
+        /// <summary>
+        /// Opens the equipment of the code: a product of the OSR stop's orders delivered to it, or
+        /// its unload point of a customer of the stop. False when the code is empty or unknown.
+        /// </summary>
+        public static bool ProcessScannedCode(string code, TourPosition osrTourPosition = null, Customer customer = null,
+            string codeType = null, IBarcodeScanner scanner = null, Action<SearchEquipment> equipmentFound = null,
+            IViewModelWithChild viewModel = null)
+        {
+            if (string.IsNullOrWhiteSpace(code) || !UI.TryResolve(out IWorkContext context))
+                return false;
+            code = code.Trim();
+            osrTourPosition ??= context.GetViewParameterOrDefault<TourPosition>(ViewParameter.OsrTourPosition)
+                                ?? context.GetViewParameterOrDefault<TourPosition>(ViewParameter.TourPosition);
+            customer ??= context.GetViewParameterOrDefault<Customer>(ViewParameter.Customer);
+            Log.Event("EquipmentScanned", new Dictionary<string, string> { ["Code"] = code, ["CodeType"] = codeType ?? "" });
+
+            var positions = osrTourPosition == null
+                ? new List<TourPosition>()
+                : new[] { osrTourPosition }.Concat(osrTourPosition.ChildTourPositions ?? Enumerable.Empty<TourPosition>()).ToList();
+
+            // A product of the stop delivered to the equipment.
+            foreach (var position in positions)
+            {
+                var product = position.Products?.OfType<ProductOrder>()
+                    .FirstOrDefault(p => string.Equals(p.UnloadLocationBarcode, code, StringComparison.OrdinalIgnoreCase));
+                if (product != null)
+                {
+                    Open(context, position, product, scanner);
+                    return true;
+                }
+            }
+
+            // An unload point with the code of a customer of the stop (or the customer of the screen).
+            var unloadPoints = new EquipmentCodeDb(context).FindByBarcode(code);
+            var matches = unloadPoints.Where(u =>
+                    positions.Any(p => !p.IsLoading && p.DataId == u.CustomerId && p.DataPos == u.CustomerPos)
+                    || (customer != null && customer.ID == u.CustomerId))
+                .ToList();
+            if (matches.Count > 1)
+            {
+                FVMsgBox.ShowMsg(TextMsgNg.EquipmentSearch_Duplicate_Barcode_Warning, null, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1);
+                UI.ShowViewModel<IEquipmentSearchViewModel>();
+                return false;
+            }
+            if (matches.Count == 0)
+            {
+                var answer = FVMsgBox.ShowMsg(string.Format(TextMsgNg.UnknownCode_OverrideEquipment_Message, code),
+                    TextMsgNg.UnknownCode_OverrideEquipment_Title, MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button1);
+                if (answer == DialogResult.Yes)
+                    UI.ShowViewModel<IEquipmentSearchViewModel>();
+                else if (answer == DialogResult.No)
+                    UI.ShowViewModel<IAddNewEquipmentViewModel>();
+                return false;
+            }
+
+            var found = matches[0];
+            var equipment = new SearchEquipment
+            {
+                UnloadLocationId = found.UnloadLocationId,
+                UnloadLocationName = found.UnloadLocationName,
+                Number = found.Number,
+                ProductId = found.ArticleId,
+                CustomerPos = found.CustomerPos,
+                SelectedCustomerId = found.CustomerId,
+                SelectedCustomerPos = found.CustomerPos,
+            };
+            if (equipmentFound != null)
+            {
+                equipmentFound(equipment);
+                return true;
+            }
+
+            var child = positions.FirstOrDefault(p => !p.IsLoading && p.DataId == found.CustomerId && p.DataPos == found.CustomerPos) ?? osrTourPosition;
+            var newProduct = new ProductOrder
+            {
+                ProductId = found.ArticleId,
+                UnloadLocationName = found.UnloadLocationName,
+                UnloadLocationBarcode = code,
+                TankNumberFromUnloadPoint = found.Number,
+            };
+            context.ViewParametersNotSerialized[ViewParameterNotSerialized.EquipmentSearchSelected] = equipment;
+            Open(context, child, newProduct, scanner);
+            return true;
+        }
+
+        private static void Open(IWorkContext context, TourPosition position, ProductOrder product, IBarcodeScanner scanner)
+        {
+            scanner?.StopReceivingBarcodesFromLaserScanner();
+            if (position != null)
+                context.ViewParameters[ViewParameter.TourPosition] = position;
+            context.ViewParameters[ViewParameter.OsrProduct] = product;
+            UI.ShowViewModel<IEquipmentDetailsViewModel>();
+        }
+
+        private class EquipmentCodeDb : DbBase
+        {
+            public EquipmentCodeDb(IWorkContext context) : base(context.DB)
+            {
+            }
+
+            public List<EquipmentItem> FindByBarcode(string code)
+            {
+                using (var select = CreateSelect())
+                {
+                    EquipmentItem.ConfigureSqlColumns(select);
+                    select.WHERE().EQUAL(tAbladestelle.barcode, code);
+                    return select.ExecuteQuery<EquipmentItem>();
+                }
+            }
+        }
+    }
+}
