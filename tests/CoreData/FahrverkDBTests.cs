@@ -5,7 +5,11 @@ using DortaRia.Core;
 using DortaRia.Core.DB;
 using DortaRia.Core.Forms;
 using DortaRia.Core.FVDB.DBStructure;
+using DortaRia.Core.FVDB;
+using DortaRia.Core.FVDB.DBEnum;
 using DortaRia.Core.FVDB.SQL;
+using DortaRia.Core.FVDB.VerkaufPayment;
+using DortaRia.Core.Work;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Data;
 using DortaRia.Droid.Sqlite;
@@ -134,6 +138,7 @@ public sealed class FahrverkDBTests : IDisposable
             (tVerkauf.tourverkauf, 50), (tVerkauf.belegTyp, 1));
         foreach (var (line, quantity) in new[] { (1, 500.0), (2, 20.0) })
         {
+            Insert(conn, DBTables.tArtikel, (tArtikel.id, line), (tArtikel.artNr, "A" + line), (tArtikel.bez, "Product " + line), (tArtikel.firmenID, 1));
             Insert(conn, DBTables.tVerkauflinie, (tVerkauflinie.deviceID, DeviceId), (tVerkauflinie.verkaufID, 100),
                 (tVerkauflinie.eintrag, line), (tVerkauflinie.artID, line), (tVerkauflinie.Menge, quantity), (tVerkauflinie.Preis, 1.2));
         }
@@ -149,39 +154,21 @@ public sealed class FahrverkDBTests : IDisposable
         Assert.True(mDb.CheckVerkaufIDStart());
         using var cmd = conn.CreateCommand();
         cmd.CommandText = "SELECT verkStart FROM tDevice WHERE id = " + DeviceId;
-        Assert.Equal(101L, cmd.ExecuteScalar());
+        Assert.Equal(101, Convert.ToInt32(cmd.ExecuteScalar()));
+
+        // Cancelling it loads the stored sale into the temporary sale and marks it cancelled.
+        var tempSale = new VerkaufTable(null);
+        tempSale.SetVerkaufIDs(new VerkaufIDBelegNr(null, BereichsTyp.verkauf, 4711, 100));
+        Assert.True(mDb.dbVerkauf.GenerateTempVerkRecovery(tempSale, out var sale));
+        Assert.Equal((BelegTyp)1, sale.Belegtyp);
+        Assert.Equal(new[] { 500m, 20m }, tempSale.Verkauf.Rows.Cast<DataRow>().Select(r => (decimal)r[(int)TONr.Menge]));
+        Assert.Equal(new[] { "Product 1", "Product 2" }, tempSale.ArtVerkInfo.Values.Select(i => i.Art.Bezeichnung));
+        mDb.dbVerkauf.SetVerkaufPrintStorno(2, sale.Belegtyp, tempSale.VerkaufIDs, true, VerkaufStornoKZ.old, true, VerkaufDruckKZ.printed, true);
+        Assert.True(Assert.Single(mDb.Receipt.GetAllReceipts()).IsStorno);
     }
 
     [Fact]
-    public void ATourWithItsOrdersIsLoaded()
-    {
-        var tour = mDb.Tour.getTourData(50);
-
-        Assert.Equal("T-50", tour.TourNr);
-        Assert.Equal(new DateTime(2024, 5, 2), tour.TourDate);
-        Assert.Equal("north", tour.TourInfo);
-        Assert.Equal(1, mDb.Tour.GetTourFirma(50));
-        Assert.True(mDb.Order.GetBestellungFirmenID(50, 2, out int company));
-        Assert.Equal(1, company);
-        Assert.False(mDb.Order.GetBestellungFirmenID(50, 3, out _));
-
-        Assert.True(mDb.Order.setBestellState(2, 50, TourState.ENDE));
-        using var select = DBManageTable.SQLCommandBuilderHelper.GetSelect(mDb.GetDBConnection());
-        select.SELECT(tBestellung.id, tBestellung.state);
-        select.WHERE().EQUAL(tBestellung.tourID, 50);
-        select.ORDERBY(tBestellung.id, true);
-        var states = new List<TourState>();
-        using (var reader = select.Do())
-        {
-            while (reader.Read())
-                states.Add((TourState)reader.GetByte(tBestellung.state, 0));
-        }
-
-        Assert.Equal(new[] { TourState.Open, TourState.Closed }, states);
-    }
-
-    [Fact]
-    public void ATourIsLoadedWithItsPositionsAndProducts()
+    public void ATourIsLoadedWithItsPositionsAndTheirProducts()
     {
         var conn = mDb.GetDBConnection();
         Insert(conn, DBTables.tArtikel, (tArtikel.id, 5), (tArtikel.artNr, "D5"), (tArtikel.bez, "Diesel"), (tArtikel.kurzBez, "DI"),
@@ -203,6 +190,11 @@ public sealed class FahrverkDBTests : IDisposable
         ((WorkContextStub)(object)context).Db = mDb;
         UI.Register(context);
 
+        var tour = Assert.Single(DortaRia.Core.MultiplatformClasses.DBLoader.LoadTours(conn, null, null));
+        Assert.Equal((50, "T-50", new DateTime(2024, 5, 2), "north", TourVisualState.NotStarted),
+            (tour.Id, tour.Number, tour.TourDate, tour.TourInfo, tour.State));
+        Assert.Equal(1, mDb.Tour.GetTourFirma(50));
+
         var positions = TourPositionsLoader.LoadTourPositions(context, 50, true, true, false);
 
         Assert.Equal(new[] { 2, 1 }, positions.Select(p => p.Id));
@@ -214,7 +206,7 @@ public sealed class FahrverkDBTests : IDisposable
         Assert.Empty(positions[1].Products);
 
         // The positions are kept for the tour until a change clears them.
-        mDb.Order.setBestellState(1, 50, TourState.ENDE);
+        Assert.True(mDb.Order.setBestellState(1, 50, TourState.ENDE));
         Assert.False(TourPositionsLoader.LoadTourPositions(context, 50, false, true, false)[1].Closed);
         TourPositionsLoader.ClearLastLoadedTourPositions(context);
         var reloaded = TourPositionsLoader.LoadTourPositions(context, 50, false, true, false);

@@ -41,6 +41,12 @@ public sealed class CorePrintTests : IDisposable
         }
     }
 
+    /// <summary>The platform makes thumbnails of photos; no photo is taken here.</summary>
+    private sealed class Thumbnails : DortaRia.Core.Utils.Images.IImageThumbnailCreator
+    {
+        public bool CreateThumbnail(string pictureFilePath) => false;
+    }
+
     public CorePrintTests()
     {
         Mvx.IoCProvider = new MvxIoCContainer();
@@ -48,6 +54,7 @@ public sealed class CorePrintTests : IDisposable
         UI.Register<IDbParameterFactory>(new SqliteParameterFactory());
         UI.Register<IDbMaintenance, SqliteMaintenance>();
         UI.Register<IStatusBarNotify>(new StatusBar());
+        UI.Register<DortaRia.Core.Utils.Images.IImageThumbnailCreator>(new Thumbnails());
 
         mService = new PpccServiceCore(Path.Combine(mFolder, "data"), Path.Combine(mFolder, "server"), Path.Combine(mFolder, "printer"));
         mService.Start();
@@ -68,7 +75,7 @@ public sealed class CorePrintTests : IDisposable
         UI.Register<IWorkContext>(mContext);
         FvRegistry.Resolve<ActiveDataInfo>().FahrerID = DriverId;
         Insert(mContext.DB.GetDBConnection(), DBTables.tSession, (tSession.deviceID, DeviceId), (tSession.id, mContext.DB.GetSessID()),
-            (tSession.fahrerID, DriverId), (tSession.workingDate, DateTime.Today));
+            (tSession.fahrerID, DriverId), (tSession.status, 0), (tSession.SKZ, 0));
     }
 
     public void Dispose()

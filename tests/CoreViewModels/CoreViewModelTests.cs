@@ -50,6 +50,12 @@ public sealed class CoreViewModelTests : IDisposable
         }
     }
 
+    /// <summary>The platform makes thumbnails of photos; no photo is taken here.</summary>
+    private sealed class Thumbnails : DortaRia.Core.Utils.Images.IImageThumbnailCreator
+    {
+        public bool CreateThumbnail(string pictureFilePath) => false;
+    }
+
     private sealed class Presenter : MvxViewPresenter
     {
         public List<IMvxViewModel> Shown { get; } = new();
@@ -75,6 +81,7 @@ public sealed class CoreViewModelTests : IDisposable
         UI.Register<IDbParameterFactory>(new SqliteParameterFactory());
         UI.Register<IDbMaintenance, SqliteMaintenance>();
         UI.Register<IStatusBarNotify>(new StatusBar());
+        UI.Register<DortaRia.Core.Utils.Images.IImageThumbnailCreator>(new Thumbnails());
         UI.Register<IMvxViewPresenter>(mPresenter);
         UI.Register<IMvxNavigationService>(new MvxNavigationService(new MvxViewModelLoader(new ViewModelLocator())));
 
@@ -84,6 +91,8 @@ public sealed class CoreViewModelTests : IDisposable
 
         mContext = new WorkContext();
         UI.Register<IWorkContext>(mContext);
+        // As the splash screen does at start.
+        UI.Register(new ViewableAppStates());
         FvRegistry.Resolve<ActiveDataInfo>().FahrerID = DriverId;
     }
 
@@ -119,9 +128,15 @@ public sealed class CoreViewModelTests : IDisposable
         Insert(conn, DBTables.tBestellung, (tBestellung.deviceID, DeviceId), (tBestellung.tourID, 50), (tBestellung.id, 1),
             (tBestellung.bestellnr, "O-1"), (tBestellung.firmenID, 1), (tBestellung.kundenID, CustomerId), (tBestellung.kundenPos, 0),
             (tBestellung.state, (byte)TourState.Open));
+        Insert(conn, DBTables.tTourAufbau, (tTourAufbau.deviceID, DeviceId), (tTourAufbau.tourID, 50), (tTourAufbau.id, 1), (tTourAufbau.sortierung, 1));
+        Insert(conn, DBTables.tTourAufbauPart, (tTourAufbauPart.deviceID, DeviceId), (tTourAufbauPart.tourID, 50), (tTourAufbauPart.aufbauID, 1),
+            (tTourAufbauPart.pos, 1), (tTourAufbauPart.typ, (byte)TourAufbauPartTyp.Bestellung), (tTourAufbauPart.extID, 1),
+            (tTourAufbauPart.gesperrt, false), (tTourAufbauPart.sortierung, 1));
         Insert(conn, DBTables.tBestellInfo, (tBestellInfo.deviceID, DeviceId), (tBestellInfo.tourID, 50), (tBestellInfo.id, 1),
             (tBestellInfo.eintrag, 1), (tBestellInfo.artikelID, ProductId), (tBestellInfo.preis, 1.5), (tBestellInfo.menge, 500.0),
             (tBestellInfo.MengenEinheit, "l"), (tBestellInfo.proMenge, 1));
+        // The cash on hand is kept only where the cash balance is used.
+        Insert(conn, DBTables.tSVZ, (tSVZ.id, (int)DortaRia.Core.FVDB.SVZ.SvzValues.CashBalanceOptions), (tSVZ.value, "1"));
         Insert(conn, DBTables.tCashBalanceDef, (tCashBalanceDef.type, (int)CashBalanceType.Expense), (tCashBalanceDef.id, 4), (tCashBalanceDef.name, "Parking"));
     }
 
@@ -133,17 +148,17 @@ public sealed class CoreViewModelTests : IDisposable
         insert.Run();
     }
 
-    private List<object[]> Rows(string sql)
+    /// <summary>The rows of a query, each value as invariant text.</summary>
+    private List<string[]> Rows(string sql)
     {
         using var cmd = mContext.DB.GetDBConnection().CreateCommand();
         cmd.CommandText = sql;
         using var reader = cmd.ExecuteReader();
-        var rows = new List<object[]>();
+        var rows = new List<string[]>();
         while (reader.Read())
         {
-            var row = new object[reader.FieldCount];
-            reader.GetValues(row);
-            rows.Add(row);
+            rows.Add(Enumerable.Range(0, reader.FieldCount)
+                .Select(i => Convert.ToString(reader.GetValue(i), System.Globalization.CultureInfo.InvariantCulture)).ToArray());
         }
         return rows;
     }
@@ -157,7 +172,7 @@ public sealed class CoreViewModelTests : IDisposable
         Assert.NotEqual(0, vm.Send());
 
         var row = Assert.Single(Rows($"SELECT title, message, direction, fahrerID FROM tShortMessage"));
-        Assert.Equal(new object[] { "Delay", "Traffic jam on the A1", (long)ShortMessageDirection.Outgoing, (long)DriverId }, row);
+        Assert.Equal(new[] { "Delay", "Traffic jam on the A1", "2", "11" }, row);
         Assert.Contains(vm, mPresenter.Closed);
 
         // Without a text nothing goes out.
@@ -184,7 +199,7 @@ public sealed class CoreViewModelTests : IDisposable
         Assert.Equal("No", vm.Button2Text);
         vm.ClickBt2Command.Execute();
 
-        Assert.Equal(2L, Rows("SELECT result FROM tShortMessage WHERE id = 9").Single()[0]);
+        Assert.Equal("2", Rows("SELECT result FROM tShortMessage WHERE id = 9").Single()[0]);
         Assert.True(new DortaRia.Core.FVDB.ShortMessages.ShortMessageDB().GetShortMessages().Single().Read);
     }
 
@@ -200,8 +215,7 @@ public sealed class CoreViewModelTests : IDisposable
         vm.ReceiptNr = "R-7";
         vm.Save();
 
-        Assert.Equal(new object[] { (long)CashBalanceType.Expense, 4L, "R-7", 12.5 },
-            Rows("SELECT type, defID, receiptNr, amount FROM tCashBalance").Single());
+        Assert.Equal(new[] { "1", "4", "R-7", "12.5" }, Rows("SELECT type, defID, receiptNr, amount FROM tCashBalance").Single());
     }
 
     [Fact]

@@ -47,6 +47,16 @@ namespace DortaRia.Core.DB
 
         public decimal GetKMStand() => _db.PPCCManage?.GetKMStand() ?? 0m;
 
+        private int LoadNewestWorkSessionId()
+        {
+            using (var cmd = _db.GetDBConnection().CreateCommand())
+            {
+                cmd.CommandText = $"SELECT MAX({tSession.id}) FROM {DBTables.tSession}";
+                var result = cmd.ExecuteScalar();
+                return result == null || result == DBNull.Value ? 0 : Convert.ToInt32(result);
+            }
+        }
+
         private int LoadLastSessId()
         {
             try
@@ -112,10 +122,13 @@ namespace DortaRia.Core.DB
             return id;
         }
 
-        /// <summary>Starts a new GPS session for the driver; returns its id.</summary>
+        /// <summary>
+        /// Starts the GPS journal of a new login; it carries the id of the work session just
+        /// started (tSession), at least the last login's plus one. Returns the id.
+        /// </summary>
         public int SetLogin(int fahrerId, decimal kmStand)
         {
-            SessID = Math.Max(LoadLastSessId(), _db.GetSessID()) + 1;
+            SessID = Math.Max(Math.Max(LoadLastSessId(), _db.GetSessID()) + 1, LoadNewestWorkSessionId());
             Insert(GPSInfoTyp.Login, fahrerId, 0, 0, 0, kmStand);
             return SessID;
         }

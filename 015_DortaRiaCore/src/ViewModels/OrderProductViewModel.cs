@@ -82,9 +82,10 @@ namespace DortaRia.Core.ViewModels
         }
 
         /// <summary>
-        /// Sum of the sold lines, in the currency of the company.
+        /// Sum of the sold lines of the whole order (not only those the search shows), in the
+        /// currency of the company.
         /// </summary>
-        public double PriceSum => Products.Where(p => p.Sold && !p.IsTextProduct).Sum(p => p.PriceSum);
+        public double PriceSum => AllProducts.Where(p => p.Sold && !p.IsTextProduct).Sum(p => p.PriceSum);
 
         public string Currency => _workContext?.DB.svz.WaehrungsBezeichnung;
 

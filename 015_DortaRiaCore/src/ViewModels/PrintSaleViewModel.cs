@@ -151,7 +151,7 @@ namespace DortaRia.Core.ViewModels
         /// Prints the receipt of the temporary sale, which books it; stores the signatures with the
         /// sale and closes the order. False when printing failed; the sale then stays open.
         /// </summary>
-        internal static bool FinishSale(IWorkContext workContext, BelegTyp belegTyp, ZKonditionenKondi payment,
+        public static bool FinishSale(IWorkContext workContext, BelegTyp belegTyp, ZKonditionenKondi payment,
             byte[] customerSignature = null, byte[] delivererSignature = null, string signerName = null)
         {
             var printed = PrintSaleHelper.StartPrinter(workContext.TempVerkauf, ref belegTyp, payment, PrintDruckTyp.Normal,

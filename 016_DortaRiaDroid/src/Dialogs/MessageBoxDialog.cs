@@ -94,7 +94,7 @@ namespace DortaRia.Droid.Dialogs
                     ViewModel.Button2Text = Dortaria.TextMessage.TextMsgNg.MessageBoxDialog_No;
                     ViewModel.Show2Buttons = true;
                     break;
-                case MessageBoxButtons.Ok:
+                case MessageBoxButtons.OK:
                     //Show only "Ok" button
                     ViewModel.Button1Text = Dortaria.TextMessage.TextMsgNg.MessageBoxDialog_Ok;
                     ViewModel.Show2Buttons = false;

@@ -178,7 +178,7 @@ namespace DortaRia.Droid.Views
             bool success = false;
             // Kept in a field so a retry from OnActivityResult can sign in the same driver again.
             _loginDriverNumber = ((ComboBoxItem)ViewModel.SelectedDriver).Number;
-            if (ViewModel.WorkContext.DB.svz.eLogServiceType == eLogServiceType.ISE)
+            if (ViewModel.WorkContext.DB.svz.eLogServiceType == eLogServiceType.ISEeFleetSuite)
             {
                 if (ISEIntegrationHelper.CheckISEeFleetSuiteInstalled())
                 {

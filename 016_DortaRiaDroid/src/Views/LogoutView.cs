@@ -112,7 +112,7 @@ namespace DortaRia.Droid.Views
         private void OnDriverSignOut()
         {
             bool success = false;
-            if (UI.Resolve<IWorkContext>().DB.svz.eLogServiceType == eLogServiceType.ISE)
+            if (UI.Resolve<IWorkContext>().DB.svz.eLogServiceType == eLogServiceType.ISEeFleetSuite)
             {
                 if (ISEIntegrationHelper.CheckISEeFleetSuiteInstalled())
                 {

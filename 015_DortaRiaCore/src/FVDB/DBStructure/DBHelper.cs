@@ -34,9 +34,11 @@ namespace DortaRia.Core.FVDB.DBStructure
             if (lower == "id" || name.EndsWith("ID") || name.EndsWith("Id") || lower.EndsWith("pos") || lower == "eintrag"
                 || lower.EndsWith("typ") || lower.EndsWith("type") || lower == "state" || lower == "status" || lower == "skz"
                 || lower == "version" || lower == "sortierung" || lower == "sort" || lower.EndsWith("count") || lower == "mode"
-                || lower.StartsWith("anz") || lower == "zeile" || lower == "nummer" || lower == "art" || lower.EndsWith("kz")
+                || lower.StartsWith("anz") || lower == "zeile" || lower == "art" || lower.EndsWith("kz")
                 || lower.EndsWith("start") || lower == "deleted" || lower == "gesperrt" || lower == "freigabe")
                 return new ColDef(SqlDbType.Int, true);
+            if (lower.EndsWith("einheit"))
+                return new ColDef(SqlDbType.NVarChar, 4000, true);
             if (lower.Contains("menge") || lower.Contains("preis") || lower.Contains("wert") || lower.Contains("stand")
                 || lower.Contains("betrag") || lower.Contains("amount") || lower.Contains("quantity") || lower.StartsWith("km")
                 || lower.Contains("latitude") || lower.Contains("longitude") || lower == "lat" || lower == "lon"
