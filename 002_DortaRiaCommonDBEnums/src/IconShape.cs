@@ -9,5 +9,11 @@ namespace DortaRia.Common.DB.Enums
         Triangle = 4,
         Hexagon = 5,
         Star = 6,
+        // The names the order icon drawing uses (by the corners it draws).
+        Diamante = Diamond,
+        Quad = Rectangle,
+        Tri = Octagon,
+        Arrow = Hexagon,
+        Pfeil = Star,
     }
 }

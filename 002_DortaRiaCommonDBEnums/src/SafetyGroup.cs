@@ -31,5 +31,15 @@ namespace DortaRia.Common.DB.Enums
         ReplacementVehicle = 17,
         LoginReplacementVehicle = 18,
         Customer2 = 19,
+        // The names the safety check screen titles use: a stop's customer, the product picked
+        // up, delivered or charged as container, and the route deviation; a time deviation has
+        // a group of its own.
+        Stop = Customer,
+        Stop2 = Customer2,
+        PickUp = LoadedArticle,
+        Delivery = SaleProduct,
+        ContainerCharge = EmptyArticle,
+        RouteDeviation = Route,
+        TimeDeviation = 20,
     }
 }

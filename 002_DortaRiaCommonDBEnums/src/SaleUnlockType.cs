@@ -11,6 +11,8 @@ namespace DortaRia.Common.DB.Enums
         Invoice = 3,
         Directdebit = 4,
         EcCard = 5,
-        All = 10
+        All = 10,
+        // The name the unlock dialog returns when nothing was unlocked.
+        None = NotValid
     };
 }

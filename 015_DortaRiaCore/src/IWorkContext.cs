@@ -97,4 +97,9 @@ public enum OrderActionTyp
     customerWithoutWaypoints,
     orderAdjustment,
     specificCustomers,           // Customers are preset to allow multi customer delivery
+
+    // The names the location search screen titles use.
+    PickUp = customer,
+    Load = loadloc,
+    AdditionalStop = orderAdjustment,
 }

@@ -62,3 +62,6 @@ namespace DortaRia.Mobile.Ppcc.Core.Notifications { }
 namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.AssessmentService { }
 namespace DortaRia.Mobile.Ppcc.Core.Resources { }
 namespace DortaRia.Mobile.Ppcc.Core.ViewModels.GPS { }
+namespace DortaRia.Core.Extensions { }
+namespace DortaRia.Core.ViewContracts.Forms { }
+namespace DortaRia.Core.ViewModels.Forms { }

@@ -7,6 +7,8 @@ using DortaRia.Core.FVDB.DBEnum;
 using DortaRia.Core.FVDB.DBStructure;
 using DortaRia.Core.FVDB.Helper;
 using DortaRia.Core.FVDB.SQL;
+using DortaRia.Core.FVDB.SVZ;
+using DortaRia.Core.ViewContracts.Dialogs;
 using DortaRia.Core.Print.DocumentType;
 using DortaRia.Core.Work;
 using DortaRia.Droid.Sqlite;
@@ -144,6 +146,57 @@ public sealed class CorePrintTests : IDisposable
             "Note: left rear lamp\r\n",
             Pages(document).Single());
         Assert.Single(Directory.GetFiles(Path.Combine(Path.GetDirectoryName(mContext.DB.dbLagerverkPath)!, "out"), "*.lst"));
+    }
+
+    /// <summary>The driver's answer to the message box.</summary>
+    private sealed class Answer : IMessageBoxDialog
+    {
+        public DialogResult Result;
+        public string? Message;
+        public void SetContent(string title, string message, MessageBoxButtons buttons, string? button1Text = null, string? button2Text = null) => Message = message;
+        public DialogResult ShowDialog() => Result;
+        public void Dispose()
+        {
+        }
+    }
+
+    [Fact]
+    public void ALogoutCheckPrintsByItselfOnlyWithUncheckedItemsOrElseWhenTheDriverWantsIt()
+    {
+        AddLayout(BelegTyp.SafetyCheck, "[header_first]", "Check of {Fahrername}", "[checklist]", "{0,-16}{1,12}");
+        var conn = mContext.DB.GetDBConnection();
+        Insert(conn, DBTables.tSafetyCheckTxt, (tSafetyCheckTxt.firmenID, 1), (tSafetyCheckTxt.id, 1),
+            (tSafetyCheckTxt.groupID, (int)SafetyGroup.Logout), (tSafetyCheckTxt.text, "Lights"), (tSafetyCheckTxt.state, true));
+        var values = new List<SafetyCheckValue> { new(1, "Lights", SafetyState.mussEnter, SafetyGroup.Logout) { Checked = true } };
+        var saved = mContext.DB.SafetyResult.SaveSafetyResultLogout(new Firma(1, "Oil Company", "OC"), null, values, null);
+        var controller = new DortaRia.Core.SafetyCheck.SafetyCheckController { SafetyCheckList = values };
+        var answer = new Answer { Result = DialogResult.No };
+        UI.Register<IMessageBoxDialog>(answer);
+        string outFolder = Path.Combine(Path.GetDirectoryName(mContext.DB.dbLagerverkPath)!, "out");
+        int Printed() => Directory.Exists(outFolder) ? Directory.GetFiles(outFolder, "*.lst").Length : 0;
+        void PrintWhen(PrintLoginLogoutSafetyCheck mode)
+        {
+            Insert(conn, DBTables.tSVZ, (tSVZ.id, (int)DortaRia.Core.FVDB.SVZ.SvzValues.PrintLoginLogoutSafetyCheck), (tSVZ.value, ((int)mode).ToString()));
+            mContext.DB.svz.LoadAllSVZValues();
+            DortaRia.Core.Print.PrintProgsHelper.PrintSafetyCheckIfNeeded(saved, controller);
+            using var cmd = conn.CreateCommand();
+            cmd.CommandText = "DELETE FROM tSVZ";
+            cmd.ExecuteNonQuery();
+        }
+
+        PrintWhen(PrintLoginLogoutSafetyCheck.AutomaticallyWhenUncheckedItemsExist);
+        Assert.Equal(0, Printed());
+        values[0].Checked = false;
+        PrintWhen(PrintLoginLogoutSafetyCheck.AutomaticallyWhenUncheckedItemsExist);
+        Assert.Equal(1, Printed());
+        Assert.Null(answer.Message);
+
+        PrintWhen(PrintLoginLogoutSafetyCheck.AskDriver);
+        Assert.Equal(1, Printed());
+        Assert.Equal(Dortaria.TextMessage.TextMsgNg.Print_CheckList_Question, answer.Message);
+        answer.Result = DialogResult.Yes;
+        PrintWhen(PrintLoginLogoutSafetyCheck.AskDriver);
+        Assert.Equal(2, Printed());
     }
 
     [Fact]

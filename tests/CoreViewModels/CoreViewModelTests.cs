@@ -138,6 +138,11 @@ public sealed class CoreViewModelTests : IDisposable
         // The cash on hand is kept only where the cash balance is used.
         Insert(conn, DBTables.tSVZ, (tSVZ.id, (int)DortaRia.Core.FVDB.SVZ.SvzValues.CashBalanceOptions), (tSVZ.value, "1"));
         Insert(conn, DBTables.tCashBalanceDef, (tCashBalanceDef.type, (int)CashBalanceType.Expense), (tCashBalanceDef.id, 4), (tCashBalanceDef.name, "Parking"));
+        // A delivery note is printed from the company's layout.
+        var layout = new[] { "[header_first]", "Delivery note {Belegnr}", "[table]", "{0,-10}{1,8}" };
+        for (int i = 0; i < layout.Length; i++)
+            Insert(conn, DBTables.tPrinterForm, (tPrinterForm.id, i + 1), (tPrinterForm.firmenID, 1), (tPrinterForm.belegTyp, (int)BelegTyp.Lieferschein),
+                (tPrinterForm.formatLine, layout[i]), (tPrinterForm.cultureInfo, ""));
     }
 
     private static void Insert(IDbConnection conn, DBTables table, params (Enum column, object value)[] values)
@@ -206,7 +211,7 @@ public sealed class CoreViewModelTests : IDisposable
     [Fact]
     public void AnExpenseIsBookedInTheCashBalance()
     {
-        mContext.ViewParametersNotSerialized[ViewParameterNotSerialized.CashBalanceType] = CashBalanceType.Expense;
+        mContext.ViewParametersNotSerialized[ViewParameterNotSerialized.ViewModelParameter1] = CashBalanceType.Expense;
         var vm = new NewExpenseViewModel();
         Assert.Equal("Parking", vm.SelectedType.Name);
         Assert.False(vm.IsPlayButtonEnabled);
@@ -272,6 +277,38 @@ public sealed class CoreViewModelTests : IDisposable
         Assert.True(PrintSaleViewModel.FinishSale(mContext, BelegTyp.Lieferschein, ZKonditionenKondi.Lieferschein));
         var receipt = Assert.Single(mContext.DB.Receipt.GetAllReceipts());
         Assert.Equal(new[] { 400m }, receipt.Articles.Select(a => a.Quantity));
+    }
+
+    [Fact]
+    public void APaymentReceiptIsSavedAsASaleOfTheCustomer()
+    {
+        mContext.ViewParameters[ViewParameter.TourPosition] = TourPositionsLoader.LoadTourPositions(mContext, 50, false, true, false).Single(tp => tp.Id == 1);
+        var vm = new NewPaymentReceiptViewModel();
+        vm.SetPaymentDetails(new List<PaymentDetailsItem> { new() { PaymentMethod = ZKonditionenKondi.Barverkauf, Amount = 80m } });
+        vm.Save();
+
+        Assert.Equal(new[] { vm.ReceiptNr, "21", "80" }, Rows("SELECT Belegnr, kundenID, Wertin FROM tVerkauf").Single());
+    }
+
+    [Fact]
+    public void TheLocationSearchSearchesAsTheCallerAsksAndHandsTheChoiceBack()
+    {
+        SearchLocation? chosen = null;
+        // Customers are found through their unload points.
+        Insert(mContext.DB.GetDBConnection(), DBTables.tAbladestelle, (tAbladestelle.kundenID, CustomerId), (tAbladestelle.kundenPos, 0), (tAbladestelle.id, 1));
+        mContext.ViewParameters[ViewParameter.OrderActionTyp] = OrderActionTyp.customer;
+        mContext.ViewParametersNotSerialized[ViewParameterNotSerialized.LocationSearchVmResult] = new Func<SearchLocation, bool>(l =>
+        {
+            chosen = l;
+            return true;
+        });
+        var vm = new LocationSearchViewModel();
+        vm.SearchName = "Farm";
+
+        Assert.True(SpinWait.SpinUntil(() => vm.Locations.Count == 1, 5000));
+        vm.Locations[0].SelectLocationAction(vm.Locations[0]);
+        Assert.Equal(CustomerId, chosen?.Id);
+        Assert.Contains(vm, mPresenter.Closed);
     }
 
     [Fact]

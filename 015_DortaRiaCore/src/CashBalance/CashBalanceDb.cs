@@ -164,12 +164,14 @@ namespace DortaRia.Core.CashBalance
                     insert.Set(tVerkauf.Wertex, (double)total);
                     insert.Set(tVerkauf.Wertmwst, 0d);
                     insert.Set(tVerkauf.Wertin, (double)total);
+                    insert.Set(tVerkauf.mwstCount, 0);
                     insert.Set(tVerkauf.articleCount, (byte)0);
                     insert.Set(tVerkauf.DRUCKKZ, false);
                     insert.Set(tVerkauf.Storno, false);
                     insert.Set(tVerkauf.SKZ, (byte)0);
                     insert.Set(tVerkauf.sessID, Db.GetSessID());
                     insert.Set(tVerkauf.version, 0);
+                    insert.Set(tVerkauf.tourverkauf, FvRegistry.Resolve<ActiveDataInfo>()?.TourID ?? 0);
                     insert.Set(tVerkauf.zahlart, (byte)(paymentDetails?.FirstOrDefault()?.PaymentMethod ?? ZKonditionenKondi.Barverkauf));
                     insert.SetCurrentDate(tVerkauf.changeDate);
                     insert.Run();

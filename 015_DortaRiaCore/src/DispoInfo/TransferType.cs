@@ -7,6 +7,10 @@ namespace DortaRia.Core.DispoInfo
     {
         TransferTo = 1,
         TransferFrom = 2,
-        LineFlush = 3
+        LineFlush = 3,
+        // The names the inventory menu uses: transfer product, transfer product from, transfer line.
+        ProductItem = TransferTo,
+        Product = TransferFrom,
+        Line = LineFlush
     }
 }

@@ -11,7 +11,9 @@ namespace DortaRia.Core.Forms
         AbortRetryIgnore = 2,
         YesNoCancel = 3,
         YesNo = 4,
-        RetryCancel = 5
+        RetryCancel = 5,
+        // The message box dialog shows it like YesNoCancel.
+        ScanDiskCancel = 6
     }
 
     /// <summary>

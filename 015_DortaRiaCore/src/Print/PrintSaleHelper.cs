@@ -123,12 +123,15 @@ namespace DortaRia.Core.Print
                     insert.Set(tVerkauf.firmenID, firma.ID);
                     insert.Set(tVerkauf.kundenID, sale.Customer?.ID ?? 0);
                     insert.Set(tVerkauf.kundenPos, sale.Customer?.POS ?? 0);
+                    insert.Set(tVerkauf.abladeID, sale.Customer?.Abladestelle?.ID ?? 0);
                     insert.Set(tVerkauf.Belegart, (byte)belegTyp);
+                    insert.Set(tVerkauf.belegTyp, (int)bereich);
                     insert.Set(tVerkauf.fahrerID, activeData?.FahrerID ?? 0);
                     insert.Set(tVerkauf.Verkaufsdatum, DateTime.Now);
                     insert.Set(tVerkauf.Wertex, net);
                     insert.Set(tVerkauf.Wertmwst, gross - net);
                     insert.Set(tVerkauf.Wertin, gross);
+                    insert.Set(tVerkauf.mwstCount, lines.Select(r => Convert.ToDecimal(r[(int)TONr.MwSt])).Distinct().Count());
                     insert.Set(tVerkauf.articleCount, lines.Count);
                     insert.Set(tVerkauf.DRUCKKZ, false);
                     insert.Set(tVerkauf.Storno, false);
@@ -186,11 +189,21 @@ namespace DortaRia.Core.Print
 
     public static class PrintProgsHelper
     {
-        /// <summary>Prints a login or logout check (and a vehicle inspection) when the settings ask for it.</summary>
+        /// <summary>
+        /// Prints a login or logout check (and a vehicle inspection) when the settings ask for it:
+        /// automatically when items were left unchecked, or when the driver wants it.
+        /// </summary>
         public static void PrintSafetyCheckIfNeeded(FVDB.SafetyResultDb.SavedSafetyResult savedResult, ISafetyCheckController controller)
         {
-            if (savedResult == null || !UI.IsWorkContextInitialized(out var wc)
-                || !wc.DB.svz.GetBool(FVDB.SVZ.SvzValues.PrintLoginLogoutSafetyCheck))
+            if (savedResult == null || !UI.IsWorkContextInitialized(out var wc))
+                return;
+            var mode = wc.DB.svz.GetEnum<FVDB.SVZ.PrintLoginLogoutSafetyCheck>(FVDB.SVZ.SvzValues.PrintLoginLogoutSafetyCheck);
+            bool print = mode.HasFlag(FVDB.SVZ.PrintLoginLogoutSafetyCheck.AutomaticallyWhenUncheckedItemsExist)
+                         && controller?.SafetyCheckList?.Any(item => item.Checked != true) == true;
+            if (!print && mode.HasFlag(FVDB.SVZ.PrintLoginLogoutSafetyCheck.AskDriver))
+                print = Forms.FVMsgBox.ShowMsg(Dortaria.TextMessage.TextMsgNg.Print_CheckList_Question, Dortaria.TextMessage.TextMsgNg.Print_CheckList_Question_Title,
+                    Forms.MessageBoxButtons.YesNo) == ViewContracts.Dialogs.DialogResult.Yes;
+            if (!print)
                 return;
             var document = new DocumentType.SafetyCheck(wc);
             document.LoadData(FvRegistry.Resolve<KfzDeviceInfo>().DeviceID, savedResult.SessID, savedResult.ResultID);

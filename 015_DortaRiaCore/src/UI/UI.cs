@@ -392,7 +392,7 @@ namespace DortaRia.Core
 
         public static void ShowNewExpenseViewModel(CashBalanceType cashBalanceType)
         {
-            Resolve<IWorkContext>().ViewParametersNotSerialized[ViewParameterNotSerialized.CashBalanceType] = cashBalanceType;
+            Resolve<IWorkContext>().ViewParametersNotSerialized[ViewParameterNotSerialized.ViewModelParameter1] = cashBalanceType;
             ShowViewModel<INewExpenseViewModel>();
         }
 

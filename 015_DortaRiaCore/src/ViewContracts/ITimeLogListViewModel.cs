@@ -22,5 +22,10 @@ namespace DortaRia.Core.ViewContracts
 		bool IsLandscapeMode{ get; set; }
 
 		void LoadData();
+
+		/// <summary>
+		/// Asks for a new time entry and shows the list with it.
+		/// </summary>
+		MvvmCross.Commands.IMvxCommand AddCommand { get; }
 	}
 }

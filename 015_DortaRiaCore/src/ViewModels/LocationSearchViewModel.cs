@@ -266,6 +266,22 @@ namespace DortaRia.Core.ViewModels
         private readonly Product _orderAdjustmentProduct;
 
         /// <summary>
+        /// The caller hands on the search type, and optionally the result action, as view
+        /// parameters before it shows the search; a changed search field searches again.
+        /// </summary>
+        public LocationSearchViewModel()
+        {
+            _context = UI.Resolve<IWorkContext>();
+            _searchLockObj = new object();
+            _searchType = _context.GetViewParameterOrDefault<OrderActionTyp>(ViewParameter.OrderActionTyp);
+            _searchResultAction = _context.TakeViewParameterOrDefault<Func<SearchLocation, bool>>(ViewParameterNotSerialized.LocationSearchVmResult);
+            if (_searchType == OrderActionTyp.orderAdjustment)
+                _orderAdjustmentProduct = _context.GetViewParameterOrDefault<Product>(ViewParameter.OrderAdjustmentProduct);
+            UpdateGpsPosition();
+            PropertyChanged += OnModelPropertyChanged;
+        }
+
+        /// <summary>
         /// Update current gps position from gpsDB
         /// </summary>
         private void UpdateGpsPosition()

@@ -28,7 +28,7 @@ namespace DortaRia.Core.ViewModels
         public NewExpenseViewModel()
         {
             var workContext = UI.Resolve<IWorkContext>();
-            _cashBalanceType = workContext.GetViewParameterOrDefault<CashBalanceType?>(ViewParameterNotSerialized.CashBalanceType)
+            _cashBalanceType = workContext.GetViewParameterOrDefault<CashBalanceType?>(ViewParameterNotSerialized.ViewModelParameter1)
                                ?? CashBalanceType.Expense;
             Types = CashBalanceDb.LoadCashBalanceTypes(_cashBalanceType);
             _selectedType = Types.FirstOrDefault();

@@ -53,7 +53,7 @@ namespace DortaRia.Core.ViewModels
                 new EditableDataFieldSettingsCombobox(this, nameof(CurrentTheme), () => CurrentTheme, t => CurrentTheme = (ColorTheme)t)
                 {
                     Title = TextMsgNg.Settings_Settings_theme,
-                    ComboboxValues = Enum.GetValues(typeof(ColorTheme)).Cast<object>().ToArray(),
+                    ComboboxValues = Enum.GetValues(typeof(ColorTheme)).Cast<object>().Distinct().ToArray(),
                     Editable = true
                 },
                 new EditableDataFieldSettingsButton

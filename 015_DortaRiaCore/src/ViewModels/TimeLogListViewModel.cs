@@ -40,6 +40,13 @@ public class TimeLogListViewModel : DortaRiaBaseViewModel, ITimeLogListViewModel
 
    public bool ShowEditable => _workContext.DB.svz.EditTimeLog;
 
+   /// <summary>The time log dialog saves the new work time span; the list is loaded again unless it was cancelled.</summary>
+   public MvvmCross.Commands.IMvxCommand AddCommand => new MvvmCross.Commands.MvxCommand(() =>
+   {
+      if (UI.ShowCreateTimeLogWork() != null)
+         UI.RunOnUiThread(LoadData);
+   });
+
    public void LoadData()
    {
       var timeLog = _workContext.DB.timeDB.GetAllTimeEntries();

@@ -9,6 +9,8 @@ namespace DortaRia.Mobile.Ppcc.Core.Configuration
     {
         [Obsolete("FTP communication mode is no longer supported from DortaRia 2023.2.0 onwards.")]
         Ftp,
-        Https
+        Https,
+        // The name the certificate check uses for the secured transfer.
+        SSLFTP = Https
     }
 }

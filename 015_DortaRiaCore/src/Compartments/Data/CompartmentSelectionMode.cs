@@ -11,5 +11,18 @@ public enum CompartmentSelectionMode
     ProductTransfer,
     LineTransFer,
     LineFlush,
-    StockReconciliation
+    StockReconciliation,
+    UnloadCompensation,
+    VehicleTransfer,
+    ProductTransferDestination,
+    ShortHaulDestination,
+    Multiple,
+
+    // The names the compartment views use: inventory selects nothing, a product transfer moves
+    // into a compartment and a line transfer reloads the line into one.
+    None = Inventory,
+    Loading = LoadProduct,
+    Unloading = UnloadProduct,
+    TransferToCompartment = ProductTransfer,
+    ReloadToCompartment = LineTransFer
 }

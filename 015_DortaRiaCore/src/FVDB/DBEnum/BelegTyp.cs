@@ -40,6 +40,12 @@ namespace DortaRia.Core.FVDB.DBEnum
         /// stay below 50.
         /// </summary>
         Verkaufsprotokoll = 51, // Don 't use this
-        CashBalance=52
+        CashBalance=52,
+
+        // The names the print-sale icons use: a cash sale, a card payment at the terminal, and
+        // the document decided after printing.
+        Bar = Barverkauf,
+        EC_Automat = 8,
+        DecideAfterPrint = Lieferschein_Rechnung_Barverkauf
     }
 }

@@ -9,5 +9,7 @@ namespace DortaRia.Core.FVDB.DBEnum
         mussEnter = 1,
         // Names the code also uses for these values.
         darfNichtVerwendetWerden = 2,
+        // A bad answer to an optional check shows yellow, to a required one red.
+        Yellow = egal,
     }
 }

@@ -17,6 +17,8 @@ namespace DortaRia.Core.FVDB.DBEnum
         /// <summary>
         /// A separate bit at 0x400, combinable with any trigger.
         /// </summary>
-        DontShowLogoutOrDetachTrailerOption = 0x0400
+        DontShowLogoutOrDetachTrailerOption = 0x0400,
+        // The name the inventory screens use.
+        Inventory = AtInventory
     }
 }

@@ -8,6 +8,12 @@ namespace DortaRia.Core.FVDB.DBEnum
         ClockBased,
         Day,
         Night,
-        SensorBased
+        SensorBased,
+
+        // The names the Android views use.
+        Normal = ClockBased,
+        Clockbased = ClockBased,
+        LightSensor = SensorBased,
+        Lightsensor = SensorBased
     }
 }

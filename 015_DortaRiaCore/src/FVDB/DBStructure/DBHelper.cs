@@ -37,7 +37,8 @@ namespace DortaRia.Core.FVDB.DBStructure
                 || lower.StartsWith("anz") || lower == "zeile" || lower == "art" || lower.EndsWith("kz")
                 || lower.EndsWith("start") || lower == "deleted" || lower == "gesperrt" || lower == "freigabe")
                 return new ColDef(SqlDbType.Int, true);
-            if (lower.EndsWith("einheit"))
+            // A plain value column (wert) holds its value as text, whatever the value's kind.
+            if (lower.EndsWith("einheit") || lower == "wert")
                 return new ColDef(SqlDbType.NVarChar, 4000, true);
             if (lower.Contains("menge") || lower.Contains("preis") || lower.Contains("wert") || lower.Contains("stand")
                 || lower.Contains("betrag") || lower.Contains("amount") || lower.Contains("quantity") || lower.StartsWith("km")

@@ -112,7 +112,12 @@ namespace DortaRia.Core.FVDB.SVZ
         public bool CompartmentsAreUsedAndAnyRegisterSupportsCompartmentData => Compartments;
         public string CustomOrderTitle => GetString(SvzValues.CustomOrderTitle);
         public CustomerSearchType CustomerSearchType => GetEnum<CustomerSearchType>(SvzValues.CustomerSearchType);
-        public ThemeMode DayNightTheme => GetEnum<ThemeMode>(SvzValues.DayNightTheme);
+        private ThemeMode? _dayNightTheme;
+        public ThemeMode DayNightTheme
+        {
+            get => _dayNightTheme ?? GetEnum<ThemeMode>(SvzValues.DayNightTheme);
+            set => _dayNightTheme = value;
+        }
         /// <summary>Set when the device runs without products and billing.</summary>
         public bool DeactivateProductsAndBillingLogic { get; set; }
         public int DefaultDeliveryPointAssessmentFormID => GetInt(SvzValues.DefaultDeliveryPointAssessmentFormID);
@@ -192,7 +197,7 @@ namespace DortaRia.Core.FVDB.SVZ
         public int ValueRound => GetInt(SvzValues.valueRound, 2);
         public string WaehrungsBezeichnung => GetString(SvzValues.WaehrungsBez, "");
         public int WegpunktTyp => GetInt(SvzValues.wegpunktTyp);
-        public EldyxLogServiceType eLogServiceType => GetEnum<EldyxLogServiceType>(SvzValues.eLogServiceType);
+        public eLogServiceType eLogServiceType => GetEnum<eLogServiceType>(SvzValues.eLogServiceType);
         public NewCustomerOptions useNewCustomer => GetEnum<NewCustomerOptions>(SvzValues.useNewCustomer);
         public bool useBtBarLiefRech => GetBool(SvzValues.useBtBarLiefRech);
         public bool usingTemperature => GetBool(SvzValues.useTemperature);
@@ -224,13 +229,6 @@ namespace DortaRia.Core.FVDB.SVZ
                 return new T();
             }
         }
-    }
-
-    /// <summary>The electronic driver log service the device reports to.</summary>
-    public enum EldyxLogServiceType
-    {
-        None,
-        ISEeFleetSuite
     }
 
     public static class CashBalanceProperties

@@ -413,6 +413,10 @@ namespace DortaRia.Core.FVDB.SVZ
         BankTransfer = 1 << 2,
         // Names the code also uses for these values.
         off = None,
+        AllowNewReceipt = PaymentReceipt,
+        DisplayPaymentReceiptMenu = PaymentReceipt,
+        AllowNewDisbursement = Expense,
+        AllowNewExchange = BankTransfer,
     }
 
     /// <summary>
@@ -587,7 +591,9 @@ namespace DortaRia.Core.FVDB.SVZ
 		ToursDisabled = 1 << 4,
 		AutoOpenProductSearch = 1 << 5,
 		CashPaymentAlwaysAllowed = 1 << 6,
-		CardPaymentAlwaysAllowed = 1 << 7
+		CardPaymentAlwaysAllowed = 1 << 7,
+		// The name the main menu uses when it leaves the inventory out.
+		TourDepot = InventoryManagementDisabled
 	}
 
     [Flags]
@@ -627,7 +633,9 @@ namespace DortaRia.Core.FVDB.SVZ
         AtInventory = 1 << 4,
         AtInventoryWhenTourIsOpen = 1 << 5,
         EndOfLoading = 1 << 6,
-        StartOfTrip = 1 << 7
+        StartOfTrip = 1 << 7,
+        // The name the inventory screens use.
+        Inventory = AtInventory
     }
 
     /// <summary>

@@ -17,5 +17,8 @@ namespace DortaRia.Core.ViewContracts.Data
 		/// Orange
 		/// </summary>
 		BankTransfer = 2,
+		// The names the colour converter uses: red and green.
+		Positive = Expense,
+		Negative = PaymentReceipt,
 	}
 }

@@ -38,7 +38,14 @@ namespace DortaRia.Core.ViewContracts.Data
             LoadedProduct,
             ChangedQuantity,
             WithEmpties,
-            PlannedProduct
+            PlannedProduct,
+            // The names the filter icon converter uses; the planned products show the ordered
+            // products icon.
+            Drop = LiquidProduct,
+            Boxes = NonLiquidProduct,
+            Loaded = LoadedProduct,
+            ChangedQuantities = ChangedQuantity,
+            CellListFilter = PlannedProduct
         }
 
         private string _label;

@@ -14,6 +14,8 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem
         SupportsRemoteStartDelivery,
         SupportsRemoteEndDelivery,
         SupportsGetCompartmentDips,
-        HasArticleBasedPresetting
+        HasArticleBasedPresetting,
+        // The register measures product received into the truck (metered loading).
+        Receive
     }
 }

@@ -6,6 +6,9 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
     public enum DataFieldIcon
     {
         Truck,
-        Person
+        Person,
+        // The names the icon converter uses.
+        TruckSearch = Truck,
+        Driver = Person
     }
 }

@@ -10,6 +10,8 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
         Previous,
         Next,
         Go,
-        Search
+        Search,
+        // The name the keyboard action converter uses.
+        None = Unspecified
     }
 }

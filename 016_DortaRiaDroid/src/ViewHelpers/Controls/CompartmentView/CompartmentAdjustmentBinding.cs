@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using DortaRia.Core.Compartments.Data;
+using DortaRia.Core.Work;
 
 namespace DortaRia.Droid.ViewHelpers.Controls.CompartmentView
 {

@@ -39,7 +39,11 @@ namespace DortaRia.Mobile.Ppcc.Shared.Droid.Cyradex
         Cyradex2DFleet,
         Cyradex3DTruck,
         Cyradex3DFleet,
-        Cyradex3DTaxi
+        Cyradex3DTaxi,
+        // The names the app's navigation factory uses for the same apps.
+        DortaRia = Cyradex2DFleet,
+        TTS = Cyradex3DTruck,
+        TalvoTix = Cyradex3DFleet
     }
 
     /// <summary>
