@@ -18,6 +18,8 @@ namespace DortaRia.Core.ViewContracts
         /// </summary>
         void RaisePropertyChangedOfPlayButtonEnabled();
         IRegisterUI RegisterUi { get; }
+        /// <summary>The register is sending its data; changes come with the register UI's.</summary>
+        bool IsReceivingData { get; }
         IInventoryProductTransferViewModel ProductTransferVM { get; }
     }
 }

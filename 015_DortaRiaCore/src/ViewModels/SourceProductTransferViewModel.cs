@@ -175,6 +175,8 @@ namespace DortaRia.Core.ViewModels
             }
         }
 
+        public bool IsReceivingData => RegisterUi?.IsReceivingData == true;
+
         public SourceProductTransferViewModel()
         {
             // Without an initialised work context the constructor stops here and RegisterUi stays
