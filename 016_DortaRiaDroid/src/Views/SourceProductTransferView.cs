@@ -80,7 +80,7 @@ namespace DortaRia.Droid.Views
         private void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // Only changes to IsReceivingData matter here, and everything else is ignored.
-            if (e.PropertyName.Equals(nameof(ViewModel.RegisterUi.IsReceivingData)))
+            if (e.PropertyName.Equals(nameof(ViewModel.IsReceivingData)))
             {
                 if (ViewModel.RegisterUi.IsReceivingData)
                 {
