@@ -36,6 +36,9 @@ namespace AndroidDevice
         public static void Boot(string manifestPath, string assemblyPath, string dataDir, string resourceRoot = null)
         {
             var appDir = Path.GetDirectoryName(Path.GetFullPath(assemblyPath));
+            // Native libraries the app's packages bring (runtimes/<rid>/native) are found through the app's deps.json.
+            var natives = new AssemblyDependencyResolver(Path.GetFullPath(assemblyPath));
+            AssemblyLoadContext.Default.ResolvingUnmanagedDll += (asm, name) => natives.ResolveUnmanagedDllToPath(name) is { } lib ? System.Runtime.InteropServices.NativeLibrary.Load(lib) : IntPtr.Zero;
             AssemblyLoadContext.Default.Resolving += (ctx, name) =>
                 File.Exists(Path.Combine(appDir, name.Name + ".dll")) ? ctx.LoadFromAssemblyPath(Path.Combine(appDir, name.Name + ".dll")) : null;
             var loaded = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetName().Name).ToHashSet();

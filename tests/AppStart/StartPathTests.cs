@@ -1,0 +1,78 @@
+using System.Runtime.CompilerServices;
+using Android.App;
+using Android.Widget;
+using DeviceProgram = AndroidDevice.Device;
+using Dortaria.TextMessage;
+using DortaRia.Mobile.Ppcc.Core.Configuration;
+using MvvmCross.Platforms.Android.Core;
+using PortalServer;
+using Xunit;
+
+namespace DortaRia.Tests.AppStart;
+
+/// <summary>
+/// The program's start on the device: the device boots the app (017) from its manifest with the company's portal
+/// and server stand-ins, and a new user sets the device up.
+/// </summary>
+[Collection("PPCC")]
+public sealed class StartPathTests : IDisposable
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(60);
+    private readonly string _folder = Directory.CreateTempSubdirectory("app-start-").FullName;
+    private readonly PortalServerStandIn _portal;
+
+    public StartPathTests()
+    {
+        var server = Path.Combine(_folder, "server");
+        CompanyServerFolder.Prepare(server);
+        _portal = PortalServerStandIn.Start(server, 0);
+        Environment.SetEnvironmentVariable("DORTARIA_SERVER", server);
+    }
+
+    public void Dispose()
+    {
+        AppHost.Reset();
+        MvxAndroidSetupSingleton.ClearSingleton();
+        _portal.Dispose();
+        Environment.SetEnvironmentVariable("DORTARIA_SERVER", null);
+        Directory.Delete(_folder, true);
+    }
+
+    private static string AppFolder([CallerFilePath] string source = "") =>
+        Path.Combine(Path.GetDirectoryName(source)!, "..", "..", "017_Application", "bin",
+            new DirectoryInfo(AppContext.BaseDirectory).Parent!.Name, "net10.0");
+
+    private static T Shown<T>(string id, string text = null) where T : Android.Views.View
+    {
+        T view = null;
+        Assert.True(SpinWait.SpinUntil(() => (view = DeviceProgram.Find(id) as T) != null && (text == null || (view as TextView)?.Text == text), Wait),
+            $"{id} {text} is not shown:\n{DeviceProgram.Screen()}");
+        return view;
+    }
+
+    private static void Type(string id, string text) => Assert.True(AppHost.Type(Shown<TextView>(id), text));
+
+    [Fact]
+    public void A_new_device_gets_its_companys_configuration_and_a_wrong_company_password_is_refused()
+    {
+        DeviceProgram.Boot(Path.Combine(AppFolder(), "AndroidManifest.xml"), Path.Combine(AppFolder(), "DortaRia.Droid.Application.dll"),
+            Path.Combine(_folder, "device"));
+        Assert.True(AppHost.Tap(Shown<ImageButton>("btnPortal")));
+        Type("etPortalUri", _portal.BaseUrl);
+        Type("etCompanyName", "HarbourFuels");
+        Type("etCompanyPassword", "fuel2024");
+
+        Assert.True(AppHost.Tap(Shown<Button>("btnOk")));
+
+        Shown<TextView>("tvCompanyError", TextMsgNg.Setup_ErrorWrongCompanyPassword);
+        Assert.False(File.Exists(Config.SettingsFilePath));
+
+        Type("etCompanyPassword", "fuel2025");
+        Assert.True(AppHost.Tap(Shown<Button>("btnOk")));
+
+        Assert.True(SpinWait.SpinUntil(() => DeviceProgram.Find("etCompanyName") == null, Wait), DeviceProgram.Screen());
+        Assert.Equal(Path.Combine(_folder, "device", "external", Config.ConfigFileName), Config.SettingsFilePath);
+        Assert.Equal("127.0.0.1", Config.Settings.FTP.FTPServer.Server);
+        Assert.Equal("HarbourFuels", Config.ChangeableSettings.CompanyName);
+    }
+}
