@@ -73,7 +73,7 @@ namespace Android.App
                 StartActivity(Application, new Intent(Application, launcher).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryLauncher).AddFlags(ActivityFlags.NewTask), -1);
         }
 
-        /// <summary>Ends everything the last app left behind: activities, dialogs, services, receivers.</summary>
+        /// <summary>Ends everything the last app left behind: activities, dialogs, services, receivers, its resource folder.</summary>
         public static void Reset()
         {
             RunOnUi(() =>
@@ -87,6 +87,7 @@ namespace Android.App
             });
             ManifestReceivers.Clear();
             ManifestActivities.Clear();
+            ResourceTable.Root = Path.Combine(AppContext.BaseDirectory, "res");
             ResourceTable.ClearValues();
         }
 

@@ -2,13 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Threading;
 using DortaRia.Common.DB.Enums;
 using DortaRia.Common.MobileLogging;
+using DortaRia.Core.Dialogs;
 using DortaRia.Core.DispoInfo;
 using DortaRia.Core.FVDB.DBStructure;
 using DortaRia.Core.FVDB.Helper;
 using DortaRia.Core.FVDB.SQL;
 using DortaRia.Core.Forms.MessageNotify;
+using DortaRia.Core.ViewContracts;
+using DortaRia.Core.ViewContracts.Dialogs;
+using DortaRia.Core.ViewModels.Dialogs;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer;
 
@@ -65,7 +70,8 @@ namespace DortaRia.Core.DB
 
                 FvRegistry.Register<IDBManager>(_db);
                 CreateMissingTables(_db.GetDBConnection());
-                dataWasLoaded = !existed;
+                if (!_db.dbImport.VersManager.AllDataLoaded())
+                    dataWasLoaded = LoadInitialData();
                 return true;
             }
             catch (Exception e)
@@ -74,6 +80,29 @@ namespace DortaRia.Core.DB
                 ProgramStartErrorCodesSet(e.Message);
                 return false;
             }
+        }
+
+        /// <summary>
+        /// A device without its data gets it from the server: a device not registered yet is
+        /// first registered as the vehicle picked in the device selection; the PPCC then downloads
+        /// the device's data, which is installed. True when data was installed.
+        /// </summary>
+        private bool LoadInitialData()
+        {
+            var ppcc = _db.PPCCManage;
+            if (ppcc.GetStartUpStatus()?.deviceIDOK != true)
+            {
+                DeviceSelectionViewModel.CloseView = new AutoResetEvent(false);
+                DeviceSelectionViewModel.Init(_db);
+                UI.ShowViewModel<IDeviceSelectionViewModel>();
+                DeviceSelectionViewModel.CloseView.WaitOne();
+            }
+
+            new WaitForDataHelper(ppcc, DataTyp.Devicedaten, UpdateChoice.FilesUseStatus)
+                .WaitForUpdate(() => ppcc.InitializeDataVersions(), status => Log.Event("InitialData", "status", ((DeviceUpdateTask)status).ToString()));
+            var imported = 0;
+            UI.Resolve<IImportStatusDialog>().RunWhileShowingDialog(() => imported = _db.dbImport.ImportUpdates(null));
+            return imported > 0;
         }
 
         private static void ProgramStartErrorCodesSet(string detail) =>

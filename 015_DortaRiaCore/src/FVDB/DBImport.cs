@@ -1,11 +1,23 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Data;
+using System.IO;
 using System.Linq;
+using Dortaria.TextMessage;
+using DortaRia.Common.DB;
 using DortaRia.Common.DB.Enums;
 using DortaRia.Common.MobileLogging;
 using DortaRia.Core.DB;
+using DortaRia.Core.DB.Export;
+using DortaRia.Core.DB.Update;
+using DortaRia.Core.Dialogs;
+using DortaRia.Core.FVDB.DBStructure;
+using DortaRia.Core.FVDB.SQL;
 using DortaRia.Core.ViewContracts.Data;
+using DortaRia.Core.ViewContracts.Dialogs;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace DortaRia.Core.FVDB
 {
@@ -45,10 +57,13 @@ namespace DortaRia.Core.FVDB
             _db.PPCCManage?.ForceUpdateRequestWith(new[] { new DataVersion((DataTyp)(int)typ, 0, DataVersion.NotInstalledVersionNumber) }) ?? 0;
     }
 
-    /// <summary>Data the device gets from the server through the PPCC.</summary>
+    /// <summary>
+    /// Data the device gets from the server: the PPCC downloads the packages (zipped DataSets) and
+    /// lists them; the app unpacks them and installs their tables, or reads them (free devices).
+    /// </summary>
     public class DBImport
     {
-        private readonly FahrverkDB _db;
+        private readonly IImportExportDB _db;
 
         public DBImport(FahrverkDB db)
         {
@@ -62,51 +77,129 @@ namespace DortaRia.Core.FVDB
         public bool LoadFahrer() => VersManager.RequestUpdate(VersionTyp.Fahrer) > 0;
 
         /// <summary>
-        /// Requests the list of free devices from the server anew and returns the devices known so
-        /// far (the devices other than this one in tDevice with their vehicle); the server's list
-        /// arrives with the device data update.
+        /// Waits for the server's list of free devices (requesting it when none was downloaded) and
+        /// returns its devices with their vehicles.
         /// </summary>
         public List<FreeDevice> LoadFreeDeviceList(Action<int> refreshStatus, DeviceSelectionColumn sortColumn)
         {
-            int taskId = VersManager.RequestUpdate(VersionTyp.FreeDevices);
-            Log.Event("LoadFreeDeviceList", "task", taskId.ToString());
-            return ReadDevices(sortColumn, _db.GetDeviceID());
-        }
-
-        /// <summary>Like LoadFreeDeviceList, with this device among them (to change to another device).</summary>
-        public List<FreeDevice> LoadAllDeviceList(Action<int> refreshStatus, DeviceSelectionColumn sortColumn)
-        {
-            int taskId = VersManager.RequestUpdate(VersionTyp.FreeDevices);
-            Log.Event("LoadAllDeviceList", "task", taskId.ToString());
-            return ReadDevices(sortColumn, null);
-        }
-
-        private List<FreeDevice> ReadDevices(DeviceSelectionColumn sortColumn, int? exceptDeviceId)
-        {
+            new WaitForDataHelper(_db.PPCCManage, DataTyp.FreeDevices, UpdateChoice.FilesUseStatus)
+                .WaitForUpdate(() => VersManager.RequestUpdate(VersionTyp.FreeDevices), refreshStatus);
+            var update = VersionManager.GetSetup(_db.PPCCManage.GetUpdates(UpdateChoice.FilesUseStatus), DataTyp.FreeDevices);
             var devices = new List<FreeDevice>();
-            using (var select = DBStructure.DBManageTable.SQLCommandBuilderHelper.GetSelect(_db.GetDBConnection()))
+            if (update == null)
+                return devices;
+            var package = Unpack(update);
+            var data = package.ReadDS();
+            package.Cleanup();
+            var vehicles = data.Tables[nameof(DBTables.tKFZ)]?.Rows.Cast<DataRow>().ToDictionary(r => r[nameof(tKFZ.id)]) ?? new Dictionary<object, DataRow>();
+            foreach (DataRow device in data.Tables[nameof(DBTables.tDevice)]?.Rows ?? (IEnumerable)new DataRow[0])
             {
-                select.SelectJoints(DBStructure.tDevice.id, DBStructure.tDevice.bez, DBStructure.tKFZ.kfzNr, DBStructure.tKFZ.kennz, DBStructure.tKFZ.bez);
-                select.JOIN(DBStructure.DBTables.tDevice, SQL.Join.LeftOuter, DBStructure.DBTables.tKFZ).EQUAL(DBStructure.tDevice.kfzID, DBStructure.tKFZ.id);
-                if (exceptDeviceId != null)
-                    select.WHERE().NOTEQUAL(DBStructure.tDevice.id, exceptDeviceId.Value);
-                select.ORDERBY(DBStructure.tDevice.id, true);
-                using (var reader = select.Do())
+                vehicles.TryGetValue(device[nameof(tDevice.kfzID)], out var vehicle);
+                devices.Add(new FreeDevice(sortColumn)
                 {
-                    while (reader.Read())
-                    {
-                        devices.Add(new FreeDevice(sortColumn)
-                        {
-                            Id = reader.GetInt32(DBStructure.tDevice.id, 0),
-                            VehicleName = reader.GetString(DBStructure.tKFZ.bez, reader.GetString(DBStructure.tDevice.bez, "")),
-                            VehicleNr = reader.GetString(DBStructure.tKFZ.kfzNr, ""),
-                            LicensePlate = reader.GetString(DBStructure.tKFZ.kennz, ""),
-                        });
-                    }
-                }
+                    Id = (int)device[nameof(tDevice.id)],
+                    VehicleName = vehicle?[nameof(tKFZ.bez)] as string ?? device[nameof(tDevice.bez)] as string ?? "",
+                    VehicleNr = vehicle?[nameof(tKFZ.kfzNr)] as string ?? "",
+                    LicensePlate = vehicle?[nameof(tKFZ.kennz)] as string ?? "",
+                });
             }
 
             return devices;
+        }
+
+        /// <summary>Like LoadFreeDeviceList; the server's list is the same for a device change.</summary>
+        public List<FreeDevice> LoadAllDeviceList(Action<int> refreshStatus, DeviceSelectionColumn sortColumn) =>
+            LoadFreeDeviceList(refreshStatus, sortColumn);
+
+        /// <summary>
+        /// Installs the new packages the PPCC has downloaded, one after the other: the export
+        /// versions through Nachsenden, the others table by table (rows replace those with the same
+        /// id; a full package without ids replaces the table). Each installed version is recorded
+        /// and the versions are sent to the PPCC. The free device list is only read, never
+        /// installed. Returns the number of packages installed.
+        /// </summary>
+        public int ImportUpdates(IImportStatusDialog view)
+        {
+            var updates = _db.PPCCManage.GetUpdates(UpdateChoice.NewUpdates).SelectMany(f => f.UpdatesInFile)
+                .Where(u => u.Typ != DataTyp.FreeDevices).OrderBy(u => u.Priority).ToList();
+            for (int i = 0; i < updates.Count; i++)
+            {
+                var update = updates[i];
+                Log.Event("ImportUpdate", "update", $"{update.Typ} {update.ExternalID} {update.VersionFrom}->{update.VersionTo}");
+                view?.SetStatusText(i + 1, updates.Count, TextMsgNg.FSenden_DatenVerarbeiten);
+                var package = Unpack(update);
+                if (update.Typ == DataTyp.ExportVersions)
+                {
+                    var nachsenden = new Nachsenden(_db, view, package, i + 1, updates.Count);
+                    nachsenden.Start();
+                    nachsenden.ReadData();
+                }
+                else
+                {
+                    ImportTables(package.ReadDS(), update.IsInitialData);
+                    package.Cleanup();
+                }
+
+                _db.Version.SetVersionsInfo(new VersionsInfo((VersionTyp)(int)update.Typ, update.VersionTo, DateTime.Now, update.ExternalID));
+                if (_db.IsGpsDbAvailable())
+                    _db.VersionLoaded((int)update.Typ, update.VersionTo, update.VersionFrom, _db.GetGpsKmStand());
+            }
+
+            if (updates.Count > 0)
+                VersManager.PublishVersions();
+            return updates.Count;
+        }
+
+        private ImportPackage Unpack(Update update)
+        {
+            var folder = Path.Combine(_db.FtpDir, "import", Path.GetFileNameWithoutExtension(update.ZIPFilePath));
+            new FastZip { Password = _db.ZipPassword }.ExtractZip(update.ZIPFilePath, folder, null);
+            return new ImportPackage(folder, update.FileName);
+        }
+
+        private void ImportTables(DataSet data, bool fullData)
+        {
+            var conn = _db.GetDBConnection();
+            using (var transaction = conn.BeginTransaction())
+            {
+                foreach (DataTable table in data.Tables)
+                {
+                    var columnType = Enum.TryParse(table.TableName, out DBTables dbTable) ? DBHelper.GetColumnEnumType(dbTable) : null;
+                    if (columnType == null)
+                    {
+                        Log.Trace("ImportTables: no table " + table.TableName);
+                        continue;
+                    }
+
+                    var columns = table.Columns.Cast<DataColumn>()
+                        .Where(c => Enum.IsDefined(columnType, c.ColumnName))
+                        .ToDictionary(c => c, c => (Enum)Enum.Parse(columnType, c.ColumnName));
+                    var id = columns.FirstOrDefault(c => c.Value.ToString() == "id");
+                    if (id.Key != null || fullData)
+                    {
+                        using (var delete = new SQLDelete(conn, dbTable))
+                        {
+                            delete.SetTransaction(transaction);
+                            if (id.Key != null)
+                                delete.Where.IN(id.Value, table.Rows.Cast<DataRow>().Select(r => r[id.Key]).Distinct().ToList());
+                            delete.Execute();
+                        }
+                    }
+
+                    foreach (DataRow row in table.Rows)
+                    {
+                        using (var insert = new SqlInsert(conn, dbTable))
+                        {
+                            insert.SetTransaction(transaction);
+                            foreach (var column in columns)
+                                insert.Set(column.Value, row.IsNull(column.Key) ? null : row[column.Key]);
+                            insert.Run();
+                        }
+                    }
+                }
+
+                transaction.Commit();
+            }
         }
     }
 }
