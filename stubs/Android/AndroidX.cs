@@ -525,7 +525,7 @@ namespace AndroidX.DrawerLayout.Widget
         public event EventHandler<DrawerClosedEventArgs> DrawerClosed;
 
         static int Side(int gravity) => (gravity & 7) == 5 || (gravity & 0x800005) == 0x800005 ? 5 : 3;
-        int GravityOf(View child) => child.LayoutParameters is LayoutParams lp ? Side(lp.Gravity) : 0;
+        int GravityOf(View child) => child.LayoutParameters is LayoutParams { Gravity: not 0 } lp ? Side(lp.Gravity) : 0;
         View Drawer(int gravity) => Enumerable.Range(0, ChildCount).Select(GetChildAt).FirstOrDefault(c => GravityOf(c) == Side(gravity));
         /// <summary>True for a child that is a drawer.</summary>
         public bool IsDrawerView(View child) => GravityOf(child) != 0;

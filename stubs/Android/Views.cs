@@ -794,6 +794,7 @@ namespace Android.Views
                 if (A("checkable") == "true") item.SetCheckable(true);
                 if (A("checked") == "true") item.SetChecked(true);
                 if (A("actionLayout") is { } layout) item.SetActionView(ResourceTable.Resolve(layout));
+                else if (A("actionViewClass") is { } cls && Android.App.AppHost.FindType(cls) is { } type) item.SetActionView((View)Activator.CreateInstance(type, context));
             }
         }
     }

@@ -470,6 +470,7 @@ namespace MvvmCross.Platforms.Android.Binding.Views
             adapter.ItemTemplateId = MvxAttributeHelpers.ReadListItemTemplateId(context, attrs);
             Adapter = adapter;
             ItemClick += (s, e) => OnItemClick(e.Position);
+            AfterTextChanged += (s, e) => PartialTextChanged?.Invoke(this, EventArgs.Empty);
         }
 
         protected MvxAutoCompleteTextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
@@ -493,6 +494,19 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         {
             get => Adapter.ItemTemplateId;
             set => Adapter.ItemTemplateId = value;
+        }
+
+        public event EventHandler PartialTextChanged;
+
+        /// <summary>The text typed so far.</summary>
+        public string PartialText
+        {
+            get => Text;
+            set
+            {
+                if (Text != (value ?? ""))
+                    Text = value ?? "";
+            }
         }
 
         public event EventHandler SelectedObjectChanged;

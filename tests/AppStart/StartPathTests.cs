@@ -1,8 +1,11 @@
 using System.Runtime.CompilerServices;
 using Android.App;
+using Android.Views;
 using Android.Widget;
 using DeviceProgram = AndroidDevice.Device;
 using Dortaria.TextMessage;
+using DortaRia.Core.Utils.Helper;
+using DortaRia.Droid.Views;
 using DortaRia.Mobile.Ppcc.Core.Configuration;
 using MvvmCross.Platforms.Android.Core;
 using PortalServer;
@@ -52,8 +55,10 @@ public sealed class StartPathTests : IDisposable
 
     private static void Type(string id, string text) => Assert.True(AppHost.Type(Shown<TextView>(id), text));
 
+    private static void Until(Func<bool> shown, string what) => Assert.True(SpinWait.SpinUntil(shown, Wait), $"{what}:\n{DeviceProgram.Screen()}");
+
     [Fact]
-    public void A_new_device_gets_its_companys_configuration_and_a_wrong_company_password_is_refused()
+    public void A_new_user_sets_the_device_up_logs_in_and_sees_the_tour_of_the_vehicle()
     {
         DeviceProgram.Boot(Path.Combine(AppFolder(), "AndroidManifest.xml"), Path.Combine(AppFolder(), "DortaRia.Droid.Application.dll"),
             Path.Combine(_folder, "device"));
@@ -70,9 +75,29 @@ public sealed class StartPathTests : IDisposable
         Type("etCompanyPassword", "fuel2025");
         Assert.True(AppHost.Tap(Shown<Button>("btnOk")));
 
-        Assert.True(SpinWait.SpinUntil(() => DeviceProgram.Find("etCompanyName") == null, Wait), DeviceProgram.Screen());
-        Assert.Equal(Path.Combine(_folder, "device", "external", Config.ConfigFileName), Config.SettingsFilePath);
+        // Not registered yet, the device lists the company's free vehicles from the server.
+        var vehicles = Shown<ListView>("lvFreeDevices");
+        Until(() => vehicles.ChildCount == 2, "both vehicles are listed");
         Assert.Equal("127.0.0.1", Config.Settings.FTP.FTPServer.Server);
-        Assert.Equal("HarbourFuels", Config.ChangeableSettings.CompanyName);
+        Assert.True(AppHost.PickRow(vehicles, 0));
+        Assert.True(AppHost.Tap(Shown<Button>("btnDeviceSelectionPlay")));
+        Assert.True(AppHost.Tap(Shown<Button>("btnMessageBox1")));
+
+        Type("spDriverNames", "Anna Berg");
+        Assert.Equal(101, Config.Settings.Device.DeviceId);
+        Type("tePassword", "1112");
+        Assert.True(AppHost.Tap(Shown<Button>("btnLogin")));
+        Until(() => (AppHost.TopActivity as LoginView)?.ViewModel.LoginCommandResult == LoginResult.InvalidPassword, "a wrong driver password is refused");
+
+        Type("tePassword", "1111");
+        Assert.True(AppHost.Tap(Shown<Button>("btnLogin")));
+
+        var tours = Shown<ViewGroup>("tourlist_list");
+        Until(() => tours.ChildCount == 1, "the vehicle's tour is listed");
+        Assert.Contains("T-0001", Texts(tours));
+        Assert.Contains("Anna Berg", Texts(Shown<View>("testlayout")));
     }
+
+    private static IEnumerable<string> Texts(View view) => view is TextView text ? new[] { text.Text }
+        : view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Texts(group.GetChildAt(i))) : Enumerable.Empty<string>();
 }

@@ -50,8 +50,11 @@ namespace DortaRia.Core.DB
         }
 
         /// <summary>
-        /// Opens the database, adding the tables it lacks. dataWasLoaded is true when the database
-        /// was created now, so its settings have to reach the PPCC.
+        /// Opens the database, adding the tables it lacks. A missing database is loaded from the
+        /// server: the device is registered first when the PPCC has no device id yet, then the
+        /// database is made once the PPCC has downloaded the device's data, and that data is
+        /// installed. dataWasLoaded is true when data was installed now, so its settings have to
+        /// reach the PPCC.
         /// </summary>
         public bool StartupDB(out bool dataWasLoaded)
         {
@@ -59,6 +62,8 @@ namespace DortaRia.Core.DB
             try
             {
                 bool existed = DBExists(_db.dbLagerverkPath, null, false);
+                if (!existed)
+                    WaitForServerData();
                 if (!existed && !DBExists(_db.dbLagerverkPath, null, true))
                 {
                     ProgramStartErrorCodesSet("database file could not be created");
@@ -70,8 +75,13 @@ namespace DortaRia.Core.DB
 
                 FvRegistry.Register<IDBManager>(_db);
                 CreateMissingTables(_db.GetDBConnection());
-                if (!_db.dbImport.VersManager.AllDataLoaded())
-                    dataWasLoaded = LoadInitialData();
+                if (!existed)
+                {
+                    var importView = UI.Resolve<IImportStatusDialog>();
+                    var imported = 0;
+                    importView.RunWhileShowingDialog(() => imported = _db.dbImport.ImportUpdates(importView));
+                    dataWasLoaded = imported > 0;
+                }
                 return true;
             }
             catch (Exception e)
@@ -83,11 +93,10 @@ namespace DortaRia.Core.DB
         }
 
         /// <summary>
-        /// A device without its data gets it from the server: a device not registered yet is
-        /// first registered as the vehicle picked in the device selection; the PPCC then downloads
-        /// the device's data, which is installed. True when data was installed.
+        /// A device not registered yet is registered as the vehicle picked in the device selection;
+        /// then the PPCC is asked for the device's data and waited for.
         /// </summary>
-        private bool LoadInitialData()
+        private void WaitForServerData()
         {
             var ppcc = _db.PPCCManage;
             if (ppcc.GetStartUpStatus()?.deviceIDOK != true)
@@ -100,9 +109,6 @@ namespace DortaRia.Core.DB
 
             new WaitForDataHelper(ppcc, DataTyp.Devicedaten, UpdateChoice.FilesUseStatus)
                 .WaitForUpdate(() => ppcc.InitializeDataVersions(), status => Log.Event("InitialData", "status", ((DeviceUpdateTask)status).ToString()));
-            var imported = 0;
-            UI.Resolve<IImportStatusDialog>().RunWhileShowingDialog(() => imported = _db.dbImport.ImportUpdates(null));
-            return imported > 0;
         }
 
         private static void ProgramStartErrorCodesSet(string detail) =>
