@@ -342,7 +342,8 @@ namespace Android.App
                 if (item == null && id == Android.Resource.Id.Home) item = new MenuBuilder(a).Add(0, id, 0, "home");
                 if (item == null || !item.IsVisible || !item.IsEnabled) return;
                 a.OnUserInteraction();
-                a.PerformOptionsItemSelected(item);
+                if (item.ActionView is { HasOnClickListeners: true } actionView) actionView.PerformClick(); // the item's own view takes the touch
+                else a.PerformOptionsItemSelected(item);
                 ok = true;
             });
             return ok;
@@ -358,6 +359,8 @@ namespace Android.App
                 {
                     case AutoCompleteTextView ac when ac.Adapter != null && n < ac.Adapter.Count:
                         ac.PerformCompletion(n); ok = true; break;
+                    case AdapterView av when n < av.ChildCount && ClickTarget(av.GetChildAt(n)) is { } target:
+                        ok = target.PerformClick(); break; // a row (or the one view filling it) handling its own clicks takes the touch
                     case AdapterView av when n < av.ChildCount:
                         ok = av.PerformItemClick(av.GetChildAt(n), n, av.GetItemIdAtPosition(n - (av is ListView lv ? lv.HeaderViewsCount : 0)));
                         break;
@@ -369,6 +372,8 @@ namespace Android.App
             });
             return ok;
         }
+
+        static View ClickTarget(View row) => row.HasOnClickListeners ? row : row is ViewGroup { ChildCount: 1 } g ? ClickTarget(g.GetChildAt(0)) : null;
 
         /// <summary>The back key: closes a popup, goes to a shown dialog, else to the top activity.</summary>
         public static void Back()

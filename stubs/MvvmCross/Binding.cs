@@ -274,7 +274,7 @@ namespace MvvmCross.Binding.Bindings.Source
                     return _root;
                 var holder = _holders[^1];
                 var property = holder?.GetType().FindBindableProperty(_names[^1]);
-                return property == null ? MvxBindingConstant.UnsetValue : property.GetValue(holder);
+                return property == null ? MvxBindingConstant.UnsetValue : Read(property, holder);
             }
         }
 
@@ -295,6 +295,13 @@ namespace MvvmCross.Binding.Bindings.Source
             return true;
         }
 
+        /// <summary>A getter that throws reads as UnsetValue, as in MvvmCross.</summary>
+        private static object Read(System.Reflection.PropertyInfo property, object holder)
+        {
+            try { return property.GetValue(holder); }
+            catch (System.Reflection.TargetInvocationException) { return MvxBindingConstant.UnsetValue; }
+        }
+
         private void AttachFrom(int level, object obj)
         {
             for (var i = level; i < _names.Length; i++)
@@ -304,7 +311,7 @@ namespace MvvmCross.Binding.Bindings.Source
                 _holders[i] = obj;
                 if (obj is INotifyPropertyChanged observed)
                     observed.PropertyChanged += OnPropertyChanged;
-                obj = obj?.GetType().FindBindableProperty(_names[i])?.GetValue(obj);
+                obj = obj?.GetType().FindBindableProperty(_names[i]) is { } p ? Read(p, obj) : null;
             }
         }
 

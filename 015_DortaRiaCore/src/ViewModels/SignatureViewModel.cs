@@ -33,6 +33,7 @@ namespace DortaRia.Core.ViewModels
         private bool _showOrderOverview;
         private bool _showSigning = true;
         private string _customerInputName;
+        private PointF[] _customerSignature;
         private bool _customerNotPresent;
 
         public SignatureViewModel()
@@ -119,7 +120,15 @@ namespace DortaRia.Core.ViewModels
         public Func<int> GetCustomerSignatureWidth { get; set; }
         public Func<int> GetCustomerSignatureHeight { get; set; }
         public PointF[] DelivererSignature { get; set; }
-        public PointF[] CustomerSignature { get; set; }
+        public PointF[] CustomerSignature
+        {
+            get => _customerSignature;
+            set
+            {
+                _customerSignature = value;
+                RaisePropertyChanged(nameof(IsPlayButtonEnabled));
+            }
+        }
 
         public bool ShowDeliverer => _workContext?.DB.svz.SignatureUsage == SignatureUsage.DriverAndCustomer;
         public bool ShowReceiverName => _workContext?.DB.svz.SignatureUsage.IsCustomerNameRequired() == true;

@@ -83,7 +83,7 @@ namespace DortaRia.Droid.Dialogs
         {
             if (_editText != null)
             {
-                var imm = (InputMethodManager)Activity.GetSystemService(Context.InputMethodService);
+                var imm = (InputMethodManager)_editText.Context.GetSystemService(Context.InputMethodService);
                 imm.HideSoftInputFromWindow(_editText.WindowToken, HideSoftInputFlags.None);
             }
         }

@@ -1,0 +1,97 @@
+using System.Runtime.CompilerServices;
+using Android.App;
+using Android.Views;
+using Android.Widget;
+using DeviceProgram = AndroidDevice.Device;
+using MvvmCross.Platforms.Android.Core;
+using PortalServer;
+using Xunit;
+
+namespace DortaRia.Tests.AppStart;
+
+/// <summary>
+/// The app (017) booted on the device with the company's portal and server stand-ins in a fresh folder, and the
+/// user's steps on its screens; <see cref="WalkToTourList"/> sets a new device up and logs Anna Berg in.
+/// </summary>
+public sealed class AppOnDevice : IDisposable
+{
+    public static readonly TimeSpan Wait = TimeSpan.FromSeconds(60);
+    public string Folder { get; } = Directory.CreateTempSubdirectory("app-on-device-").FullName;
+    public string Server => Path.Combine(Folder, "server");
+    public PortalServerStandIn Portal { get; }
+
+    public AppOnDevice()
+    {
+        CompanyServerFolder.Prepare(Server);
+        Portal = PortalServerStandIn.Start(Server, 0);
+        Environment.SetEnvironmentVariable("DORTARIA_SERVER", Server);
+    }
+
+    public void Dispose()
+    {
+        AppHost.Reset();
+        MvxAndroidSetupSingleton.ClearSingleton();
+        Portal.Dispose();
+        Environment.SetEnvironmentVariable("DORTARIA_SERVER", null);
+        Directory.Delete(Folder, true);
+    }
+
+    private static string AppFolder([CallerFilePath] string source = "") =>
+        Path.Combine(Path.GetDirectoryName(source)!, "..", "..", "017_Application", "bin",
+            new DirectoryInfo(AppContext.BaseDirectory).Parent!.Name, "net10.0");
+
+    public void Boot() => DeviceProgram.Boot(Path.Combine(AppFolder(), "AndroidManifest.xml"),
+        Path.Combine(AppFolder(), "DortaRia.Droid.Application.dll"), Path.Combine(Folder, "device"));
+
+    public static T Shown<T>(string id, string text = null) where T : View
+    {
+        T view = null;
+        Assert.True(SpinWait.SpinUntil(() => (view = DeviceProgram.Find(id) as T) != null && (text == null || (view as TextView)?.Text == text), Wait),
+            $"{id} {text} is not shown:\n{DeviceProgram.Screen()}");
+        return view;
+    }
+
+    public static void Tap(string id) => Assert.True(AppHost.Tap(Shown<View>(id)), $"{id} did nothing");
+
+    /// <summary>Picks the options-menu (or open popup) item with the id.</summary>
+    public static void Menu(string id) => Assert.True(SpinWait.SpinUntil(() => AppHost.PickMenuItem(Android.Content.Res.ResourceTable.GetId("id", id)), Wait),
+        $"no menu item {id}:\n{DeviceProgram.Screen()}");
+
+    public static void Type(string id, string text) => Assert.True(AppHost.Type(Shown<TextView>(id), text));
+
+    public static void Until(Func<bool> shown, string what) => Assert.True(SpinWait.SpinUntil(shown, Wait), $"{what}:\n{DeviceProgram.Screen()}");
+
+    public static IEnumerable<string> Texts(View view) => view is TextView text ? new[] { text.Text }
+        : view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Texts(group.GetChildAt(i))) : Enumerable.Empty<string>();
+
+    /// <summary>Boots the app, sets the new device up as vehicle 101 and logs Anna Berg in, ending on the tour list.</summary>
+    public void WalkToTourList()
+    {
+        Boot();
+        Tap("btnPortal");
+        Type("etPortalUri", Portal.BaseUrl);
+        Type("etCompanyName", "HarbourFuels");
+        Type("etCompanyPassword", "fuel2025");
+        Tap("btnOk");
+        var vehicles = Shown<ListView>("lvFreeDevices");
+        Until(() => vehicles.ChildCount == 2, "both vehicles are listed");
+        Assert.True(AppHost.PickRow(vehicles, 0));
+        Tap("btnDeviceSelectionPlay");
+        Tap("btnMessageBox1");
+        Type("spDriverNames", "Anna Berg");
+        Type("tePassword", "1111");
+        Tap("btnLogin");
+        var tours = Shown<ViewGroup>("tourlist_list");
+        Until(() => tours.ChildCount == 1, "the vehicle's tour is listed");
+    }
+
+    /// <summary>Opens the main menu's drawer and picks the item with the title.</summary>
+    public static void PickFromDrawer(string title)
+    {
+        Assert.True(AppHost.PickMenuItem(Android.Resource.Id.Home));
+        var drawer = Shown<ListView>("main_left_drawer");
+        var row = Enumerable.Range(0, drawer.ChildCount).FirstOrDefault(i => Texts(drawer.GetChildAt(i)).Contains(title), -1);
+        Assert.True(row >= 0, $"{title} is not in the drawer:\n{DeviceProgram.Screen()}");
+        Assert.True(AppHost.PickRow(drawer, row));
+    }
+}
