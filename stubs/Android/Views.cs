@@ -278,7 +278,8 @@ namespace Android.Views
             if (A("clickable") is { } cl) Clickable = cl == "true";
             if (A("tag") is { } tag) Tag = tag;
             if (A("contentDescription") is { } cd) ContentDescription = ResolveText(cd);
-            if (A("background") is { } bg && bg.StartsWith("#")) Background = new ColorDrawable(Color.ParseColor(bg));
+            if (A("background") is { } bg && (bg.StartsWith("#") || bg.StartsWith("@drawable/")))
+                Background = bg.StartsWith("#") ? new ColorDrawable(Color.ParseColor(bg)) : Drawable.FromResource(ResourceTable.Resolve(bg));
         }
 
         internal string ResolveText(string value) => value.StartsWith("@string/") || value.StartsWith("@android:string/") ? Resources.GetString(ResourceTable.Resolve(value)) : value;

@@ -111,18 +111,44 @@ namespace AndroidDevice
                     case "show": return null;
                     case "back": AppHost.Back(); return null;
                     case "tap" when p.Length > 1:
-                        return Find(p[1]) is { } v ? (AppHost.Tap(v) ? null : $"! {p[1]} did nothing") : $"! no view {p[1]} on the screen";
+                        return Await(p[1]) is { } v ? (AppHost.Tap(v) ? null : $"! {p[1]} did nothing") : $"! no view {p[1]} on the screen";
                     case "type" when p.Length > 1:
-                        return Find(p[1]) is TextView t ? (AppHost.Type(t, p.Length > 2 ? p[2] : "") ? null : $"! {p[1]} takes no text now") : $"! no text field {p[1]} on the screen";
+                        return Await(p[1]) is TextView t ? (AppHost.Type(t, p.Length > 2 ? p[2] : "") ? null : $"! {p[1]} takes no text now") : $"! no text field {p[1]} on the screen";
                     case "menu" when p.Length > 1:
                         var id = p[1] is "home" or "android:home" ? Android.Resource.Id.Home : ResourceTable.GetId("id", p[1]);
+                        Until(() => id == Android.Resource.Id.Home ? AppHost.TopActivity != null && AppHost.TopDialog == null : AppHost.CurrentMenu?.FindItem(id) is { IsVisible: true, IsEnabled: true });
                         return id != 0 && AppHost.PickMenuItem(id) ? null : $"! no menu item {p[1]}";
                     case "row" when p.Length > 2 && int.TryParse(p[2], out var n):
-                        return Find(p[1]) is { } list ? (AppHost.PickRow(list, n) ? null : $"! {p[1]} has no row {n}") : $"! no list {p[1]} on the screen";
+                        return Await(p[1], v => ((v as AutoCompleteTextView)?.Adapter?.Count ?? (v as ViewGroup)?.ChildCount) > n) is { } list ? (AppHost.PickRow(list, n) ? null : $"! {p[1]} has no row {n}") : $"! no list {p[1]} on the screen";
                     default: return "! commands: show, tap <id>, type <id> <text>, menu <id>, row <listId> <n>, back, quit";
                 }
             }
             catch (Exception e) { return "! " + e.Message; }
+        }
+
+        /// <summary>
+        /// Waits (up to WaitMillis) until the named view is shown and enabled on the current screen (and ready, when
+        /// asked), so that commands fed from a file meet the screens as a user at a terminal would; then the view as found.
+        /// </summary>
+        static View Await(string idName, Func<View, bool> ready = null)
+        {
+            Until(() => Find(idName) is { IsShown: true, Enabled: true } v && (ready == null || ready(v)));
+            return Find(idName);
+        }
+
+        /// <summary>How long a command waits for what it names to be shown.</summary>
+        const int WaitMillis = 30000;
+
+        static void Until(Func<bool> shown)
+        {
+            var end = Environment.TickCount64 + WaitMillis;
+            var ok = false;
+            while (true)
+            {
+                AppHost.RunOnUi(() => ok = shown());
+                if (ok || Environment.TickCount64 > end) return;
+                Thread.Sleep(100);
+            }
         }
 
         static IEnumerable<View> Roots()

@@ -52,4 +52,19 @@ public sealed class OfficeJobsTests : IDisposable
         Until(() => list.ChildCount == 1, "only the sent message is listed");
         Assert.Equal(new[] { "Tanker 1", "Pump of compartment 2 is slow." }, Texts(list.GetChildAt(0)));
     }
+
+    [Fact]
+    public void A_new_time_log_entry_shows_in_the_time_log()
+    {
+        PickFromDrawer("Timelog");
+        var list = Shown<ListView>("timelog_list");
+        Assert.Equal(0, list.ChildCount);
+
+        Menu("action_plus");
+        var from = Shown<TextView>("createtimelogfrom").Text;
+        Tap("btnSave");
+
+        Until(() => list.ChildCount == 1, "the entry is listed");
+        Assert.Equal(new[] { "Work", from }, Texts(list.GetChildAt(0)).Take(2));
+    }
 }

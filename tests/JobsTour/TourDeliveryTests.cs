@@ -2,12 +2,16 @@ using Android.App;
 using Android.Views;
 using DeviceProgram = AndroidDevice.Device;
 using DortaRia.Tests.AppStart;
+using Microsoft.Data.Sqlite;
 using Xunit;
 using static DortaRia.Tests.AppStart.AppOnDevice;
 
 namespace DortaRia.Tests.JobsTour;
 
-/// <summary>The driver's delivery on the device: tour, first stop, order, quantity, sale, receipt, signature, closing.</summary>
+/// <summary>
+/// A driver's delivery on the device: the first stop of tour T-0001 is delivered and sold, the receipt printed with
+/// the customer's signature (the company asks for one), then the tour is closed.
+/// </summary>
 [Collection("PPCC")]
 public sealed class TourDeliveryTests : IDisposable
 {
@@ -17,7 +21,9 @@ public sealed class TourDeliveryTests : IDisposable
 
     private static void Row(string list, int n) => Assert.True(AppHost.PickRow(Shown<View>(list), n), $"{list} row {n}:\n{DeviceProgram.Screen()}");
 
-    /// <summary>The customer's finger draws a zigzag across the pad.</summary>
+    private static void Menu(string id) => Assert.True(AppHost.PickMenuItem(Android.Content.Res.ResourceTable.GetId("id", id)), $"menu {id}:\n{DeviceProgram.Screen()}");
+
+    /// <summary>The customer's finger draws a zigzag of 62 points across the pad.</summary>
     private static void Sign(View pad) => AppHost.RunOnUi(() =>
     {
         var t = Environment.TickCount64;
@@ -27,10 +33,18 @@ public sealed class TourDeliveryTests : IDisposable
         pad.DispatchTouchEvent(MotionEvent.Obtain(t, t + 700, MotionEventActions.Up, 260, 10, 0));
     });
 
-    [Fact]
-    public void The_driver_delivers_the_first_stop_of_the_tour_and_completes_the_sale()
+    private string Scalar(string sql)
     {
-        DebugLog.On();
+        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
+        db.Open();
+        using var command = db.CreateCommand();
+        command.CommandText = sql;
+        return Convert.ToString(command.ExecuteScalar());
+    }
+
+    [Fact]
+    public void The_driver_delivers_the_first_stop_prints_the_signed_receipt_and_closes_the_tour()
+    {
         _app.WalkToTourList();
         Row("tourlist_list", 0);
         Row("tour_list", 0);
@@ -40,16 +54,28 @@ public sealed class TourDeliveryTests : IDisposable
         Tap("btnProductDetailPlay");
         Tap("btnOrderProductPlay");
         Tap("btnPrintSaleCash");
+
+        // The company asks for the customer's signature before the receipt is printed.
         Tap("signatureButton3");
+        Assert.False(Shown<View>("btnSignaturePlay").Enabled);
         Sign(Shown<View>("receiversignatureView"));
-        var sv = (DortaRia.Droid.Views.SignatureView)AppHost.TopActivity;
-        var vm = sv.ViewModel;
-        DebugLog.Text.AppendLine($"DBG before {vm.GetHashCode()} preview={vm.PreviewOnly} enabled={vm.IsPlayButtonEnabled} acts={string.Join(",", MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Platforms.Android.MvxAndroidLifetimeMonitor>().Activities.Select(a => a.GetType().Name + ":" + ReferenceEquals((a as MvvmCross.Views.IMvxView)?.ViewModel, vm)))} pres={MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Presenters.IMvxViewPresenter>().GetType().Name}");
         Tap("btnSignaturePlay");
-        Thread.Sleep(2000);
-        DebugLog.Text.AppendLine($"DBG after {((DortaRia.Droid.Views.SignatureView)AppHost.TopActivity).ViewModel.GetHashCode()} same={ReferenceEquals(sv, AppHost.TopActivity)} finishing={sv.IsFinishing} preview={vm.PreviewOnly} notclosing={((DortaRia.Core.ViewModels.DortaRiaBaseViewModel)vm).ViewIsNotClosing()} enabled={vm.IsPlayButtonEnabled} acts={string.Join(",", MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Platforms.Android.MvxAndroidLifetimeMonitor>().Activities.Select(a => a.GetType().Name + ":" + ReferenceEquals((a as MvvmCross.Views.IMvxView)?.ViewModel, vm)))} pres={MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Presenters.IMvxViewPresenter>().GetType().Name}");
-        Thread.Sleep(5000);
-        foreach (var f in Directory.GetFiles(_app.Folder, "*.lst", SearchOption.AllDirectories)) File.Copy(f, "/tmp/ga/" + Path.GetFileName(f), true);
-        Assert.Fail(DeviceProgram.Screen() + string.Join("\n", Directory.GetFiles(_app.Folder, "*", SearchOption.AllDirectories).Where(f => !f.Contains("/res/"))) + DebugLog.Text);
+
+        var stops = Shown<ViewGroup>("tour_list");
+        Until(() => !Texts(stops).Contains("Lakeside Farm"), "the delivered stop is closed");
+        var receipt = File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single());
+        Assert.Matches(@"Lakeside Farm\s+Product.*\s+Diesel fuel\s+1800\s+1\.45", receipt);
+        Assert.Contains("Signed: J. Lake", receipt);
+        Assert.Equal("1", Scalar("SELECT COUNT(*) FROM tVerkauf"));
+        Assert.Equal("1", Scalar("SELECT COUNT(*) FROM tSignatur"));
+
+        // The other stop is still open, so closing the tour asks first.
+        Menu("action_dot");
+        Menu("tour_menu_close");
+        Shown<View>("btnMessageBox1", "Yes");
+        Tap("btnMessageBox1");
+        Tap("btnMessageBox1");
+        var tours = Shown<ViewGroup>("tourlist_list");
+        Until(() => tours.ChildCount == 0, "the closed tour leaves the list");
     }
 }

@@ -126,6 +126,9 @@ namespace DortaRia.Core.FVDB
                     insert.Run(Utils.ExpectAffectedRows.ExactlyOne);
                 }
 
+                // The session change goes into the GPS journal with the mileage given.
+                _gpsDb?.Insert(GPSInfoTyp.Session, (int)status, 0, 0, 0, kmStand, sessId: sessID);
+
                 Log.Event("SaveSession", "session", $"{sessID} {status} km {kmStand}");
                 return true;
             }

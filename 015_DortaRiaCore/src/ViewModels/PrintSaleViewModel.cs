@@ -170,6 +170,7 @@ namespace DortaRia.Core.ViewModels
                     null, signerName, null);
             }
 
+            workContext.TM?.Bestellung.SetState(TourState.Closed);
             workContext.DB.LiveDataSender?.DataHasChanged();
             workContext.ViewManager.CloseBestellung(false);
             return true;

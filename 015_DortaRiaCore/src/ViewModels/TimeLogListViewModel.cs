@@ -43,8 +43,11 @@ public class TimeLogListViewModel : DortaRiaBaseViewModel, ITimeLogListViewModel
    /// <summary>The time log dialog saves the new work time span; the list is loaded again unless it was cancelled.</summary>
    public MvvmCross.Commands.IMvxCommand AddCommand => new MvvmCross.Commands.MvxCommand(() =>
    {
-      if (UI.ShowCreateTimeLogWork() != null)
+      if (UI.ShowCreateTimeLogWork() is { } entry)
+      {
+         _workContext.DB.timeDB.SetEvent(entry);
          UI.RunOnUiThread(LoadData);
+      }
    });
 
    public void LoadData()
