@@ -60,7 +60,7 @@ public sealed class FahrverkDBTests : IDisposable
         mDb.Dispose();
         mDb.PPCCManage?.Stop();
         mService.Stop();
-        Directory.Delete(mFolder, true);
+        try { Directory.Delete(mFolder, true); } catch (IOException) { } // the PPCC stand-in may still be writing its logs
     }
 
     /// <summary>The database the server would send: the app's tables, this device, a driver, a tour with two orders.</summary>

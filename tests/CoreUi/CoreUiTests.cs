@@ -121,7 +121,7 @@ public sealed class CoreUiTests : IDisposable
         mContext.DB.Dispose();
         mContext.DB.PPCCManage?.Stop();
         mService.Stop();
-        Directory.Delete(mFolder, true);
+        try { Directory.Delete(mFolder, true); } catch (IOException) { } // the PPCC stand-in may still be writing its logs
     }
 
     private static void Insert(IDbConnection conn, DBTables table, params (Enum column, object value)[] values)

@@ -101,7 +101,7 @@ public sealed class CoreViewModelTests : IDisposable
         mContext.DB.Dispose();
         mContext.DB.PPCCManage?.Stop();
         mService.Stop();
-        Directory.Delete(mFolder, true);
+        try { Directory.Delete(mFolder, true); } catch (IOException) { } // the PPCC stand-in may still be writing its logs
     }
 
     private static void CreateDatabase(string dbPath)
