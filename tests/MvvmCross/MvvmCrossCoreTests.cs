@@ -21,6 +21,15 @@ namespace DortaRia.Tests.MvvmCrossCore
         public MvvmCrossCoreTests() => Mvx.IoCProvider = new MvxIoCContainer();
 
         [Fact]
+        public void TheAppsLocatorFindsAViewModelByItsInterface()
+        {
+            _ = new DortaRia.Core.ViewContracts.ViewModelLocator(); // as the app's CreateDefaultViewModelLocator does
+            Assert.Equal(typeof(DortaRia.Core.ViewModels.LoginViewModel),
+                DortaRia.Core.ViewContracts.ViewModelLocator.FindViewModelType(typeof(DortaRia.Core.ViewContracts.ILoginViewModel)));
+            Assert.Null(DortaRia.Core.ViewContracts.ViewModelLocator.FindViewModelType(typeof(IDisposable)));
+        }
+
+        [Fact]
         public async Task AppStartAndNavigationCreateTheViewModelRunItsLifecycleAndHandItToThePresenter()
         {
             var setup = new TestSetup();
