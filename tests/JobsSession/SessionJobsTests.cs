@@ -3,6 +3,8 @@ using Android.Widget;
 using DortaRia.Common.DB.Enums;
 using DortaRia.Mobile.Ppcc.Core.Configuration;
 using ICSharpCode.SharpZipLib.Zip;
+using Microsoft.Data.Sqlite;
+using Android.App;
 using DortaRia.Tests.AppStart;
 using Xunit;
 using static DortaRia.Tests.AppStart.AppOnDevice;
@@ -15,7 +17,7 @@ public sealed class SessionJobsTests : IDisposable
 {
     private readonly AppOnDevice _app = new();
 
-    public SessionJobsTests() { Dbg.On(); _app.WalkToTourList(); }
+    public SessionJobsTests() => _app.WalkToTourList();
 
     public void Dispose() => _app.Dispose();
 
@@ -48,5 +50,28 @@ public sealed class SessionJobsTests : IDisposable
         Until(() => Texts(total).Contains("11000"), "the litres on board are summed up");
         Assert.Equal(new[] { "Diesel fuel", "Heating oil, low sulphur", "AdBlue 10 l can" },
             Texts(inventory).SkipWhile(t => t != "Diesel fuel").Take(3));
+    }
+
+    [Fact]
+    public void The_vehicle_inspection_from_the_inventory_menu_is_answered_and_saved()
+    {
+        PickFromDrawer("Transfer");
+        Menu("action_dot");
+        Menu("inventory_vehicleInspection");
+        var items = Shown<ListView>("lvSafetyCheck");
+        Until(() => items.ChildCount == 2, "the vehicle's check items are listed");
+        Assert.False(Shown<Button>("btnSafetyCheckPlay").Enabled);
+        Assert.True(AppHost.PickRow(items, 0));
+        Assert.True(AppHost.PickRow(items, 1));
+        Tap("btnSafetyCheckPlay");
+
+        Shown<Android.Views.View>("inventoryHeaderInfo");
+        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")}");
+        db.Open();
+        using var query = db.CreateCommand();
+        query.CommandText = "SELECT r.groupID, r.extID, COUNT(*) FROM tSafetyResult r JOIN tSafetyResultPart p ON p.resultID = r.id AND p.state = 1 GROUP BY r.id";
+        using var row = query.ExecuteReader();
+        Assert.True(row.Read());
+        Assert.Equal(((int)SafetyGroup.VehicleInspection, 11, 2), (row.GetInt32(0), row.GetInt32(1), row.GetInt32(2)));
     }
 }
