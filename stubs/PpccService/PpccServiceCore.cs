@@ -22,6 +22,7 @@ using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.SerialPort;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.ManageTasks;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem;
 using DortaRia.Mobile.Ppcc.Core.Tasks;
+using DortaRia.Mobile.Ppcc.Core.TourOptimization;
 using Fahrverkauf.Server.Watcher.MobileDeviceWebService.Contract;
 
 namespace DortaRia.Mobile.Ppcc.Shared
@@ -231,9 +232,11 @@ namespace DortaRia.Mobile.Ppcc.Shared
                     return Queue(_transferQueue, FileTransferTask(images));
                 case DownloadCustomerImageRequest download:
                     return Queue(_transferQueue, FileTransferTask(download));
+                case OptimizeTourRequest optimize:
+                    return Optimize(optimize.Trip);
                 default:
                     // Requests for devices and servers this stand-in has not (Bluetooth, receipt
-                    // signing, trip optimisation, data updates, ...) go unanswered, so the app
+                    // signing, data updates, ...) go unanswered, so the app
                     // takes its fallback value.
                     Log.Trace("PPCC stand-in: no answer for " + message.GetType().Name, LogCategory.Ppcc);
                     return null;

@@ -297,6 +297,19 @@ namespace DortaRia.Core.Tour
             }
         }
 
+        /// <summary>Gives the part of the tour build its place in the tour.</summary>
+        public void SetPartSort(int tourId, int aufbauId, int pos, int sort)
+        {
+            using (var update = CreateUpdate(DBTables.tTourAufbauPart))
+            {
+                update.Set(tTourAufbauPart.sortierung, sort);
+                update.SetCondition(tTourAufbauPart.tourID, tourId);
+                update.SetCondition(tTourAufbauPart.aufbauID, aufbauId);
+                update.SetCondition(tTourAufbauPart.pos, pos);
+                update.Execute();
+            }
+        }
+
         public void SetTourState(int tourId, TourState state)
         {
             using (var update = CreateUpdate(DBTables.tTour))

@@ -286,9 +286,14 @@ namespace DortaRia.Core
                 ShowViewModel<ITourListViewModel>();
         }
 
-        /// <summary>Shows the tour kept in the Tour view parameter.</summary>
+        /// <summary>Shows the tour kept in the Tour view parameter (the depot menu when tours are disabled).</summary>
         public static void ShowTour(IWorkContext workContext)
         {
+            if (workContext.DB.svz.DepotVersionOptions.HasFlag(DepotVersionOptions.ToursDisabled))
+            {
+                ShowTourList(workContext);
+                return;
+            }
             if (!workContext.HasViewParameter(ViewParameter.Tour))
             {
                 Log.Error("ShowTour called without a tour; the tour list is shown instead");

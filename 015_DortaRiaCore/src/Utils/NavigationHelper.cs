@@ -2,6 +2,7 @@ using DortaRia.Core.DispoInfo;
 using DortaRia.Core.PlatformSpecific;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Data;
+using DortaRia.Core.ViewContracts.Dialogs;
 using DortaRia.Core.Work;
 
 namespace DortaRia.Core.Utils
@@ -36,7 +37,39 @@ namespace DortaRia.Core.Utils
                 }
                 return;
             }
+            if (Navi.SupportsAddressSearch)
+            {
+                Task.Run(() => NavigateToNaviPoint(customer));
+                return;
+            }
             Navi.NavigateToAddress(customer.Name1, customer.LandID, null, customer.Ort, customer.Plz, customer.Adr);
+        }
+
+        /// <summary>
+        /// Navigates to the point the navigation app finds for the customer's address; where it
+        /// finds several, the driver picks one (none: no navigation). With no point found the
+        /// address itself is handed on.
+        /// </summary>
+        private static void NavigateToNaviPoint(Customer customer)
+        {
+            var points = Navi.GetNaviPositionsFromAddress(null, customer.Plz, customer.Adr, true, false);
+            if (points == null || points.Count == 0)
+            {
+                Navi.NavigateToAddress(customer.Name1, customer.LandID, null, customer.Ort, customer.Plz, customer.Adr);
+                return;
+            }
+
+            var point = points[0];
+            if (points.Count > 1)
+            {
+                using (var dialog = UI.Resolve<IListSelectionDialog<GenericNaviPoint>>())
+                {
+                    dialog.InitDialog(points, 0);
+                    point = dialog.ShowDialog();
+                }
+            }
+            if (point != null)
+                Navi.NavigateToPoint(point.Name ?? customer.Name1, point.Latitude, point.Longitude);
         }
     }
 }

@@ -4,6 +4,10 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
+using DortaRia.Common.MobileLogging;
+using DortaRia.Common.TripOptimize.Contract;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Manage;
+using DortaRia.Mobile.Ppcc.Core.TourOptimization;
 using Dortaria.TextMessage;
 using DortaRia.Core.FVDB.Helper;
 using DortaRia.Core.FVDB.SVZ;
@@ -276,55 +280,63 @@ namespace DortaRia.Core.ViewModels
             }
         }
 
-        public bool IsTourOptimizeVisible => VisibleTourPositions.Count(HasCoordinates) > 2;
+        public bool IsTourOptimizeVisible => _context.DB.svz.GetBool(SvzValues.AllowTourOptimize) && VisibleTourPositions.Count(HasCoordinates) > 2;
 
         public IMvxCommand TourOptimizeCommand => new MvxCommand(OptimizeTour);
 
         private static bool HasCoordinates(TourPosition tp) => IsStartable(tp) && (tp.Latitude != 0 || tp.Longitude != 0);
 
+        private List<TourPosition> _optimizing;
+
         /// <summary>
-        /// Orders the open stops with coordinates by always driving to the nearest next one,
-        /// starting at the vehicle's position (or the first stop when it is unknown). Other stops
-        /// keep their places.
+        /// Hands the open stops with coordinates to the PPCC's tour optimisation, starting at the
+        /// vehicle's position (or the first stop when it is unknown); the order it returns is
+        /// saved when it arrives (<see cref="OnTourOptimized"/>).
         /// </summary>
         public void OptimizeTour()
         {
             var open = VisibleTourPositions.Where(HasCoordinates).ToList();
-            if (open.Count < 2)
+            if (open.Count < 2 || _optimizing != null)
             {
                 return;
             }
 
+            var stops = open.Select((tp, i) => new Stop { StopId = i.ToString(), Coordinates = new Coordinates { Latitude = tp.Latitude, Longitude = tp.Longitude } }).ToList();
             var gps = _context.DB.gpsDB.ActualGeoInfo;
-            double lat = gps != null ? (double)gps.Latitude : open[0].Latitude;
-            double lon = gps != null ? (double)gps.Longitude : open[0].Longitude;
-            var ordered = new List<TourPosition>();
-            var left = new List<TourPosition>(open);
-            while (left.Count > 0)
+            if (gps != null)
             {
-                var nearest = left.OrderBy(tp => DistanceKm(lat, lon, tp.Latitude, tp.Longitude)).First();
-                ordered.Add(nearest);
-                left.Remove(nearest);
-                lat = nearest.Latitude;
-                lon = nearest.Longitude;
+                stops.Insert(0, new Stop { StopId = "vehicle", Coordinates = new Coordinates { Latitude = (double)gps.Latitude, Longitude = (double)gps.Longitude } });
             }
 
-            var slots = VisibleTourPositions.Select((tp, i) => (tp, i)).Where(x => HasCoordinates(x.tp)).Select(x => x.i).ToList();
-            for (int i = 0; i < slots.Count; i++)
-            {
-                VisibleTourPositions[slots[i]] = ordered[i];
-            }
-            RaisePropertyChanged(nameof(FirstOpenTourPositionIndex));
+            _optimizing = open;
+            _context.DB.PPCCManage.GetEventHandle<EventTourOptimized>().Received += OnTourOptimized;
+            _context.DB.PPCCManage.OptimizeTour(new Trip { TripId = Tour.Id.ToString(), StartTime = DateTime.Now, Stops = stops });
         }
 
-        private static double DistanceKm(double lat1, double lon1, double lat2, double lon2)
+        /// <summary>
+        /// The optimised stops take the places in the tour build (tTourAufbauPart.sortierung)
+        /// the stops had among themselves; other stops keep theirs.
+        /// </summary>
+        private void OnTourOptimized(object sender, PpccEventArgs<EventTourOptimized> e)
         {
-            const double earthRadiusKm = 6371;
-            double dLat = (lat2 - lat1) * Math.PI / 180;
-            double dLon = (lon2 - lon1) * Math.PI / 180;
-            double a = Math.Sin(dLat / 2) * Math.Sin(dLat / 2)
-                       + Math.Cos(lat1 * Math.PI / 180) * Math.Cos(lat2 * Math.PI / 180) * Math.Sin(dLon / 2) * Math.Sin(dLon / 2);
-            return earthRadiusKm * 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1 - a));
+            _context.DB.PPCCManage.GetEventHandle<EventTourOptimized>().Received -= OnTourOptimized;
+            var open = _optimizing;
+            _optimizing = null;
+            if (!e.PpccEvent.Success || e.PpccEvent.Trip?.Stops == null)
+            {
+                Log.Error("Tour optimisation failed: " + e.PpccEvent.Error);
+                return;
+            }
+
+            var ordered = e.PpccEvent.Trip.Stops.Where(s => s.StopId != "vehicle").Select(s => open[int.Parse(s.StopId)]).ToList();
+            var places = open.Select(tp => tp.AufbauPartSort).OrderBy(sort => sort).ToList();
+            var db = new TourStateDb(_context);
+            for (int i = 0; i < ordered.Count; i++)
+            {
+                db.SetPartSort(Tour.Id, ordered[i].AufbauId, ordered[i].AufbauPartPos, places[i]);
+            }
+            TourPositionsLoader.ClearLastLoadedTourPositions(_context);
+            UI.RunOnUiThread(LoadTourPositions);
         }
 
         public void AddTrailer()

@@ -1,0 +1,196 @@
+using Android.App;
+using Android.Views;
+using Android.Widget;
+using DeviceProgram = AndroidDevice.Device;
+using DortaRia.Common.MobileLogging;
+using DortaRia.Core;
+using DortaRia.Core.FVDB.DBEnum;
+using DortaRia.Core.PlatformSpecific;
+using DortaRia.Core.ViewContracts.Data;
+using DortaRia.Tests.AppStart;
+using Microsoft.Data.Sqlite;
+using Xunit;
+using static DortaRia.Tests.AppStart.AppOnDevice;
+
+namespace DortaRia.Tests.JobsTour;
+
+/// <summary>
+/// The stops of tour T-0001 on the device: optimising their order, skipping one by swipe, navigating to one,
+/// picking a navigation point, searching a customer for a new order, a new customer, and the depot menu of
+/// Tanker 2.
+/// </summary>
+[Collection("PPCC")]
+public sealed class StopJobsTests : IDisposable
+{
+    private readonly AppOnDevice _app = new();
+
+    public void Dispose() => _app.Dispose();
+
+    private static void Row(string list, int n) => Assert.True(AppHost.PickRow(Shown<View>(list), n), $"{list} row {n}:\n{DeviceProgram.Screen()}");
+
+    private static string[] Stops() => Enumerable.Range(0, Shown<ViewGroup>("tour_list").ChildCount)
+        .Select(i => Texts(Shown<ViewGroup>("tour_list").GetChildAt(i)).First()).ToArray();
+
+    private string Scalar(string sql)
+    {
+        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
+        db.Open();
+        using var command = db.CreateCommand();
+        command.CommandText = sql;
+        return Convert.ToString(command.ExecuteScalar());
+    }
+
+    private void StartTheTour()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Until(() => Stops().SequenceEqual(new[] { "Lakeside Farm", "Hilltop Garage", "Riverside School" }), "the tour's three stops");
+    }
+
+    /// <summary>The events the app logs, as "name value…".</summary>
+    private sealed class LogEvents : ILogger
+    {
+        public readonly List<string> Events = new();
+        public void Identify(string user, Dictionary<string, string> additionalInfos) { }
+        public void Trace(string msg, string category = null, Exception ex = null) { }
+        public void Event(string evtIdentifier, Dictionary<string, string> values = null, string category = null)
+        {
+            lock (Events) Events.Add(string.Join(" ", new[] { evtIdentifier }.Concat(values?.Values ?? Enumerable.Empty<string>())));
+        }
+        public void Error(Exception ex, Dictionary<string, string> values) { }
+        public void ConfigError(string message, string category = null, Exception ex = null) { }
+        public bool Has(string text) { lock (Events) return Events.Contains(text); }
+    }
+
+    [Fact]
+    public void Optimising_the_tour_orders_the_stops_nearest_first_and_saves_the_order()
+    {
+        StartTheTour();
+        AppOnDevice.Menu("action_dot");
+        AppOnDevice.Menu("tour_menu_optimize");
+
+        // From Lakeside Farm the school (1 km) is nearer than the garage (2.4 km).
+        Until(() => Stops().SequenceEqual(new[] { "Lakeside Farm", "Riverside School", "Hilltop Garage" }), "the optimised order");
+        Assert.Equal("1,3,2", Scalar("SELECT group_concat(pos) FROM (SELECT pos FROM tTourAufbauPart ORDER BY sortierung)"));
+    }
+
+    [Fact]
+    public void A_stop_swiped_aside_is_skipped_after_the_driver_confirms()
+    {
+        StartTheTour();
+        Swipe("tour_list", 0);
+        Shown<View>("btnMessageBox1", "Yes");
+        Tap("btnMessageBox1");
+
+        var skipped = ((int)DortaRia.Common.DB.Enums.TourState.JumpOver).ToString();
+        Until(() => Scalar("SELECT state FROM tBestellung WHERE id = 1") == skipped, "the farm's order is skipped");
+
+        // Play starts the next stop.
+        Tap("btnTourPlay");
+        Shown<TextView>("btnOrderPlay");
+        Assert.Contains("Hilltop Garage", DeviceProgram.Screen());
+    }
+
+    /// <summary>A finger swipes row n aside to the left and taps the button it uncovers.</summary>
+    private static void Swipe(string list, int n)
+    {
+        var recycler = Shown<AndroidX.RecyclerView.Widget.RecyclerView>(list);
+        var helper = typeof(AndroidX.RecyclerView.Widget.RecyclerView).GetField("decorations", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .GetValue(recycler) is IEnumerable<AndroidX.RecyclerView.Widget.RecyclerView.ItemDecoration> decorations
+            ? decorations.OfType<AndroidX.RecyclerView.Widget.ItemTouchHelper>().Single().TouchCallback as DortaRia.Droid.ViewHelpers.Gestures.RecyclerViewSwipeHelper
+            : null;
+        Assert.NotNull(helper);
+        AppHost.RunOnUi(() => helper.MenuItems.Single().ButtonAction(n));
+    }
+
+    [Fact]
+    public void Navigate_opens_the_map_at_the_first_open_stop()
+    {
+        var log = new LogEvents();
+        Log.RegisterLogger(log);
+        try
+        {
+            StartTheTour();
+            AppOnDevice.Menu("action_dot");
+            AppOnDevice.Menu("tour_menu_navigate");
+            Until(() => log.Has("DefaultNavi.OpenGeoUri geo:47.0712,15.4395?q=47.0712,15.4395"), "the map opens at Lakeside Farm");
+        }
+        finally
+        {
+            Log.UnregisterLogger(log);
+        }
+    }
+
+    /// <summary>A navigation app that finds two points for every address and remembers where it was sent.</summary>
+    private sealed class TwoPointNavi : INavi, INaviFactory
+    {
+        public static string NavigatedTo;
+        public INavi CreateInstance(NavigationSystemType type) => this;
+        public bool SupportsAddressSearch => true;
+        public void NavigateToPoint(string displayName, double latitude, double longitude) => NavigatedTo = $"{displayName} {latitude},{longitude}";
+        public void NavigateToAddress(string displayName, int countryCodeInt, string countryCodeString, string city, string postCode, string street) => NavigatedTo = street;
+        public void NavigateWithRouteAndPois(string coordinates, IEnumerable<GenericNaviPoint> pois) { }
+        public List<GenericNaviPoint> GetNaviPositionsFromAddress(string countryCodeString, string postCode, string street, bool useFuzzySearch, bool returnOnlyOnePoint) => new()
+        {
+            new GenericNaviPoint { Name = street + " front", Address = street, Latitude = 47.06, Longitude = 15.45 },
+            new GenericNaviPoint { Name = street + " yard", Address = street, Latitude = 47.07, Longitude = 15.46 },
+        };
+        public void Show() { }
+        public void ShowMessage(string message) { }
+        public void Dispose() { }
+    }
+
+    [Fact]
+    public void A_customer_searched_for_a_new_order_is_navigated_to_the_point_the_driver_picks()
+    {
+        StartTheTour();
+        Tap("btnTourNew");
+        Tap("btnTourNewOrder");
+        Type("etSearchName", "River");
+        var found = Shown<ListView>("lvLocations");
+        Until(() => found.ChildCount == 1 && Texts(found.GetChildAt(0)).Contains("Riverside School"), "the school is found");
+        Row("lvLocations", 0);
+
+        UI.Register<INaviFactory>(new TwoPointNavi());
+        Navi.InitializeNavi(NavigationSystemType.Cyradex);
+        Tap("btnOrderNavigate");
+        var points = Shown<ListView>("lvListSelection");
+        Until(() => points.ChildCount == 2, "both navigation points are offered");
+        Row("lvListSelection", 1);
+        Tap("btnOk");
+        Until(() => TwoPointNavi.NavigatedTo == "Bank Lane 2 yard 47.07,15.46", "navigation to the yard");
+    }
+
+    [Fact]
+    public void A_new_customer_from_the_location_search_gets_a_sale()
+    {
+        StartTheTour();
+        Tap("btnTourNew");
+        Tap("btnTourNewOrder");
+        AppOnDevice.Menu("action_plus");
+        Type("etNewCustomerName", "Harbour Cafe");
+        Type("etNewCustomerAddress", "Pier Street");
+        Type("etNewCustomerNr", "3");
+        Type("etNewCustomerPostal", "1000");
+        Type("etNewCustomerCity", "Porthaven");
+        Tap("btnNewCustomerSave");
+
+        Shown<View>("btnOrderProductPlay");
+    }
+
+    [Fact]
+    public void The_depot_menu_reaches_new_loading_new_order_and_print()
+    {
+        _app.LogIn(1);
+        Tap("btnDepotNewLoading");
+        Shown<TextView>("etSearchName");
+        AppHost.Back();
+        Tap("btnDepotNewOrder");
+        Type("etSearchName", "Lake");
+        var found = Shown<ListView>("lvLocations");
+        Until(() => found.ChildCount == 1, "the farm is found");
+        AppHost.Back();
+        Tap("btnDepotPrint");
+        Shown<View>("printstatus");
+    }
+}
