@@ -99,13 +99,18 @@ namespace DortaRia.Core
       InitNavi();
       TempVerkauf = new VerkaufTable(this);
       TempBeladung = new Beladung(this);
-      var lagerstandsView = new LagerstandsView(TempVerkauf, TempBeladung);
-      FvRegistry.Register(lagerstandsView);
-      FvRegistry.Register<ILagerstandInfo>(lagerstandsView);
+      RegisterLagerstandsView();
       ViewManager = new ViewManager(this);
       TM = new TourManager(this, false);
       InitNonSerialized();
       Log.Event($"WorkContextCreated (GUID={GUID})");
+    }
+
+    private void RegisterLagerstandsView()
+    {
+      var lagerstandsView = new LagerstandsView(TempVerkauf, TempBeladung);
+      FvRegistry.Register(lagerstandsView);
+      FvRegistry.Register<ILagerstandInfo>(lagerstandsView);
     }
 
     private bool InitDb()
@@ -298,6 +303,7 @@ namespace DortaRia.Core
       TempVerkauf.SetWorkContext(this);
       TempBeladung = (Beladung)info.GetValue("tempBeladung", typeof(Beladung));
       TempBeladung.SetWorkContext(this);
+      RegisterLagerstandsView();
       ViewManager = new ViewManager(this);
       TM = (TourManager)info.GetValue("tourManager", typeof(TourManager));
       TourOpenedInThisSession = info.GetBoolean("TourOpenedInThisSession");

@@ -22,6 +22,7 @@ namespace Android.App
         static readonly Dictionary<string, Java.Lang.Object> systemServices = new();
         static string dataDir;
         static int startId;
+        static System.Diagnostics.TraceListener logcat;
 
         public static string PackageName { get; set; } = "app";
         /// <summary>The app's data folder: files, cache, shared_prefs, external storage.</summary>
@@ -63,6 +64,10 @@ namespace Android.App
         public static void Start(Application app, Type launcher)
         {
             LauncherActivity = launcher;
+            // The app's debug output (System.Diagnostics.Debug/Trace), logcat on Android, goes to <data>/logcat.txt.
+            Directory.CreateDirectory(DataDir);
+            logcat = new System.Diagnostics.TextWriterTraceListener(new StreamWriter(new FileStream(Path.Combine(DataDir, "logcat.txt"), FileMode.Append, FileAccess.Write, FileShare.ReadWrite)) { AutoFlush = true });
+            System.Diagnostics.Trace.Listeners.Add(logcat);
             RunOnUi(() =>
             {
                 Application = app ?? new Application();
@@ -89,6 +94,9 @@ namespace Android.App
             ManifestActivities.Clear();
             ResourceTable.Root = Path.Combine(AppContext.BaseDirectory, "res");
             ResourceTable.ClearValues();
+            if (logcat != null) System.Diagnostics.Trace.Listeners.Remove(logcat);
+            logcat?.Dispose();
+            logcat = null;
         }
 
         /// <summary>A type by .NET full name, by the Name of its [Activity]/[Service]/[Application]/[BroadcastReceiver], or by lower-case package name.</summary>

@@ -10,22 +10,27 @@ namespace DortaRia.Droid.Logging
     {
         public void Identify(string user, Dictionary<string, string> additionalInfos)
         {
+            Debug.WriteLine(FormatDateAndCategory(null) + "Identify " + user + " " + ValuesToString(additionalInfos));
         }
 
         public void Trace(string msg, string category = null, Exception ex = null)
         {
+            Debug.WriteLine(FormatDateAndCategory(category) + msg + (ex != null ? "\n" + ex : ""));
         }
 
         public void Event(string evtIdentifier, Dictionary<string, string> values = null, string category = null)
         {
+            Debug.WriteLine(FormatDateAndCategory(category) + evtIdentifier + " " + ValuesToString(values));
         }
 
         public void Error(Exception ex, Dictionary<string, string> values)
         {
+            Debug.WriteLine(FormatDateAndCategory("ERROR") + ex + " " + ValuesToString(values));
         }
 
         public void ConfigError(string message, string category = null, Exception ex = null)
         {
+            Debug.WriteLine(FormatDateAndCategory(category) + "CONFIGERROR " + message + (ex != null ? "\n" + ex : ""));
         }
 
         private string FormatDateAndCategory(string category)

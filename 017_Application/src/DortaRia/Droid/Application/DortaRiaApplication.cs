@@ -1,6 +1,8 @@
 using System;
 using Android.App;
 using Android.Runtime;
+using DortaRia.Common.MobileLogging;
+using DortaRia.Droid.Logging;
 using MvvmCross.IoC;
 using MvvmCross.Platforms.Android.Views;
 
@@ -27,6 +29,15 @@ namespace DortaRia.Droid.Application
         {
             // App.UpdateLanguage falls back to this context when it is given none.
             DortaRia.Droid.App.DortaRiaApplicationContext = this;
+            // The log's sinks are registered before Setup runs, so its first traces are kept: a debug build writes
+            // to the debug output (logcat), a release build sends events and errors to Application Insights.
+            Log.Init(() => System.Environment.StackTrace);
+#if DEBUG
+            Log.RegisterLogger(new DebugLogger());
+            Log.RegisterLogger(new DebugAssertLogger());
+#else
+            Log.RegisterLogger(new AppInsightsLogger());
+#endif
             base.OnCreate();
         }
     }
