@@ -225,7 +225,7 @@ namespace AndroidX.Fragment.App
             if (ShowsDialog && View != null && View.Parent == null) Dialog.SetContentView(View);
         }
 
-        public override void OnStart() { if (Dialog != null) { dismissed = false; Dialog.Show(); } }
+        public override void OnStart() { if (Dialog != null && !dismissed) Dialog.Show(); }
         public override void OnStop() => Dialog?.Hide();
 
         private protected override void ViewGone()

@@ -188,7 +188,7 @@ public sealed class StopJobsTests : IDisposable
         Tap("btnDepotNewOrder");
         Type("etSearchName", "Lake");
         var found = Shown<ListView>("lvLocations");
-        Until(() => found.ChildCount == 1, "the farm is found");
+        Until(() => found.ChildCount == 1 && Texts(found.GetChildAt(0)).Contains("Lakeside Farm"), "the farm is found");
         AppHost.Back();
         Tap("btnDepotPrint");
         Shown<View>("printstatus");
