@@ -6,7 +6,7 @@ public enum AssessmentResultType
     General = 2,
     LoadingPointAssessment = 3,
         // Names the code also uses for these values.
-        VIEW = DeliveryPointAssessment,
-        ACCEPPTANCE = General,
+        VIEW = General,
+        ACCEPPTANCE = DeliveryPointAssessment,
         LOADING = LoadingPointAssessment,
     }

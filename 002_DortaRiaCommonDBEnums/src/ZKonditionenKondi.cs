@@ -16,7 +16,7 @@ namespace DortaRia.Common.DB.Enums
         Cheque=8,
         Prepayment=9,
         // Names the code also uses for these values.
-        cash = Barverkauf,
+        cash = 12,
         EcKarte = Bankomat,
         BargeldLosEcKarten = 10,
         temporaryCash = 11,

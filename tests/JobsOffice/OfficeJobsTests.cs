@@ -29,8 +29,8 @@ public sealed class OfficeJobsTests : IDisposable
 
         var list = Shown<ListView>("lvCashBalance");
         Until(() => list.ChildCount == 1, "the expense is listed");
-        Assert.Equal(new[] { "Nr.: P-7", "Parking", "12.5" }, Texts(list.GetChildAt(0)));
-        Shown<TextView>("tvCashBalanceSum", "12.5");
+        Assert.Equal(new[] { "Nr.: P-7", "Parking", "-12.5" }, Texts(list.GetChildAt(0)));
+        Shown<TextView>("tvCashBalanceSum", "-12.5");
     }
 
     [Fact]

@@ -62,7 +62,8 @@ namespace DortaRia.Core.CashBalance
                 insert.Set(tCashBalance.type, (int)type);
                 insert.Set(tCashBalance.defID, defId);
                 insert.Set(tCashBalance.receiptNr, receiptNr);
-                insert.Set(tCashBalance.amount, amount);
+                // Expenses and bank deposits take the money out of the cash: signed movements.
+                insert.Set(tCashBalance.amount, -amount);
                 insert.Set(tCashBalance.info, info);
                 insert.Set(tCashBalance.deviceDate, DateTime.Now);
                 insert.Set(tCashBalance.skz, 0);

@@ -74,8 +74,8 @@ namespace DortaRia.Core.ViewModels
       }
       else
       {
-        // Viewing a finished assessment is always cancellable and never reached through the tour
-        // position.
+        // The general assessment, opened by its form id, is always cancellable and never reached
+        // through the tour position.
         this._currentAssessmentForm = AssessmentDb.LoadAssessmentForm(assessmentId.Value);
         CancelEnabled = true;
         this._assessmentResultType = AssessmentResultType.VIEW;

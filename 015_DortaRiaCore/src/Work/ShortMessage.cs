@@ -49,12 +49,15 @@ namespace DortaRia.Core.Work
 
         public IMvxCommand UndoCloseCommand => new MvxCommand(() => UndoCloseAction?.Invoke(this));
 
-        /// <summary>Opens the message in the read dialog.</summary>
+        /// <summary>Opens the message in the read dialog, waiting for it off the UI thread.</summary>
         public IMvxCommand ReadMessageCommand => new MvxCommand(() =>
         {
             UI.Resolve<IWorkContext>().ViewParameters[ViewParameter.MessageToRead] = this;
-            using (var dialog = UI.Resolve<IMessageReadDialog>())
-                dialog.ShowDialog();
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                using (var dialog = UI.Resolve<IMessageReadDialog>())
+                    dialog.ShowDialog();
+            });
         });
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -1,0 +1,126 @@
+using Android.App;
+using Android.Views;
+using Android.Widget;
+using DortaRia.Common.DB.Enums;
+using DortaRia.Tests.AppStart;
+using Microsoft.Data.Sqlite;
+using Xunit;
+using static DortaRia.Tests.AppStart.AppOnDevice;
+
+namespace DortaRia.Tests.JobsOffice;
+
+/// <summary>
+/// The driver's office work on the device: reading a message, a break and the customer time log, the receipts,
+/// a payment receipt, the general assessment and the theme.
+/// </summary>
+[Collection("PPCC")]
+public sealed class OfficeWorkTests : IDisposable
+{
+    private readonly AppOnDevice _app = new();
+
+    public OfficeWorkTests() => _app.WalkToTourList();
+
+    public void Dispose() => _app.Dispose();
+
+    private string Scalar(string sql)
+    {
+        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
+        db.Open();
+        using var command = db.CreateCommand();
+        command.CommandText = sql;
+        return Convert.ToString(command.ExecuteScalar());
+    }
+
+    [Fact]
+    public void The_general_assessment_opens_ten_times_without_a_dialog_left_and_is_saved_as_general()
+    {
+        for (var i = 0; i < 10; i++)
+        {
+            Menu("action_dot");
+            Menu("tourlist_menu_assessment");
+            Shown<Button>("btnAssessmentPlay");
+            Until(() => AppHost.TopDialog == null, $"no dialog is left over the assessment ({i})");
+            AppHost.Back();
+            Tap("btnMessageBox1");
+            Shown<View>("tourlist_list");
+            Until(() => AppHost.TopDialog == null, $"no dialog is left over the tour list ({i})");
+        }
+
+        Menu("action_dot");
+        Menu("tourlist_menu_assessment");
+        Tap("btnAssessmentPlay");
+        Shown<View>("tourlist_list");
+        Until(() => Scalar("SELECT COUNT(*) FROM tAssessmentResult") == "1", "the assessment is saved");
+        Assert.Equal(((int)AssessmentResultType.General).ToString(), Scalar("SELECT type FROM tAssessmentResult"));
+    }
+
+    /// <summary>From the first stop's order screen: a payment receipt of the amount, paid in cash, saved with Play.</summary>
+    private static void SavePaymentReceipt(string amount)
+    {
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Menu("action_dot");
+        Menu("order_paymentreceipt");
+        Shown<TextView>("etFieldText", "Lakeside Farm");
+        Tap("etFieldNumber");
+        Until(() => AppHost.TopDialog != null, "the payment details are shown");
+        var cash = FieldAfter("Cash Amount:");
+        Assert.True(AppHost.Type(cash, amount));
+        Tap("btnOk");
+        Shown<TextView>("etFieldNumber", amount);
+        Tap("btnReceiptPlay");
+        Shown<Button>("btnOrderPlay");
+    }
+
+    /// <summary>The first text field after the label with the text on the screen in front.</summary>
+    private static TextView FieldAfter(string label)
+    {
+        TextView field = null;
+        AppHost.RunOnUi(() => field = Views(AppHost.ScreenRoot).SkipWhile(v => (v as TextView)?.Text != label).OfType<EditText>().FirstOrDefault());
+        Assert.NotNull(field);
+        return field;
+    }
+
+    private static IEnumerable<View> Views(View view) => new[] { view }.Concat(view is ViewGroup group
+        ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Views(group.GetChildAt(i))) : Enumerable.Empty<View>());
+
+    private static void Row(string list, int n)
+    {
+        var rows = Shown<ViewGroup>(list);
+        Until(() => rows.ChildCount > n, $"{list} has row {n}");
+        Assert.True(AppHost.PickRow(rows, n));
+    }
+
+    [Fact]
+    public void A_payment_receipt_takes_the_amount_from_the_payment_details_and_is_saved_for_the_customer()
+    {
+        SavePaymentReceipt("50");
+        Assert.Equal("1", Scalar($"SELECT COUNT(*) FROM tVerkauf WHERE Belegart = 9 AND kundenID = 1 AND Wertin = 50"));
+        Assert.Equal("50", Scalar("SELECT amount FROM tPaymentDetails WHERE paymentMethod = 0"));
+    }
+
+    [Fact]
+    public void A_receipt_from_the_list_shows_its_details_is_printed_and_cancelled()
+    {
+        SavePaymentReceipt("50");
+        AppHost.Back();
+        Shown<View>("tour_list");
+        AppHost.Back();
+        Shown<View>("tourlist_list");
+        PickFromDrawer("Receipts & payments");
+        Row("lvReceipts", 0);
+        Until(() => Views(AppHost.ScreenRoot).OfType<TextView>().Any(t => t.Text == "Lakeside Farm"), "the receipt's details are shown");
+
+        Menu("action_dot");
+        Menu("order_reprint");
+        var printed = Path.Combine(_app.Folder, "device", "external", "out");
+        Until(() => Directory.Exists(printed) && Directory.GetFiles(printed).Length == 1, "the receipt is printed");
+        Assert.Contains("payment receipt", File.ReadAllText(Directory.GetFiles(printed).Single()));
+
+        Menu("action_dot");
+        Menu("order_cancelsale");
+        Tap("btnMessageBox1");
+        Shown<View>("lvReceipts");
+        Until(() => Scalar("SELECT Storno FROM tVerkauf") == "1", "the receipt is cancelled");
+    }
+}
