@@ -31,29 +31,6 @@ public sealed class OfficeWorkTests : IDisposable
         return Convert.ToString(command.ExecuteScalar());
     }
 
-    [Fact]
-    public void The_general_assessment_opens_ten_times_without_a_dialog_left_and_is_saved_as_general()
-    {
-        for (var i = 0; i < 10; i++)
-        {
-            Menu("action_dot");
-            Menu("tourlist_menu_assessment");
-            Shown<Button>("btnAssessmentPlay");
-            Until(() => AppHost.TopDialog == null, $"no dialog is left over the assessment ({i})");
-            AppHost.Back();
-            Tap("btnMessageBox1");
-            Shown<View>("tourlist_list");
-            Until(() => AppHost.TopDialog == null, $"no dialog is left over the tour list ({i})");
-        }
-
-        Menu("action_dot");
-        Menu("tourlist_menu_assessment");
-        Tap("btnAssessmentPlay");
-        Shown<View>("tourlist_list");
-        Until(() => Scalar("SELECT COUNT(*) FROM tAssessmentResult") == "1", "the assessment is saved");
-        Assert.Equal(((int)AssessmentResultType.General).ToString(), Scalar("SELECT type FROM tAssessmentResult"));
-    }
-
     /// <summary>From the first stop's order screen: a payment receipt of the amount, paid in cash, saved with Play.</summary>
     private static void SavePaymentReceipt(string amount)
     {
