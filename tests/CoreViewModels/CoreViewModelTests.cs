@@ -220,7 +220,7 @@ public sealed class CoreViewModelTests : IDisposable
         vm.ReceiptNr = "R-7";
         vm.Save();
 
-        Assert.Equal(new[] { "1", "4", "R-7", "12.5" }, Rows("SELECT type, defID, receiptNr, amount FROM tCashBalance").Single());
+        Assert.Equal(new[] { "1", "4", "R-7", "-12.5" }, Rows("SELECT type, defID, receiptNr, amount FROM tCashBalance").Single());
     }
 
     [Fact]
