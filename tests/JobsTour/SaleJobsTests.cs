@@ -23,6 +23,45 @@ public sealed class SaleJobsTests : IDisposable
 
     private static void Row(string list, int n) => Assert.True(AppHost.PickRow(Shown<View>(list), n), $"{list} row {n}:\n{DeviceProgram.Screen()}");
 
+    private static IEnumerable<View> All(View v) => v is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => All(g.GetChildAt(i))).Prepend(v) : new[] { v };
+
+    /// <summary>Taps the shown view with the text.</summary>
+    private static void TapText(string text)
+    {
+        View found = null;
+        Until(() => { AppHost.RunOnUi(() => found = All(AppHost.ScreenRoot).FirstOrDefault(v => v.IsShown && (v as Android.Widget.TextView)?.Text == text)); return found != null; }, text);
+        Assert.True(AppHost.Tap(found), $"{text} did nothing");
+    }
+
+    private string Receipt() => File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single());
+
+    /// <summary>Sells 500 of the first product at the tour's stop n for cash, ending on the signature screen.</summary>
+    private void SellForCash(int stop)
+    {
+        Row("tourlist_list", 0);
+        Row("tour_list", stop);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "500");
+        Tap("btnProductDetailPlay");
+        Tap("btnOrderProductPlay");
+        Tap("btnPrintSaleCash");
+        Tap("signatureButton3");
+    }
+
+    [Fact]
+    public void A_customer_who_is_not_present_needs_no_signature_and_the_receipt_says_so()
+    {
+        _app.WalkToTourList();
+        SellForCash(1);
+        Assert.False(Shown<View>("btnSignaturePlay").Enabled);
+        TapText("Customer not present");
+        Tap("btnSignaturePlay");
+
+        Until(() => Directory.Exists(Path.Combine(_app.Folder, "device", "external", "out")), "the receipt is printed");
+        Assert.Contains("Signed: Client is not present", Receipt());
+    }
+
     [Fact]
     public void Started_again_on_its_data_folder_the_app_opens_a_stops_order()
     {

@@ -49,6 +49,7 @@ namespace DortaRia.Core.ViewModels
             _paymentType = _workContext.TakeViewParameterOrDefault(ViewParameter.SignaturePaymentType, ZKonditionenKondi.Lieferschein);
             ShowPrices = _workContext.TakeViewParameterOrDefault(ViewParameter.SignatureShowPrice, true);
             _customerInputName = _tourPosition?.ContactPerson;
+            _customerNotPresent = _workContext.DB.svz.SignatureUsage == SignatureUsage.CustomerNameAndCustomerDefaultNotPresent;
 
             Products = new ObservableCollection<Product>((_tourPosition?.Products ?? new ObservableCollection<Product>()).Where(p => p.Sold && !p.IsTextProduct));
 
@@ -155,7 +156,7 @@ namespace DortaRia.Core.ViewModels
             }
         }
 
-        public bool HideCustomerNotPresentToggle => _workContext?.DB.svz.GetMinPixelSignatureCustomer(_customer?.SignatureSettings ?? default) > 0;
+        public bool HideCustomerNotPresentToggle => _workContext?.DB.svz.SignatureUsage is not (SignatureUsage.CustomerNameAndCustomerOptionallyNotPresent or SignatureUsage.CustomerNameAndCustomerDefaultNotPresent);
 
         public IMvxCommand ToggleCustomerNotPresentCommand => new MvxCommand(() =>
         {
