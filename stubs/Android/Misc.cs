@@ -1,6 +1,7 @@
 // Stands in for Mono.Android's device services (plain host stand-in): network, sensors, sound, NFC, speech,
 // key chain, web view (scripts run by the Jint JavaScript interpreter), settings, Bluetooth. The host has network,
-// a speaker (written to the device output) and no light sensor, NFC, Bluetooth or client certificates.
+// a speaker (written to the device output), a Bluetooth adapter with one paired printer, and no light sensor, NFC or
+// client certificates.
 // Written from the app's calls.
 using Android.App;
 using Android.Content;
@@ -256,11 +257,19 @@ namespace Android.Provider
 
 namespace Android.Bluetooth
 {
-    /// <summary>The host has no Bluetooth adapter.</summary>
+    /// <summary>The host's Bluetooth adapter, switched on, with one printer paired; it does not connect to anything.</summary>
     public sealed class BluetoothAdapter : Java.Lang.Object
     {
-        public static BluetoothAdapter DefaultAdapter => null;
-        public bool IsEnabled => false;
+        public static BluetoothAdapter DefaultAdapter { get; } = new();
+        public bool IsEnabled => true;
+        public ICollection<BluetoothDevice> BondedDevices { get; } = new List<BluetoothDevice> { new("Receipt printer", "00:01:90:AB:CD:01") };
+    }
+
+    public sealed class BluetoothDevice : Java.Lang.Object
+    {
+        public BluetoothDevice(string name, string address) { Name = name; Address = address; }
+        public string Name { get; }
+        public string Address { get; }
     }
 }
 

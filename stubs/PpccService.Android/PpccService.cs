@@ -4,9 +4,11 @@
 // the database); the company server is the folder named by DORTARIA_SERVER (else "server" in that folder).
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
+using DortaRia.Mobile.Ppcc.Core.Bluetooth;
 
 namespace DortaRia.Mobile.Ppcc.Shared
 {
@@ -30,6 +32,9 @@ namespace DortaRia.Mobile.Ppcc.Shared
             if (string.IsNullOrEmpty(serverFolder))
                 serverFolder = Path.Combine(dataFolder, "server");
             _core = new PpccServiceCore(dataFolder, serverFolder, Path.Combine(dataFolder, "print"));
+            // The PPCC lists the devices paired with the phone's Bluetooth adapter.
+            _core.BondedDevices = () => Android.Bluetooth.BluetoothAdapter.DefaultAdapter.BondedDevices
+                .Select(d => new BluetoothBondDevice { Name = d.Name, Address = Convert.ToInt64(d.Address.Replace(":", ""), 16) });
             _core.Start();
 
             _receiver = new Receiver(this);

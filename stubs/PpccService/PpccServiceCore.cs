@@ -1,11 +1,13 @@
 // Stand-in for the PPCC service the app starts (PpccService): the in-process service that drives the
 // meter registers, the printer and GPS and does the file transfer to the company server. It registers
 // its handler with PpccSendReceivePorts and answers each request from the request and the state it
-// holds; the register, printer, GPS and server are simulated with folders and a given position.
+// holds; the register, printer, GPS and server are simulated with folders and a given position, Bluetooth's
+// paired devices are the host's and the address chosen for each device is kept in a file.
 // It needs no Android: a thin Android Service named PpccService starts and stops it.
 using DortaRia.Common.Geo.Classes;
 using DortaRia.Common.MobileLogging;
 using DortaRia.Mobile.Ppcc.Core;
+using DortaRia.Mobile.Ppcc.Core.Bluetooth;
 using DortaRia.Mobile.Ppcc.Core.Configuration;
 using DortaRia.Mobile.Ppcc.Core.CustomerImages;
 using DortaRia.Mobile.Ppcc.Core.FileTransfer;
@@ -13,6 +15,7 @@ using DortaRia.Mobile.Ppcc.Core.Interfaces;
 using DortaRia.Mobile.Ppcc.Core.MeasuringSystem.Tasks;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Manage;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Bluetooth;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Client;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem;
@@ -49,6 +52,7 @@ namespace DortaRia.Mobile.Ppcc.Shared
             Config.ClearMemoryCopy();
             ServerFolder = serverFolder;
             PrintFolder = printFolder;
+            BluetoothAddressFile = Path.Combine(dataFolder, "bluetooth.txt");
             Settings = new PPCCSettings
             {
                 DBPath = Path.Combine(dataFolder, "lagerverk.dll"),
@@ -68,6 +72,10 @@ namespace DortaRia.Mobile.Ppcc.Shared
         public string ServerFolder { get; }
         public string UploadFolder => Path.Combine(ServerFolder, "upload");
         public string PrintFolder { get; }
+        /// <summary>The Bluetooth address chosen for each device type, a "Printer=address" line each.</summary>
+        public string BluetoothAddressFile { get; }
+        /// <summary>The devices paired with the host's Bluetooth adapter; none when not set.</summary>
+        public Func<IEnumerable<BluetoothBondDevice>> BondedDevices { get; set; }
         public string ClientName { get; private set; }
         public bool UserLoggedIn { get; private set; }
         public ExternalScannerResponseType? LastScannerResponse { get; private set; }
@@ -222,6 +230,15 @@ namespace DortaRia.Mobile.Ppcc.Shared
                 case SendResponseToExternalScanner response:
                     LastScannerResponse = response.Response;
                     return null;
+                case BluetoothEmptyMsg _:
+                    return (BondedDevices?.Invoke() ?? Enumerable.Empty<BluetoothBondDevice>()).ToList();
+                case BluetoothAddressGet get:
+                    return BluetoothAddresses().TryGetValue(get.DeviceType.ToString(), out var address) ? address : BluetoothAddressGet.BluetoothAddressNull;
+                case BluetoothAddressSet set:
+                    var addresses = BluetoothAddresses();
+                    addresses[set.DeviceType.ToString()] = set.Address;
+                    File.WriteAllLines(BluetoothAddressFile, addresses.Select(a => $"{a.Key}={a.Value}"));
+                    return null;
                 case HasRegisterFeature feature:
                     return RegisterOf(feature.MSysId) != null && RegisterFeatures.Contains(feature.RegisterFeature);
                 case TaskCancel cancel:
@@ -232,13 +249,17 @@ namespace DortaRia.Mobile.Ppcc.Shared
                 case DownloadCustomerImageRequest download:
                     return Queue(_transferQueue, FileTransferTask(download));
                 default:
-                    // Requests for devices and servers this stand-in has not (Bluetooth, receipt
+                    // Requests for devices and servers this stand-in has not (Bluetooth pairing, receipt
                     // signing, trip optimisation, data updates, ...) go unanswered, so the app
                     // takes its fallback value.
                     Log.Trace("PPCC stand-in: no answer for " + message.GetType().Name, LogCategory.Ppcc);
                     return null;
             }
         }
+
+        private Dictionary<string, long> BluetoothAddresses() => File.Exists(BluetoothAddressFile)
+            ? File.ReadAllLines(BluetoothAddressFile).Select(l => l.Split('=')).ToDictionary(p => p[0], p => long.Parse(p[1]))
+            : new Dictionary<string, long>();
 
         private object Answer(SmallMsg message)
         {

@@ -25,18 +25,24 @@ public sealed class SaleJobsTests : IDisposable
 
     private static IEnumerable<View> All(View v) => v is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => All(g.GetChildAt(i))).Prepend(v) : new[] { v };
 
+    private static View WithText(string text)
+    {
+        View found = null;
+        AppHost.RunOnUi(() => found = All(AppHost.ScreenRoot).FirstOrDefault(v => v.IsShown && (v as Android.Widget.TextView)?.Text == text));
+        return found;
+    }
+
     /// <summary>Taps the shown view with the text.</summary>
     private static void TapText(string text)
     {
-        View found = null;
-        Until(() => { AppHost.RunOnUi(() => found = All(AppHost.ScreenRoot).FirstOrDefault(v => v.IsShown && (v as Android.Widget.TextView)?.Text == text)); return found != null; }, text);
-        Assert.True(AppHost.Tap(found), $"{text} did nothing");
+        Until(() => WithText(text) != null, text);
+        Assert.True(AppHost.Tap(WithText(text)), $"{text} did nothing");
     }
 
     private string Receipt() => File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single());
 
-    /// <summary>Sells 500 of the first product at the tour's stop n for cash, ending on the signature screen.</summary>
-    private void SellForCash(int stop)
+    /// <summary>Sells 500 of the first product at the tour's stop n, ending on Print sale.</summary>
+    private static void Sell(int stop)
     {
         Row("tourlist_list", 0);
         Row("tour_list", stop);
@@ -45,21 +51,36 @@ public sealed class SaleJobsTests : IDisposable
         Type("etProductAmount", "500");
         Tap("btnProductDetailPlay");
         Tap("btnOrderProductPlay");
-        Tap("btnPrintSaleCash");
-        Tap("signatureButton3");
     }
 
     [Fact]
     public void A_customer_who_is_not_present_needs_no_signature_and_the_receipt_says_so()
     {
         _app.WalkToTourList();
-        SellForCash(1);
+        Sell(1);
+        Tap("btnPrintSaleCash");
+        Tap("signatureButton3");
         Assert.False(Shown<View>("btnSignaturePlay").Enabled);
         TapText("Customer not present");
         Tap("btnSignaturePlay");
 
         Until(() => Directory.Exists(Path.Combine(_app.Folder, "device", "external", "out")), "the receipt is printed");
         Assert.Contains("Signed: Client is not present", Receipt());
+    }
+
+    [Fact]
+    public void The_printer_is_picked_from_the_paired_devices_on_print_sale_and_kept()
+    {
+        _app.WalkToTourList();
+        Sell(0);
+        TapText("Printer");
+        Row("spBluetoothDevice", 0);
+        TapText("Save");
+
+        // The PPCC keeps the printer's address; opened again, the dialog has it selected, so Save is enabled.
+        Assert.Equal("Printer=" + 0x000190ABCD01, File.ReadAllText(Path.Combine(_app.Folder, "device", "external", "bluetooth.txt")).Trim());
+        TapText("Printer");
+        Until(() => WithText("Save")?.Enabled == true, "the kept printer is selected");
     }
 
     [Fact]

@@ -60,7 +60,8 @@ namespace DortaRia.Core.ViewModels
                 {
                     Title = TextMsgNg.Settings_Info_printer,
                     ButtonText = TextMsgNg.SelectBluetoothPrinterDialog_Title,
-                    ClickAction = SelectPrinter
+                    ClickAction = SelectPrinter,
+                    Editable = true
                 }
             };
 

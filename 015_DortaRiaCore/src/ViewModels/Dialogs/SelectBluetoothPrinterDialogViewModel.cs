@@ -89,7 +89,11 @@ public class SelectBluetoothPrinterDialogViewModel : DortaRiaBaseViewModel, ISel
         _selectedDevice = devices.FirstOrDefault(d => d.Address == currentAddress);
 
         PrinterSelectionFields.Add(new EditableDataFieldSettingsBtCombobox(this, null,
-            () => _selectedDevice?.Name, value => _selectedDevice = devices.FirstOrDefault(d => d.Name == value as string))
+            () => _selectedDevice?.Name, value =>
+            {
+                _selectedDevice = devices.FirstOrDefault(d => d.Name == value as string);
+                RaisePropertyChanged(nameof(SaveCommand));
+            })
         {
             Title = TextMsgNg.SelectBluetoothPrinterDialog_Title,
             ComboboxValues = devices.Select(d => (object)d.Name).ToArray(),
