@@ -631,10 +631,30 @@ namespace AndroidX.RecyclerView.Widget
             return null;
         }
 
-        public ViewHolder GetChildViewHolder(View child) => holders.TryGetValue(child, out var h) ? h : null;
+        public ViewHolder GetChildViewHolder(View child) => child != null && holders.TryGetValue(child, out var h) ? h : null;
         public int GetChildAdapterPosition(View child) => GetChildViewHolder(child)?.AdapterPosition ?? NoPosition;
         public int GetChildLayoutPosition(View child) => GetChildViewHolder(child)?.LayoutPosition ?? NoPosition;
         public ViewHolder FindViewHolderForAdapterPosition(int position) => holders.Values.FirstOrDefault(h => h.AdapterPosition == position);
+
+        /// <summary>The touch goes to the list's listeners and own handling first, then to its item touch helpers (swipes).</summary>
+        public override bool DispatchTouchEvent(MotionEvent e)
+        {
+            var handled = base.DispatchTouchEvent(e);
+            foreach (var helper in decorations.OfType<ItemTouchHelper>().ToList()) handled |= helper.OnTouch(this, e);
+            return handled;
+        }
+
+        /// <summary>Whether the last touch swiped a row aside (as far as its swipe menu).</summary>
+        internal bool SwipeMenuOpened => decorations.OfType<ItemTouchHelper>().Any(h => h.Swiped);
+
+        /// <summary>A draw pass: the item decorations draw under and over the rows.</summary>
+        internal void DrawDecorations()
+        {
+            var canvas = new Canvas();
+            var state = new State { ItemCount = adapter?.ItemCount ?? 0 };
+            foreach (var d in decorations.ToList()) d.OnDraw(canvas, this, state);
+            foreach (var d in decorations.ToList()) d.OnDrawOver(canvas, this, state);
+        }
 
         internal void RefreshRows()
         {
@@ -792,13 +812,52 @@ namespace AndroidX.RecyclerView.Widget
         public void SetDrawable(Drawable drawable) => Drawable = drawable;
     }
 
-    /// <summary>Swipe and drag support; the host has no touch gestures, so it only keeps its callback.</summary>
+    /// <summary>
+    /// Swipe support: a finger moved sideways on a row that its callback lets swipe that way drags the row (the
+    /// callback draws it); on release a row dragged past half its width is swiped away, else it is let go back.
+    /// Dragging rows to reorder them is not done here.
+    /// </summary>
     public class ItemTouchHelper : RecyclerView.ItemDecoration
     {
         public const int Up = 1, Down = 2, Left = 4, Right = 8, Start = 16, End = 32, ActionStateIdle = 0, ActionStateSwipe = 1, ActionStateDrag = 2;
+        const float TouchSlop = 8;
+        RecyclerView.ViewHolder selected;
+        float downX, dX;
         public ItemTouchHelper(Callback callback) { TouchCallback = callback; }
         public Callback TouchCallback { get; }
         public void AttachToRecyclerView(RecyclerView recyclerView) => recyclerView?.AddItemDecoration(this);
+        /// <summary>Whether the last touch dragged a row sideways.</summary>
+        internal bool Swiped { get; private set; }
+
+        internal bool OnTouch(RecyclerView list, MotionEvent e)
+        {
+            switch (e.ActionMasked)
+            {
+                case MotionEventActions.Down:
+                    selected = list.FindChildViewUnder(e.GetX(), e.GetY()) is { } row ? list.GetChildViewHolder(row) : null;
+                    downX = e.GetX();
+                    Swiped = false;
+                    return false;
+                case MotionEventActions.Move when selected != null:
+                    dX = e.GetX() - downX;
+                    var swipeFlags = TouchCallback.GetMovementFlags(list, selected) >> 8 & 0xff;
+                    Swiped |= Math.Abs(dX) > TouchSlop && (swipeFlags & (dX < 0 ? Left : Right)) != 0;
+                    if (Swiped) TouchCallback.OnChildDraw(new Canvas(), list, selected, dX, 0, ActionStateSwipe, true);
+                    return Swiped;
+                case MotionEventActions.Up or MotionEventActions.Cancel when selected != null:
+                    var holder = selected;
+                    selected = null;
+                    if (!Swiped) return false;
+                    var direction = TouchCallback.ConvertToAbsoluteDirection(dX < 0 ? Left : Right, 0);
+                    if (direction != 0 && Math.Abs(dX) >= holder.ItemView.Width / 2f) TouchCallback.OnSwiped(holder, direction);
+                    else TouchCallback.OnChildDraw(new Canvas(), list, holder, 0, 0, ActionStateSwipe, false);
+                    TouchCallback.ClearView(list, holder);
+                    list.DrawDecorations();
+                    return true;
+                default:
+                    return false;
+            }
+        }
 
         public abstract class Callback : Java.Lang.Object
         {

@@ -82,6 +82,7 @@ namespace Android.App
                 foreach (var s in services.Values.ToList()) s.OnDestroy();
                 lock (gate) { dialogs.Clear(); services.Clear(); receivers.Clear(); }
                 Popup = null;
+                Scanner = null;
                 InBackground = false;
                 Application = null;
             });
@@ -291,7 +292,11 @@ namespace Android.App
 
         // What the user does (each runs on the UI thread)
 
-        /// <summary>A finger down and up on the view; false when the view is hidden or disabled.</summary>
+        /// <summary>
+        /// A finger down and up on the view; false when the view is hidden or disabled. A view that does not take the
+        /// touch hands it to its parent, as on a phone; in a list the touch lands on the row (see PickRow), on a list
+        /// itself below its rows.
+        /// </summary>
         public static bool Tap(View view)
         {
             var done = false;
@@ -299,27 +304,107 @@ namespace Android.App
             {
                 if (!view.IsShown || !view.Enabled) return;
                 TopActivity?.OnUserInteraction();
-                var t = System.Environment.TickCount64;
-                view.DispatchTouchEvent(MotionEvent.Obtain(t, t, MotionEventActions.Down, 1, 1, 0));
-                done = view.DispatchTouchEvent(MotionEvent.Obtain(t, t + 50, MotionEventActions.Up, 1, 1, 0)) || view is EditText;
-                if (view is EditText) view.RequestFocus();
+                for (var v = view; v != null && !done; v = v.Parent as View)
+                {
+                    if (v.Parent is ViewGroup list and (AdapterView or AndroidX.RecyclerView.Widget.RecyclerView)) { done = TapRow(list, list.IndexOfChild(v)); break; }
+                    var at = v is AdapterView or AndroidX.RecyclerView.Widget.RecyclerView ? RowPoint((ViewGroup)v, ((ViewGroup)v).ChildCount) : (1f, 1f);
+                    done = Stroke(v, at, at) || v is EditText;
+                    if (v is EditText) v.RequestFocus();
+                }
             });
             return done;
         }
 
-        /// <summary>Focuses the field, selects its text and types the new text over it; "\n" at the end presses the action key.</summary>
-        public static bool Type(TextView view, string text)
+        /// <summary>How high the host lays each list row out, where a touch has to find the row under it.</summary>
+        const int RowHeight = 100;
+
+        /// <summary>Lays the list's rows out as strips across the screen, one under the other; the middle of row n.</summary>
+        static (float X, float Y) RowPoint(ViewGroup list, int n)
+        {
+            var width = Resources.System.DisplayMetrics.WidthPixels;
+            for (int i = 0; i < list.ChildCount; i++) list.GetChildAt(i).Layout(0, i * RowHeight, width, (i + 1) * RowHeight);
+            return (width / 2f, n * RowHeight + RowHeight / 2f);
+        }
+
+        /// <summary>A finger put down on the view at the first point, moved through the others and lifted at the last; true when the view took the lift.</summary>
+        static bool Stroke(View view, params (float X, float Y)[] points)
+        {
+            var t = System.Environment.TickCount64;
+            MotionEvent At(int i, MotionEventActions action) => MotionEvent.Obtain(t, t + i * 10, action, points[i].X, points[i].Y, 0);
+            view.DispatchTouchEvent(At(0, MotionEventActions.Down));
+            for (int i = 1; i < points.Length - 1; i++) view.DispatchTouchEvent(At(i, MotionEventActions.Move));
+            return view.DispatchTouchEvent(MotionEvent.Obtain(t, t + points.Length * 10 + 40, MotionEventActions.Up, points[^1].X, points[^1].Y, 0));
+        }
+
+        /// <summary>
+        /// A finger flung across row n of a list to the left or right. Where the fling opens a row's swipe menu (an
+        /// ItemTouchHelper's), the button it uncovers at that edge is tapped: the app's swipe menus have one a side.
+        /// </summary>
+        public static bool Swipe(View list, int n, bool left)
+        {
+            var ok = false;
+            RunOnUi(() =>
+            {
+                if (!list.IsShown || !list.Enabled || list is not ViewGroup g || n < 0 || n >= g.ChildCount) return;
+                TopActivity?.OnUserInteraction();
+                var (x, y) = RowPoint(g, n);
+                var width = Resources.System.DisplayMetrics.WidthPixels;
+                var (end, button) = left ? (10f, width - 10f) : (width - 10f, 10f);
+                Stroke(list, Enumerable.Range(0, 11).Select(i => (x + (end - x) * i / 10, y)).ToArray());
+                if (list is AndroidX.RecyclerView.Widget.RecyclerView { SwipeMenuOpened: true }) Stroke(list, (button, y), (button, y));
+                ok = true;
+            });
+            return ok;
+        }
+
+        /// <summary>A finger stroke of 62 points zigzagging across the view, as a signature.</summary>
+        public static bool Draw(View view)
         {
             var ok = false;
             RunOnUi(() =>
             {
                 if (!view.IsShown || !view.Enabled) return;
-                view.RequestFocus();
-                if (view is EditText e) e.SelectAll();
-                var action = text.EndsWith("\\n");
-                view.TypeText(action ? text[..^2] : text);
-                if (action) view.OnEditorAction(view.ImeOptions == ImeAction.Unspecified ? ImeAction.Done : view.ImeOptions);
+                Stroke(view, Enumerable.Range(0, 62).Select(i => (10f + i * 4, i % 2 == 0 ? 10f : 60f)).ToArray());
                 ok = true;
+            });
+            return ok;
+        }
+
+        /// <summary>The device's hardware scanner, as the scanner SDK the app set up hands it on; null while none is set up.</summary>
+        public static Action<string> Scanner { get; set; }
+
+        /// <summary>The trigger pressed over a code: the scanner reads it; false when the app has set up no scanner.</summary>
+        public static bool Scan(string code)
+        {
+            if (Scanner is not { } scanner) return false;
+            RunOnUi(() => scanner(code));
+            return true;
+        }
+
+        /// <summary>
+        /// Focuses the field, selects its text and types the new text over it; "\n" at the end presses the action key.
+        /// A time picker takes a time (14:30), a date picker a date.
+        /// </summary>
+        public static bool Type(View view, string text)
+        {
+            var ok = false;
+            RunOnUi(() =>
+            {
+                if (!view.IsShown || !view.Enabled) return;
+                switch (view)
+                {
+                    case TimePicker time when TimeSpan.TryParse(text, out var t):
+                        time.Hour = t.Hours; time.Minute = t.Minutes; ok = true; break;
+                    case DatePicker date when DateTime.TryParse(text, out var d):
+                        date.UpdateDate(d.Year, d.Month - 1, d.Day); ok = true; break;
+                    case TextView field:
+                        field.RequestFocus();
+                        if (field is EditText e) e.SelectAll();
+                        var action = text.EndsWith("\\n");
+                        field.TypeText(action ? text[..^2] : text);
+                        if (action) field.OnEditorAction(field.ImeOptions == ImeAction.Unspecified ? ImeAction.Done : field.ImeOptions);
+                        ok = true; break;
+                }
             });
             return ok;
         }
@@ -349,28 +434,33 @@ namespace Android.App
             return ok;
         }
 
-        /// <summary>Picks row n of a list: an adapter view's item click, a recycler row's click, or an auto-complete suggestion.</summary>
+        /// <summary>Picks row n of a list as a tap on it does: see TapRow; in an auto-complete field, the suggestion.</summary>
         public static bool PickRow(View list, int n)
         {
             var ok = false;
-            RunOnUi(() =>
+            RunOnUi(() => ok = list switch
             {
-                switch (list)
-                {
-                    case AutoCompleteTextView ac when ac.Adapter != null && n < ac.Adapter.Count:
-                        ac.PerformCompletion(n); ok = true; break;
-                    case AdapterView av when n < av.ChildCount && ClickTarget(av.GetChildAt(n)) is { } target:
-                        ok = target.PerformClick(); break; // a row (or the one view filling it) handling its own clicks takes the touch
-                    case AdapterView av when n < av.ChildCount:
-                        ok = av.PerformItemClick(av.GetChildAt(n), n, av.GetItemIdAtPosition(n - (av is ListView lv ? lv.HeaderViewsCount : 0)));
-                        break;
-                    case AndroidX.RecyclerView.Widget.RecyclerView rv when rv.GetChildAt(n) is { } row:
-                        ok = row.PerformClick(); break;
-                    case ViewGroup g when g.GetChildAt(n) is { } child:
-                        ok = child.PerformClick(); break;
-                }
+                AutoCompleteTextView ac => ac.Adapter != null && n < ac.Adapter.Count && Complete(ac, n),
+                ViewGroup g => n >= 0 && n < g.ChildCount && TapRow(g, n),
+                _ => false
             });
             return ok;
+        }
+
+        static bool Complete(AutoCompleteTextView ac, int n) { ac.PerformCompletion(n); return true; }
+
+        /// <summary>
+        /// A tap on row n: a row (or the one view filling it) handling its own clicks takes it; else the list's touch
+        /// listeners get it at the row's place (lists reacting to gestures only), then an adapter view's item click.
+        /// </summary>
+        static bool TapRow(ViewGroup list, int n)
+        {
+            var row = list.GetChildAt(n);
+            if (ClickTarget(row) is { } target) return target.PerformClick();
+            var gestures = list.HasTouchHandlers;
+            if (gestures) { var at = RowPoint(list, n); if (Stroke(list, at, at)) return true; }
+            if (list is AdapterView av) return av.PerformItemClick(row, n, av.GetItemIdAtPosition(n - (av is ListView lv ? lv.HeaderViewsCount : 0))) || gestures;
+            return row.PerformClick() || gestures;
         }
 
         static View ClickTarget(View row) => row.HasOnClickListeners ? row : row is ViewGroup { ChildCount: 1 } g ? ClickTarget(g.GetChildAt(0)) : null;

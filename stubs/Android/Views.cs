@@ -142,6 +142,8 @@ namespace Android.Views
         public void SetOnTouchListener(IOnTouchListener l) => touchListener = l;
         public void SetOnLongClickListener(IOnLongClickListener l) { longClickListener = l; LongClickable = true; }
         public bool HasOnClickListeners => clickListener != null || Click != null;
+        /// <summary>Whether the app listens to this view's raw touches (a touch listener or the Touch event).</summary>
+        internal bool HasTouchHandlers => touchListener != null || Touch != null;
 
         /// <summary>A tap: nothing happens on a disabled view.</summary>
         public virtual bool PerformClick()

@@ -92,35 +92,51 @@ namespace AndroidDevice
                 line = line.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 output.WriteLine("> " + line);
-                var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-                var cmd = parts[0].ToLowerInvariant();
+                var space = line.IndexOf(' ');
+                var cmd = (space < 0 ? line : line[..space]).ToLowerInvariant();
                 if (cmd == "quit") break;
-                var message = Execute(cmd, parts);
+                var message = Execute(cmd, space < 0 ? "" : line[(space + 1)..].Trim());
                 if (message != null) output.WriteLine(message);
                 AppHost.WaitForIdle();
                 output.Write(Screen());
             }
         }
 
-        static string Execute(string cmd, string[] p)
+        const string Commands = "! commands: show, tap <id|text>, type <id|text|label> <text>, menu <id>, row <list> <n>, swipe <list> <n> left|right, "
+            + "draw <id>, scan <code>, back, quit";
+
+        /// <summary>Runs one command; what it reports when it did nothing, else null.</summary>
+        static string Execute(string cmd, string rest)
         {
             try
             {
+                var words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                 switch (cmd)
                 {
                     case "show": return null;
                     case "back": AppHost.Back(); return null;
-                    case "tap" when p.Length > 1:
-                        return Await(p[1]) is { } v ? (AppHost.Tap(v) ? null : $"! {p[1]} did nothing") : $"! no view {p[1]} on the screen";
-                    case "type" when p.Length > 1:
-                        return Await(p[1]) is TextView t ? (AppHost.Type(t, p.Length > 2 ? p[2] : "") ? null : $"! {p[1]} takes no text now") : $"! no text field {p[1]} on the screen";
-                    case "menu" when p.Length > 1:
-                        var id = p[1] is "home" or "android:home" ? Android.Resource.Id.Home : ResourceTable.GetId("id", p[1]);
+                    case "tap" when rest.Length > 0:
+                        return Await(rest) is { } v ? (AppHost.Tap(v) ? null : $"! {rest} did nothing") : $"! no view {rest} on the screen";
+                    case "type" when rest.Length > 0:
+                        var (field, name, text) = AwaitField(rest);
+                        return field == null ? $"! no text field {rest} on the screen" : AppHost.Type(field, text) ? null : $"! {name} takes no text now";
+                    case "menu" when rest.Length > 0:
+                        var id = rest is "home" or "android:home" ? Android.Resource.Id.Home : ResourceTable.GetId("id", rest);
                         Until(() => id == Android.Resource.Id.Home ? AppHost.TopActivity != null && AppHost.TopDialog == null : AppHost.CurrentMenu?.FindItem(id) is { IsVisible: true, IsEnabled: true });
-                        return id != 0 && AppHost.PickMenuItem(id) ? null : $"! no menu item {p[1]}";
-                    case "row" when p.Length > 2 && int.TryParse(p[2], out var n):
-                        return Await(p[1], v => ((v as AutoCompleteTextView)?.Adapter?.Count ?? (v as ViewGroup)?.ChildCount) > n) is { } list ? (AppHost.PickRow(list, n) ? null : $"! {p[1]} has no row {n}") : $"! no list {p[1]} on the screen";
-                    default: return "! commands: show, tap <id>, type <id> <text>, menu <id>, row <listId> <n>, back, quit";
+                        return id != 0 && AppHost.PickMenuItem(id) ? null : $"! no menu item {rest}";
+                    case "row" when words.Length > 1 && int.TryParse(words[^1], out var n):
+                        var listName = string.Join(' ', words[..^1]);
+                        return Await(listName, v => ((v as AutoCompleteTextView)?.Adapter?.Count ?? (v as ViewGroup)?.ChildCount) > n) is { } list
+                            ? (AppHost.PickRow(list, n) ? null : $"! {listName} has no row {n}") : $"! no list {listName} on the screen";
+                    case "swipe" when words.Length > 2 && int.TryParse(words[^2], out var r) && words[^1].ToLowerInvariant() is "left" or "right":
+                        var swiped = string.Join(' ', words[..^2]);
+                        return Await(swiped, v => (v as ViewGroup)?.ChildCount > r) is { } rows
+                            ? (AppHost.Swipe(rows, r, words[^1].ToLowerInvariant() == "left") ? null : $"! {swiped} has no row {r}") : $"! no list {swiped} on the screen";
+                    case "draw" when rest.Length > 0:
+                        return Await(rest) is { } pad ? (AppHost.Draw(pad) ? null : $"! {rest} takes no stroke now") : $"! no view {rest} on the screen";
+                    case "scan" when rest.Length > 0:
+                        return AppHost.Scan(rest) ? null : "! the app has switched on no scanner";
+                    default: return Commands;
                 }
             }
             catch (Exception e) { return "! " + e.Message; }
@@ -130,10 +146,10 @@ namespace AndroidDevice
         /// Waits (up to WaitMillis) until the named view is shown and enabled on the current screen (and ready, when
         /// asked), so that commands fed from a file meet the screens as a user at a terminal would; then the view as found.
         /// </summary>
-        static View Await(string idName, Func<View, bool> ready = null)
+        static View Await(string name, Func<View, bool> ready = null)
         {
-            Until(() => Find(idName) is { IsShown: true, Enabled: true } v && (ready == null || ready(v)));
-            return Find(idName);
+            Until(() => Find(name) is { IsShown: true, Enabled: true } v && (ready == null || ready(v)));
+            return Find(name);
         }
 
         /// <summary>How long a command waits for what it names to be shown.</summary>
@@ -159,22 +175,58 @@ namespace AndroidDevice
             for (int i = 0; menu != null && i < menu.Size(); i++) if (menu.GetItem(i) is { IsVisible: true, ActionView: { } av }) yield return av;
         }
 
-        /// <summary>A shown view whose id has the name.</summary>
-        public static View Find(string idName)
+        /// <summary>A shown view whose id has the name, else one showing the name as its text or hint (an enabled one first).</summary>
+        public static View Find(string name)
         {
             View found = null;
-            AppHost.RunOnUi(() => found = Roots().Select(r => Search(r, idName)).FirstOrDefault(v => v != null));
+            AppHost.RunOnUi(() => found = Search(v => IdName(v) == name) ?? Search(v => v.Enabled && Shows(v, name)) ?? Search(v => Shows(v, name)));
             return found;
         }
 
-        static View Search(View v, string name)
+        /// <summary>
+        /// The field `type` writes into for "name text": the longest start of the line that names a field, by its id,
+        /// by the text or hint it shows, or by a label showing it (the first field after the label); the rest is the text.
+        /// </summary>
+        static (View Field, string Name, string Text) FieldIn(string line)
         {
-            if (v.Visibility != ViewStates.Visible) return null;
-            if (v.Id != -1 && ResourceTable.GetName(v.Id) == name) return v;
+            for (var end = line.Length; end > 0; end = line.LastIndexOf(' ', end - 1))
+            {
+                var name = line[..end].TrimEnd();
+                var text = end < line.Length ? line[(end + 1)..] : "";
+                View field = null;
+                AppHost.RunOnUi(() => field = Search(v => IdName(v) == name) ?? Search(v => Typeable(v) && Shows(v, name)) ?? FieldAfter(name));
+                if (field != null) return (field, name, text);
+            }
+            return default;
+        }
+
+        static (View Field, string Name, string Text) AwaitField(string line)
+        {
+            Until(() => FieldIn(line).Field is { IsShown: true, Enabled: true });
+            return FieldIn(line);
+        }
+
+        static bool Typeable(View v) => v is EditText or TimePicker or DatePicker;
+
+        static bool Shows(View v, string name) => v is TextView t && (string.Equals(t.Text?.Trim(), name, StringComparison.OrdinalIgnoreCase)
+            || string.Equals(t.Hint?.Trim(), name, StringComparison.OrdinalIgnoreCase));
+
+        static string IdName(View v) => v.Id != -1 ? ResourceTable.GetName(v.Id) : null;
+
+        /// <summary>The first field after a label showing the name, on the screen in order.</summary>
+        static View FieldAfter(string name) => Roots().SelectMany(Shown).SkipWhile(v => Typeable(v) || !Shows(v, name)).Skip(1).FirstOrDefault(Typeable);
+
+        /// <summary>The first shown view (outside closed drawers) that matches.</summary>
+        static View Search(Func<View, bool> match) => Roots().SelectMany(Shown).FirstOrDefault(match);
+
+        static IEnumerable<View> Shown(View v)
+        {
+            if (v.Visibility != ViewStates.Visible) yield break;
+            yield return v;
             if (v is ViewGroup g)
                 for (int i = 0; i < g.ChildCount; i++)
-                    if (!IsClosedDrawer(g, g.GetChildAt(i)) && Search(g.GetChildAt(i), name) is { } f) return f;
-            return null;
+                    if (!IsClosedDrawer(g, g.GetChildAt(i)))
+                        foreach (var c in Shown(g.GetChildAt(i))) yield return c;
         }
 
         static bool IsClosedDrawer(ViewGroup parent, View child) => parent is AndroidX.DrawerLayout.Widget.DrawerLayout d && d.IsDrawerView(child) && !d.IsDrawerOpen(child);

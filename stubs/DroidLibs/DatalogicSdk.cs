@@ -1,6 +1,9 @@
 // Stands in for the Datalogic device SDK (Com.Datalogic.Device, Com.Datalogic.Decode): scanner properties kept
-// by the barcode manager. This host is no Datalogic device, so it reports no scan engine.
+// by the barcode manager. The host's scan engine is an imager: once the app has stored the intent wedge, a code read
+// (AppHost.Scan, the trigger) is broadcast as the wedge is set to.
 using System.Collections.Generic;
+using Android.App;
+using Android.Content;
 
 namespace Com.Datalogic.Device
 {
@@ -20,14 +23,15 @@ namespace Com.Datalogic.Device.Info
         private BarcodeScannerType(string name) { _name = name; }
 
         public static readonly BarcodeScannerType None = new BarcodeScannerType("NONE");
+        public static readonly BarcodeScannerType Imager = new BarcodeScannerType("IMAGER");
 
         public override string ToString() => _name;
     }
 
     public static class SYSTEM
     {
-        /// <summary>The device's scan engine: none here.</summary>
-        public static BarcodeScannerType BarcodeScannerType => BarcodeScannerType.None;
+        /// <summary>The device's scan engine.</summary>
+        public static BarcodeScannerType BarcodeScannerType => BarcodeScannerType.Imager;
     }
 }
 
@@ -90,7 +94,19 @@ namespace Com.Datalogic.Decode.Configuration
             {
                 if (p.changed) manager.Settings[p.key] = p.value;
             }
+            AppHost.Scanner = code => Read(manager, code);
             return 0;
+        }
+
+        /// <summary>A code read by the engine: with the intent wedge on, broadcast with its action, category and the code.</summary>
+        private static void Read(BarcodeManager manager, string code)
+        {
+            var wedge = Edit(manager).IntentWedge;
+            if (!wedge.Enable.Get() || wedge.DeliveryMode.Get() != IntentDeliveryMode.Broadcast) return;
+            var intent = new Intent(wedge.Action.Get());
+            if (wedge.Category.Get() is { } category) intent.AddCategory(category);
+            intent.PutExtra("com.datalogic.decode.intentwedge.barcode_string", code);
+            AppHost.Application.SendBroadcast(intent);
         }
 
         private IEnumerable<(string key, bool changed, object value, System.Action<object> load)> All()

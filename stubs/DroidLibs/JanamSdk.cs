@@ -1,5 +1,6 @@
 // Stands in for the Janam device SDK (Device.Sdk.ScanManager, Device.Common.DecodeResult): the decoder settings
-// and the last decode result. This host has no Janam scan engine, so no decode ever arrives.
+// and the last decode result. With decoding enabled, a code read (AppHost.Scan, the trigger) becomes the last decode
+// and is announced by the user-message broadcast.
 namespace Device.Common
 {
     public class DecodeResult
@@ -27,11 +28,22 @@ namespace Device.Sdk
         private int _terminator;
         private int _resultType;
 
-        /// <summary>The scan engine's last decoded text; none on this host.</summary>
+        /// <summary>The scan engine's last decoded text.</summary>
         private string _lastDecode = "";
 
         public int ADecodeGetDecodeEnable() => _decodeEnable;
-        public int ADecodeSetDecodeEnable(int enable) { _decodeEnable = enable; return 0; }
+        public int ADecodeSetDecodeEnable(int enable)
+        {
+            _decodeEnable = enable;
+            if (enable == 1) Android.App.AppHost.Scanner = Read;
+            return 0;
+        }
+
+        private void Read(string code)
+        {
+            _lastDecode = code;
+            Android.App.AppHost.Application.SendBroadcast(new Android.Content.Intent("device.common.USERMSG"));
+        }
         public int ADecodeGetTerminator() => _terminator;
         public int ADecodeSetTerminator(int terminator) { _terminator = terminator; return 0; }
         public int ADecodeGetResultType() => _resultType;

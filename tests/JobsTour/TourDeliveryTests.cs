@@ -23,16 +23,6 @@ public sealed class TourDeliveryTests : IDisposable
 
     private static void Menu(string id) => Assert.True(AppHost.PickMenuItem(Android.Content.Res.ResourceTable.GetId("id", id)), $"menu {id}:\n{DeviceProgram.Screen()}");
 
-    /// <summary>The customer's finger draws a zigzag of 62 points across the pad.</summary>
-    private static void Sign(View pad) => AppHost.RunOnUi(() =>
-    {
-        var t = Environment.TickCount64;
-        pad.DispatchTouchEvent(MotionEvent.Obtain(t, t, MotionEventActions.Down, 10, 10, 0));
-        for (int i = 1; i <= 60; i++)
-            pad.DispatchTouchEvent(MotionEvent.Obtain(t, t + i * 10, MotionEventActions.Move, 10 + i * 4, i % 2 == 0 ? 10 : 60, 0));
-        pad.DispatchTouchEvent(MotionEvent.Obtain(t, t + 700, MotionEventActions.Up, 260, 10, 0));
-    });
-
     private string Scalar(string sql)
     {
         using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
@@ -58,7 +48,7 @@ public sealed class TourDeliveryTests : IDisposable
         // The company asks for the customer's signature before the receipt is printed.
         Tap("signatureButton3");
         Assert.False(Shown<View>("btnSignaturePlay").Enabled);
-        Sign(Shown<View>("receiversignatureView"));
+        Assert.True(AppHost.Draw(Shown<View>("receiversignatureView")));
         Tap("btnSignaturePlay");
 
         var stops = Shown<ViewGroup>("tour_list");
