@@ -23,22 +23,6 @@ public sealed class SaleJobsTests : IDisposable
 
     private static void Row(string list, int n) => Assert.True(AppHost.PickRow(Shown<View>(list), n), $"{list} row {n}:\n{DeviceProgram.Screen()}");
 
-    private static IEnumerable<View> All(View v) => v is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => All(g.GetChildAt(i))).Prepend(v) : new[] { v };
-
-    private static View WithText(string text)
-    {
-        View found = null;
-        AppHost.RunOnUi(() => found = All(AppHost.ScreenRoot).FirstOrDefault(v => v.IsShown && (v as Android.Widget.TextView)?.Text == text));
-        return found;
-    }
-
-    /// <summary>Taps the shown view with the text.</summary>
-    private static void TapText(string text)
-    {
-        Until(() => WithText(text) != null, text);
-        Assert.True(AppHost.Tap(WithText(text)), $"{text} did nothing");
-    }
-
     private string Receipt() => File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single());
 
     /// <summary>Sells 500 of the first product at the tour's stop n, ending on Print sale.</summary>
@@ -61,7 +45,7 @@ public sealed class SaleJobsTests : IDisposable
         Tap("btnPrintSaleCash");
         Tap("signatureButton3");
         Assert.False(Shown<View>("btnSignaturePlay").Enabled);
-        TapText("Customer not present");
+        Tap("Customer not present");
         Tap("btnSignaturePlay");
 
         Until(() => Directory.Exists(Path.Combine(_app.Folder, "device", "external", "out")), "the receipt is printed");
@@ -73,14 +57,14 @@ public sealed class SaleJobsTests : IDisposable
     {
         _app.WalkToTourList();
         Sell(0);
-        TapText("Printer");
+        Tap("Printer");
         Row("spBluetoothDevice", 0);
-        TapText("Save");
+        Tap("Save");
 
         // The PPCC keeps the printer's address; opened again, the dialog has it selected, so Save is enabled.
         Assert.Equal("Printer=" + 0x000190ABCD01, File.ReadAllText(Path.Combine(_app.Folder, "device", "external", "bluetooth.txt")).Trim());
-        TapText("Printer");
-        Until(() => WithText("Save")?.Enabled == true, "the kept printer is selected");
+        Tap("Printer");
+        Until(() => Shown<View>("Save").Enabled, "the kept printer is selected");
     }
 
     [Fact]
