@@ -38,13 +38,13 @@ public sealed class OfficeWorkTests : IDisposable
         Row("tour_list", 0);
         Menu("action_dot");
         Menu("order_paymentreceipt");
-        Shown<TextView>("etFieldText", "Lakeside Farm");
-        Tap("etFieldNumber");
+        Shown<TextView>("etDataFieldText", "Lakeside Farm");
+        Tap("etDataFieldDecimal");
         Until(() => AppHost.TopDialog != null, "the payment details are shown");
         var cash = FieldAfter("Cash Amount:");
         Assert.True(AppHost.Type(cash, amount));
         Tap("btnOk");
-        Shown<TextView>("etFieldNumber", amount);
+        Shown<TextView>("etDataFieldDecimal", amount);
         Tap("btnReceiptPlay");
         Shown<Button>("btnOrderPlay");
     }
