@@ -93,6 +93,7 @@ public sealed class OfficeWorkTests : IDisposable
         var printed = Path.Combine(_app.Folder, "device", "external", "out");
         Until(() => Directory.Exists(printed) && Directory.GetFiles(printed).Length == 1, "the receipt is printed");
         Assert.Contains("payment receipt", File.ReadAllText(Directory.GetFiles(printed).Single()));
+        Until(() => Scalar("SELECT DRUCKKZ FROM tVerkauf") == "1", "the receipt is marked printed");
 
         Menu("action_dot");
         Menu("order_cancelsale");
