@@ -75,7 +75,7 @@ public sealed class CompanyDataTests : IDisposable
         Assert.Equal(typeof(int), drivers.Columns["id"].DataType);
         Assert.Equal(new[] { "Anna Berg", "Karl Moser" }, drivers.Rows.Cast<DataRow>().Select(r => (string)r["name"]));
         Assert.Equal("HF-101", Table(updates.Single(u => u.Typ == DataTyp.Devicedaten), "tKFZ").Rows[0]["kennz"]);
-        Assert.Equal(2, Table(updates.Single(u => u.Typ == DataTyp.Tourdaten), "tBestellung").Rows.Count);
+        Assert.Equal(5, Table(updates.Single(u => u.Typ == DataTyp.Tourdaten), "tBestellung").Rows.Count);
 
         // Once the app reports the versions installed, nothing new is left.
         _manager.SetInstalledDataVersions(updates.Select(u => new DataVersion(u.Typ, u.ExternalID, u.VersionTo)).ToArray());

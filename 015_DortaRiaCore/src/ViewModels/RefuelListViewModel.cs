@@ -120,6 +120,39 @@ namespace DortaRia.Core.ViewModels
             });
         }
 
+        /// <summary>
+        /// Called by the constructor and on every resume. The first call takes the OSR order of the
+        /// view parameters, creates the work context's OSR parameters and initialises the registers;
+        /// every call follows the products of the child orders for the total.
+        /// </summary>
+        public override void Init()
+        {
+            if (_workContext == null)
+            {
+                return;
+            }
+
+            lock (_lock)
+            {
+                if (ParentOsrTourPosition == null)
+                {
+                    ParentOsrTourPosition = _workContext.GetViewParameterOrDefault<TourPosition>(ViewParameter.OsrTourPosition);
+                    InventoryProduct = ParentOsrTourPosition?.Products.OfType<ProductOrder>().FirstOrDefault(p => p.IsLiquid);
+                    _workContext.Osr ??= new OsrParameters(_workContext);
+                    Registers = _workContext.Osr.EnabledRegisterInventoryConfigs.ToList();
+                    Registers.ForEach(SetManualMode);
+                    _workContext.DB.PPCCManage.GetEventHandle<EventNewDataFromExternalScanner>().Received += OnNewDataFromExternalScanner;
+                    Task.Run(InitRemoteRegisters);
+                }
+
+                foreach (var child in ParentOsrTourPosition?.ChildTourPositions ?? new System.Collections.ObjectModel.ObservableCollection<TourPosition>())
+                {
+                    child.Products.CollectionChanged -= Products_CollectionChange;
+                    child.Products.CollectionChanged += Products_CollectionChange;
+                }
+            }
+        }
+
         public void ScanBarcode()
         {
             EquipmentScanner.Scan(null, null, Parent);
