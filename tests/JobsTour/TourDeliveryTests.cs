@@ -24,7 +24,7 @@ public sealed class TourDeliveryTests : IDisposable
     private static void Menu(string id) => Assert.True(AppHost.PickMenuItem(Android.Content.Res.ResourceTable.GetId("id", id)), $"menu {id}:\n{DeviceProgram.Screen()}");
 
     /// <summary>The customer's finger draws a zigzag of 62 points across the pad.</summary>
-    private static void Sign(View pad) => AppHost.RunOnUi(() =>
+    internal static void Sign(View pad) => AppHost.RunOnUi(() =>
     {
         var t = Environment.TickCount64;
         pad.DispatchTouchEvent(MotionEvent.Obtain(t, t, MotionEventActions.Down, 10, 10, 0));

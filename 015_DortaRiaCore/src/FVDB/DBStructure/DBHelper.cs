@@ -20,7 +20,7 @@ namespace DortaRia.Core.FVDB.DBStructure
         /// <summary>
         /// Column type for a table that has no Create_ definition, taken from the column's name:
         /// ids, positions, numbers of kind and state are integers, dates are dates, quantities,
-        /// values and coordinates are floats, flags bits, everything else text. No column is
+        /// values and coordinates are floats, flags (also "...required") bits, everything else text. No column is
         /// required.
         /// </summary>
         public static ColDef DefaultColDef(Enum column)
@@ -47,7 +47,7 @@ namespace DortaRia.Core.FVDB.DBStructure
                 || lower.Contains("temperature") || lower.Contains("volume") || lower.Contains("size"))
                 return new ColDef(SqlDbType.Float, true);
             if (lower.StartsWith("is") || lower.StartsWith("has") || lower.StartsWith("use") || lower.StartsWith("allow")
-                || lower.StartsWith("hat") || lower.StartsWith("muss") || lower.EndsWith("locked") || lower == "liquid")
+                || lower.StartsWith("hat") || lower.StartsWith("muss") || lower.EndsWith("locked") || lower.EndsWith("required") || lower == "liquid")
                 return new ColDef(SqlDbType.Bit, true);
             if ((lower.StartsWith("sign") && !lower.EndsWith("name")) || lower.EndsWith("image") || lower.EndsWith("data") || lower == "bild")
                 return new ColDef(SqlDbType.Image, true);

@@ -1,0 +1,70 @@
+using Android.App;
+using Android.Views;
+using DeviceProgram = AndroidDevice.Device;
+using DortaRia.Tests.AppStart;
+using Microsoft.Data.Sqlite;
+using Xunit;
+using static DortaRia.Tests.AppStart.AppOnDevice;
+
+namespace DortaRia.Tests.JobsTour;
+
+/// <summary>
+/// Tour T-0001's OSR site (North Quarry, its child order for Quarry Plant Hire with two pieces of equipment) and
+/// Harbour Hospital, whose delivery the customer authorises first.
+/// </summary>
+[Collection("PPCC")]
+public sealed class EquipmentJobsTests : IDisposable
+{
+    private readonly AppOnDevice _app = new();
+
+    public void Dispose() => _app.Dispose();
+
+    /// <summary>Opens the tour and taps the stop with the name.</summary>
+    private static void OpenStop(string name)
+    {
+        Assert.True(AppHost.PickRow(Shown<View>("tourlist_list"), 0));
+        var stops = Shown<ViewGroup>("tour_list");
+        Until(() => Texts(stops).Contains(name), $"{name} is listed");
+        var row = Enumerable.Range(0, stops.ChildCount).First(i => Texts(stops.GetChildAt(i)).Contains(name));
+        Assert.True(AppHost.PickRow(stops, row), $"row {row}:\n{DeviceProgram.Screen()}");
+    }
+
+    private string Scalar(string sql)
+    {
+        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
+        db.Open();
+        using var command = db.CreateCommand();
+        command.CommandText = sql;
+        return Convert.ToString(command.ExecuteScalar());
+    }
+
+    [Fact]
+    public void The_OSR_site_opens_its_refuel_list_with_site_product_and_total()
+    {
+        OpenStop("North Quarry");
+        Shown<View>("main_content_frame");
+        Until(() => Texts(Shown<ViewGroup>("main_content_frame")).SequenceEqual(new[] { "North Quarry", "Diesel", "0", "Scan", "Add equipment", "Registers", "Play" }),
+            "the refuel list shows the site, its product and the total");
+    }
+
+    [Fact]
+    public void The_customer_authorises_the_delivery_with_a_signature_before_the_sale_starts()
+    {
+        OpenStop("Harbour Hospital");
+        Tap("btnOrderPlay");
+        Shown<View>("btnDeliveryAuthorizationPlay");
+        Until(() => Texts(Shown<ViewGroup>("lvDeliveryAuthorizationOrders")).Any(), "the stop's order is listed");
+        Assert.Contains("Delivery authorisation", Texts(DeviceProgram.Find("lvDeliveryAuthorizationOrders").Parent as ViewGroup));
+        Assert.False(Shown<View>("btnDeliveryAuthorizationPlay").Enabled);
+
+        Type("etDeliveryAuthorizationName", "H. Ward");
+        TourDeliveryTests.Sign(Shown<View>("signature"));
+        Tap("btnDeliveryAuthorizationPlay");
+        Tap("btnMessageBox1");
+
+        Shown<View>("orderproductmvxlinlay");
+        Assert.Equal("1", Scalar("SELECT COUNT(*) FROM tDeliveryAuthorization WHERE state = 1"));
+        Assert.Equal("1", Scalar("SELECT deliveryAuthID FROM tBestellung WHERE id = 5"));
+        Assert.Equal("1", Scalar("SELECT COUNT(*) FROM tSignatur"));
+    }
+}
