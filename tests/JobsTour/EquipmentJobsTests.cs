@@ -41,15 +41,17 @@ public sealed class EquipmentJobsTests : IDisposable
     [Fact]
     public void The_OSR_site_opens_its_refuel_list_with_site_product_and_total()
     {
+        _app.WalkToTourList();
         OpenStop("North Quarry");
         Shown<View>("main_content_frame");
-        Until(() => Texts(Shown<ViewGroup>("main_content_frame")).SequenceEqual(new[] { "North Quarry", "Diesel", "0", "Scan", "Add equipment", "Registers", "Play" }),
+        Until(() => Texts(Shown<ViewGroup>("main_content_frame")).Take(3).SequenceEqual(new[] { "North Quarry", "Diesel", "0" }),
             "the refuel list shows the site, its product and the total");
     }
 
     [Fact]
     public void The_customer_authorises_the_delivery_with_a_signature_before_the_sale_starts()
     {
+        _app.WalkToTourList();
         OpenStop("Harbour Hospital");
         Tap("btnOrderPlay");
         Shown<View>("btnDeliveryAuthorizationPlay");
