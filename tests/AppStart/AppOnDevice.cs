@@ -43,6 +43,16 @@ public sealed class AppOnDevice : IDisposable
     public void Boot() => DeviceProgram.Boot(Path.Combine(AppFolder(), "AndroidManifest.xml"),
         Path.Combine(AppFolder(), "DortaRia.Droid.Application.dll"), Path.Combine(Folder, "device"));
 
+    /// <summary>The first value the query gives in the app's database.</summary>
+    public string Scalar(string sql)
+    {
+        using var db = new Microsoft.Data.Sqlite.SqliteConnection($"Data Source={Path.Combine(Folder, "device", "external", "lagerverk.dll")};Pooling=False");
+        db.Open();
+        using var command = db.CreateCommand();
+        command.CommandText = sql;
+        return Convert.ToString(command.ExecuteScalar());
+    }
+
     public static T Shown<T>(string id, string text = null) where T : View
     {
         T view = null;

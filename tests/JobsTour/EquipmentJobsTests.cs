@@ -2,7 +2,6 @@ using Android.App;
 using Android.Views;
 using DeviceProgram = AndroidDevice.Device;
 using DortaRia.Tests.AppStart;
-using Microsoft.Data.Sqlite;
 using Xunit;
 using static DortaRia.Tests.AppStart.AppOnDevice;
 
@@ -27,15 +26,6 @@ public sealed class EquipmentJobsTests : IDisposable
         Until(() => Texts(stops).Contains(name), $"{name} is listed");
         var row = Enumerable.Range(0, stops.ChildCount).First(i => Texts(stops.GetChildAt(i)).Contains(name));
         Assert.True(AppHost.PickRow(stops, row), $"row {row}:\n{DeviceProgram.Screen()}");
-    }
-
-    private string Scalar(string sql)
-    {
-        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
-        db.Open();
-        using var command = db.CreateCommand();
-        command.CommandText = sql;
-        return Convert.ToString(command.ExecuteScalar());
     }
 
     [Fact]
@@ -65,8 +55,8 @@ public sealed class EquipmentJobsTests : IDisposable
         Tap("btnMessageBox1");
 
         Shown<View>("orderproductmvxlinlay");
-        Assert.Equal("1", Scalar("SELECT COUNT(*) FROM tDeliveryAuthorization WHERE state = 1"));
-        Assert.Equal("1", Scalar("SELECT deliveryAuthID FROM tBestellung WHERE id = 5"));
-        Assert.Equal("1", Scalar("SELECT COUNT(*) FROM tSignatur"));
+        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tDeliveryAuthorization WHERE state = 1"));
+        Assert.Equal("1", _app.Scalar("SELECT deliveryAuthID FROM tBestellung WHERE id = 5"));
+        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tSignatur"));
     }
 }
