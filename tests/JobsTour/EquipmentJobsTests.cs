@@ -50,7 +50,7 @@ public sealed class EquipmentJobsTests : IDisposable
         Assert.False(Shown<View>("btnDeliveryAuthorizationPlay").Enabled);
 
         Type("etDeliveryAuthorizationName", "H. Ward");
-        TourDeliveryTests.Sign(Shown<View>("signature"));
+        Assert.True(AppHost.Draw(Shown<View>("signature")));
         Tap("btnDeliveryAuthorizationPlay");
         Tap("btnMessageBox1");
 
