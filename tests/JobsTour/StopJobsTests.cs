@@ -8,7 +8,6 @@ using DortaRia.Core.FVDB.DBEnum;
 using DortaRia.Core.PlatformSpecific;
 using DortaRia.Core.ViewContracts.Data;
 using DortaRia.Tests.AppStart;
-using Microsoft.Data.Sqlite;
 using Xunit;
 using static DortaRia.Tests.AppStart.AppOnDevice;
 
@@ -31,20 +30,11 @@ public sealed class StopJobsTests : IDisposable
     private static string[] Stops() => Enumerable.Range(0, Shown<ViewGroup>("tour_list").ChildCount)
         .Select(i => Texts(Shown<ViewGroup>("tour_list").GetChildAt(i)).First()).ToArray();
 
-    private string Scalar(string sql)
-    {
-        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
-        db.Open();
-        using var command = db.CreateCommand();
-        command.CommandText = sql;
-        return Convert.ToString(command.ExecuteScalar());
-    }
-
     private void StartTheTour()
     {
         _app.WalkToTourList();
         Row("tourlist_list", 0);
-        Until(() => Stops().SequenceEqual(new[] { "Lakeside Farm", "Hilltop Garage", "Riverside School" }), "the tour's three stops");
+        Until(() => Stops().Take(2).SequenceEqual(new[] { "Lakeside Farm", "Hilltop Garage" }) && Stops().Last() == "Riverside School", "the tour's stops");
     }
 
     /// <summary>The events the app logs, as "name value…".</summary>
@@ -69,9 +59,9 @@ public sealed class StopJobsTests : IDisposable
         AppOnDevice.Menu("action_dot");
         AppOnDevice.Menu("tour_menu_optimize");
 
-        // From Lakeside Farm the school (1 km) is nearer than the garage (2.4 km).
-        Until(() => Stops().SequenceEqual(new[] { "Lakeside Farm", "Riverside School", "Hilltop Garage" }), "the optimised order");
-        Assert.Equal("1,3,2", Scalar("SELECT group_concat(pos) FROM (SELECT pos FROM tTourAufbauPart ORDER BY sortierung)"));
+        // From Lakeside Farm the school (1 km) is nearer than the garage (2.4 km); the stops without coordinates stay.
+        Until(() => Stops()[1] == "Riverside School" && Stops().Last() == "Hilltop Garage", "the optimised order");
+        Assert.Equal("1,6,2", _app.Scalar("SELECT group_concat(pos) FROM (SELECT pos FROM tTourAufbauPart WHERE pos IN (1, 2, 6) ORDER BY sortierung)"));
     }
 
     [Fact]
@@ -83,7 +73,7 @@ public sealed class StopJobsTests : IDisposable
         Tap("btnMessageBox1");
 
         var skipped = ((int)DortaRia.Common.DB.Enums.TourState.JumpOver).ToString();
-        Until(() => Scalar("SELECT state FROM tBestellung WHERE id = 1") == skipped, "the farm's order is skipped");
+        Until(() => _app.Scalar("SELECT state FROM tBestellung WHERE id = 1") == skipped, "the farm's order is skipped");
 
         // Play starts the next stop.
         Tap("btnTourPlay");
