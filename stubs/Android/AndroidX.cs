@@ -228,12 +228,15 @@ namespace AndroidX.Fragment.App
         public override void OnStart() { if (Dialog != null) { dismissed = false; Dialog.Show(); } }
         public override void OnStop() => Dialog?.Hide();
 
+        /// <summary>The dialog goes with the view; the fragment stays added, so a later dismiss still removes it.</summary>
         private protected override void ViewGone()
         {
             if (Dialog == null) return;
+            var wasDismissed = dismissed;
             dismissed = true;
             Dialog.Dismiss();
             Dialog = null;
+            dismissed = wasDismissed;
         }
     }
 

@@ -1,4 +1,5 @@
-// Stands in for Xamarin.Essentials' Android-only Platform class (not in the package's netstandard assembly).
+// Stands in for Xamarin.Essentials' Android-only Platform class (not in the package's netstandard assembly) and its
+// Vibration, which throws in that assembly: the device's vibrator writes the vibration to the device output.
 using Android.Content.PM;
 
 namespace Xamarin.Essentials
@@ -12,5 +13,13 @@ namespace Xamarin.Essentials
         public static void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
         {
         }
+    }
+
+    public static class Vibration
+    {
+        public static void Vibrate() => Vibrate(500);
+        public static void Vibrate(double duration) => Android.App.AppHost.Print($"[vibrate] {duration:0} ms");
+        public static void Vibrate(System.TimeSpan duration) => Vibrate(duration.TotalMilliseconds);
+        public static void Cancel() { }
     }
 }

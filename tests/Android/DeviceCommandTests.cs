@@ -66,5 +66,26 @@ namespace DortaRia.Tests.AndroidHost
             Assert.Equal(new[] { 1 }, taps);
             Assert.Equal(new[] { "2 Left" }, swipes);
         }
+
+        [Fact]
+        public void ADialogWhoseActivityStoppedWhileItWasShownIsStillDismissed()
+        {
+            AppHost.Start(new TestApp(), typeof(HostActivity));
+            AppHost.WaitForIdle();
+            var a = (HostActivity)AppHost.TopActivity;
+            AppHost.Tap(a.FindViewById(R.Id.ht_done));
+            AppHost.WaitForIdle();
+            Assert.NotNull(AppHost.TopDialog);
+
+            AppHost.RunOnUi(() => a.StartActivity(new Intent(a, typeof(SecondActivity))));
+            AppHost.WaitForIdle();
+            AppHost.RunOnUi(a.Asked.DismissAllowingStateLoss);
+            AppHost.Back();
+            AppHost.WaitForIdle();
+
+            Assert.Same(a, AppHost.TopActivity);
+            Assert.Null(AppHost.TopDialog);
+            Assert.False(a.Asked.IsAdded);
+        }
     }
 }
