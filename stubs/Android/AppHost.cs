@@ -142,8 +142,39 @@ namespace Android.App
 
         internal static void StartActivity(Context from, Intent intent, int requestCode)
         {
-            var type = ResolveActivityType(intent) ?? throw new ActivityNotFoundException($"No Activity found to handle {intent}");
+            var type = ResolveActivityType(intent);
+            if (type == null && OtherApp(intent) != null) { Looper.MainLooper.Post(() => RunOtherApp(from as Activity, intent, requestCode)); return; }
+            if (type == null) throw new ActivityNotFoundException($"No Activity found to handle {intent}");
             Looper.MainLooper.Post(() => Launch(from as Activity, type, intent, requestCode));
+        }
+
+        // The device's other apps: a camera, and an app for every view intent (a map for geo:, a browser, ...)
+
+        /// <summary>The other app of the device that takes an intent no activity of the app takes, or null.</summary>
+        internal static string OtherApp(Intent intent) => intent.Component != null ? null
+            : intent.Action == Android.Provider.MediaStore.ActionImageCapture ? "camera" : intent.Action == Intent.ActionView ? "viewer" : null;
+
+        /// <summary>
+        /// The camera takes a blank placeholder picture into the intent's output file and answers Ok; a viewer prints
+        /// what it was given (`[intent] …`) and answers Canceled, as when the user comes back from it.
+        /// </summary>
+        static void RunOtherApp(Activity caller, Intent intent, int requestCode)
+        {
+            var result = Result.Canceled;
+            if (OtherApp(intent) == "camera" && (intent.GetParcelableExtra(Android.Provider.MediaStore.ExtraOutput) as Android.Net.Uri)?.Path is { } path)
+            {
+                using var picture = Android.Graphics.Bitmap.CreateBitmap(640, 480, Android.Graphics.Bitmap.Config.Argb8888);
+                new Android.Graphics.Canvas(picture).DrawColor(Android.Graphics.Color.White);
+                using (var file = File.Create(System.Uri.UnescapeDataString(path))) picture.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 90, file);
+                Print("[camera] took a picture");
+                result = Result.Ok;
+            }
+            else Print($"[intent] {intent.Action} {intent.Data}");
+            if (caller == null || requestCode < 0 || caller.LifeState == Activity.State.Destroyed) return;
+            var resumed = caller.LifeState == Activity.State.Resumed;
+            if (resumed) caller.PerformPause();
+            caller.PerformResult(requestCode, result, null);
+            if (resumed) caller.PerformResume();
         }
 
         static void Launch(Activity caller, Type type, Intent intent, int requestCode)

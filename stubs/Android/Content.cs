@@ -178,7 +178,8 @@ namespace Android.Content
         public IParcelable[] GetParcelableArrayExtra(string name) => extras?.GetParcelableArray(name);
 
         /// <summary>The activity that would take this intent, or null when none in the app does.</summary>
-        public ComponentName ResolveActivity(PackageManager pm) => AppHost.ResolveActivityType(this) is { } t ? new ComponentName(AppHost.PackageName, t.FullName) : null;
+        public ComponentName ResolveActivity(PackageManager pm) => AppHost.ResolveActivityType(this) is { } t ? new ComponentName(AppHost.PackageName, t.FullName)
+            : AppHost.OtherApp(this) is { } other ? new ComponentName("device." + other, other) : null;
 
         public override string ToString() => $"Intent {{ act={Action} cmp={Component} }}";
     }
@@ -401,8 +402,8 @@ namespace Android.Content.PM
         internal static readonly PackageManager Instance = new();
         public const string FeatureCamera = "android.hardware.camera", FeatureNfc = "android.hardware.nfc", FeatureBluetooth = "android.hardware.bluetooth";
 
-        /// <summary>The host has no camera, NFC or Bluetooth hardware.</summary>
-        public bool HasSystemFeature(string name) => false;
+        /// <summary>The host has a camera; no NFC or Bluetooth hardware.</summary>
+        public bool HasSystemFeature(string name) => name == FeatureCamera;
 
         public ApplicationInfo GetApplicationInfo(string packageName, int flags)
             => packageName == AppHost.PackageName
