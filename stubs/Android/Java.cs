@@ -26,9 +26,35 @@ namespace Java.Lang
         public void Dispose() { if (IsDisposed) return; IsDisposed = true; Dispose(true); }
         protected virtual void Dispose(bool disposing) { }
 
-        /// <summary>No Java side exists, so a handle never maps back to an object.</summary>
-        public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => null;
-        public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => null;
+        static readonly Dictionary<IntPtr, IJavaObject> peers = new();
+
+        /// <summary>The handle of an object a JNI call hands back (JniPeerMembers); GetObject makes it.</summary>
+        internal static IntPtr NewPeerHandle()
+        {
+            var h = (IntPtr)Interlocked.Increment(ref nextHandle);
+            lock (peers) peers[h] = null;
+            return h;
+        }
+
+        /// <summary>
+        /// The object a JNI call handed back under the handle, made on first use as the type asked for (an interface or
+        /// abstract type through its binding's Invoker); any other handle maps to no object, as no Java side exists.
+        /// </summary>
+        public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
+        {
+            lock (peers)
+            {
+                if (!peers.TryGetValue(handle, out var peer)) return null;
+                if (peer == null)
+                {
+                    var type = typeof(T).IsAbstract ? typeof(T).Assembly.GetType(typeof(T).FullName + "Invoker") : typeof(T);
+                    peers[handle] = peer = type == null ? null : (IJavaObject)Activator.CreateInstance(type, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new object[] { handle, transfer }, null);
+                }
+                return peer as T;
+            }
+        }
+
+        public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => GetObject<T>(handle, transfer);
 
         public static implicit operator Object(string value) => value == null ? null : new String(value);
         public static implicit operator Object(int value) => new Integer(value);

@@ -1,5 +1,7 @@
-// Stands in for Mono.Android's Android.Runtime and Java.Interop (plain host stand-in). There is no JVM:
-// every JNI call goes nowhere and returns the type's default. Written from the calls of the generated binding.
+// Stands in for Mono.Android's Android.Runtime and Java.Interop (plain host stand-in). There is no JVM: a call through
+// a bound type's members (005's generated binding) is printed to the device output ("[jni] …") and returns the type's
+// default, except that an object-returning call hands back a new object of the type the binding asks for. Written
+// from the calls of the generated binding.
 using Java.Interop;
 
 namespace Android.Runtime
@@ -157,7 +159,7 @@ namespace Java.Interop
         public string Name { get; internal set; }
     }
 
-    /// <summary>The members of a bound Java type. Nothing answers on the other side.</summary>
+    /// <summary>The members of a bound Java type. Each call is printed; nothing answers on the other side but new objects.</summary>
     public class JniPeerMembers
     {
         public JniPeerMembers(string jniPeerTypeName, Type managedPeerType)
@@ -165,34 +167,48 @@ namespace Java.Interop
             JniPeerTypeName = jniPeerTypeName;
             ManagedPeerType = managedPeerType;
             JniPeerType = new JniType { Name = jniPeerTypeName };
+            InstanceMethods = new JniInstanceMethods(this);
+            StaticMethods = new JniStaticMethods(this);
         }
         public string JniPeerTypeName { get; }
         public Type ManagedPeerType { get; }
         public JniType JniPeerType { get; }
-        public JniInstanceMethods InstanceMethods { get; } = new JniInstanceMethods();
-        public JniStaticMethods StaticMethods { get; } = new JniStaticMethods();
+        public JniInstanceMethods InstanceMethods { get; }
+        public JniStaticMethods StaticMethods { get; }
+
+        /// <summary>Prints the call ("name.(signature)return"); for an object-returning one, the reference of a new object.</summary>
+        JniObjectReference Call(string method)
+        {
+            var name = method.Split('.')[0];
+            Android.App.AppHost.Print($"[jni] {JniPeerTypeName.Replace('/', '.')}.{name}");
+            return method.EndsWith(";") ? new JniObjectReference(Java.Lang.Object.NewPeerHandle()) : default;
+        }
 
         public unsafe sealed class JniInstanceMethods
         {
+            readonly JniPeerMembers m;
+            internal JniInstanceMethods(JniPeerMembers members) { m = members; }
             public JniObjectReference StartCreateInstance(string signature, Type declaringType, JniArgumentValue* args) => default;
             public void FinishCreateInstance(string signature, IJavaPeerable self, JniArgumentValue* args) { }
-            public JniObjectReference InvokeVirtualObjectMethod(string method, IJavaPeerable self, JniArgumentValue* args) => default;
-            public void InvokeVirtualVoidMethod(string method, IJavaPeerable self, JniArgumentValue* args) { }
-            public int InvokeVirtualInt32Method(string method, IJavaPeerable self, JniArgumentValue* args) => 0;
-            public bool InvokeVirtualBooleanMethod(string method, IJavaPeerable self, JniArgumentValue* args) => false;
-            public sbyte InvokeVirtualSByteMethod(string method, IJavaPeerable self, JniArgumentValue* args) => 0;
-            public JniObjectReference InvokeAbstractObjectMethod(string method, IJavaPeerable self, JniArgumentValue* args) => default;
-            public bool InvokeAbstractBooleanMethod(string method, IJavaPeerable self, JniArgumentValue* args) => false;
-            public void InvokeAbstractVoidMethod(string method, IJavaPeerable self, JniArgumentValue* args) { }
-            public int InvokeAbstractInt32Method(string method, IJavaPeerable self, JniArgumentValue* args) => 0;
+            public JniObjectReference InvokeVirtualObjectMethod(string method, IJavaPeerable self, JniArgumentValue* args) => m.Call(method);
+            public void InvokeVirtualVoidMethod(string method, IJavaPeerable self, JniArgumentValue* args) => m.Call(method);
+            public int InvokeVirtualInt32Method(string method, IJavaPeerable self, JniArgumentValue* args) { m.Call(method); return 0; }
+            public bool InvokeVirtualBooleanMethod(string method, IJavaPeerable self, JniArgumentValue* args) { m.Call(method); return false; }
+            public sbyte InvokeVirtualSByteMethod(string method, IJavaPeerable self, JniArgumentValue* args) { m.Call(method); return 0; }
+            public JniObjectReference InvokeAbstractObjectMethod(string method, IJavaPeerable self, JniArgumentValue* args) => m.Call(method);
+            public bool InvokeAbstractBooleanMethod(string method, IJavaPeerable self, JniArgumentValue* args) { m.Call(method); return false; }
+            public void InvokeAbstractVoidMethod(string method, IJavaPeerable self, JniArgumentValue* args) => m.Call(method);
+            public int InvokeAbstractInt32Method(string method, IJavaPeerable self, JniArgumentValue* args) { m.Call(method); return 0; }
         }
 
         public unsafe sealed class JniStaticMethods
         {
-            public JniObjectReference InvokeObjectMethod(string method, JniArgumentValue* args) => default;
-            public void InvokeVoidMethod(string method, JniArgumentValue* args) { }
-            public int InvokeInt32Method(string method, JniArgumentValue* args) => 0;
-            public bool InvokeBooleanMethod(string method, JniArgumentValue* args) => false;
+            readonly JniPeerMembers m;
+            internal JniStaticMethods(JniPeerMembers members) { m = members; }
+            public JniObjectReference InvokeObjectMethod(string method, JniArgumentValue* args) => m.Call(method);
+            public void InvokeVoidMethod(string method, JniArgumentValue* args) => m.Call(method);
+            public int InvokeInt32Method(string method, JniArgumentValue* args) { m.Call(method); return 0; }
+            public bool InvokeBooleanMethod(string method, JniArgumentValue* args) { m.Call(method); return false; }
         }
     }
 
