@@ -3,7 +3,6 @@ using Android.Views;
 using Android.Widget;
 using DortaRia.Common.DB.Enums;
 using DortaRia.Tests.AppStart;
-using Microsoft.Data.Sqlite;
 using Xunit;
 using static DortaRia.Tests.AppStart.AppOnDevice;
 
@@ -21,15 +20,6 @@ public sealed class OfficeWorkTests : IDisposable
     public OfficeWorkTests() => _app.WalkToTourList();
 
     public void Dispose() => _app.Dispose();
-
-    private string Scalar(string sql)
-    {
-        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
-        db.Open();
-        using var command = db.CreateCommand();
-        command.CommandText = sql;
-        return Convert.ToString(command.ExecuteScalar());
-    }
 
     /// <summary>From the first stop's order screen: a payment receipt of the amount, paid in cash, saved with Play.</summary>
     private static void SavePaymentReceipt(string amount)
@@ -72,8 +62,8 @@ public sealed class OfficeWorkTests : IDisposable
     public void A_payment_receipt_takes_the_amount_from_the_payment_details_and_is_saved_for_the_customer()
     {
         SavePaymentReceipt("50");
-        Assert.Equal("1", Scalar($"SELECT COUNT(*) FROM tVerkauf WHERE Belegart = 9 AND kundenID = 1 AND Wertin = 50"));
-        Assert.Equal("50", Scalar("SELECT amount FROM tPaymentDetails WHERE paymentMethod = 0"));
+        Assert.Equal("1", _app.Scalar($"SELECT COUNT(*) FROM tVerkauf WHERE Belegart = 9 AND kundenID = 1 AND Wertin = 50"));
+        Assert.Equal("50", _app.Scalar("SELECT amount FROM tPaymentDetails WHERE paymentMethod = 0"));
     }
 
     [Fact]
@@ -93,12 +83,25 @@ public sealed class OfficeWorkTests : IDisposable
         var printed = Path.Combine(_app.Folder, "device", "external", "out");
         Until(() => Directory.Exists(printed) && Directory.GetFiles(printed).Length == 1, "the receipt is printed");
         Assert.Contains("payment receipt", File.ReadAllText(Directory.GetFiles(printed).Single()));
-        Until(() => Scalar("SELECT DRUCKKZ FROM tVerkauf") == "1", "the receipt is marked printed");
+        Until(() => _app.Scalar("SELECT DRUCKKZ FROM tVerkauf") == "1", "the receipt is marked printed");
 
         Menu("action_dot");
         Menu("order_cancelsale");
         Tap("btnMessageBox1");
         Shown<View>("lvReceipts");
-        Until(() => Scalar("SELECT Storno FROM tVerkauf") == "1", "the receipt is cancelled");
+        Until(() => _app.Scalar("SELECT Storno FROM tVerkauf") == "1", "the receipt is cancelled");
+    }
+
+    [Fact]
+    public void Tapping_the_office_message_opens_it_and_marks_it_read()
+    {
+        PickFromDrawer("Messages");
+        Shown<Button>("btnMessagesUnread", "1");
+        Row("messageList", 0);
+        Shown<TextView>("tvMessageReadText", "Hilltop Garage asks for delivery before noon.");
+        Tap("btnMessageRead1");
+        Shown<Button>("btnMessagesRead", "1");
+        Shown<Button>("btnMessagesUnread", "0");
+        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tShortMessage WHERE id = 1 AND replyDate IS NOT NULL"));
     }
 }
