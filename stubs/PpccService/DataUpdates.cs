@@ -4,7 +4,9 @@
 // versions the app reported installed, downloads each newer package the way the server makes it (a DataSet
 // written with its schema, zipped with the PPCC's ZIP password) into its update folder, and lists the
 // downloaded packages for the app to import (UpdateGet), reporting its steps as device update task events. A
-// device with no id yet gets only company-wide data.
+// device with no id yet gets only company-wide data. A registered device also gets the server's record of it
+// (EventDeviceServerInfo): the serial of the tablet registered as it and its session and sale starts, from its row
+// in the server's FreeDevices package.
 using System.Data;
 using UpdateStatus = DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer.UpdateStatus;
 using DortaRia.Mobile.Ppcc.Core;
@@ -49,6 +51,8 @@ namespace DortaRia.Mobile.Ppcc.Shared
             }
 
             Step(DeviceUpdateTask.WaitForUpdates);
+            if (deviceId > 0)
+                SendDeviceServerInfo(deviceId);
 
             var newer = ServerPackages(deviceId)
                 .Where(p => look.Forced.Any(f => f.DataTyp == p.Typ) || p.VersionTo > Installed(p.Typ, p.ExternalID))
@@ -75,6 +79,26 @@ namespace DortaRia.Mobile.Ppcc.Shared
             }
             Step(DeviceUpdateTask.UpdateFilesFinished);
             return ((int)UpdateStatus.Finished, null);
+        }
+
+        /// <summary>The device's row in the server's FreeDevices package (columns serial, sessStart, verkStart, registrationDate).</summary>
+        private void SendDeviceServerInfo(int deviceId)
+        {
+            var file = Directory.Exists(ServerDataFolder) ? Directory.GetFiles(ServerDataFolder, DataTyp.FreeDevices + "_*.xml").FirstOrDefault() : null;
+            if (file == null) return;
+            var data = new DataSet();
+            data.ReadXml(file);
+            var row = data.Tables["tDevice"]?.Rows.Cast<DataRow>().FirstOrDefault(r => r["id"].ToString() == deviceId.ToString());
+            if (row == null) return;
+            string Value(string column) => row.Table.Columns.Contains(column) && !row.IsNull(column) ? row[column].ToString() : null;
+            EventManager.SendEvent(new EventDeviceServerInfo
+            {
+                Serial = Value("serial"),
+                SessionStart = int.TryParse(Value("sessStart"), out var session) ? session : 0,
+                SaleStart = int.TryParse(Value("verkStart"), out var sale) ? sale : 0,
+                LastRegistrationDate = DateTime.TryParse(Value("registrationDate"), out var registered) ? registered : null,
+                EventDate = DateTime.Now
+            });
         }
 
         private static void Step(DeviceUpdateTask step) => EventManager.SendEvent(new EventDeviceUpdateTask(step));

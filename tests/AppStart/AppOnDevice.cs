@@ -67,6 +67,17 @@ public sealed class AppOnDevice : IDisposable
     /// <summary>Boots the app, sets the new device up as vehicle 101 and logs Anna Berg in, ending on the tour list.</summary>
     public void WalkToTourList()
     {
+        WalkToLogin();
+        Type("spDriverNames", "Anna Berg");
+        Type("tePassword", "1111");
+        Tap("btnLogin");
+        var tours = Shown<ViewGroup>("tourlist_list");
+        Until(() => tours.ChildCount == 1, "the vehicle's tour is listed");
+    }
+
+    /// <summary>Boots the app and sets the new device up as the vehicle in the row (0: 101, 1: 102), ending on the login.</summary>
+    public void WalkToLogin(int vehicle = 0)
+    {
         Boot();
         Tap("btnPortal");
         Type("etPortalUri", Portal.BaseUrl);
@@ -75,14 +86,9 @@ public sealed class AppOnDevice : IDisposable
         Tap("btnOk");
         var vehicles = Shown<ListView>("lvFreeDevices");
         Until(() => vehicles.ChildCount == 2, "both vehicles are listed");
-        Assert.True(AppHost.PickRow(vehicles, 0));
+        Assert.True(AppHost.PickRow(vehicles, vehicle));
         Tap("btnDeviceSelectionPlay");
         Tap("btnMessageBox1");
-        Type("spDriverNames", "Anna Berg");
-        Type("tePassword", "1111");
-        Tap("btnLogin");
-        var tours = Shown<ViewGroup>("tourlist_list");
-        Until(() => tours.ChildCount == 1, "the vehicle's tour is listed");
     }
 
     /// <summary>Opens the main menu's drawer and picks the item with the title.</summary>

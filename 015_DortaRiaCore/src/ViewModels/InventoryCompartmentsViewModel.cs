@@ -103,23 +103,24 @@ namespace DortaRia.Core.ViewModels
             UI.RunOnUiThread(RaiseAllPropertiesChanged);
         }
 
-        public void AddTrailer()
+        // The trailer selection waits on a dialog, so it runs off the UI thread the menu calls from.
+        public void AddTrailer() => System.Threading.Tasks.Task.Run(() =>
         {
             if (!HasPendingTransaction())
             {
                 new TrailerSelectionHelper(_workContext).AddTrailer();
                 RefreshCompartmentData();
             }
-        }
+        });
 
-        public void RemoveTrailer()
+        public void RemoveTrailer() => System.Threading.Tasks.Task.Run(() =>
         {
             if (!HasPendingTransaction())
             {
                 new TrailerSelectionHelper(_workContext).RemoveTrailer();
                 RefreshCompartmentData();
             }
-        }
+        });
 
         /// <summary>
         /// True (and the driver told) while a compartment transaction is unfinished.

@@ -251,7 +251,8 @@ namespace DortaRia.Core.ViewModels
 
 		public void AddTrailer()
 		{
-			new TrailerSelectionHelper(_context, IsTrailerSwapVisible).AddTrailer();
+			// The trailer selection waits on a dialog, so it runs off the UI thread the menu calls from.
+			Task.Run(() => new TrailerSelectionHelper(_context, IsTrailerSwapVisible).AddTrailer());
 		}
 
 		private void CompareDates(DateTime workingDate, DateTime currentDate)

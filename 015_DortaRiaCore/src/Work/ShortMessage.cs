@@ -49,13 +49,13 @@ namespace DortaRia.Core.Work
 
         public IMvxCommand UndoCloseCommand => new MvxCommand(() => UndoCloseAction?.Invoke(this));
 
-        /// <summary>Opens the message in the read dialog.</summary>
-        public IMvxCommand ReadMessageCommand => new MvxCommand(() =>
+        /// <summary>Opens the message in the read dialog; the wait for it runs off the UI thread the row tap calls from.</summary>
+        public IMvxCommand ReadMessageCommand => new MvxCommand(() => System.Threading.Tasks.Task.Run(() =>
         {
             UI.Resolve<IWorkContext>().ViewParameters[ViewParameter.MessageToRead] = this;
             using (var dialog = UI.Resolve<IMessageReadDialog>())
                 dialog.ShowDialog();
-        });
+        }));
 
         public event PropertyChangedEventHandler PropertyChanged;
 

@@ -44,7 +44,8 @@ namespace DortaRia.Droid.ViewHelpers
 
         private void AddAnimationDrawable(AnimationDrawable animDrawable)
         {
-            _animationDrawables.Add(animDrawable);
+            if (animDrawable != null)
+                _animationDrawables.Add(animDrawable);
         }
 
         public void StartAnimation()
