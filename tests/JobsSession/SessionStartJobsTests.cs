@@ -3,6 +3,7 @@ using Android.Views;
 using Android.Widget;
 using DortaRia.Tests.AppStart;
 using Xunit;
+using DeviceProgram = AndroidDevice.Device;
 using static DortaRia.Tests.AppStart.AppOnDevice;
 
 namespace DortaRia.Tests.JobsSession;
@@ -32,7 +33,8 @@ public sealed class SessionStartJobsTests : IDisposable
         Assert.True(AppHost.PickRow(devices, 0));
         Tap("btnChangeDeviceDone");
         Tap("btnMessageBox1");
-        Shown<TextView>("spDriverNames");
+        Until(() => AppHost.ScreenRoot is { } screen && Texts(screen).Any(t => t?.Contains("HF-101") == true) && DeviceProgram.Find("spDriverNames") != null,
+            "the login for vehicle 101 is shown");
         Type("spDriverNames", "Anna Berg");
         Type("tePassword", "1111");
         Tap("btnLogin");
