@@ -33,11 +33,15 @@ public sealed class SessionStartJobsTests : IDisposable
         Assert.True(AppHost.PickRow(devices, 0));
         Tap("btnChangeDeviceDone");
         Tap("btnMessageBox1");
-        Until(() => AppHost.ScreenRoot is { } screen && Texts(screen).Any(t => t?.Contains("HF-101") == true) && DeviceProgram.Find("spDriverNames") != null,
-            "the login for vehicle 101 is shown");
-        Type("spDriverNames", "Anna Berg");
-        Type("tePassword", "1111");
-        Tap("btnLogin");
+        // The app starts anew as vehicle 101; a login still open from before the change may carry on by itself.
+        Until(() => AppHost.ScreenRoot is { } screen && Texts(screen).Any(t => t?.Contains("HF-101") == true)
+            && (DeviceProgram.Find("spDriverNames") != null || DeviceProgram.Find("tourlist_list") != null), "vehicle 101 is set up");
+        if (DeviceProgram.Find("spDriverNames") != null)
+        {
+            Type("spDriverNames", "Anna Berg");
+            Type("tePassword", "1111");
+            Tap("btnLogin");
+        }
         var tours = Shown<ViewGroup>("tourlist_list");
         Until(() => tours.ChildCount == 1, "vehicle 101's tour is listed");
     }
