@@ -23,6 +23,50 @@ public sealed class SaleJobsTests : IDisposable
 
     private static void Row(string list, int n) => Assert.True(AppHost.PickRow(Shown<View>(list), n), $"{list} row {n}:\n{DeviceProgram.Screen()}");
 
+    private string Receipt() => File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single());
+
+    /// <summary>Sells 500 of the first product at the tour's stop n, ending on Print sale.</summary>
+    private static void Sell(int stop)
+    {
+        Row("tourlist_list", 0);
+        Row("tour_list", stop);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "500");
+        Tap("btnProductDetailPlay");
+        Tap("btnOrderProductPlay");
+    }
+
+    [Fact]
+    public void A_customer_who_is_not_present_needs_no_signature_and_the_receipt_says_so()
+    {
+        _app.WalkToTourList();
+        Sell(1);
+        Tap("btnPrintSaleCash");
+        Tap("signatureButton3");
+        Assert.False(Shown<View>("btnSignaturePlay").Enabled);
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+
+        Until(() => Directory.Exists(Path.Combine(_app.Folder, "device", "external", "out")), "the receipt is printed");
+        Assert.Contains("Signed: Client is not present", Receipt());
+    }
+
+    [Fact]
+    public void The_printer_is_picked_from_the_paired_devices_on_print_sale_and_kept()
+    {
+        _app.WalkToTourList();
+        Sell(0);
+        Tap("Printer");
+        Row("spBluetoothDevice", 0);
+        Tap("Save");
+
+        // The PPCC keeps the printer's address; opened again, the dialog has it selected, so Save is enabled.
+        Assert.Equal("Printer=" + 0x000190ABCD01, File.ReadAllText(Path.Combine(_app.Folder, "device", "external", "bluetooth.txt")).Trim());
+        Tap("Printer");
+        Until(() => Shown<View>("Save").Enabled, "the kept printer is selected");
+    }
+
     [Fact]
     public void Started_again_on_its_data_folder_the_app_opens_a_stops_order()
     {

@@ -2,7 +2,6 @@ using Android.App;
 using Android.Views;
 using DeviceProgram = AndroidDevice.Device;
 using DortaRia.Tests.AppStart;
-using Microsoft.Data.Sqlite;
 using Xunit;
 using static DortaRia.Tests.AppStart.AppOnDevice;
 
@@ -23,25 +22,6 @@ public sealed class TourDeliveryTests : IDisposable
 
     private static void Menu(string id) => Assert.True(AppHost.PickMenuItem(Android.Content.Res.ResourceTable.GetId("id", id)), $"menu {id}:\n{DeviceProgram.Screen()}");
 
-    /// <summary>The customer's finger draws a zigzag of 62 points across the pad.</summary>
-    private static void Sign(View pad) => AppHost.RunOnUi(() =>
-    {
-        var t = Environment.TickCount64;
-        pad.DispatchTouchEvent(MotionEvent.Obtain(t, t, MotionEventActions.Down, 10, 10, 0));
-        for (int i = 1; i <= 60; i++)
-            pad.DispatchTouchEvent(MotionEvent.Obtain(t, t + i * 10, MotionEventActions.Move, 10 + i * 4, i % 2 == 0 ? 10 : 60, 0));
-        pad.DispatchTouchEvent(MotionEvent.Obtain(t, t + 700, MotionEventActions.Up, 260, 10, 0));
-    });
-
-    private string Scalar(string sql)
-    {
-        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
-        db.Open();
-        using var command = db.CreateCommand();
-        command.CommandText = sql;
-        return Convert.ToString(command.ExecuteScalar());
-    }
-
     [Fact]
     public void The_driver_delivers_the_first_stop_prints_the_signed_receipt_and_closes_the_tour()
     {
@@ -58,7 +38,7 @@ public sealed class TourDeliveryTests : IDisposable
         // The company asks for the customer's signature before the receipt is printed.
         Tap("signatureButton3");
         Assert.False(Shown<View>("btnSignaturePlay").Enabled);
-        Sign(Shown<View>("receiversignatureView"));
+        Assert.True(AppHost.Draw(Shown<View>("receiversignatureView")));
         Tap("btnSignaturePlay");
 
         var stops = Shown<ViewGroup>("tour_list");
@@ -66,8 +46,8 @@ public sealed class TourDeliveryTests : IDisposable
         var receipt = File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single());
         Assert.Matches(@"Lakeside Farm\s+Product.*\s+Diesel fuel\s+1800\s+1\.45", receipt);
         Assert.Contains("Signed: J. Lake", receipt);
-        Assert.Equal("1", Scalar("SELECT COUNT(*) FROM tVerkauf"));
-        Assert.Equal("1", Scalar("SELECT COUNT(*) FROM tSignatur"));
+        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tVerkauf"));
+        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tSignatur"));
 
         // The other stop is still open, so closing the tour asks first.
         Menu("action_dot");
