@@ -68,6 +68,19 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void The_unlock_dialog_refuses_a_code_the_dispatch_did_not_make()
+    {
+        _app.WalkToTourList();
+        PickFromDrawer("Settings");
+        Menu("action_dot");
+        Menu("settings_unlockAdmin");
+        Type("etUnlockCode", "123456");
+        Assert.False(Shown<View>("btnGetMoreResults1").Enabled);
+        Tap("btnGetMoreResults");
+        Until(() => AppHost.TopDialog == null, "the dialog closes");
+    }
+
+    [Fact]
     public void Started_again_on_its_data_folder_the_app_opens_a_stops_order()
     {
         _app.WalkToTourList();
