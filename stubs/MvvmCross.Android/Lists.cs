@@ -1,5 +1,6 @@
 // Stands in for MvvmCross 8's Android half: adapters whose rows are their item template (local:MvxItemTemplate)
-// bound to each item, the list, linear-layout and auto-complete views built on them, and the row view; written
+// bound to each item, the list, linear-layout and auto-complete views built on them, the row view and the date
+// picker; written
 // from the app's calls.
 using System;
 using System.Collections;
@@ -524,5 +525,22 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         }
 
         protected virtual void OnItemClick(int position) => SelectedObject = Adapter?.GetRawItem(position);
+    }
+
+    /// <summary>A date picker with a bindable Value (the day picked); ValueChanged tells the binding of a new day.</summary>
+    public class MvxDatePicker : DatePicker
+    {
+        public MvxDatePicker(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            DateChanged += (s, e) => ValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public DateTime Value
+        {
+            get => DateTime;
+            set => DateTime = value;
+        }
+
+        public event EventHandler ValueChanged;
     }
 }

@@ -4,6 +4,7 @@ using DeviceProgram = AndroidDevice.Device;
 using DortaRia.Core;
 using DortaRia.Core.Work;
 using DortaRia.Tests.AppStart;
+using Microsoft.Data.Sqlite;
 using MvvmCross.Platforms.Android.Core;
 using Xunit;
 using static DortaRia.Tests.AppStart.AppOnDevice;
@@ -22,6 +23,15 @@ public sealed class SaleJobsTests : IDisposable
     public void Dispose() => _app.Dispose();
 
     private static void Row(string list, int n) => Assert.True(AppHost.PickRow(Shown<View>(list), n), $"{list} row {n}:\n{DeviceProgram.Screen()}");
+
+    private string Scalar(string sql)
+    {
+        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
+        db.Open();
+        using var command = db.CreateCommand();
+        command.CommandText = sql;
+        return Convert.ToString(command.ExecuteScalar());
+    }
 
     private string Receipt() => File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single());
 
@@ -78,6 +88,27 @@ public sealed class SaleJobsTests : IDisposable
         Assert.False(Shown<View>("btnGetMoreResults1").Enabled);
         Tap("btnGetMoreResults");
         Until(() => AppHost.TopDialog == null, "the dialog closes");
+    }
+
+    [Fact]
+    public void The_orders_extra_data_fields_are_entered_with_their_pickers_and_stored()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Shown<View>("orderproductmvxlinlay");
+        Menu("action_dot");
+        Menu("orderproduct_postdataentry");
+        Type("etDataFieldDecimal", "75.5");
+        Tap("tvDataFieldDate");
+        Assert.True(AppHost.Type(Shown<View>("dpPickerDate"), "2027-01-15"));
+        Tap("okbtn");
+        Type("etDataFieldText", "4711");
+        Tap("Next");
+
+        Until(() => AppHost.TopDialog == null, "the dialog closes");
+        Assert.Equal("75.5|1/15/2027|4711", Scalar("SELECT group_concat(wert, '|') FROM (SELECT wert FROM tZusFeldWert WHERE tabTyp = 18 ORDER BY feldTyp)"));
     }
 
     [Fact]

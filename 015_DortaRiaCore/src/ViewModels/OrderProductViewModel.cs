@@ -9,15 +9,19 @@ using MvvmCross.Commands;
 using Dortaria.TextMessage;
 using DortaRia.Core.Compartments;
 using DortaRia.Core.Forms;
+using DortaRia.Common.DB.Enums;
+using DortaRia.Core.FVDB;
 using DortaRia.Core.FVDB.Artikel;
 using DortaRia.Core.FVDB.SVZ;
 using DortaRia.Core.Messsystem;
+using DortaRia.Core.TimeTable;
 using DortaRia.Core.MultiplatformClasses;
 using DortaRia.Core.Tour;
 using DortaRia.Core.Utils;
 using DortaRia.Core.Utils.Images;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Data;
+using DortaRia.Core.ViewContracts.Data.EditableDataFields;
 using DortaRia.Core.ViewContracts.Dialogs;
 using DortaRia.Core.ViewContracts.Utils;
 using DortaRia.Core.ViewModels.BusyIndicator;
@@ -59,6 +63,9 @@ namespace DortaRia.Core.ViewModels
                 NfcScanner = UI.Resolve<INfcScanner>();
             }
             ReloadData();
+            var additionalFields = LoadAdditionalFields();
+            AdditionalFieldsExist = additionalFields.Any();
+            SingleAdditionalFieldName = additionalFields.Count == 1 ? additionalFields[0].Label : null;
         }
 
         #region Order
@@ -475,9 +482,41 @@ namespace DortaRia.Core.ViewModels
 
         public bool RegisterScreenAdditionalFieldsExist => false;
 
-        public bool AdditionalFieldsExistThatNeedToBeQueried() => false;
+        /// <summary>The order's additional fields asked when its products are done, with the values given so far.</summary>
+        private List<AdditionalField> LoadAdditionalFields()
+        {
+            var fields = new List<AdditionalField>();
+            if (_tourPosition == null)
+                return fields;
+            _workContext.DB.AdditionalFields.GetAdditionalFieldsOrdersByTourId(ref fields, _workContext.DB.GetDeviceID(), _tourPosition.TourId, _tourPosition.Id, AdditionalFieldViewLocation.OrderProductsDone);
+            _workContext.DB.AdditionalFields.GetDefaultAdditionalFieldsOrder(ref fields, _tourPosition.CompanyId, _tourPosition.Id, AdditionalFieldViewLocation.OrderProductsDone);
+            return fields;
+        }
 
-        public bool QueryAdditionalFields(bool onlyWhenUnfilledMandatoryFieldsExist = false) => true;
+        public bool AdditionalFieldsExistThatNeedToBeQueried() => LoadAdditionalFields().CurrentFields().Any(f => f.MussEingabe && string.IsNullOrEmpty(f.Wert));
+
+        /// <summary>
+        /// Asks the order's additional fields in the data fields dialog and stores them; false when the driver left
+        /// the dialog without confirming. Blocks, so it runs off the UI thread.
+        /// </summary>
+        public bool QueryAdditionalFields(bool onlyWhenUnfilledMandatoryFieldsExist = false)
+        {
+            var fields = LoadAdditionalFields();
+            if (!fields.Any() || onlyWhenUnfilledMandatoryFieldsExist && !AdditionalFieldsExistThatNeedToBeQueried())
+                return true;
+            var inputs = new TimeDB.AdditionalFields(fields.CurrentFields(), fields);
+            var dataFields = new EditableDataFieldList();
+            dataFields.AddRange(inputs.Fields);
+            var dialog = UI.Resolve<IProductsWithEditableDataFieldsDialog>();
+            dialog.SetTitle(SingleAdditionalFieldName ?? _tourPosition.Name1);
+            dialog.SetQuantityVisible(false);
+            dialog.AddFields(new List<ProductWithEditableDataFields> { new ProductWithEditableDataFields(null, dataFields) });
+            if (!dialog.ShowDialog())
+                return false;
+            inputs.Save();
+            _workContext.DB.AdditionalFields.SaveAdditionalFieldsOrder(fields, _tourPosition.TourId);
+            return true;
+        }
 
         public void ShowRegisterReceiveScreenAdditionalFields()
         {
