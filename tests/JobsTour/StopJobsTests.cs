@@ -171,7 +171,10 @@ public sealed class StopJobsTests : IDisposable
     [Fact]
     public void The_depot_menu_reaches_new_loading_new_order_and_print()
     {
-        _app.LogIn(1);
+        _app.WalkToLogin(1);
+        Type("spDriverNames", "Anna Berg");
+        Type("tePassword", "1111");
+        Tap("btnLogin");
         Tap("btnDepotNewLoading");
         Shown<TextView>("etSearchName");
         AppHost.Back();
