@@ -171,7 +171,10 @@ public sealed class StopJobsTests : IDisposable
     [Fact]
     public void The_depot_menu_reaches_new_loading_new_order_and_print()
     {
-        _app.WalkToLogin(1);
+        // Tanker 2, which has the depot version, is registered to another tablet; it is switched on for Tanker 1 here.
+        var data = Path.Combine(_app.Server, "data", "device101", "Devicedaten_0_1.xml");
+        File.WriteAllText(data, File.ReadAllText(data).Replace("</Devicedaten>", "<tSVZ><id>307</id><value>16</value></tSVZ></Devicedaten>"));
+        _app.WalkToLogin();
         Type("spDriverNames", "Anna Berg");
         Type("tePassword", "1111");
         Tap("btnLogin");
