@@ -274,6 +274,8 @@ namespace AndroidDevice
                 if (text.Length == 0 && !string.IsNullOrEmpty(tv.Hint)) line.Append(" hint=\"").Append(tv.Hint).Append('"');
             }
             if (v is CompoundButton cb) line.Append(cb.Checked ? " [x]" : " [ ]");
+            if (v is TimePicker time) line.Append($" {time.Hour:00}:{time.Minute:00}");
+            if (v is DatePicker date) line.Append($" {date.DateTime:d}");
             if (v is ProgressBar pb && !pb.Indeterminate) line.Append($" {pb.Progress}/{pb.Max}");
             if (!v.Enabled) line.Append(" disabled");
             if (v.Visibility == ViewStates.Invisible) line.Append(" invisible");

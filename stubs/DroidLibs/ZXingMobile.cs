@@ -1,6 +1,6 @@
-// Stands in for ZXing.Net.Mobile's camera scanner (ZXing.Mobile.MobileBarcodeScanner). The Android host has no
-// camera (PackageManager reports none), so a scan ends as on a device without one: the camera-unsupported
-// message is shown and no result comes back.
+// Stands in for ZXing.Net.Mobile's camera scanner (ZXing.Mobile.MobileBarcodeScanner). While a scan runs the camera
+// reads the code the user holds up to it (AppHost.Scan, the device's `scan <code>`); on a device without a camera the
+// camera-unsupported message is shown and no result comes back.
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content.PM;
@@ -26,20 +26,36 @@ namespace ZXing.Mobile
 
         public static void Initialize(Application application) => _application = application;
 
-        /// <summary>The scanned code; null when no camera is at hand.</summary>
+        private TaskCompletionSource<Result> _running;
+        private System.Action<string> _laserScanner;
+
+        /// <summary>The scanned code; null when no camera is at hand or the scan is cancelled.</summary>
         public Task<Result> Scan(MobileBarcodeScanningOptions options)
         {
             var context = _application ?? Application.Context;
             if (!context.PackageManager.HasSystemFeature(PackageManager.FeatureCamera))
             {
                 Toast.MakeText(context, CameraUnsupportedMessage, ToastLength.Long).Show();
+                return Task.FromResult<Result>(null);
             }
-            return Task.FromResult<Result>(null);
+            Finish(null);
+            _running = new TaskCompletionSource<Result>(TaskCreationOptions.RunContinuationsAsynchronously);
+            _laserScanner = AppHost.Scanner;
+            AppHost.Scanner = code => Finish(new Result(code, null, null, BarcodeFormat.All_1D));
+            AppHost.Print($"[camera] {TopText}");
+            return _running.Task;
         }
 
-        /// <summary>Ends a running scan; none runs without a camera.</summary>
-        public void Cancel()
+        /// <summary>Ends a running scan with no result.</summary>
+        public void Cancel() => Finish(null);
+
+        private void Finish(Result result)
         {
+            if (_running == null) return;
+            AppHost.Scanner = _laserScanner;
+            var running = _running;
+            _running = null;
+            running.TrySetResult(result);
         }
     }
 }
