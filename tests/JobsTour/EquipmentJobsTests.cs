@@ -39,6 +39,21 @@ public sealed class EquipmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_scanned_equipment_is_refuelled_and_counts_in_the_refuel_list_total()
+    {
+        _app.WalkToTourList();
+        OpenStop("North Quarry");
+        Shown<View>("main_content_frame");
+        Assert.True(SpinWait.SpinUntil(() => AppHost.Scan("EQ-1001"), Wait), "the refuel list enables the scanner");
+        var play = Shown<View>("btnEquipmentDetailsPlay");
+        Assert.Contains("Excavator EX-7", Texts(play.Parent as ViewGroup));
+        Type("etDataFieldDecimal", "150");
+        Tap("btnEquipmentDetailsPlay");
+        Until(() => Texts(Shown<ViewGroup>("main_content_frame")).Take(3).SequenceEqual(new[] { "North Quarry", "Diesel", "150" }),
+            "the refuelled quantity counts in the total");
+    }
+
+    [Fact]
     public void The_customer_authorises_the_delivery_with_a_signature_before_the_sale_starts()
     {
         _app.WalkToTourList();

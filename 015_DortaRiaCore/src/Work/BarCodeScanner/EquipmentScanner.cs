@@ -100,13 +100,12 @@ namespace DortaRia.Core.Work.BarCodeScanner
             }
 
             var child = positions.FirstOrDefault(p => !p.IsLoading && p.DataId == found.CustomerId && p.DataPos == found.CustomerPos) ?? osrTourPosition;
-            var newProduct = new ProductOrder
-            {
-                ProductId = found.ArticleId,
-                UnloadLocationName = found.UnloadLocationName,
-                UnloadLocationBarcode = code,
-                TankNumberFromUnloadPoint = found.Number,
-            };
+            // The equipment's product with its name, unit and kind (a liquid counts in the refuel list's total).
+            var article = new FVDB.Artikel.ArtikelDB().GetArtikelDetails(found.ArticleId);
+            var newProduct = article != null ? new ProductOrder(article) : new ProductOrder { ProductId = found.ArticleId };
+            newProduct.UnloadLocationName = found.UnloadLocationName;
+            newProduct.UnloadLocationBarcode = code;
+            newProduct.TankNumberFromUnloadPoint = found.Number;
             context.ViewParametersNotSerialized[ViewParameterNotSerialized.EquipmentSearchSelected] = equipment;
             Open(context, child, newProduct, scanner);
             return true;
