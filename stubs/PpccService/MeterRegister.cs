@@ -1,13 +1,19 @@
 // Stand-in for the meter registers the PPCC service drives: each register configured in the company
 // configuration (Config.Settings.MeasurementSystemList) takes the orders the app sends, delivers the
-// quantity each product presets, counts it on the article's totalizer and reports the register
-// status and transaction events the app waits for.
+// quantity each product presets (a LiquidControlsLcr2 register through the LCR protocol on the meter
+// stand-in, which measures gross and net), counts it on the article's totalizer, reports the register
+// status and transaction events the app waits for and holds the finished orders until the app asks
+// for the delivery data.
+using System.Buffers.Binary;
+using System.Text;
 using DortaRia.Mobile.Ppcc.Core;
 using DortaRia.Mobile.Ppcc.Core.Configuration;
 using DortaRia.Mobile.Ppcc.Core.MeasuringSystem.Tasks;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem;
 using DortaRia.Mobile.Ppcc.Core.Tasks;
+using DortaRia.Mobile.Registers.Shared.IO.Registers.LCR;
+using LcrMeter;
 
 namespace DortaRia.Mobile.Ppcc.Shared
 {
@@ -28,6 +34,18 @@ namespace DortaRia.Mobile.Ppcc.Shared
         /// Totalizer of each register and article (MSysArticleId).
         /// </summary>
         private readonly Dictionary<(int, string), decimal> _totalizers = new Dictionary<(int, string), decimal>();
+
+        /// <summary>
+        /// Finished orders the app has not fetched yet (register data containers).
+        /// </summary>
+        private readonly List<Order> _finishedOrders = new List<Order>();
+
+        /// <summary>
+        /// The LCR-II meter on the serial line of each LiquidControlsLcr2 register.
+        /// </summary>
+        private readonly Dictionary<int, LcrMeterRegister> _meters = new Dictionary<int, LcrMeterRegister>();
+
+        private const byte MeterNode = 1;
 
         private static Settings.SetMeasurementSystem RegisterOf(int mSysId) =>
             Config.Settings.MeasurementSystemList.List.Find(r => r.Id == mSysId && r.Device != MeasurementSystemDevice.None);
@@ -69,8 +87,21 @@ namespace DortaRia.Mobile.Ppcc.Shared
                     }
                     break;
                 case TaskMSysClear _:
+                    lock (_finishedOrders)
+                        _finishedOrders.RemoveAll(o => registers.Exists(r => r.Id == o.MSysId));
                     foreach (var register in registers)
                         SendStatus(register, StatusMeasuringSystem.Ready, TransactStat.WaitingForOrder);
+                    break;
+                case TaskCheckMSysDataNow _:
+                    // Hands the finished orders of the registers to the app, each once.
+                    List<Order> finished;
+                    lock (_finishedOrders)
+                    {
+                        finished = _finishedOrders.Where(o => registers.Exists(r => r.Id == o.MSysId)).ToList();
+                        _finishedOrders.RemoveAll(finished.Contains);
+                    }
+                    foreach (var order in finished)
+                        EventManager.SendEvent(new EventMeasuringSystemOrderFinished(order));
                     break;
             }
             mSysTask.Status = (int)TaskMeasuringSystemStatus.Transfer;
@@ -106,22 +137,70 @@ namespace DortaRia.Mobile.Ppcc.Shared
                 {
                     product.Start = DateTime.Now;
                     Thread.Sleep(StepTime);
-                    // The register stops at the quantity the order preset.
+                    // The register stops at the quantity the order preset; the LCR meter measures it.
+                    if (register.Device == MeasurementSystemDevice.LiquidControlsLcr2)
+                        MeasureOnLcrMeter(register, product);
+                    else
+                        product.GrossQuantity = product.Quantity;
                     lock (_totalizers)
                     {
                         _totalizers.TryGetValue((register.Id, product.MSysArticleId), out var counted);
                         _totalizers[(register.Id, product.MSysArticleId)] = counted + product.Quantity;
                     }
-                    product.GrossQuantity = product.Quantity;
                     product.End = DateTime.Now;
                 }
                 order.EndTotalizers = Totalizers(register.Id, order);
                 order.IsEnded = true;
                 SendStatus(register, StatusMeasuringSystem.Ready, TransactStat.MeasurementFinished_WaitingForPrinter);
                 SendStatus(register, StatusMeasuringSystem.Ready, TransactStat.OrderPrinted_WaitingForNextOrder);
-                EventManager.SendEvent(new EventMeasuringSystemOrderFinished(order));
+                lock (_finishedOrders)
+                    _finishedOrders.Add(order);
             }
             SendStatus(register, StatusMeasuringSystem.WaitingForOrders, TransactStat.WaitingForOrder);
+        }
+
+        /// <summary>
+        /// Runs the product's delivery on the register's LCR meter: product name and gross preset
+        /// (tenths of a litre) are set, the meter runs until the preset stops it, the delivery is
+        /// ended and its ticket printed; the product's gross and net quantities are the meter's.
+        /// </summary>
+        private void MeasureOnLcrMeter(Settings.SetMeasurementSystem register, Product product)
+        {
+            LcrMeterRegister meter;
+            lock (_meters)
+            {
+                if (!_meters.TryGetValue(register.Id, out meter))
+                    _meters[register.Id] = meter = new LcrMeterRegister(MeterNode, 500);
+            }
+            var lcr = new LCRProtocol { SendMessageWaitDelay = 0 };
+            lcr.LCP02Open(meter, MeterNode);
+            try
+            {
+                var name = Encoding.ASCII.GetBytes(product.ArticleName ?? product.MSysArticleId ?? string.Empty);
+                lcr.LCP02SetField(MeterNode, (LCRField)LcrMeterRegister.ProductName, name.Take(16).ToArray(), out _);
+                lcr.LCP02SetField(MeterNode, (LCRField)LcrMeterRegister.GrossPreset, BitConverter.GetBytes((int)(product.Quantity * 10)), out _);
+                lcr.LCP02IssueCommand(MeterNode, LCRCommand.LCRC_RUN, LCRMode.LCRM_NO_WAIT);
+                LCRStatus status = default;
+                while (lcr.LCP02GetDeliveryStatus(MeterNode, out status, out _) == LCRResult.LCPR_OK
+                    && (status.DeliveryStatus & LCRConstants.LCRSc_FLOW_ACTIVE) != 0)
+                {
+                }
+                product.GrossQuantity = Volume(lcr, LcrMeterRegister.GrossVolume);
+                product.Quantity = Volume(lcr, LcrMeterRegister.NetVolume);
+                lcr.LCP02IssueCommand(MeterNode, LCRCommand.LCRC_END_DELIVERY, LCRMode.LCRM_NO_WAIT);
+                lcr.LCP02IssueCommand(MeterNode, LCRCommand.LCRC_PRINT, LCRMode.LCRM_NO_WAIT);
+            }
+            finally
+            {
+                lcr.LCP02Close();
+            }
+        }
+
+        private static decimal Volume(LCRProtocol lcr, byte field)
+        {
+            var data = new byte[4];
+            lcr.LCP02GetField(MeterNode, (LCRField)field, ref data, out _);
+            return (decimal)LCRHelper.CalculateDecimalValue(BinaryPrimitives.ReadInt32BigEndian(data), DecimalPlace.LCRL_TENTHS);
         }
 
         private List<Totalizer> Totalizers(int mSysId, Order order)

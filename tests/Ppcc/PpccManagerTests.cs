@@ -103,10 +103,12 @@ public sealed class PpccManagerTests : IDisposable
 
         var transfer = transfers.First(e => e.TaskId == taskId && e.Ended);
         Assert.Equal((TaskMeasuringSystemStatus.Finished, 1), (transfer.Status, transfer.WorkingOnOrderIndex));
+        states.First(e => e.MSysId == 1 && e.Status == StatusMeasuringSystem.WaitingForOrders);
+        // The register holds the finished order until the app asks for the delivery data.
+        manager.CheckForDeliveryData(1, CheckMSysDataType.Yes);
         var delivered = finished.First(e => e.Order == order).Order;
         Assert.Equal(1250.5m, delivered.Products[0].GrossQuantity);
         Assert.Equal(1250.5m, delivered.EndTotalizers[0].Quantity - delivered.StartTotalizers[0].Quantity);
-        states.First(e => e.MSysId == 1 && e.Status == StatusMeasuringSystem.WaitingForOrders);
     }
 
     [Fact]

@@ -4,6 +4,8 @@ using DortaRia.Common.MobileLogging;
 using DortaRia.Core.Compartments.Data;
 using DortaRia.Core.FVDB.Artikel;
 using DortaRia.Core.FVDB.DBEnum;
+using DortaRia.Core.FVDB.Message;
+using DortaRia.Core.FVDB.Messsystem;
 using DortaRia.Core.Messsystem;
 using DortaRia.Core.ViewContracts;
 using DortaRia.Core.ViewContracts.Dialogs;
@@ -28,12 +30,18 @@ namespace DortaRia.Core.Tour
         private bool _isPlannedOrder;
         private readonly HashSet<int> _sentArticles = new HashSet<int>();
         private TourMSData _firstTourMsData;
+        private IMeasuringSystemTransferViewModel _transferViewModel;
+        private IMeasuringSystemReceiveViewModel _receiveViewModel;
 
         public event PropertyChangedEventHandler PropertyChanged;
 
         public event EventHandler<TourMSData> FirstTourMSDataChanged;
 
-        public IMeasuringSystemTransferViewModel TransferViewModel { get; set; }
+        public IMeasuringSystemTransferViewModel TransferViewModel
+        {
+            get => _transferViewModel;
+            set { _transferViewModel = value; OnPropertyChanged(); }
+        }
 
         public bool IsTransferringData
         {
@@ -41,7 +49,11 @@ namespace DortaRia.Core.Tour
             set { _isTransferringData = value; OnPropertyChanged(); OnPropertyChanged(nameof(IsSendToRegisterEnabled)); OnPropertyChanged(nameof(IsReceiveFromRegisterEnabled)); }
         }
 
-        public IMeasuringSystemReceiveViewModel ReceiveViewModel { get; set; }
+        public IMeasuringSystemReceiveViewModel ReceiveViewModel
+        {
+            get => _receiveViewModel;
+            set { _receiveViewModel = value; OnPropertyChanged(); }
+        }
 
         public bool IsReceivingData
         {
@@ -66,19 +78,29 @@ namespace DortaRia.Core.Tour
             ?? new List<Settings.SetMeasurementSystem>();
 
         /// <summary>
-        /// Sends the preferred article of the sale (with its order position) to the registers of
-        /// sendInfo (all registers when none are named). False when nothing was sent.
+        /// Sends the preferred article of the sale (with its order position, the ordered quantity
+        /// preset) to the registers of sendInfo; without a sendInfo the driver picks them in the
+        /// register selection dialog. False when nothing was sent.
         /// </summary>
         public bool ShowSend(ref MsSendInfo sendInfo, int preferredArtID, int orderPos, int sprayFillCylinderId)
         {
-            sendInfo ??= new MsSendInfo();
-            if (preferredArtID == 0)
+            if (preferredArtID == 0 || !UI.TryResolve(out IWorkContext context))
                 return false;
             var article = new ArtikelDB().GetArtikelDetails(preferredArtID);
             if (article == null)
                 return false;
+            if (sendInfo == null)
+            {
+                using (var dialog = UI.Resolve<IRegisterSelectionDialog>())
+                {
+                    dialog.Initialize(MessageID.tourMSsendSingle, false, null, false);
+                    sendInfo = dialog.ShowDialog();
+                }
+                if (sendInfo == null || !sendInfo.SendNow && !sendInfo.UseGravityDrop)
+                    return false;
+            }
             sendInfo.UseAutomaticMode |= _shouldUseAutoModeSendSingle || MsAutoMode == MesssystemMode.AutoMode;
-            return SendArticle(sendInfo, article, 0, orderPos);
+            return SendArticle(sendInfo, article, context.TM.Bestellung.BestellInfo.GetBestellmengeByEintrag(orderPos), orderPos);
         }
 
         /// <summary>Sends one article (with a preset quantity, 0 for none) through the transfer dialog.</summary>
@@ -120,12 +142,12 @@ namespace DortaRia.Core.Tour
                 },
             }).ToArray();
 
-            IsTransferringData = true;
             try
             {
                 using (var transfer = new MeasuringSystemTransferViewModel(context, sendInfo.SendNow || sendInfo.UseAutomaticMode, registers))
                 {
                     TransferViewModel = transfer;
+                    IsTransferringData = true;
                     transfer.AddOrders(orders);
                     var sent = transfer.ShowDialog() == DialogResult.OK;
                     if (sent)
@@ -155,26 +177,28 @@ namespace DortaRia.Core.Tour
         public void ShowReceive(IOrderProductViewModel opvm, int preferredArtID, int orderPos, bool useGravityDrop,
             bool dontPrint = false, bool isLoading = false, int bulkPlantTankId = 0)
         {
-            if (!UI.TryResolve(out IWorkContext context) || !UI.TryResolve(out IMeasuringSystemReceiveOrderViewModel receive))
-            {
-                Log.Error($"{nameof(RegisterUI)}.{nameof(ShowReceive)}: no receive view model registered");
+            if (!UI.TryResolve(out IWorkContext context))
                 return;
-            }
-
-            IsReceivingData = true;
-            ReceiveViewModel = receive;
+            var bestellId = context.TM.Bestellung.tmGetBestellID();
+            var receive = new MeasuringSystemReceiveOrderViewModel(context, Registers);
             try
             {
+                ReceiveViewModel = receive;
+                IsReceivingData = true;
                 receive.MsPreferredArtID = preferredArtID;
                 receive.MSBelegAutoPrinting = !dontPrint;
                 if (MsPrintInfo != null)
                     receive.MSPrint = MsPrintInfo;
-                receive.SetOrders(null, context.TM.Bestellung.tmGetBestellID(), orderPos);
+                receive.SetOrders(new MessSystemDB(context.DB).GetBestellData(context.TM.TourID, bestellId), bestellId, orderPos);
+                receive.ReadOrders();
                 if (receive.ShowDialog() != DialogResult.OK)
                     return;
 
                 var received = receive.ReceivedOrders ?? receive.AllReceivedOrders ?? new List<TourMSData>();
-                new FVMesssystem(context.TM, false).LoadMSBestellDetails(received, isLoading);
+                // Each delivery becomes the quantity of its article's line of the order.
+                if (opvm != null)
+                    UI.RunOnUiThread(() => received.Where(d => d.ArtID != 0).ToList().ForEach(d => opvm.UpdateProductByQuickEditProduct(d.ArtID, d.MSMenge))).Wait();
+                new FVMesssystem(context.TM, false).LoadMSBestellDetails(received.ToList(), isLoading);
                 var first = received.FirstOrDefault();
                 if (first != null && first != _firstTourMsData)
                 {

@@ -353,12 +353,13 @@ namespace DortaRia.Droid.Views
                         closeSearchAreaMenuItem.SetVisible(false);
                         ViewModel.SearchAreaVisible = false;
                     }
+                    // The register dialogs wait for the driver, so they run off the UI thread.
                     else if (item == Resource.Id.orderproduct_sendToRegister)
-                        ViewModel.ProductSendToRegister();
+                        System.Threading.Tasks.Task.Run(() => ViewModel.ProductSendToRegister());
                     else if (item == Resource.Id.orderproduct_receiveFromRegister)
-                        ViewModel.ProductReceiveFromRegister();
+                        System.Threading.Tasks.Task.Run(() => ViewModel.ProductReceiveFromRegister());
                     else if (item == Resource.Id.orderproduct_receiveGravityDropFromRegister)
-                        ViewModel.ReceiveGravityDropFromRegister();
+                        System.Threading.Tasks.Task.Run(() => ViewModel.ReceiveGravityDropFromRegister());
                     else if (item == Resource.Id.orderproduct_postdataentry)
                         System.Threading.Tasks.Task.Run(() => ViewModel.QueryAdditionalFields());
                     else if (item == Resource.Id.orderproduct_assessment)
