@@ -66,8 +66,8 @@ namespace DortaRia.Core.Messsystem
         }
 
         /// <summary>
-        /// Completes the flush: the quantity leaves the flushed product and goes to the new one.
-        /// Returns the flush, null when there was none.
+        /// Completes the flush: the quantity leaves the flushed product and goes to the new one,
+        /// and the flush is stored as measuring data. Returns the flush, null when there was none.
         /// </summary>
         public SpuelungsInfo Start(ArtSelectInfo artSelectInfo, SpuelungsInfo spuelInfo)
         {
@@ -78,6 +78,7 @@ namespace DortaRia.Core.Messsystem
             var now = DateTime.Now;
             db.SetLagerstand(-spuelInfo.Menge, spuelInfo.FromArtID, false, now, 0, artSelectInfo.TourID, artSelectInfo.BeladeID, 0, 0, from);
             db.SetLagerstand(spuelInfo.Menge, spuelInfo.ToArtID, false, now, 0, artSelectInfo.TourID, artSelectInfo.BeladeID, 0, 0, to);
+            StoreMsInfos(spuelInfo, artSelectInfo);
             RefreshLagerStaende?.Invoke(spuelInfo.FromArtID);
             RefreshLagerStaende?.Invoke(spuelInfo.ToArtID);
             Log.Trace($"Flush {spuelInfo.Menge} from article {spuelInfo.FromArtID} to {spuelInfo.ToArtID} ({_mode})", LogCategory.Register);
