@@ -1,0 +1,87 @@
+using Android.App;
+using Android.Views;
+using DeviceProgram = AndroidDevice.Device;
+using DortaRia.Tests.AppStart;
+using Microsoft.Data.Sqlite;
+using Xunit;
+using static DortaRia.Tests.AppStart.AppOnDevice;
+
+namespace DortaRia.Tests.JobsTour;
+
+/// <summary>
+/// The meter register at the first stop of tour T-0001 (the company's truck has one LCR-II register): the order's
+/// diesel goes to the register and its delivery comes back into the sale, and a flush moves stock from diesel into
+/// heating oil.
+/// </summary>
+[Collection("PPCC")]
+public sealed class RegisterJobsTests : IDisposable
+{
+    private readonly AppOnDevice _app = new();
+
+    public void Dispose() => _app.Dispose();
+
+    private string Scalar(string sql)
+    {
+        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
+        db.Open();
+        using var command = db.CreateCommand();
+        command.CommandText = sql;
+        return Convert.ToString(command.ExecuteScalar(), System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    private void WalkToTheFirstOrder()
+    {
+        _app.WalkToTourList();
+        Assert.True(AppHost.PickRow(Shown<View>("tourlist_list"), 0));
+        Assert.True(AppHost.PickRow(Shown<View>("tour_list"), 0));
+        Tap("btnOrderPlay");
+        Shown<View>("orderproductmvxlinlay");
+    }
+
+    /// <summary>Closes the menu that did not offer the item; false, to try again.</summary>
+    private static bool Closed()
+    {
+        AppHost.Back();
+        return false;
+    }
+
+    [Fact]
+    public void The_order_is_sent_to_the_register_and_the_meters_delivery_is_received_into_the_sale()
+    {
+        WalkToTheFirstOrder();
+        Menu("action_dot");
+        Menu("orderproduct_sendToRegister");
+        Tap("btnYes");
+
+        // The menu offers the receive again once the transfer is done.
+        var receive = Android.Content.Res.ResourceTable.GetId("id", "orderproduct_receiveFromRegister");
+        Until(() => AppHost.PickMenuItem(Android.Content.Res.ResourceTable.GetId("id", "action_dot")) && AppHost.PickMenuItem(receive)
+            || Closed(), "the receive is offered");
+        var received = Shown<ViewGroup>("measuringsystemreceivelist");
+        Until(() => Texts(received).Contains("2000"), "the meter's delivery is listed");
+        Tap("btnReceiveOk");
+
+        Until(() => Shown<View>("btnOrderProductPlay").Enabled, "the delivered line makes the sale");
+        Assert.Equal("2000", Scalar("SELECT menge FROM tMessdatendetails WHERE artID = 1"));
+        Assert.Equal("2000", Scalar("SELECT GrossQuantity FROM tMessdatendetails WHERE artID = 1"));
+    }
+
+    [Fact]
+    public void A_flush_moves_stock_from_diesel_into_heating_oil_and_is_stored_as_measuring_data()
+    {
+        WalkToTheFirstOrder();
+        Assert.True(AppHost.PickRow(Shown<View>("orderproductmvxlinlay"), 0));
+        Menu("action_dot");
+        Menu("orderproductdetail_flush");
+        // The driver is asked first whether to receive the register's deliveries instead.
+        Shown<View>("btnMessageBox2", "No");
+        Tap("btnMessageBox2");
+        Shown<View>("spDataFieldChoice");
+        Type("etDataFieldNumber", "40");
+        Tap("btnOk");
+
+        Until(() => Scalar("SELECT STAND FROM tLager WHERE artID = 2") == "3040", "the flushed quantity is heating oil");
+        Assert.Equal("7960", Scalar("SELECT STAND FROM tLager WHERE artID = 1"));
+        Assert.Equal("40", Scalar("SELECT menge FROM tMessdatendetails WHERE artID = 2 AND artIDVon = 1"));
+    }
+}
