@@ -166,6 +166,12 @@ namespace DortaRia.Mobile.Ppcc.Shared
         /// </summary>
         private void MeasureOnLcrMeter(Settings.SetMeasurementSystem register, Product product)
         {
+            // Without a preset nobody here would stop the meter: nothing is delivered.
+            if (product.Quantity <= 0)
+            {
+                product.GrossQuantity = product.Quantity = 0;
+                return;
+            }
             LcrMeterRegister meter;
             lock (_meters)
             {

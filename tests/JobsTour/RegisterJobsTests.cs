@@ -2,7 +2,6 @@ using Android.App;
 using Android.Views;
 using DeviceProgram = AndroidDevice.Device;
 using DortaRia.Tests.AppStart;
-using Microsoft.Data.Sqlite;
 using Xunit;
 using static DortaRia.Tests.AppStart.AppOnDevice;
 
@@ -19,15 +18,6 @@ public sealed class RegisterJobsTests : IDisposable
     private readonly AppOnDevice _app = new();
 
     public void Dispose() => _app.Dispose();
-
-    private string Scalar(string sql)
-    {
-        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
-        db.Open();
-        using var command = db.CreateCommand();
-        command.CommandText = sql;
-        return Convert.ToString(command.ExecuteScalar(), System.Globalization.CultureInfo.InvariantCulture);
-    }
 
     private void WalkToTheFirstOrder()
     {
@@ -62,8 +52,8 @@ public sealed class RegisterJobsTests : IDisposable
         Tap("btnReceiveOk");
 
         Until(() => Shown<View>("btnOrderProductPlay").Enabled, "the delivered line makes the sale");
-        Assert.Equal("2000", Scalar("SELECT menge FROM tMessdatendetails WHERE artID = 1"));
-        Assert.Equal("2000", Scalar("SELECT GrossQuantity FROM tMessdatendetails WHERE artID = 1"));
+        Assert.Equal("2000", _app.Scalar("SELECT menge FROM tMessdatendetails WHERE artID = 1"));
+        Assert.Equal("2000", _app.Scalar("SELECT GrossQuantity FROM tMessdatendetails WHERE artID = 1"));
     }
 
     [Fact]
@@ -80,8 +70,8 @@ public sealed class RegisterJobsTests : IDisposable
         Type("etDataFieldNumber", "40");
         Tap("btnOk");
 
-        Until(() => Scalar("SELECT STAND FROM tLager WHERE artID = 2") == "3040", "the flushed quantity is heating oil");
-        Assert.Equal("7960", Scalar("SELECT STAND FROM tLager WHERE artID = 1"));
-        Assert.Equal("40", Scalar("SELECT menge FROM tMessdatendetails WHERE artID = 2 AND artIDVon = 1"));
+        Until(() => _app.Scalar("SELECT STAND FROM tLager WHERE artID = 2") == "3040", "the flushed quantity is heating oil");
+        Assert.Equal("7960", _app.Scalar("SELECT STAND FROM tLager WHERE artID = 1"));
+        Assert.Equal("40", _app.Scalar("SELECT menge FROM tMessdatendetails WHERE artID = 2 AND artIDVon = 1"));
     }
 }

@@ -2,7 +2,6 @@ using Android.App;
 using Android.Views;
 using DeviceProgram = AndroidDevice.Device;
 using DortaRia.Tests.AppStart;
-using Microsoft.Data.Sqlite;
 using Xunit;
 using static DortaRia.Tests.AppStart.AppOnDevice;
 
@@ -33,15 +32,6 @@ public sealed class TourDeliveryTests : IDisposable
         pad.DispatchTouchEvent(MotionEvent.Obtain(t, t + 700, MotionEventActions.Up, 260, 10, 0));
     });
 
-    private string Scalar(string sql)
-    {
-        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
-        db.Open();
-        using var command = db.CreateCommand();
-        command.CommandText = sql;
-        return Convert.ToString(command.ExecuteScalar());
-    }
-
     [Fact]
     public void The_driver_delivers_the_first_stop_prints_the_signed_receipt_and_closes_the_tour()
     {
@@ -66,8 +56,8 @@ public sealed class TourDeliveryTests : IDisposable
         var receipt = File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single());
         Assert.Matches(@"Lakeside Farm\s+Product.*\s+Diesel fuel\s+1800\s+1\.45", receipt);
         Assert.Contains("Signed: J. Lake", receipt);
-        Assert.Equal("1", Scalar("SELECT COUNT(*) FROM tVerkauf"));
-        Assert.Equal("1", Scalar("SELECT COUNT(*) FROM tSignatur"));
+        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tVerkauf"));
+        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tSignatur"));
 
         // The other stop is still open, so closing the tour asks first.
         Menu("action_dot");

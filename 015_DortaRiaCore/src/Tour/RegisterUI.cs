@@ -20,7 +20,7 @@ namespace DortaRia.Core.Tour
     /// <summary>
     /// The register (measuring system) side of a delivery, transfer or loading: orders go to the
     /// registers through the transfer dialog, the deliveries come back through the receive view
-    /// model registered for it (IMeasuringSystemReceiveOrderViewModel) and are added to the order.
+    /// model (MeasuringSystemReceiveOrderViewModel) and are added to the order.
     /// </summary>
     public class RegisterUI : IRegisterUI
     {
