@@ -66,8 +66,8 @@ public sealed class RegisterJobsTests : IDisposable
         // The driver is asked first whether to receive the register's deliveries instead.
         Shown<View>("btnMessageBox2", "No");
         Tap("btnMessageBox2");
-        Shown<View>("spDataFieldChoice");
-        Type("etDataFieldNumber", "40");
+        Shown<View>("spSettingsField");
+        Type("etDataFieldDecimal", "40");
         Tap("btnOk");
 
         Until(() => _app.Scalar("SELECT STAND FROM tLager WHERE artID = 2") == "3040", "the flushed quantity is heating oil");
