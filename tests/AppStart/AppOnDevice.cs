@@ -71,16 +71,6 @@ public sealed class AppOnDevice : IDisposable
 
     public static void Until(Func<bool> shown, string what) => Assert.True(SpinWait.SpinUntil(shown, Wait), $"{what}:\n{DeviceProgram.Screen()}");
 
-    /// <summary>The first value the query gives on the device's database, as invariant text.</summary>
-    public string Scalar(string sql)
-    {
-        using var db = new Microsoft.Data.Sqlite.SqliteConnection($"Data Source={Path.Combine(Folder, "device", "external", "lagerverk.dll")};Pooling=False");
-        db.Open();
-        using var command = db.CreateCommand();
-        command.CommandText = sql;
-        return Convert.ToString(command.ExecuteScalar(), System.Globalization.CultureInfo.InvariantCulture);
-    }
-
     public static IEnumerable<string> Texts(View view) => view is TextView text ? new[] { text.Text }
         : view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Texts(group.GetChildAt(i))) : Enumerable.Empty<string>();
 
