@@ -112,6 +112,31 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void Photos_are_kept_a_customer_photo_pinned_to_an_unload_point_shows_in_the_sites_images()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 1);
+        Shown<View>("btnOrderPlay");
+        Menu("action_dot");
+        Menu("order_photo");
+        Row("lvUnloadLocations", 1);
+        Tap("buttonOk");
+        var pictures = Path.Combine(_app.Folder, "device", "external", "Pictures", "DortaRia");
+        Until(() => Directory.Exists(Path.Combine(pictures, "2-0")) && Directory.GetFiles(Path.Combine(pictures, "2-0"), "IMG_2_*").Length == 2, "the photo and its thumbnail are kept for the Workshop tank");
+        Tap("Images");
+        Until(() => ((AppHost.TopActivity as DortaRia.Droid.Views.FullImageView)?.ViewModel as DortaRia.Core.ViewModels.FullImageViewModel)?.CurrentImage?.FullImagePath.Contains("IMG_2_") == true, "the site's images show the photo");
+
+        // A photo on the products screen is kept for the upload.
+        AppHost.Back();
+        Tap("btnOrderPlay");
+        Shown<View>("orderproductmvxlinlay");
+        Menu("action_dot");
+        Menu("orderproduct_photo");
+        Until(() => Directory.Exists(Path.Combine(pictures, "Upload")) && Directory.GetFiles(Path.Combine(pictures, "Upload"), "IMG_*.jpg").Length == 1, "the order photo is kept for upload");
+    }
+
+    [Fact]
     public void Started_again_on_its_data_folder_the_app_opens_a_stops_order()
     {
         _app.WalkToTourList();
