@@ -627,7 +627,7 @@ namespace Android.Widget
             RefreshRows();
         }
 
-        internal void RefreshRows()
+        internal virtual void RefreshRows()
         {
             var adapter = RawAdapter;
             var old = new List<View>();
@@ -686,6 +686,47 @@ namespace Android.Widget
         protected AdapterView(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public virtual T Adapter { get => adapter; set { adapter = value; Observe(value); } }
         internal override IAdapter RawAdapter => adapter;
+    }
+
+    /// <summary>
+    /// A spinner (dialog mode): it shows the selected row, the first one once it has rows; a click opens a dialog of
+    /// its rows over the window, which loses the focus while the dialog is up, and the row picked there is selected.
+    /// </summary>
+    public class Spinner : AdapterView<ISpinnerAdapter>
+    {
+        public Spinner(Context context) : base(context) { Clickable = true; }
+        public Spinner(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; }
+        protected Spinner(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+
+        public override void SetSelection(int position)
+        {
+            base.SetSelection(position);
+            RefreshRows();
+        }
+
+        internal override void RefreshRows()
+        {
+            var adapter = RawAdapter;
+            RemoveAllViews();
+            if (adapter == null || adapter.Count == 0) return;
+            if (SelectedItemPosition < 0 || SelectedItemPosition >= adapter.Count) { SetSelection(0); return; }
+            AddView(adapter.GetView(SelectedItemPosition, null, this));
+        }
+
+        public override bool PerformClick()
+        {
+            base.PerformClick();
+            var adapter = RawAdapter;
+            if (adapter == null || !Enabled) return false;
+            var window = Context as Android.App.Activity;
+            var dialog = new Android.App.AlertDialog.Builder(Context)
+                .SetItems(Enumerable.Range(0, adapter.Count).Select(i => adapter.GetItem(i)?.ToString()).ToArray(), (s, e) => SetSelection(e.Which))
+                .SetOnDismissListener((s, e) => window?.OnWindowFocusChanged(true))
+                .Create();
+            window?.OnWindowFocusChanged(false);
+            dialog.Show();
+            return true;
+        }
     }
 
     public abstract class AbsListView : AdapterView<IListAdapter>

@@ -456,6 +456,52 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         }
     }
 
+    /// <summary>A spinner over an MvxAdapter: the row selected becomes SelectedItem; a SelectedItem set selects its row.</summary>
+    public class MvxSpinner : Spinner
+    {
+        private object _selectedItem;
+
+        public MvxSpinner(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            Adapter = new MvxAdapter(context) { ItemTemplateId = MvxAttributeHelpers.ReadListItemTemplateId(context, attrs) };
+            ItemSelected += (s, e) => SelectedItem = Adapter.GetRawItem(e.Position);
+        }
+
+        protected MvxSpinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public new IMvxAdapter Adapter
+        {
+            get => base.Adapter as IMvxAdapter;
+            set => base.Adapter = value;
+        }
+
+        [MvxSetToNullAfterBinding]
+        public IEnumerable ItemsSource
+        {
+            get => Adapter.ItemsSource;
+            set => Adapter.ItemsSource = value;
+        }
+
+        public event EventHandler SelectedItemChanged;
+
+        public object SelectedItem
+        {
+            get => _selectedItem;
+            set
+            {
+                if (Equals(_selectedItem, value))
+                    return;
+                _selectedItem = value;
+                var position = Adapter.GetPosition(value);
+                if (position >= 0 && position != SelectedItemPosition)
+                    SetSelection(position);
+                SelectedItemChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+    }
+
     /// <summary>An auto-complete field over an MvxFilteringAdapter; a picked row becomes SelectedObject.</summary>
     public class MvxAutoCompleteTextView : AutoCompleteTextView
     {

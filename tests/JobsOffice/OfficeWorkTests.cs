@@ -104,4 +104,19 @@ public sealed class OfficeWorkTests : IDisposable
         Shown<Button>("btnMessagesUnread", "0");
         Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tShortMessage WHERE id = 1 AND replyDate IS NOT NULL"));
     }
+
+    [Fact]
+    public void The_theme_picked_in_the_settings_is_shown_and_applied()
+    {
+        PickFromDrawer("Settings");
+        Assert.Equal(new[] { "Default" }, Texts(Shown<ViewGroup>("spSettingsField")));
+        Tap("spSettingsField");
+        Until(() => AppHost.TopDialog != null, "the themes are offered");
+        TextView dark = null;
+        AppHost.RunOnUi(() => dark = Views(AppHost.ScreenRoot).OfType<TextView>().Single(t => t.Text == "Dark"));
+        Assert.True(AppHost.Tap(dark));
+
+        Until(() => Texts(Shown<ViewGroup>("spSettingsField")).SequenceEqual(new[] { "Dark" }), "the theme picked is shown");
+        Assert.Equal(Android.Content.Res.ResourceTable.GetId("style", "DarkTheme"), ((Android.Views.ContextThemeWrapper)AppHost.TopActivity).ThemeResId);
+    }
 }
