@@ -68,7 +68,7 @@ public sealed class StopJobsTests : IDisposable
     public void A_stop_swiped_aside_is_skipped_after_the_driver_confirms()
     {
         StartTheTour();
-        Swipe("tour_list", 0);
+        Assert.True(AppHost.Swipe(Shown<View>("tour_list"), 0, true));
         Shown<View>("btnMessageBox1", "Yes");
         Tap("btnMessageBox1");
 
@@ -79,18 +79,6 @@ public sealed class StopJobsTests : IDisposable
         Tap("btnTourPlay");
         Shown<TextView>("btnOrderPlay");
         Assert.Contains("Hilltop Garage", DeviceProgram.Screen());
-    }
-
-    /// <summary>A finger swipes row n aside to the left and taps the button it uncovers.</summary>
-    private static void Swipe(string list, int n)
-    {
-        var recycler = Shown<AndroidX.RecyclerView.Widget.RecyclerView>(list);
-        var helper = typeof(AndroidX.RecyclerView.Widget.RecyclerView).GetField("decorations", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .GetValue(recycler) is IEnumerable<AndroidX.RecyclerView.Widget.RecyclerView.ItemDecoration> decorations
-            ? decorations.OfType<AndroidX.RecyclerView.Widget.ItemTouchHelper>().Single().TouchCallback as DortaRia.Droid.ViewHelpers.Gestures.RecyclerViewSwipeHelper
-            : null;
-        Assert.NotNull(helper);
-        AppHost.RunOnUi(() => helper.MenuItems.Single().ButtonAction(n));
     }
 
     [Fact]
