@@ -133,7 +133,7 @@ namespace DortaRia.Droid.Views
                 swipeMenuItems.Add(menuItem3);
             }
 
-            if (ViewModel.RegisterIsUsed && !ViewModel.TourPosition.IsLoading)
+            if (ViewModel.RegisterIsUsed && ViewModel.TourPosition?.IsLoading == false)
             {
                 SwipeMenuItem menuItem1 = new SwipeMenuItem
                 {
