@@ -60,6 +60,43 @@ public sealed class SessionStartJobsTests : IDisposable
         Until(() => Query("SELECT trailerKfzID, sequenceNo FROM tDeviceTrailerSetup") == "22,1", "trailer B is attached");
     }
 
+    [Fact]
+    public void A_message_sent_to_the_office_is_uploaded_at_once()
+    {
+        _app.WalkToTourList();
+        PickFromDrawer("Messages");
+        Menu("action_plus");
+        Type("etMessageHeading", "Tanker 1");
+        Type("etMessageContent", "Pump of compartment 2 is slow.");
+        Tap("btnMessageSend");
+
+        Until(() => Uploaded("liveFile").Any(data => data.Tables["tShortMessage"]?.Rows.Cast<System.Data.DataRow>()
+            .Any(r => (string)r["message"] == "Pump of compartment 2 is slow.") == true), "the message is uploaded");
+    }
+
+    [Fact]
+    public void The_data_transfer_from_the_drawer_uploads_the_changes_and_lists_the_files_sent()
+    {
+        _app.WalkToTourList();
+        PickFromDrawer("Data Transfer");
+        var log = Shown<ListView>("lvSyncLog");
+        Until(() => log.ChildCount == 1 && Texts(log).Single().EndsWith("101_1_1_liveFile Sent"), "the live file is listed as sent");
+        Assert.Single(Uploaded("liveFile"));
+    }
+
+    /// <summary>The export files of the kind uploaded to the server, read as the server does.</summary>
+    private IEnumerable<System.Data.DataSet> Uploaded(string kind)
+    {
+        var upload = Path.Combine(_app.Server, "upload");
+        foreach (var file in Directory.Exists(upload) ? Directory.GetFiles(upload, $"*_{kind}.zip") : new string[0])
+        {
+            using var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(file) { Password = DortaRia.Mobile.Ppcc.Core.Configuration.Config.Password };
+            var data = new System.Data.DataSet();
+            data.ReadXml(zip.GetInputStream(zip[0]), System.Data.XmlReadMode.ReadSchema);
+            yield return data;
+        }
+    }
+
     private string Query(string sql)
     {
         using var db = new Microsoft.Data.Sqlite.SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")}");

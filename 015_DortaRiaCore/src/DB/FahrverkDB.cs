@@ -417,6 +417,8 @@ namespace DortaRia.Core.DB
 
                 FileManager = new FileManager(_ftpDir);
                 _dataSender = new DataSender(this);
+                // A send asks for the live transfer: the changes so far are exported and handed to the PPCC for upload.
+                _dataSender.SendRequested += manual => new Transfer(UI.Resolve<IWorkContext>()).StartTransfer(0m, null, false, null);
 
                 // These services are created before StartupDB, which may need them, for example
                 // VersionDb and the SvzDb that calls LoadVariables. The rest are created only

@@ -51,6 +51,7 @@ namespace DortaRia.Core.ViewModels
             var workContext = UI.Resolve<IWorkContext>();
             int id = new ShortMessageDB().SendShortMessage(_messageHeading?.Trim() ?? string.Empty, _messageContent.Trim());
             workContext.DB.LiveDataSender?.DataHasChanged();
+            workContext.DB.LiveDataSender?.SendDataIfAvailable();
             if (UI.TryResolve(out IMvxMessenger messenger))
             {
                 messenger.Publish(new RefreshShortMessages(this));
