@@ -61,6 +61,31 @@ public sealed class SessionStartJobsTests : IDisposable
     }
 
     [Fact]
+    public void Karl_starts_his_session_with_the_login_check_the_cash_and_the_mileage()
+    {
+        _app.WalkToLogin();
+        Type("spDriverNames", "Karl Moser");
+        Type("tePassword", "2222");
+        Tap("btnLogin");
+        Type("etLoginCheckCash", "150");
+        Tap("LL3");
+        Type("DF_editText", "12345");
+        Tap("btnOk");
+        Shown<TextView>("tvLoginCheckMileage", "12345");
+        var items = Shown<ListView>("lvLoginSafetyCheck");
+        Until(() => items.ChildCount == 2, "the login check items are listed");
+        Assert.False(Shown<Button>("btnLoginCheckPlay").Enabled);
+        Assert.True(AppHost.PickRow(items, 0));
+        Assert.True(AppHost.PickRow(items, 1));
+        Tap("btnLoginCheckPlay");
+
+        Shown<ViewGroup>("tourlist_list");
+        Assert.Equal(150m, DortaRia.Core.FvRegistry.Resolve<DortaRia.Core.FVDB.Helper.ActiveDataInfo>().KassaStand);
+        Assert.Equal("3,1;4,1", Query("SELECT p.textID, p.state FROM tSafetyResult r JOIN tSafetyResultPart p ON p.resultID = r.id WHERE r.groupID = 1 ORDER BY p.textID"));
+        Assert.Equal("12345", Query("SELECT kmStand FROM tGPSInfo WHERE typ = 7"));
+    }
+
+    [Fact]
     public void A_message_sent_to_the_office_is_uploaded_at_once()
     {
         _app.WalkToTourList();
