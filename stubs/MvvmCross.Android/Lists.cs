@@ -1,5 +1,6 @@
 // Stands in for MvvmCross 8's Android half: adapters whose rows are their item template (local:MvxItemTemplate)
-// bound to each item, the list, linear-layout and auto-complete views built on them, and the row view; written
+// bound to each item, the list, linear-layout and auto-complete views built on them, the row view and the date
+// picker; written
 // from the app's calls.
 using System;
 using System.Collections;
@@ -456,6 +457,52 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         }
     }
 
+    /// <summary>A spinner over an MvxAdapter: the row selected becomes SelectedItem; a SelectedItem set selects its row.</summary>
+    public class MvxSpinner : Spinner
+    {
+        private object _selectedItem;
+
+        public MvxSpinner(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            Adapter = new MvxAdapter(context) { ItemTemplateId = MvxAttributeHelpers.ReadListItemTemplateId(context, attrs) };
+            ItemSelected += (s, e) => SelectedItem = Adapter.GetRawItem(e.Position);
+        }
+
+        protected MvxSpinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public new IMvxAdapter Adapter
+        {
+            get => base.Adapter as IMvxAdapter;
+            set => base.Adapter = value;
+        }
+
+        [MvxSetToNullAfterBinding]
+        public IEnumerable ItemsSource
+        {
+            get => Adapter.ItemsSource;
+            set => Adapter.ItemsSource = value;
+        }
+
+        public event EventHandler SelectedItemChanged;
+
+        public object SelectedItem
+        {
+            get => _selectedItem;
+            set
+            {
+                if (Equals(_selectedItem, value))
+                    return;
+                _selectedItem = value;
+                var position = Adapter.GetPosition(value);
+                if (position >= 0 && position != SelectedItemPosition)
+                    SetSelection(position);
+                SelectedItemChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+    }
+
     /// <summary>An auto-complete field over an MvxFilteringAdapter; a picked row becomes SelectedObject.</summary>
     public class MvxAutoCompleteTextView : AutoCompleteTextView
     {
@@ -524,5 +571,22 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         }
 
         protected virtual void OnItemClick(int position) => SelectedObject = Adapter?.GetRawItem(position);
+    }
+
+    /// <summary>A date picker with a bindable Value (the day picked); ValueChanged tells the binding of a new day.</summary>
+    public class MvxDatePicker : DatePicker
+    {
+        public MvxDatePicker(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            DateChanged += (s, e) => ValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public DateTime Value
+        {
+            get => DateTime;
+            set => DateTime = value;
+        }
+
+        public event EventHandler ValueChanged;
     }
 }
