@@ -54,6 +54,22 @@ public sealed class EquipmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void Add_equipment_finds_the_customer_lists_its_equipment_and_adds_a_new_one()
+    {
+        _app.WalkToTourList();
+        OpenStop("North Quarry");
+        var output = new StringWriter();
+        DeviceProgram.Run(new StringReader("tap Add equipment\ntype etSearchName Plant\nrow lvLocations 0\n"), output);
+        var equipments = Shown<ViewGroup>("lvEquipments");
+        Until(() => Texts(equipments).SequenceEqual(new[] { "Excavator EX-7", "Generator G-2" }), "the customer's equipment is listed");
+
+        DeviceProgram.Run(new StringReader("menu action_plus\ntype Tank: P3\ntype Name Pump P-3\ntap Add\nrow product_list 0\ntap Play\n"), output);
+        var play = Shown<View>("btnEquipmentDetailsPlay");
+        Assert.Contains("Pump P-3", Texts(play.Parent as ViewGroup));
+        Assert.Equal("P3", _app.Scalar("SELECT tanknr FROM tAbladestelle WHERE kundenID = 5 AND Name = 'Pump P-3'"));
+    }
+
+    [Fact]
     public void The_customer_authorises_the_delivery_with_a_signature_before_the_sale_starts()
     {
         _app.WalkToTourList();

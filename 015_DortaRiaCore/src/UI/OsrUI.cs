@@ -6,7 +6,11 @@ namespace DortaRia.Core
     public static class OsrUI
     {
         /// <summary>Searches the location to refuel next; the OSR tour position is already a view parameter.</summary>
-        public static void ShowLocationSearch() => UI.ShowViewModel<ILocationSearchViewModel>();
+        public static void ShowLocationSearch()
+        {
+            UI.Resolve<IWorkContext>().ViewParameters[ViewParameter.OrderActionTyp] = OrderActionTyp.customer;
+            UI.ShowViewModel<ILocationSearchViewModel>();
+        }
 
         public static void ShowRefuelListViewModel() => UI.ShowViewModel<IRefuelListViewModel>();
 

@@ -69,6 +69,7 @@ namespace DortaRia.Core.ViewModels
         public IMvxCommand AddEquipmentButtonClickedCommand => new MvxCommandWithWaitDialog(() =>
         {
             UI.Resolve<IWorkContext>().ViewParameters[ViewParameter.OsrProduct] = null;
+            _workContext.ViewParametersNotSerialized[ViewParameterNotSerialized.LocationSearchVmResult] = new Func<SearchLocation, bool>(ShowEquipmentsOfCustomer);
             OsrUI.ShowLocationSearch();
         }, null, TextMsgNg.Msg_D_scan_waiting);
 
@@ -145,12 +146,29 @@ namespace DortaRia.Core.ViewModels
                     Task.Run(InitRemoteRegisters);
                 }
 
+                // The equipment chosen in the equipment search or added opens for its delivery, with the site's
+                // product when the equipment names none.
+                if (_workContext.TakeViewParameterOrDefault<SearchEquipment>(ViewParameterNotSerialized.EquipmentSearchSelected) is { } equipment)
+                {
+                    equipment.ProductId = equipment.ProductId > 0 ? equipment.ProductId : InventoryProduct?.ProductId ?? 0;
+                    var positions = new[] { ParentOsrTourPosition }.Concat(ParentOsrTourPosition.ChildTourPositions).ToList();
+                    Task.Run(() => EquipmentScanner.OpenEquipment(_workContext, positions, ParentOsrTourPosition, equipment, null, BarcodeScanner));
+                }
+
                 foreach (var child in ParentOsrTourPosition?.ChildTourPositions ?? new System.Collections.ObjectModel.ObservableCollection<TourPosition>())
                 {
                     child.Products.CollectionChanged -= Products_CollectionChange;
                     child.Products.CollectionChanged += Products_CollectionChange;
                 }
             }
+        }
+
+        /// <summary>The customer found in the location search gets its equipment chosen or added (see Init).</summary>
+        bool ShowEquipmentsOfCustomer(SearchLocation location)
+        {
+            _workContext.ViewParameters[ViewParameter.Customer] = _workContext.DB.Customer.getKundenDetails(location.Id, location.Pos, null);
+            UI.ShowViewModel<IEquipmentSearchViewModel>();
+            return true;
         }
 
         public void ScanBarcode()

@@ -99,16 +99,25 @@ namespace DortaRia.Core.Work.BarCodeScanner
                 return true;
             }
 
-            var child = positions.FirstOrDefault(p => !p.IsLoading && p.DataId == found.CustomerId && p.DataPos == found.CustomerPos) ?? osrTourPosition;
-            // The equipment's product with its name, unit and kind (a liquid counts in the refuel list's total).
-            var article = new FVDB.Artikel.ArtikelDB().GetArtikelDetails(found.ArticleId);
-            var newProduct = article != null ? new ProductOrder(article) : new ProductOrder { ProductId = found.ArticleId };
-            newProduct.UnloadLocationName = found.UnloadLocationName;
-            newProduct.UnloadLocationBarcode = code;
-            newProduct.TankNumberFromUnloadPoint = found.Number;
-            context.ViewParametersNotSerialized[ViewParameterNotSerialized.EquipmentSearchSelected] = equipment;
-            Open(context, child, newProduct, scanner);
+            OpenEquipment(context, positions, osrTourPosition, equipment, code, scanner);
             return true;
+        }
+
+        /// <summary>
+        /// Opens the equipment details for a new delivery to the equipment, on the child order of the equipment's
+        /// customer (or the OSR order itself).
+        /// </summary>
+        public static void OpenEquipment(IWorkContext context, List<TourPosition> positions, TourPosition osrTourPosition,
+            SearchEquipment equipment, string code, IBarcodeScanner scanner)
+        {
+            var child = positions.FirstOrDefault(p => !p.IsLoading && p.DataId == equipment.SelectedCustomerId && p.DataPos == equipment.SelectedCustomerPos) ?? osrTourPosition;
+            // The equipment's product with its name, unit and kind (a liquid counts in the refuel list's total).
+            var article = new FVDB.Artikel.ArtikelDB().GetArtikelDetails(equipment.ProductId);
+            var newProduct = article != null ? new ProductOrder(article) : new ProductOrder { ProductId = equipment.ProductId };
+            newProduct.UnloadLocationName = equipment.UnloadLocationName;
+            newProduct.UnloadLocationBarcode = code;
+            newProduct.TankNumberFromUnloadPoint = equipment.Number;
+            Open(context, child, newProduct, scanner);
         }
 
         private static void Open(IWorkContext context, TourPosition position, ProductOrder product, IBarcodeScanner scanner)
