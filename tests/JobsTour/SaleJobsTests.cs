@@ -137,6 +137,42 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_product_found_by_search_is_added_to_the_order()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Tap("Add product");
+        Type("searchfield", "Ad");
+        var found = Shown<ViewGroup>("product_list");
+        Until(() => found.ChildCount == 1, "only AdBlue is found");
+        Row("product_list", 0);
+        Type("etProductAmount", "3");
+        Tap("btnProductDetailPlay");
+        Until(() => Texts(Shown<View>("orderproductmvxlinlay")).Contains("AdBlue"), "AdBlue is on the order");
+    }
+
+    [Fact]
+    public void An_order_line_is_transformed_into_its_replacement_product()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 1);
+        Shown<View>("Heating oil, low sulphur");
+        Menu("action_dot");
+        Menu("orderproductdetail_transformProduct");
+        Row("lvTransformationProducts", 0);
+        Tap("btnGetMoreResults1");
+        Shown<View>("Diesel fuel");
+        Tap("btnProductDetailPlay");
+        var lines = Shown<ViewGroup>("orderproductmvxlinlay");
+        Until(() => lines.ChildCount == 2 && Texts(lines.GetChildAt(1)).Contains("Diesel"), "the line now sells diesel");
+    }
+
+    [Fact]
     public void Started_again_on_its_data_folder_the_app_opens_a_stops_order()
     {
         _app.WalkToTourList();
