@@ -76,7 +76,7 @@ public sealed class EquipmentJobsTests : IDisposable
         OpenStop("Harbour Hospital");
         Tap("btnOrderPlay");
         Shown<View>("btnDeliveryAuthorizationPlay");
-        Until(() => Texts(Shown<ViewGroup>("lvDeliveryAuthorizationOrders")).Any(), "the stop's order is listed");
+        Until(() => Texts(Shown<ViewGroup>("lvDeliveryAuthorizationOrders")).SequenceEqual(new[] { "O-1005" }), "the stop's order is listed");
         Assert.Contains("Delivery authorisation", Texts(DeviceProgram.Find("lvDeliveryAuthorizationOrders").Parent as ViewGroup));
         Assert.False(Shown<View>("btnDeliveryAuthorizationPlay").Enabled);
 
