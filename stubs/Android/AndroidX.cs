@@ -47,6 +47,7 @@ namespace AndroidX.Fragment.App
     public class Fragment : Java.Lang.Object
     {
         internal int State;
+        internal bool HandedOver;
         internal int ContainerId;
         internal FragmentManager Manager;
         FragmentManager children;
@@ -111,7 +112,7 @@ namespace AndroidX.Fragment.App
             {
                 switch (State)
                 {
-                    case 0: OnAttach(Activity); OnCreate(null); break;
+                    case 0: OnAttach(Activity); if (!HandedOver) OnCreate(null); HandedOver = false; break;
                     case 1: CreateView(); break;
                     case 2: OnStart(); break;
                     case 3: OnResume(); break;
@@ -330,6 +331,22 @@ namespace AndroidX.Fragment.App
         internal List<Fragment> InContainer(int id) => added.Where(f => f.ContainerId == id && id != 0).ToList();
 
         internal void MoveAll() { foreach (var f in added.ToList()) f.MoveToState(f.HostState); }
+
+        /// <summary>
+        /// A recreated activity (configuration change) gets the retained fragments of the old one, as AndroidX keeps
+        /// them: detached from the old host, attached to the new one without being created again.
+        /// </summary>
+        internal void TakeRetainedFrom(FragmentManager old)
+        {
+            foreach (var f in old.added.Where(f => f.RetainInstance).ToList())
+            {
+                f.MoveToState(1);
+                f.OnDetach();
+                old.added.Remove(f);
+                (f.State, f.HandedOver, f.Manager) = (0, true, this);
+                added.Add(f);
+            }
+        }
         internal void CreateOptionsMenu(IMenu menu, MenuInflater inflater) { foreach (var f in added.ToList()) f.CreateOptionsMenu(menu, inflater); }
         internal bool OptionsItemSelected(IMenuItem item) => added.ToList().Any(f => f.OptionsItemSelected(item));
     }

@@ -197,10 +197,11 @@ namespace Android.App
             var saved = a.PerformSaveState();
             if (wasResumed) a.PerformPause();
             if (a.LifeState == Activity.State.Started) a.PerformStop();
-            a.PerformDestroy();
             var fresh = (Activity)Activator.CreateInstance(a.GetType(), true);
             fresh.Intent = a.Intent;
             fresh.Attach(Application);
+            if (a is AndroidX.Fragment.App.FragmentActivity old) ((AndroidX.Fragment.App.FragmentActivity)fresh).SupportFragmentManager.TakeRetainedFrom(old.SupportFragmentManager);
+            a.PerformDestroy();
             fresh.Caller = a.Caller; fresh.RequestCode = a.RequestCode;
             lock (gate) stack[stack.IndexOf(a)] = fresh;
             fresh.PerformCreate(saved);

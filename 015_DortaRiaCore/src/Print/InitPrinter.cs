@@ -291,6 +291,29 @@ namespace DortaRia.Core.Print
             }
         }
 
+        /// <summary>
+        /// Prints the layout's page parts with the rows as the table: the headers with their additional texts, the
+        /// table header, a line group per row and the footer, split into pages.
+        /// </summary>
+        protected void PrintWithTable(DataTable rows)
+        {
+            var parts = parser.GetPageParts();
+            var headerFirst = parts.Parse(PagePartType.header_first);
+            var headerAlways = parts.Parse(PagePartType.header_always);
+            var tableHeader = parts.Parse(PagePartType.tableHeader);
+            var table = parts.Parse(PagePartType.table, rows);
+            var footer = parts.Parse(PagePartType.footer);
+            GenerateAdditionalLines(headerFirst);
+            GenerateAdditionalLines(headerAlways);
+            FillFields(tableHeader);
+            FillFields(table, new DataView(rows));
+            FillFields(footer);
+
+            var paging = new Paging(headerFirst, headerAlways);
+            paging.GeneratePages(new List<LineGroup> { tableHeader, table, footer }, pageLayout);
+            PrintPageDefinitions(paging.PageList);
+        }
+
         /// <summary>Adds the additional texts for the part as fixed lines: header texts to a header, footer texts to the footer.</summary>
         protected void GenerateAdditionalLines(LineGroup lineGroup)
         {

@@ -211,9 +211,8 @@ namespace DortaRia.Core.Print
         }
 
         /// <summary>
-        /// The tour documents of the selection (collective invoice, sales log, transport papers,
-        /// tour papers…). No layouts of these documents are part of this build: the request is
-        /// journaled and false returned.
+        /// Prints the tour documents of the selection (tour papers, sales log…), each from its layout; the request is
+        /// journaled. True when every selected document was printed.
         /// </summary>
         public static bool PrintTourDocuments(IWorkContext context, int tourId, PrintSelect documents)
         {
@@ -225,7 +224,10 @@ namespace DortaRia.Core.Print
                 ["TourId"] = tourId.ToString(),
                 ["Documents"] = documents.ToString(),
             }, LogCategory.Print);
-            return false;
+            var printed = true;
+            foreach (var document in Enum.GetValues<PrintSelect>().Where(d => d != PrintSelect.None && documents.HasFlag(d)))
+                printed &= new DocumentType.TourDocument(context).GeneratePrint(tourId, document);
+            return printed;
         }
     }
 }

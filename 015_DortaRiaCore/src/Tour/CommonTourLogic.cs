@@ -69,6 +69,8 @@ namespace DortaRia.Core.Tour
             if (!context.TM.tmCloseActiveTour(tour.Id, false))
                 return false;
             tour.StateInternal = TourState.Closed;
+            tour.ClosePending = false;
+            tour.State = TourVisualState.Closed;
             return true;
         }
 

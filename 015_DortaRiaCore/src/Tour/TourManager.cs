@@ -172,7 +172,7 @@ namespace DortaRia.Core.Tour
             Context.DB.gpsDB.Insert(GPSInfoTyp.Tour, tourID, (int)TourState.Closed, 0, tourID, newKMStand);
             new TourStateDb(Context).SetTourState(tourID, sysAutomatic ? TourState.ClosedByServer : TourState.Closed);
             if (!sysAutomatic)
-                PrintOnTourClose();
+                PrintOnTourClose(tourID);
 
             Break();
             if (ActiveInfo.TourID == tourID)
@@ -184,8 +184,8 @@ namespace DortaRia.Core.Tour
         }
 
         /// <summary>
-        /// The mileage is asked when the setting wants it at tour end; a tour closed by the server
-        /// takes the mileage of the PPCC without asking.
+        /// The mileage is asked when the setting wants it at tour end, then the tour summary when the
+        /// setting shows it; a tour closed by the server takes the mileage of the PPCC without asking.
         /// </summary>
         public bool ShowDialogsAndViewsForClosingTour(bool closedByServer, int tourID, out decimal newKMStand)
         {
@@ -197,14 +197,20 @@ namespace DortaRia.Core.Tour
                 or AskForMileage.TourStartEnd or AskForMileage.TourAndSessionStartEnd;
             if (askMileage && !UI.ShowMileageDialog(ref newKMStand))
                 return false;
+            // The summary shows the active tour, so only its close shows it.
+            if (Context.DB.svz.ShowTourSummary && tourID == TourID
+                && !UI.ShowViewAndWaitForOkOrCancel((done, cancel) => UI.ShowTourSummary(done, cancel)))
+                return false;
             return true;
         }
 
         /// <summary>The tour papers are printed when the tour closes (the driver is told so).</summary>
-        public void PrintOnTourClose()
+        public void PrintOnTourClose() => PrintOnTourClose(TourID);
+
+        private void PrintOnTourClose(int tourID)
         {
             FVMsgBox.ShowMsg(Context.StatusBar, MessageID.printTourLieferschein);
-            PrintProgsHelper.PrintTourDocuments(Context, TourID, PrintSelect.TourPapiere);
+            PrintProgsHelper.PrintTourDocuments(Context, tourID, PrintSelect.TourPapiere);
         }
 
         public void PrintBestellung()

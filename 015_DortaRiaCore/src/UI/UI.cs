@@ -315,6 +315,15 @@ namespace DortaRia.Core
             ShowViewModel<IStockReconciliationViewModel>();
         }
 
+        /// <summary>The summary of the active tour before it closes; it runs done when confirmed (and signed), cancel on home.</summary>
+        public static void ShowTourSummary(Action doneAction, Action cancelAction)
+        {
+            var wc = Resolve<IWorkContext>();
+            wc.ViewParametersNotSerialized[ViewParameterNotSerialized.ActionDone] = doneAction;
+            wc.ViewParametersNotSerialized[ViewParameterNotSerialized.ActionCancel] = cancelAction;
+            ShowViewModel<ITourSummaryViewModel>();
+        }
+
         /// <summary>
         /// Opens a screen through show(done, cancel) and blocks the calling (non-UI) thread until
         /// the screen calls one of them; true for done.

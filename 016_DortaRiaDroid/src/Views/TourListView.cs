@@ -55,7 +55,10 @@ namespace DortaRia.Droid.Views
                 {
                     if (direction == SwipeDirection.Left && i > -1 && i < ViewModel.TourList.Count)
                     {
-                        ViewModel.CloseTour(ViewModel.TourList[i]);
+                        // Closing may ask the driver first (open stops) and wait for the answer,
+                        // so it runs off the UI thread.
+                        var tour = ViewModel.TourList[i];
+                        System.Threading.Tasks.Task.Run(() => ViewModel.CloseTour(tour));
                     }
                 };
                 // A tap runs the tour's details command only for a valid index, while the click

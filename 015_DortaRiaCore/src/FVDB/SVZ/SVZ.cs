@@ -96,6 +96,7 @@ namespace DortaRia.Core.FVDB.SVZ
         public int BrightnessSensorDarkThreshold => GetInt(SvzValues.BrightnessSensorDarkThreshold);
         public int BrightnessSensorLightThreshold => GetInt(SvzValues.BrightnessSensorLightThreshold);
         public int CaptureSignatureAtTourSummary => GetInt(SvzValues.CaptureSignatureAtTourSummary);
+        public bool ShowTourSummary => GetBool(SvzValues.ShowTourSummary);
         public CashBalanceOptions CashBalanceOptions => GetEnum<CashBalanceOptions>(SvzValues.CashBalanceOptions);
         public bool ChangeOrderNumber => GetBool(SvzValues.ChangeOrderNumber);
         public bool ChangePurchaseOrderNumber => GetBool(SvzValues.ChangePurchaseOrderNumber);

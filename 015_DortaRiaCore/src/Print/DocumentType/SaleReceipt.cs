@@ -34,21 +34,7 @@ namespace DortaRia.Core.Print.DocumentType
             if (pageLayout == null)
                 return false;
 
-            var parts = parser.GetPageParts();
-            var headerFirst = parts.Parse(PagePartType.header_first);
-            var headerAlways = parts.Parse(PagePartType.header_always);
-            var tableHeader = parts.Parse(PagePartType.tableHeader);
-            var table = parts.Parse(PagePartType.table, sale.Verkauf);
-            var footer = parts.Parse(PagePartType.footer);
-            GenerateAdditionalLines(headerFirst);
-            GenerateAdditionalLines(headerAlways);
-            FillFields(tableHeader);
-            FillFields(table, new DataView(sale.Verkauf));
-            FillFields(footer);
-
-            var paging = new Paging(headerFirst, headerAlways);
-            paging.GeneratePages(new List<LineGroup> { tableHeader, table, footer }, pageLayout);
-            PrintPageDefinitions(paging.PageList);
+            PrintWithTable(sale.Verkauf);
             return true;
         }
     }

@@ -78,11 +78,11 @@ namespace DortaRia.Core.ViewContracts.Data
 
         public IMvxCommand UndoCloseCommand => new MvxCommand(() => UndoCloseAction?.Invoke(this));
 
-        /// <summary>Shows the tour's stops.</summary>
+        /// <summary>Shows the tour's stops in the tour info dialog (it waits for its close, so off the UI thread).</summary>
         public IMvxCommand ShowDetailsCommand => new MvxCommand(() =>
         {
             UI.Resolve<IWorkContext>().ViewParameters[ViewParameter.Tour] = this;
-            UI.ShowViewModel<ITourInfoViewModel>();
+            System.Threading.Tasks.Task.Run(() => UI.Resolve<Dialogs.ITourInfoDialog>().ShowDialog());
         });
 
         [field: NonSerialized]

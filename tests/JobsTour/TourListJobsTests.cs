@@ -1,0 +1,105 @@
+using Android.App;
+using Android.Views;
+using Android.Widget;
+using DeviceProgram = AndroidDevice.Device;
+using DortaRia.Core.MultiplatformClasses;
+using DortaRia.Tests.AppStart;
+using MvvmCross.Platforms.Android.Core;
+using Xunit;
+using static DortaRia.Tests.AppStart.AppOnDevice;
+
+namespace DortaRia.Tests.JobsTour;
+
+/// <summary>
+/// The tour list's jobs on the device: a new tour, closing one with a swipe (and taking the close back), the tour
+/// info, the tour print dialog, and the app started again on the tour list.
+/// </summary>
+[Collection("PPCC")]
+public sealed class TourListJobsTests : IDisposable
+{
+    private readonly AppOnDevice _app = new();
+
+    public TourListJobsTests() => _app.WalkToTourList();
+
+    public void Dispose() => _app.Dispose();
+
+    private string Printed(string document) => Directory.Exists(Path.Combine(_app.Folder, "device", "external", "out"))
+        ? Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "TourDocument_*.lst").Select(File.ReadAllText).FirstOrDefault(t => t.Contains(document))
+        : null;
+
+    /// <summary>A finger on row n of the list (rows laid out 100 px high), moved from x to toX, and lifted.</summary>
+    private static void Touch(ViewGroup list, int n, int x, int toX) => AppHost.RunOnUi(() =>
+    {
+        for (int i = 0; i < list.ChildCount; i++)
+            list.GetChildAt(i).Layout(0, i * 100, 480, i * 100 + 100);
+        var t = Environment.TickCount64;
+        list.DispatchTouchEvent(MotionEvent.Obtain(t, t, MotionEventActions.Down, x, n * 100 + 50, 0));
+        if (toX != x)
+            list.DispatchTouchEvent(MotionEvent.Obtain(t, t + 50, MotionEventActions.Move, (x + toX) / 2, n * 100 + 50, 0));
+        list.DispatchTouchEvent(MotionEvent.Obtain(t, t + 100, MotionEventActions.Up, toX, n * 100 + 50, 0));
+    });
+
+    private static View WithText(string text)
+    {
+        View found = null;
+        Until(() => (found = Find(AppHost.ScreenRoot, v => v is TextView tv && tv.Text == text && v.IsShown)) != null, $"{text} is not shown");
+        return found;
+    }
+
+    private static View Find(View view, Func<View, bool> match) => view == null ? null : match(view) ? view
+        : view is ViewGroup g ? Enumerable.Range(0, g.ChildCount).Select(i => Find(g.GetChildAt(i), match)).FirstOrDefault(v => v != null) : null;
+
+    [Fact]
+    public void A_new_tour_is_closed_with_a_swipe_taken_back_closed_again_and_its_tour_papers_printed()
+    {
+        Assert.True(AppHost.Tap(WithText("New tour")));
+        var tours = Shown<ViewGroup>("tourlist_list");
+        Until(() => tours.ChildCount == 2 && Texts(tours).Contains("-1"), "the new tour is listed");
+
+        Touch(tours, 0, 400, 50);
+        var undo = Shown<Button>("btnTourUndoClose");
+        Assert.True(AppHost.Tap(undo));
+        Until(() => !undo.IsShown && PendingTimedActions.Ids.Count == 0, "the close is taken back");
+
+        Touch(tours, 0, 400, 50);
+        Tap("btnMessageBox1");
+        Until(() => tours.ChildCount == 1 && !Texts(tours).Contains("-1"), "the closed tour leaves the list");
+        Until(() => Printed("tour papers -1") != null, "the tour papers of the closed tour are printed");
+    }
+
+    [Fact]
+    public void A_tap_on_a_tour_shows_its_stops()
+    {
+        Touch(Shown<ViewGroup>("tourlist_list"), 0, 100, 100);
+        var stops = Shown<ViewGroup>("tourinfo_list");
+        Until(() => Texts(stops).Contains("Lakeside Farm") && Texts(stops).Contains("Hilltop Garage"), "the tour's stops are listed");
+        Tap("backarrowbutton");
+        Until(() => DeviceProgram.Find("tourinfo_list") == null, "the tour info is closed");
+    }
+
+    [Fact]
+    public void The_tour_print_dialog_prints_the_sales_log_chosen()
+    {
+        Menu("action_dot");
+        Menu("tourlist_menu_print");
+        var options = Shown<ListView>("lvTourPrintOptions");
+        Until(() => options.ChildCount == 1, "without a tour started only the sales log is offered");
+        Assert.True(AppHost.PickRow(options, 0));
+        Tap("btnOk");
+        Until(() => Printed("sales log") != null, "the sales log is printed");
+    }
+
+    [Fact]
+    public void Started_again_the_app_shows_the_tour_list_filled_also_after_a_configuration_change()
+    {
+        AppHost.Reset();
+        MvxAndroidSetupSingleton.ClearSingleton();
+        _app.Boot();
+        var tours = Shown<ViewGroup>("tourlist_list");
+        Until(() => Texts(tours).Contains("T-0001"), "the tour list is filled");
+
+        // The app recreates its screen when the font scale or the theme changed while it was away.
+        AppHost.RunOnUi(() => AppHost.TopActivity.Recreate());
+        Until(() => DeviceProgram.Find("tourlist_list") is ViewGroup list && list != tours && Texts(list).Contains("T-0001"), "the recreated screen shows the tour list");
+    }
+}
