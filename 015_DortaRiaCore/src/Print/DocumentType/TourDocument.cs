@@ -4,9 +4,7 @@ using DortaRia.Core.FVDB.Helper;
 using DortaRia.Core.FVDB.SQL;
 using DortaRia.Core.FVDB.SVZ;
 using DortaRia.Core.Print.Extensions;
-using DortaRia.Core.Print.Helper;
 using DortaRia.Core.Print.Model;
-using DortaRia.Core.Print.Parsing;
 using DortaRia.Core.Print.Printer;
 using DortaRia.Core.Work;
 
