@@ -1,6 +1,5 @@
 using Android.App;
 using Android.Views;
-using Android.Widget;
 using DeviceProgram = AndroidDevice.Device;
 using DortaRia.Tests.AppStart;
 using Xunit;
@@ -59,17 +58,14 @@ public sealed class TourDeliveryTests : IDisposable
         Until(() => Texts(Shown<ViewGroup>("tour_list")).Contains("Lakeside Farm"), "the summary lists the tour's stops");
         Tap("btnTourSummaryPlay");
         Assert.False(Shown<View>("btnOk").Enabled);
-        Sign(Shown<View>("signature"));
-        Assert.True(AppHost.Type(Views<EditText>(AppHost.ScreenRoot).Single(e => e.IsShown), "J. Lake"));
+        Assert.True(AppHost.Draw(Shown<View>("signature")));
+        Type("etDataFieldText", "J. Lake");
         Tap("btnOk");
         Tap("btnMessageBox1");
         var tours = Shown<ViewGroup>("tourlist_list");
         Until(() => tours.ChildCount == 0, "the closed tour leaves the list");
-        Assert.Equal("2", Scalar("SELECT COUNT(*) FROM tSignatur"));
+        Assert.Equal("2", _app.Scalar("SELECT COUNT(*) FROM tSignatur"));
         var papers = File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "TourDocument_*.lst").Single());
         Assert.Matches(@"tour papers T-0001[\s\S]*O-1001\s+Lakeside Farm\s+Diesel fuel\s+2000 L[\s\S]*O-1002\s+Hilltop Garage", papers);
     }
-
-    private static IEnumerable<T> Views<T>(View view) where T : View => view is T t ? new[] { t }
-        : view is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Views<T>(g.GetChildAt(i))) : Enumerable.Empty<T>();
 }

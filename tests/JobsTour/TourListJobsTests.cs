@@ -27,41 +27,19 @@ public sealed class TourListJobsTests : IDisposable
         ? Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "TourDocument_*.lst").Select(File.ReadAllText).FirstOrDefault(t => t.Contains(document))
         : null;
 
-    /// <summary>A finger on row n of the list (rows laid out 100 px high), moved from x to toX, and lifted.</summary>
-    private static void Touch(ViewGroup list, int n, int x, int toX) => AppHost.RunOnUi(() =>
-    {
-        for (int i = 0; i < list.ChildCount; i++)
-            list.GetChildAt(i).Layout(0, i * 100, 480, i * 100 + 100);
-        var t = Environment.TickCount64;
-        list.DispatchTouchEvent(MotionEvent.Obtain(t, t, MotionEventActions.Down, x, n * 100 + 50, 0));
-        if (toX != x)
-            list.DispatchTouchEvent(MotionEvent.Obtain(t, t + 50, MotionEventActions.Move, (x + toX) / 2, n * 100 + 50, 0));
-        list.DispatchTouchEvent(MotionEvent.Obtain(t, t + 100, MotionEventActions.Up, toX, n * 100 + 50, 0));
-    });
-
-    private static View WithText(string text)
-    {
-        View found = null;
-        Until(() => (found = Find(AppHost.ScreenRoot, v => v is TextView tv && tv.Text == text && v.IsShown)) != null, $"{text} is not shown");
-        return found;
-    }
-
-    private static View Find(View view, Func<View, bool> match) => view == null ? null : match(view) ? view
-        : view is ViewGroup g ? Enumerable.Range(0, g.ChildCount).Select(i => Find(g.GetChildAt(i), match)).FirstOrDefault(v => v != null) : null;
-
     [Fact]
     public void A_new_tour_is_closed_with_a_swipe_taken_back_closed_again_and_its_tour_papers_printed()
     {
-        Assert.True(AppHost.Tap(WithText("New tour")));
+        Tap("New tour");
         var tours = Shown<ViewGroup>("tourlist_list");
         Until(() => tours.ChildCount == 2 && Texts(tours).Contains("-1"), "the new tour is listed");
 
-        Touch(tours, 0, 400, 50);
+        Assert.True(AppHost.Swipe(tours, 0, true));
         var undo = Shown<Button>("btnTourUndoClose");
         Assert.True(AppHost.Tap(undo));
         Until(() => !undo.IsShown && PendingTimedActions.Ids.Count == 0, "the close is taken back");
 
-        Touch(tours, 0, 400, 50);
+        Assert.True(AppHost.Swipe(tours, 0, true));
         Tap("btnMessageBox1");
         Until(() => tours.ChildCount == 1 && !Texts(tours).Contains("-1"), "the closed tour leaves the list");
         Until(() => Printed("tour papers -1") != null, "the tour papers of the closed tour are printed");
@@ -70,7 +48,7 @@ public sealed class TourListJobsTests : IDisposable
     [Fact]
     public void A_tap_on_a_tour_shows_its_stops()
     {
-        Touch(Shown<ViewGroup>("tourlist_list"), 0, 100, 100);
+        Tap("btnTourInfo");
         var stops = Shown<ViewGroup>("tourinfo_list");
         Until(() => Texts(stops).Contains("Lakeside Farm") && Texts(stops).Contains("Hilltop Garage"), "the tour's stops are listed");
         Tap("backarrowbutton");
