@@ -4,6 +4,7 @@ using DeviceProgram = AndroidDevice.Device;
 using DortaRia.Core;
 using DortaRia.Core.Work;
 using DortaRia.Tests.AppStart;
+using Microsoft.Data.Sqlite;
 using MvvmCross.Platforms.Android.Core;
 using Xunit;
 using static DortaRia.Tests.AppStart.AppOnDevice;
@@ -22,6 +23,15 @@ public sealed class SaleJobsTests : IDisposable
     public void Dispose() => _app.Dispose();
 
     private static void Row(string list, int n) => Assert.True(AppHost.PickRow(Shown<View>(list), n), $"{list} row {n}:\n{DeviceProgram.Screen()}");
+
+    private string Scalar(string sql)
+    {
+        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
+        db.Open();
+        using var command = db.CreateCommand();
+        command.CommandText = sql;
+        return Convert.ToString(command.ExecuteScalar());
+    }
 
     private string Receipt() => File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single());
 
@@ -65,6 +75,65 @@ public sealed class SaleJobsTests : IDisposable
         Assert.Equal("Printer=" + 0x000190ABCD01, File.ReadAllText(Path.Combine(_app.Folder, "device", "external", "bluetooth.txt")).Trim());
         Tap("Printer");
         Until(() => Shown<View>("Save").Enabled, "the kept printer is selected");
+    }
+
+    [Fact]
+    public void The_unlock_dialog_refuses_a_code_the_dispatch_did_not_make()
+    {
+        _app.WalkToTourList();
+        PickFromDrawer("Settings");
+        Menu("action_dot");
+        Menu("settings_unlockAdmin");
+        Type("etUnlockCode", "123456");
+        Assert.False(Shown<View>("btnGetMoreResults1").Enabled);
+        Tap("btnGetMoreResults");
+        Until(() => AppHost.TopDialog == null, "the dialog closes");
+    }
+
+    [Fact]
+    public void The_orders_extra_data_fields_are_entered_with_their_pickers_and_stored()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Shown<View>("orderproductmvxlinlay");
+        Menu("action_dot");
+        Menu("orderproduct_postdataentry");
+        Type("etDataFieldDecimal", "75.5");
+        Tap("tvDataFieldDate");
+        Assert.True(AppHost.Type(Shown<View>("dpPickerDate"), "2027-01-15"));
+        Tap("okbtn");
+        Type("etDataFieldText", "4711");
+        Tap("Next");
+
+        Until(() => AppHost.TopDialog == null, "the dialog closes");
+        Assert.Equal("75.5|1/15/2027|4711", Scalar("SELECT group_concat(wert, '|') FROM (SELECT wert FROM tZusFeldWert WHERE tabTyp = 18 ORDER BY feldTyp)"));
+    }
+
+    [Fact]
+    public void Photos_are_kept_a_customer_photo_pinned_to_an_unload_point_shows_in_the_sites_images()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 1);
+        Shown<View>("btnOrderPlay");
+        Menu("action_dot");
+        Menu("order_photo");
+        Row("lvUnloadLocations", 1);
+        Tap("buttonOk");
+        var pictures = Path.Combine(_app.Folder, "device", "external", "Pictures", "DortaRia");
+        Until(() => Directory.Exists(Path.Combine(pictures, "2-0")) && Directory.GetFiles(Path.Combine(pictures, "2-0"), "IMG_2_*").Length == 2, "the photo and its thumbnail are kept for the Workshop tank");
+        Tap("Images");
+        Until(() => ((AppHost.TopActivity as DortaRia.Droid.Views.FullImageView)?.ViewModel as DortaRia.Core.ViewModels.FullImageViewModel)?.CurrentImage?.FullImagePath.Contains("IMG_2_") == true, "the site's images show the photo");
+
+        // A photo on the products screen is kept for the upload.
+        AppHost.Back();
+        Tap("btnOrderPlay");
+        Shown<View>("orderproductmvxlinlay");
+        Menu("action_dot");
+        Menu("orderproduct_photo");
+        Until(() => Directory.Exists(Path.Combine(pictures, "Upload")) && Directory.GetFiles(Path.Combine(pictures, "Upload"), "IMG_*.jpg").Length == 1, "the order photo is kept for upload");
     }
 
     [Fact]
