@@ -6,7 +6,8 @@
 // downloaded packages for the app to import (UpdateGet), reporting its steps as device update task events. A
 // device with no id yet gets only company-wide data. A registered device also gets the server's record of it
 // (EventDeviceServerInfo): the serial of the tablet registered as it and its session and sale starts, from its row
-// in the server's FreeDevices package.
+// in the server's FreeDevices package, and the server's safety check papers (data/SafetyCheck/<vehicle name>.pdf),
+// which the PPCC puts into SafetyCheck beside the database.
 using System.Data;
 using UpdateStatus = DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer.UpdateStatus;
 using DortaRia.Mobile.Ppcc.Core;
@@ -52,7 +53,10 @@ namespace DortaRia.Mobile.Ppcc.Shared
 
             Step(DeviceUpdateTask.WaitForUpdates);
             if (deviceId > 0)
+            {
                 SendDeviceServerInfo(deviceId);
+                DownloadSafetyCheckPapers();
+            }
 
             var newer = ServerPackages(deviceId)
                 .Where(p => look.Forced.Any(f => f.DataTyp == p.Typ) || p.VersionTo > Installed(p.Typ, p.ExternalID))
@@ -99,6 +103,16 @@ namespace DortaRia.Mobile.Ppcc.Shared
                 LastRegistrationDate = DateTime.TryParse(Value("registrationDate"), out var registered) ? registered : null,
                 EventDate = DateTime.Now
             });
+        }
+
+        private void DownloadSafetyCheckPapers()
+        {
+            var papers = Path.Combine(ServerDataFolder, "SafetyCheck");
+            if (!Directory.Exists(papers)) return;
+            var target = Path.Combine(Path.GetDirectoryName(Settings.DBPath), "SafetyCheck");
+            Directory.CreateDirectory(target);
+            foreach (var paper in Directory.GetFiles(papers, "*.pdf"))
+                File.Copy(paper, Path.Combine(target, Path.GetFileName(paper)), true);
         }
 
         private static void Step(DeviceUpdateTask step) => EventManager.SendEvent(new EventDeviceUpdateTask(step));

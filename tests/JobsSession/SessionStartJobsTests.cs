@@ -86,6 +86,17 @@ public sealed class SessionStartJobsTests : IDisposable
     }
 
     [Fact]
+    public void The_safety_check_paper_of_the_vehicle_is_shown_from_the_drawer()
+    {
+        _app.WalkToTourList();
+        PickFromDrawer("Safety Checklist");
+        var vehicles = Shown<ListView>("lvSafetyCheckPaper");
+        Until(() => vehicles.ChildCount == 1 && Texts(vehicles).SequenceEqual(new[] { "Tanker 1", "HF-101" }), "the vehicle with a paper is listed");
+        var paper = Shown<PDFViewAndroid.PDFView>("pdfcomview");
+        Until(() => paper.FileName?.EndsWith(Path.Combine("SafetyCheck", "Tanker 1.pdf")) == true && paper.PageCount == 1, "the vehicle's paper is shown");
+    }
+
+    [Fact]
     public void A_message_sent_to_the_office_is_uploaded_at_once()
     {
         _app.WalkToTourList();
