@@ -20,7 +20,7 @@ namespace DortaRia.Common.DB.Enums
         Refuel = Tanken,
         BeiKunde = Verkauf,
         KundenZeit = 10,
-        Suspend = 11,
+        Suspend = Pause,
         StgSuspend = 12,
     }
 }

@@ -709,7 +709,8 @@ namespace Android.Widget
             var adapter = RawAdapter;
             RemoveAllViews();
             if (adapter == null || adapter.Count == 0) return;
-            if (SelectedItemPosition < 0 || SelectedItemPosition >= adapter.Count) { SetSelection(0); return; }
+            // As after a layout pass, the first row is selected later unless a row is selected meanwhile.
+            if (SelectedItemPosition < 0 || SelectedItemPosition >= adapter.Count) { Post(() => { if (SelectedItemPosition < 0 && RawAdapter?.Count > 0) SetSelection(0); }); return; }
             AddView(adapter.GetView(SelectedItemPosition, null, this));
         }
 

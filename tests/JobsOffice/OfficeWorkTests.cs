@@ -48,10 +48,10 @@ public sealed class OfficeWorkTests : IDisposable
         return field;
     }
 
-    private static IEnumerable<View> Views(View view) => new[] { view }.Concat(view is ViewGroup group
+    internal static IEnumerable<View> Views(View view) => new[] { view }.Concat(view is ViewGroup group
         ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Views(group.GetChildAt(i))) : Enumerable.Empty<View>());
 
-    private static void Row(string list, int n)
+    internal static void Row(string list, int n)
     {
         var rows = Shown<ViewGroup>(list);
         Until(() => rows.ChildCount > n, $"{list} has row {n}");
@@ -82,8 +82,9 @@ public sealed class OfficeWorkTests : IDisposable
         Menu("order_reprint");
         var printed = Path.Combine(_app.Folder, "device", "external", "out");
         Until(() => Directory.Exists(printed) && Directory.GetFiles(printed).Length == 1, "the receipt is printed");
-        Assert.Contains("payment receipt", File.ReadAllText(Directory.GetFiles(printed).Single()));
+        Assert.Matches(@"payment receipt 10000\s+Lakeside Farm\s+Paid\s+50", File.ReadAllText(Directory.GetFiles(printed).Single()));
         Until(() => _app.Scalar("SELECT DRUCKKZ FROM tVerkauf") == "1", "the receipt is marked printed");
+        Until(() => !DortaRia.Core.UI.Resolve<DortaRia.Core.IWorkContext>().TempVerkauf.IsInUse(), "the reprint is done");
 
         Menu("action_dot");
         Menu("order_cancelsale");
@@ -118,5 +119,53 @@ public sealed class OfficeWorkTests : IDisposable
 
         Until(() => Texts(Shown<ViewGroup>("spSettingsField")).SequenceEqual(new[] { "Dark" }), "the theme picked is shown");
         Assert.Equal(Android.Content.Res.ResourceTable.GetId("style", "DarkTheme"), ((Android.Views.ContextThemeWrapper)AppHost.TopActivity).ThemeResId);
+    }
+
+    [Fact]
+    public void A_break_from_the_time_log_menu_is_stored_as_a_break()
+    {
+        Menu("action_timelog");
+        Menu("timelog_menu_break");
+        Shown<TextView>("createtimelogfrom");
+        Tap("btnSave");
+        Shown<View>("tourlist_list");
+        Until(() => _app.Scalar("SELECT COUNT(*) FROM tZeiterfassung WHERE typ = 5 AND zeitID = 2") == "1", "the break is stored");
+    }
+}
+
+/// <summary>The customer time log at a stop, with the company's ShowCustomerTimeLog (tSVZ 276) switched on.</summary>
+[Collection("PPCC")]
+public sealed class CustomerTimeLogTests : IDisposable
+{
+    private readonly AppOnDevice _app = new();
+
+    public CustomerTimeLogTests()
+    {
+        var data = Path.Combine(_app.Server, "data", "Grunddaten_0_1.xml");
+        File.WriteAllText(data, File.ReadAllText(data).Replace("</Grunddaten>", "<tSVZ><id>276</id><value>1</value></tSVZ></Grunddaten>"));
+        _app.WalkToTourList();
+    }
+
+    public void Dispose() => _app.Dispose();
+
+    [Fact]
+    public void The_time_at_the_customer_is_logged_before_the_delivery_starts()
+    {
+        OfficeWorkTests.Row("tourlist_list", 0);
+        OfficeWorkTests.Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Tap("spCustomerTimeLogActivity");
+        Until(() => AppHost.TopDialog != null, "the activities are offered");
+        TextView activity = null;
+        AppHost.RunOnUi(() => activity = OfficeWorkTests.Views(AppHost.ScreenRoot).OfType<TextView>().Single(t => t.Text == "Customer time"));
+        Assert.True(AppHost.Tap(activity));
+        Tap("btnCustomerTimeLogTimer");
+        var entry = Shown<ViewGroup>("lvCustomerTimeLog");
+        Until(() => Texts(entry).Contains("00:00:01"), "the timer runs");
+        Tap("btnCustomerTimeLogTimer");
+        Tap("btnCustomerTimeLogFinish");
+
+        Shown<Button>("btnOrderProductPlay");
+        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tZeiterfassung WHERE typ = 10 AND zeitID = 3 AND extID1 = '1' AND ende > beginn"));
     }
 }

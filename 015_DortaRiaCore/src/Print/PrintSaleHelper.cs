@@ -55,7 +55,8 @@ namespace DortaRia.Core.Print
             {
                 hauptVerkID = reprintOrStornoData.OldIDs;
                 hauptVerkID.DruckVersion++;
-                return Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature);
+                // A payment receipt has no priced lines; its amount comes with the reprint.
+                return Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature, nettoWert);
             }
 
             var firma = tempVerkauf.Customer?.DruckFirma ?? tempVerkauf.Customer?.Firma;
@@ -77,11 +78,11 @@ namespace DortaRia.Core.Print
             return printed;
         }
 
-        private static PrintPrinted Print(IWorkContext wc, VerkaufTable sale, BelegTyp belegTyp, VerkaufIDBelegNr ids, PrintDruckTyp druckTyp, string signature)
+        private static PrintPrinted Print(IWorkContext wc, VerkaufTable sale, BelegTyp belegTyp, VerkaufIDBelegNr ids, PrintDruckTyp druckTyp, string signature, decimal? amount = null)
         {
             try
             {
-                return new SaleReceipt(wc).GeneratePrint(sale, belegTyp, ids.Firma?.ID ?? 1, ids.BelegNr, druckTyp, signature)
+                return new SaleReceipt(wc).GeneratePrint(sale, belegTyp, ids.Firma?.ID ?? 1, ids.BelegNr, druckTyp, signature, amount)
                     ? PrintPrinted.printed
                     : PrintPrinted.printerror;
             }

@@ -412,6 +412,21 @@ namespace DortaRia.Core
         public static TimeEntry ShowCreateTimeLogWork()
             => ShowCreateTimeLog(new[] { ZeiterfassungTyp.Arbeit }, null, null, true);
 
+        /// <summary>
+        /// A break from now: its end follows the clock until the driver saves it, which stores the
+        /// break.
+        /// </summary>
+        public static void ShowCreateTimeLogBreak()
+        {
+            var wc = Resolve<IWorkContext>();
+            wc.ViewParameters[ViewParameter.CreateTimeLogTimeTyp] = new[] { ZeiterfassungTyp.Suspend };
+            wc.ViewParameters[ViewParameter.CreateTimeLogTimeSpan] = true;
+            wc.ViewParameters[ViewParameter.CreateTimeLogActivateAutoTimer] = true;
+            wc.ViewParameters[ViewParameter.CreateTimeLogActivateAutoTimerDateTime] = DateTime.Now;
+            using (var dialog = Resolve<ITimeLogDialog>())
+                dialog.ShowDialog();
+        }
+
         /// <summary>The loading time span from the start of loading to the given end; null when cancelled.</summary>
         public static TimeEntry ShowCreateTimeLogLoading(DateTime from, DateTime to, bool cancelEnabled = true)
             => ShowCreateTimeLog(new[] { ZeiterfassungTyp.beladen }, from, to, cancelEnabled);

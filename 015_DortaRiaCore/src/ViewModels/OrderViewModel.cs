@@ -126,6 +126,15 @@ namespace DortaRia.Core.ViewModels
                 UI.ShowViewModel<IDeliveryAuthorizationViewModel>();
                 return;
             }
+            // With the customer time log on, the time at the customer is logged first; its Finish
+            // starts the delivery.
+            if (_context.DB.svz.GetBool(SvzValues.ShowCustomerTimeLog))
+            {
+                var aufbauPartPos = _tourPosition.AufbauPartPos;
+                _context.ViewParametersNotSerialized[ViewParameterNotSerialized.ActionDone] = new Action(() => _context.TM.tmStart(aufbauPartPos));
+                UI.ShowViewModel<ICustomerTimeLogViewModel>();
+                return;
+            }
             _context.TM.tmStart(_tourPosition.AufbauPartPos);
         }
 

@@ -16,7 +16,7 @@ namespace DortaRia.Core.Print.DocumentType
         {
         }
 
-        public bool GeneratePrint(VerkaufTable sale, BelegTyp belegTyp, int firmenId, int belegNr, PrintDruckTyp druckTyp, string signature)
+        public bool GeneratePrint(VerkaufTable sale, BelegTyp belegTyp, int firmenId, int belegNr, PrintDruckTyp druckTyp, string signature, decimal? amount = null)
         {
             var lines = sale.Verkauf.Rows.Cast<DataRow>().Where(r => !(r[(int)TONr.IsText] is bool isText && isText)).ToList();
             var net = lines.Sum(r => Convert.ToDecimal(r[(int)TONr.Preis]) * (Convert.ToDecimal(r[(int)TONr.Menge]) + Convert.ToDecimal(r[(int)TONr.Menge_Mehr])));
@@ -27,7 +27,7 @@ namespace DortaRia.Core.Print.DocumentType
             hash["Belegtyp"] = new KeywordAttributes(belegTyp.ToString());
             hash["Drucktyp"] = new KeywordAttributes(druckTyp == PrintDruckTyp.Normal ? "" : druckTyp.ToString());
             hash["Wertex"] = new KeywordAttributes(net, 2, false, false, false);
-            hash["Wertin"] = new KeywordAttributes(gross, 2, false, false, false);
+            hash["Wertin"] = new KeywordAttributes(amount ?? gross, 2, false, false, false);
             hash["Signatur"] = new KeywordAttributes(signature ?? "");
 
             SetLayout(hash, belegTyp, firmenId, _context.DB.svz.PrintCultureInfoStr);

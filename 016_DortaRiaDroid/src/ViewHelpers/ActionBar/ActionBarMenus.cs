@@ -22,22 +22,25 @@ namespace DortaRia.Droid.ViewHelpers.ActionBar
         }
 
         /// <summary>
-        /// Adds the time log icon, which opens the driver's time log. Only with time management
-        /// is there a time log, so otherwise the menu gets no item.
+        /// Adds the time log icon, whose menu starts a break or opens the driver's time log. Only
+        /// with time management is there a time log, so otherwise the menu gets no item.
         /// </summary>
         public static void RegisterTimeLogActions(IMenu menu, MenuInflater inflater)
         {
             if (!Core.UI.IsWorkContextInitialized(out var wc) || !wc.DB.svz.UsingTimeManagement)
                 return;
 
-            var context = Android.App.Application.Context;
-            var button = new ImageButton(context);
+            inflater.Inflate(Resource.Menu.timelog_top, menu);
+            var button = (ImageButton)menu.FindItem(Resource.Id.action_timelog).ActionView;
             button.SetImageResource(Resource.Drawable.AbTimeLogIconsPadding);
-            button.SetOnClickListener(new SimpleOnClickListener(Core.UI.ShowViewModel<Core.ViewContracts.ITimeLogListViewModel>));
-
-            var item = menu.Add(0, 0, 0, context.GetString(Resource.String.MenuItem_timelog));
-            item.SetActionView(button);
-            item.SetShowAsAction(ShowAsAction.Always);
+            button.SetOnClickListener(new TopMenuIconClickListener(Resource.Menu.timelog_actions, null, item =>
+            {
+                // The break dialog waits until the break is saved, so it runs off the UI thread.
+                if (item == Resource.Id.timelog_menu_break)
+                    System.Threading.Tasks.Task.Run(Core.UI.ShowCreateTimeLogBreak);
+                else if (item == Resource.Id.timelog_menu_list)
+                    Core.UI.ShowViewModel<Core.ViewContracts.ITimeLogListViewModel>();
+            }));
         }
     }
 }
