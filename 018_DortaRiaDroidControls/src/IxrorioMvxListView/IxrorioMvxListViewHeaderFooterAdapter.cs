@@ -54,12 +54,12 @@ namespace DortaRia.Droid.Controls.IxrorioMvxListView
 
         /// <summary>
         /// Maps a list position to the wrapped adapter's position, or gives the header or footer
-        /// row at that position.
+        /// row at that position; a position under no row (-1) maps to a negative one.
         /// </summary>
         private int ItemPosition(int position, out ListView.FixedViewInfo fixedView)
         {
             fixedView = null;
-            if (position < _headers.Count)
+            if (position >= 0 && position < _headers.Count)
             {
                 fixedView = _headers[position];
                 return -1;
