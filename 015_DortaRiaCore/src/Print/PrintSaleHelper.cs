@@ -55,7 +55,8 @@ namespace DortaRia.Core.Print
             {
                 hauptVerkID = reprintOrStornoData.OldIDs;
                 hauptVerkID.DruckVersion++;
-                return Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature);
+                // A payment receipt has no priced lines; its amount comes with the reprint.
+                return Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature, nettoWert);
             }
 
             var firma = tempVerkauf.Customer?.DruckFirma ?? tempVerkauf.Customer?.Firma;
@@ -77,11 +78,11 @@ namespace DortaRia.Core.Print
             return printed;
         }
 
-        private static PrintPrinted Print(IWorkContext wc, VerkaufTable sale, BelegTyp belegTyp, VerkaufIDBelegNr ids, PrintDruckTyp druckTyp, string signature)
+        private static PrintPrinted Print(IWorkContext wc, VerkaufTable sale, BelegTyp belegTyp, VerkaufIDBelegNr ids, PrintDruckTyp druckTyp, string signature, decimal? amount = null)
         {
             try
             {
-                return new SaleReceipt(wc).GeneratePrint(sale, belegTyp, ids.Firma?.ID ?? 1, ids.BelegNr, druckTyp, signature)
+                return new SaleReceipt(wc).GeneratePrint(sale, belegTyp, ids.Firma?.ID ?? 1, ids.BelegNr, druckTyp, signature, amount)
                     ? PrintPrinted.printed
                     : PrintPrinted.printerror;
             }
@@ -211,9 +212,8 @@ namespace DortaRia.Core.Print
         }
 
         /// <summary>
-        /// The tour documents of the selection (collective invoice, sales log, transport papers,
-        /// tour papers…). No layouts of these documents are part of this build: the request is
-        /// journaled and false returned.
+        /// Prints the tour documents of the selection (tour papers, sales log…), each from its layout; the request is
+        /// journaled. True when every selected document was printed.
         /// </summary>
         public static bool PrintTourDocuments(IWorkContext context, int tourId, PrintSelect documents)
         {
@@ -225,7 +225,10 @@ namespace DortaRia.Core.Print
                 ["TourId"] = tourId.ToString(),
                 ["Documents"] = documents.ToString(),
             }, LogCategory.Print);
-            return false;
+            var printed = true;
+            foreach (var document in Enum.GetValues<PrintSelect>().Where(d => d != PrintSelect.None && documents.HasFlag(d)))
+                printed &= new DocumentType.TourDocument(context).GeneratePrint(tourId, document);
+            return printed;
         }
     }
 }

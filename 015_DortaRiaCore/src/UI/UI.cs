@@ -315,6 +315,15 @@ namespace DortaRia.Core
             ShowViewModel<IStockReconciliationViewModel>();
         }
 
+        /// <summary>The summary of the active tour before it closes; it runs done when confirmed (and signed), cancel on home.</summary>
+        public static void ShowTourSummary(Action doneAction, Action cancelAction)
+        {
+            var wc = Resolve<IWorkContext>();
+            wc.ViewParametersNotSerialized[ViewParameterNotSerialized.ActionDone] = doneAction;
+            wc.ViewParametersNotSerialized[ViewParameterNotSerialized.ActionCancel] = cancelAction;
+            ShowViewModel<ITourSummaryViewModel>();
+        }
+
         /// <summary>
         /// Opens a screen through show(done, cancel) and blocks the calling (non-UI) thread until
         /// the screen calls one of them; true for done.
@@ -411,6 +420,21 @@ namespace DortaRia.Core
         /// <summary>A new work time span; null when cancelled.</summary>
         public static TimeEntry ShowCreateTimeLogWork()
             => ShowCreateTimeLog(new[] { ZeiterfassungTyp.Arbeit }, null, null, true);
+
+        /// <summary>
+        /// A break from now: its end follows the clock until the driver saves it, which stores the
+        /// break.
+        /// </summary>
+        public static void ShowCreateTimeLogBreak()
+        {
+            var wc = Resolve<IWorkContext>();
+            wc.ViewParameters[ViewParameter.CreateTimeLogTimeTyp] = new[] { ZeiterfassungTyp.Suspend };
+            wc.ViewParameters[ViewParameter.CreateTimeLogTimeSpan] = true;
+            wc.ViewParameters[ViewParameter.CreateTimeLogActivateAutoTimer] = true;
+            wc.ViewParameters[ViewParameter.CreateTimeLogActivateAutoTimerDateTime] = DateTime.Now;
+            using (var dialog = Resolve<ITimeLogDialog>())
+                dialog.ShowDialog();
+        }
 
         /// <summary>The loading time span from the start of loading to the given end; null when cancelled.</summary>
         public static TimeEntry ShowCreateTimeLogLoading(DateTime from, DateTime to, bool cancelEnabled = true)
