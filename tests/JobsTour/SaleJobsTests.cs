@@ -105,10 +105,13 @@ public sealed class SaleJobsTests : IDisposable
         Assert.True(AppHost.Type(Shown<View>("dpPickerDate"), "2027-01-15"));
         Tap("okbtn");
         Type("etDataFieldText", "4711");
+        Tap("tvDataFieldTime");
+        Assert.True(AppHost.Type(Shown<View>("IxrorioTimePickerDialog_Timepicker"), "14:30"));
+        Tap("okbtn");
         Tap("Next");
 
         Until(() => AppHost.TopDialog == null, "the dialog closes");
-        Assert.Equal("75.5|1/15/2027|4711", Scalar("SELECT group_concat(wert, '|') FROM (SELECT wert FROM tZusFeldWert WHERE tabTyp = 18 ORDER BY feldTyp)"));
+        Assert.Matches(@"^75\.5\|1/15/2027\|4711\|2:30\s*PM$", Scalar("SELECT group_concat(wert, '|') FROM (SELECT wert FROM tZusFeldWert WHERE tabTyp = 18 ORDER BY feldTyp)"));
     }
 
     [Fact]

@@ -50,6 +50,9 @@ namespace DortaRia.Core.TimeTable
                         if (DateTime.TryParse(field.Wert, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
                             input.Value = date;
                         break;
+                    case ZusFeldDatenTyp.Time:
+                        input = new EditableDataFieldTime { ValueType = DataFieldValueType.Time, Value = field.Wert };
+                        break;
                     case ZusFeldDatenTyp.GanzeZahl:
                     case ZusFeldDatenTyp.IntegerDualEntry:
                         input = new EditableDataField { ValueType = DataFieldValueType.Int, Value = field.Wert };
