@@ -49,6 +49,8 @@ namespace DortaRia.Core.ViewModels
         private string? _autoCompleteText;
         private List<ComboBoxItem<FahrerInfo>> _autoCompleteSuggestions;
         private ComboBoxItem<FahrerInfo>? _selectedDriver;
+        private readonly object _matchingLock = new object();
+        private Task _matching = Task.CompletedTask;
 
         //Abstract View Model Actions
         public IWorkContext WorkContext => _workContext;
@@ -62,8 +64,8 @@ namespace DortaRia.Core.ViewModels
             {
                 SetProperty(ref _autoCompleteText, value);
                 // Matching runs on a background task, so SelectedDriver and
-                // AutoCompleteSuggestions change after this setter returns, and a caller reading
-                // them straight away may see the previous values.
+                // AutoCompleteSuggestions change after this setter returns; the matches run one
+                // after another in the order typed, and the login waits for them.
                 AsyncUpdateAutoCompleteSuggestionsAndSelectedDriver(value);
             }
         }
@@ -89,13 +91,14 @@ namespace DortaRia.Core.ViewModels
         }
         private void AsyncUpdateAutoCompleteSuggestionsAndSelectedDriver(string searchText)
         {
-            Task.Run(() =>
+            lock (_matchingLock)
+            _matching = _matching.ContinueWith(_ =>
             {
                 // Null text is treated as empty so the helper always receives a string.
                 searchText ??= "";
                 SelectedDriver = _driverAuthenticationHelper.TryToMatchAutoCompleteTextToSingleDriver(searchText, _drivers);
                 AutoCompleteSuggestions = _driverAuthenticationHelper.UpdateAutoCompleteSuggestions(searchText, _drivers);
-            });
+            }, TaskScheduler.Default);
         }
         /// <summary>
         /// A selected driver counts as a whole name even when the typed text is empty; otherwise
@@ -308,6 +311,7 @@ namespace DortaRia.Core.ViewModels
             }
             DeviceServerInfoCheck.PerformCheck(false);
             CompartmentDb.CheckLadungExternalTransfer();
+            Task.WaitAny(_matching);
             var selectedDriver = SelectedDriver?.Item;
             if (selectedDriver == null)
             {
