@@ -49,7 +49,7 @@ public sealed class SessionJobsTests : IDisposable
         var total = Shown<Android.Views.View>("inventoryHeaderInfo");
         Until(() => Texts(total).Contains("11000"), "the litres on board are summed up");
         Assert.Equal(new[] { "Diesel fuel", "Heating oil, low sulphur", "AdBlue 10 l can" },
-            Texts(inventory).SkipWhile(t => t != "Diesel fuel").Take(3));
+            Texts(inventory).SkipWhile(t => t != "Diesel fuel").Where((_, i) => i % 3 == 0).Take(3));
     }
 
     [Fact]

@@ -97,6 +97,24 @@ public sealed class SessionStartJobsTests : IDisposable
     }
 
     [Fact]
+    public void The_stock_reconciliation_books_the_counted_quantity_and_the_inventory_shows_it()
+    {
+        _app.WalkToTourList();
+        PickFromDrawer("Transfer");
+        var products = Shown<ListView>("lvInventoryProducts");
+        Until(() => Texts(products).Take(3).SequenceEqual(new[] { "Diesel fuel", "8000", "L" }), "each product shows its quantity on board");
+        Menu("action_dot");
+        Menu("inventory_stock_reconciliation");
+        var lines = Shown<ListView>("lvStockReconciliation");
+        Until(() => lines.ChildCount == 3, "the products on board are listed");
+        Type("etStockReconciliationCounted", "7900");
+        Tap("btnStockReconciliationPlay");
+
+        products = Shown<ListView>("lvInventoryProducts");
+        Until(() => Texts(products).Take(2).SequenceEqual(new[] { "Diesel fuel", "7900" }), "the counted quantity is on board");
+    }
+
+    [Fact]
     public void A_message_sent_to_the_office_is_uploaded_at_once()
     {
         _app.WalkToTourList();
