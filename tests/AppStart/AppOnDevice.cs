@@ -78,9 +78,7 @@ public sealed class AppOnDevice : IDisposable
     public void WalkToTourList()
     {
         WalkToLogin();
-        Type("spDriverNames", "Anna Berg");
-        Type("tePassword", "1111");
-        Tap("btnLogin");
+        Login("Anna Berg", "1111");
         var tours = Shown<ViewGroup>("tourlist_list");
         Until(() => tours.ChildCount == 1, "the vehicle's tour is listed");
     }
@@ -99,6 +97,15 @@ public sealed class AppOnDevice : IDisposable
         Assert.True(AppHost.PickRow(vehicles, vehicle));
         Tap("btnDeviceSelectionPlay");
         Tap("btnMessageBox1");
+    }
+
+    /// <summary>Logs the driver in once the typed name has picked the driver (the app matches the name in the background).</summary>
+    public static void Login(string driver, string password)
+    {
+        Type("spDriverNames", driver);
+        Until(() => (AppHost.TopActivity as DortaRia.Droid.Views.LoginView)?.ViewModel?.SelectedDriver?.Title == driver, $"{driver} is picked");
+        Type("tePassword", password);
+        Tap("btnLogin");
     }
 
     /// <summary>Opens the main menu's drawer and picks the item with the title.</summary>

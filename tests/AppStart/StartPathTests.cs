@@ -84,6 +84,7 @@ public sealed class StartPathTests : IDisposable
         Assert.True(AppHost.Tap(Shown<Button>("btnMessageBox1")));
 
         Type("spDriverNames", "Anna Berg");
+        Until(() => (AppHost.TopActivity as LoginView)?.ViewModel.SelectedDriver != null, "the driver is picked");
         Assert.Equal(101, Config.Settings.Device.DeviceId);
         Type("tePassword", "1112");
         Assert.True(AppHost.Tap(Shown<Button>("btnLogin")));

@@ -23,9 +23,7 @@ public sealed class SessionStartJobsTests : IDisposable
     public void A_tablet_set_up_as_a_vehicle_registered_to_another_tablet_changes_to_a_free_vehicle()
     {
         _app.WalkToLogin(1);
-        Type("spDriverNames", "Anna Berg");
-        Type("tePassword", "1111");
-        Tap("btnLogin");
+        Login("Anna Berg", "1111");
         Shown<TextView>("tvChangeDeviceVehicleIdentifier", "HF-102");
         Tap("btnChangeDevice");
         var devices = Shown<ListView>("lvChangeDevices");
@@ -38,9 +36,7 @@ public sealed class SessionStartJobsTests : IDisposable
             && (DeviceProgram.Find("spDriverNames") != null || DeviceProgram.Find("tourlist_list") != null), "vehicle 101 is set up");
         if (DeviceProgram.Find("spDriverNames") != null)
         {
-            Type("spDriverNames", "Anna Berg");
-            Type("tePassword", "1111");
-            Tap("btnLogin");
+            Login("Anna Berg", "1111");
         }
         var tours = Shown<ViewGroup>("tourlist_list");
         Until(() => tours.ChildCount == 1, "vehicle 101's tour is listed");
@@ -64,9 +60,7 @@ public sealed class SessionStartJobsTests : IDisposable
     public void Karl_starts_his_session_with_the_login_check_the_cash_and_the_mileage()
     {
         _app.WalkToLogin();
-        Type("spDriverNames", "Karl Moser");
-        Type("tePassword", "2222");
-        Tap("btnLogin");
+        Login("Karl Moser", "2222");
         Type("etLoginCheckCash", "150");
         Tap("LL3");
         Type("DF_editText", "12345");
