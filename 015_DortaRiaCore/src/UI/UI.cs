@@ -286,9 +286,14 @@ namespace DortaRia.Core
                 ShowViewModel<ITourListViewModel>();
         }
 
-        /// <summary>Shows the tour kept in the Tour view parameter.</summary>
+        /// <summary>Shows the tour kept in the Tour view parameter (the depot menu when tours are disabled).</summary>
         public static void ShowTour(IWorkContext workContext)
         {
+            if (workContext.DB.svz.DepotVersionOptions.HasFlag(DepotVersionOptions.ToursDisabled))
+            {
+                ShowTourList(workContext);
+                return;
+            }
             if (!workContext.HasViewParameter(ViewParameter.Tour))
             {
                 Log.Error("ShowTour called without a tour; the tour list is shown instead");
@@ -313,6 +318,15 @@ namespace DortaRia.Core
             wc.ViewParametersNotSerialized[ViewParameterNotSerialized.ActionClose] = closeAction;
             wc.ViewParametersNotSerialized[ViewParameterNotSerialized.StockReconciliationMode] = mode;
             ShowViewModel<IStockReconciliationViewModel>();
+        }
+
+        /// <summary>The summary of the active tour before it closes; it runs done when confirmed (and signed), cancel on home.</summary>
+        public static void ShowTourSummary(Action doneAction, Action cancelAction)
+        {
+            var wc = Resolve<IWorkContext>();
+            wc.ViewParametersNotSerialized[ViewParameterNotSerialized.ActionDone] = doneAction;
+            wc.ViewParametersNotSerialized[ViewParameterNotSerialized.ActionCancel] = cancelAction;
+            ShowViewModel<ITourSummaryViewModel>();
         }
 
         /// <summary>
@@ -411,6 +425,21 @@ namespace DortaRia.Core
         /// <summary>A new work time span; null when cancelled.</summary>
         public static TimeEntry ShowCreateTimeLogWork()
             => ShowCreateTimeLog(new[] { ZeiterfassungTyp.Arbeit }, null, null, true);
+
+        /// <summary>
+        /// A break from now: its end follows the clock until the driver saves it, which stores the
+        /// break.
+        /// </summary>
+        public static void ShowCreateTimeLogBreak()
+        {
+            var wc = Resolve<IWorkContext>();
+            wc.ViewParameters[ViewParameter.CreateTimeLogTimeTyp] = new[] { ZeiterfassungTyp.Suspend };
+            wc.ViewParameters[ViewParameter.CreateTimeLogTimeSpan] = true;
+            wc.ViewParameters[ViewParameter.CreateTimeLogActivateAutoTimer] = true;
+            wc.ViewParameters[ViewParameter.CreateTimeLogActivateAutoTimerDateTime] = DateTime.Now;
+            using (var dialog = Resolve<ITimeLogDialog>())
+                dialog.ShowDialog();
+        }
 
         /// <summary>The loading time span from the start of loading to the given end; null when cancelled.</summary>
         public static TimeEntry ShowCreateTimeLogLoading(DateTime from, DateTime to, bool cancelEnabled = true)
