@@ -21,6 +21,16 @@ public sealed class OfficeWorkTests : IDisposable
 
     public void Dispose() => _app.Dispose();
 
+    [Fact]
+    public void The_general_assessment_is_saved_as_general()
+    {
+        Menu("action_dot");
+        Menu("tourlist_menu_assessment");
+        Tap("btnAssessmentPlay");
+        Until(() => _app.Scalar("SELECT COUNT(*) FROM tAssessmentResult") == "1", "the assessment is saved");
+        Assert.Equal(((int)AssessmentResultType.General).ToString(), _app.Scalar("SELECT type FROM tAssessmentResult"));
+    }
+
     /// <summary>From the first stop's order screen: a payment receipt of the amount, paid in cash, saved with Play.</summary>
     private static void SavePaymentReceipt(string amount)
     {
