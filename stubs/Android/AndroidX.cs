@@ -226,7 +226,7 @@ namespace AndroidX.Fragment.App
             if (ShowsDialog && View != null && View.Parent == null) Dialog.SetContentView(View);
         }
 
-        public override void OnStart() { if (Dialog != null) { dismissed = false; Dialog.Show(); } }
+        public override void OnStart() { if (Dialog != null && !dismissed) Dialog.Show(); }
         public override void OnStop() => Dialog?.Hide();
 
         /// <summary>The dialog goes with the view; the fragment stays added, so a later dismiss still removes it.</summary>
