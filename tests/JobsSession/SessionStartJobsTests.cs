@@ -23,9 +23,7 @@ public sealed class SessionStartJobsTests : IDisposable
     public void A_tablet_set_up_as_a_vehicle_registered_to_another_tablet_changes_to_a_free_vehicle()
     {
         _app.WalkToLogin(1);
-        Type("spDriverNames", "Anna Berg");
-        Type("tePassword", "1111");
-        Tap("btnLogin");
+        Login("Anna Berg", "1111");
         Shown<TextView>("tvChangeDeviceVehicleIdentifier", "HF-102");
         Tap("btnChangeDevice");
         var devices = Shown<ListView>("lvChangeDevices");
@@ -38,9 +36,7 @@ public sealed class SessionStartJobsTests : IDisposable
             && (DeviceProgram.Find("spDriverNames") != null || DeviceProgram.Find("tourlist_list") != null), "vehicle 101 is set up");
         if (DeviceProgram.Find("spDriverNames") != null)
         {
-            Type("spDriverNames", "Anna Berg");
-            Type("tePassword", "1111");
-            Tap("btnLogin");
+            Login("Anna Berg", "1111");
         }
         var tours = Shown<ViewGroup>("tourlist_list");
         Until(() => tours.ChildCount == 1, "vehicle 101's tour is listed");
@@ -64,9 +60,7 @@ public sealed class SessionStartJobsTests : IDisposable
     public void Karl_starts_his_session_with_the_login_check_the_cash_and_the_mileage()
     {
         _app.WalkToLogin();
-        Type("spDriverNames", "Karl Moser");
-        Type("tePassword", "2222");
-        Tap("btnLogin");
+        Login("Karl Moser", "2222");
         Type("etLoginCheckCash", "150");
         Tap("LL3");
         Type("DF_editText", "12345");
@@ -94,6 +88,24 @@ public sealed class SessionStartJobsTests : IDisposable
         Until(() => vehicles.ChildCount == 1 && Texts(vehicles).SequenceEqual(new[] { "Tanker 1", "HF-101" }), "the vehicle with a paper is listed");
         var paper = Shown<PDFViewAndroid.PDFView>("pdfcomview");
         Until(() => paper.FileName?.EndsWith(Path.Combine("SafetyCheck", "Tanker 1.pdf")) == true && paper.PageCount == 1, "the vehicle's paper is shown");
+    }
+
+    [Fact]
+    public void The_stock_reconciliation_books_the_counted_quantity_and_the_inventory_shows_it()
+    {
+        _app.WalkToTourList();
+        PickFromDrawer("Transfer");
+        var products = Shown<ListView>("lvInventoryProducts");
+        Until(() => Texts(products).Take(3).SequenceEqual(new[] { "Diesel fuel", "8000", "L" }), "each product shows its quantity on board");
+        Menu("action_dot");
+        Menu("inventory_stock_reconciliation");
+        var lines = Shown<ListView>("lvStockReconciliation");
+        Until(() => lines.ChildCount == 3, "the products on board are listed");
+        Type("etStockReconciliationCounted", "7900");
+        Tap("btnStockReconciliationPlay");
+
+        products = Shown<ListView>("lvInventoryProducts");
+        Until(() => Texts(products).Take(2).SequenceEqual(new[] { "Diesel fuel", "7900" }), "the counted quantity is on board");
     }
 
     [Fact]
