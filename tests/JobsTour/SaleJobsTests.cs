@@ -176,6 +176,22 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_preset_set_by_swiping_a_line_is_what_the_register_delivers()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Assert.True(AppHost.Swipe(Shown<ViewGroup>("orderproductmvxlinlay"), 0, false));
+        Type("etDataFieldDecimal", "500");
+        Tap("btnOk");
+        Shown<View>("orderproductmvxlinlay");
+        Menu("action_dot");
+        Menu("orderproduct_receiveFromRegister");
+        Until(() => Texts(Shown<View>("measuringsystemreceivelist")).Contains("500"), "the register delivered the preset");
+    }
+
+    [Fact]
     public void Started_again_on_its_data_folder_the_app_opens_a_stops_order()
     {
         _app.WalkToTourList();

@@ -420,7 +420,8 @@ namespace DortaRia.Core.ViewModels
 
         public void SetPresetForRegister(Product product)
         {
-            CommonTourLogic.SetPresetForRegister(product.ProductId, _workContext, ReloadData);
+            // The preset dialog blocks, and the swipe that asks for it comes on the UI thread.
+            Task.Run(() => CommonTourLogic.SetPresetForRegister(product.ProductId, _workContext, () => UI.RunOnUiThread(ReloadData)));
         }
 
         public void ProductSendToRegister()
