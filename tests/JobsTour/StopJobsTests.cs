@@ -37,12 +37,12 @@ public sealed class StopJobsTests : IDisposable
         Until(() => Stops().Take(2).SequenceEqual(new[] { "Lakeside Farm", "Hilltop Garage" }) && Stops().Last() == "Riverside School", "the tour's stops");
     }
 
-    /// <summary>The events the app logs, as "name value…".</summary>
+    /// <summary>The events (as "name value…") and traces the app logs.</summary>
     private sealed class LogEvents : ILogger
     {
         public readonly List<string> Events = new();
         public void Identify(string user, Dictionary<string, string> additionalInfos) { }
-        public void Trace(string msg, string category = null, Exception ex = null) { }
+        public void Trace(string msg, string category = null, Exception ex = null) { lock (Events) Events.Add(msg); }
         public void Event(string evtIdentifier, Dictionary<string, string> values = null, string category = null)
         {
             lock (Events) Events.Add(string.Join(" ", new[] { evtIdentifier }.Concat(values?.Values ?? Enumerable.Empty<string>())));
@@ -95,6 +95,31 @@ public sealed class StopJobsTests : IDisposable
         }
         finally
         {
+            Log.UnregisterLogger(log);
+        }
+    }
+
+    [Fact]
+    public void With_the_Cyradex_app_set_navigate_hands_the_stop_to_it()
+    {
+        var data = Path.Combine(_app.Server, "data", "Grunddaten_0_1.xml");
+        File.WriteAllText(data, File.ReadAllText(data).Replace("</Grunddaten>", "<tSVZ><id>177</id><value>3</value></tSVZ></Grunddaten>"));
+        var log = new LogEvents();
+        var crashes = new List<Exception>();
+        EventHandler<Android.Runtime.RaiseThrowableEventArgs> crashed = (_, e) => { lock (crashes) crashes.Add(e.Exception); };
+        Log.RegisterLogger(log);
+        Android.Runtime.AndroidEnvironment.UnhandledExceptionRaiser += crashed;
+        try
+        {
+            StartTheTour();
+            AppOnDevice.Menu("action_dot");
+            AppOnDevice.Menu("tour_menu_navigate");
+            Until(() => log.Has("CyradexNavi.NavigateToPoint 47.0712, 15.4395") && log.Has("Called _api.Connect() to establish Cyradex connection"), "the Cyradex app is asked to connect");
+            lock (crashes) Assert.Empty(crashes);
+        }
+        finally
+        {
+            Android.Runtime.AndroidEnvironment.UnhandledExceptionRaiser -= crashed;
             Log.UnregisterLogger(log);
         }
     }
@@ -154,6 +179,21 @@ public sealed class StopJobsTests : IDisposable
         Tap("btnNewCustomerSave");
 
         Shown<View>("btnOrderProductPlay");
+    }
+
+    [Fact]
+    public void The_receipts_customer_button_searches_the_customer()
+    {
+        _app.WalkToTourList();
+        PickFromDrawer("Cash balance");
+        AppOnDevice.Menu("action_dot");
+        AppOnDevice.Menu("cashBalance_newReceipt");
+        Tap("btnReceiptCustomer");
+        Type("etSearchName", "Hill");
+        var found = Shown<ListView>("lvLocations");
+        Until(() => found.ChildCount == 1 && Texts(found.GetChildAt(0)).Contains("Hilltop Garage"), "the garage is found");
+        Row("lvLocations", 0);
+        Until(() => DeviceProgram.Find("btnReceiptCustomer") != null && DeviceProgram.Screen().Contains("Hilltop Garage"), "the receipt is for the garage");
     }
 
     [Fact]
