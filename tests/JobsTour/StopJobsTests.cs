@@ -154,12 +154,14 @@ public sealed class StopJobsTests : IDisposable
         Until(() => found.ChildCount == 1 && Texts(found.GetChildAt(0)).Contains("Riverside School"), "the school is found");
         Row("lvLocations", 0);
 
+        TwoPointNavi.NavigatedTo = null;
         UI.Register<INaviFactory>(new TwoPointNavi());
         Navi.InitializeNavi(NavigationSystemType.Cyradex);
         Tap("btnOrderNavigate");
         var points = Shown<ListView>("lvListSelection");
         Until(() => points.ChildCount == 2, "both navigation points are offered");
         Row("lvListSelection", 1);
+        Until(() => Shown<View>("btnOk").Enabled, "the yard is picked");
         Tap("btnOk");
         Until(() => TwoPointNavi.NavigatedTo == "Bank Lane 2 yard 47.07,15.46", "navigation to the yard");
     }
