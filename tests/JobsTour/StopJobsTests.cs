@@ -37,12 +37,12 @@ public sealed class StopJobsTests : IDisposable
         Until(() => Stops().Take(2).SequenceEqual(new[] { "Lakeside Farm", "Hilltop Garage" }) && Stops().Last() == "Riverside School", "the tour's stops");
     }
 
-    /// <summary>The events the app logs, as "name value…".</summary>
+    /// <summary>The events (as "name value…") and traces the app logs.</summary>
     private sealed class LogEvents : ILogger
     {
         public readonly List<string> Events = new();
         public void Identify(string user, Dictionary<string, string> additionalInfos) { }
-        public void Trace(string msg, string category = null, Exception ex = null) { }
+        public void Trace(string msg, string category = null, Exception ex = null) { lock (Events) Events.Add(msg); }
         public void Event(string evtIdentifier, Dictionary<string, string> values = null, string category = null)
         {
             lock (Events) Events.Add(string.Join(" ", new[] { evtIdentifier }.Concat(values?.Values ?? Enumerable.Empty<string>())));
@@ -99,6 +99,31 @@ public sealed class StopJobsTests : IDisposable
         }
     }
 
+    [Fact]
+    public void With_the_Cyradex_app_set_navigate_hands_the_stop_to_it()
+    {
+        var data = Path.Combine(_app.Server, "data", "Grunddaten_0_1.xml");
+        File.WriteAllText(data, File.ReadAllText(data).Replace("</Grunddaten>", "<tSVZ><id>177</id><value>3</value></tSVZ></Grunddaten>"));
+        var log = new LogEvents();
+        var crashes = new List<Exception>();
+        EventHandler<Android.Runtime.RaiseThrowableEventArgs> crashed = (_, e) => { lock (crashes) crashes.Add(e.Exception); };
+        Log.RegisterLogger(log);
+        Android.Runtime.AndroidEnvironment.UnhandledExceptionRaiser += crashed;
+        try
+        {
+            StartTheTour();
+            AppOnDevice.Menu("action_dot");
+            AppOnDevice.Menu("tour_menu_navigate");
+            Until(() => log.Has("CyradexNavi.NavigateToPoint 47.0712, 15.4395") && log.Has("Called _api.Connect() to establish Cyradex connection"), "the Cyradex app is asked to connect");
+            lock (crashes) Assert.Empty(crashes);
+        }
+        finally
+        {
+            Android.Runtime.AndroidEnvironment.UnhandledExceptionRaiser -= crashed;
+            Log.UnregisterLogger(log);
+        }
+    }
+
     /// <summary>A navigation app that finds two points for every address and remembers where it was sent.</summary>
     private sealed class TwoPointNavi : INavi, INaviFactory
     {
@@ -129,12 +154,14 @@ public sealed class StopJobsTests : IDisposable
         Until(() => found.ChildCount == 1 && Texts(found.GetChildAt(0)).Contains("Riverside School"), "the school is found");
         Row("lvLocations", 0);
 
+        TwoPointNavi.NavigatedTo = null;
         UI.Register<INaviFactory>(new TwoPointNavi());
         Navi.InitializeNavi(NavigationSystemType.Cyradex);
         Tap("btnOrderNavigate");
         var points = Shown<ListView>("lvListSelection");
         Until(() => points.ChildCount == 2, "both navigation points are offered");
         Row("lvListSelection", 1);
+        Until(() => Shown<View>("btnOk").Enabled, "the yard is picked");
         Tap("btnOk");
         Until(() => TwoPointNavi.NavigatedTo == "Bank Lane 2 yard 47.07,15.46", "navigation to the yard");
     }
@@ -154,6 +181,21 @@ public sealed class StopJobsTests : IDisposable
         Tap("btnNewCustomerSave");
 
         Shown<View>("btnOrderProductPlay");
+    }
+
+    [Fact]
+    public void The_receipts_customer_button_searches_the_customer()
+    {
+        _app.WalkToTourList();
+        PickFromDrawer("Cash balance");
+        AppOnDevice.Menu("action_dot");
+        AppOnDevice.Menu("cashBalance_newReceipt");
+        Tap("btnReceiptCustomer");
+        Type("etSearchName", "Hill");
+        var found = Shown<ListView>("lvLocations");
+        Until(() => found.ChildCount == 1 && Texts(found.GetChildAt(0)).Contains("Hilltop Garage"), "the garage is found");
+        Row("lvLocations", 0);
+        Until(() => DeviceProgram.Find("btnReceiptCustomer") != null && DeviceProgram.Screen().Contains("Hilltop Garage"), "the receipt is for the garage");
     }
 
     [Fact]
