@@ -69,6 +69,14 @@ public sealed class AppOnDevice : IDisposable
 
     public static void Type(string id, string text) => Assert.True(AppHost.Type(Shown<TextView>(id), text));
 
+    /// <summary>Taps row n of the list once it is there.</summary>
+    public static void Row(string list, int n)
+    {
+        var rows = Shown<View>(list);
+        Until(() => rows is not ViewGroup group || group.ChildCount > n, $"{list} has row {n}");
+        Assert.True(AppHost.PickRow(rows, n), $"{list} row {n}:\n{DeviceProgram.Screen()}");
+    }
+
     public static void Until(Func<bool> shown, string what) => Assert.True(SpinWait.SpinUntil(shown, Wait), $"{what}:\n{DeviceProgram.Screen()}");
 
     public static IEnumerable<string> Texts(View view) => view is TextView text ? new[] { text.Text }

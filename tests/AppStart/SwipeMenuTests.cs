@@ -14,8 +14,6 @@ public sealed class SwipeMenuTests : IDisposable
 
     public void Dispose() => _app.Dispose();
 
-    private static void Row(string list, int n) => Assert.True(AppHost.PickRow(Shown<View>(list), n), $"{list} row {n}:\n{DeviceProgram.Screen()}");
-
     [Fact]
     public void A_left_swipe_on_a_sold_product_opens_its_menu_and_Delete_takes_the_sale_back()
     {

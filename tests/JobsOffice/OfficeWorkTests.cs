@@ -61,13 +61,6 @@ public sealed class OfficeWorkTests : IDisposable
     internal static IEnumerable<View> Views(View view) => new[] { view }.Concat(view is ViewGroup group
         ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Views(group.GetChildAt(i))) : Enumerable.Empty<View>());
 
-    internal static void Row(string list, int n)
-    {
-        var rows = Shown<ViewGroup>(list);
-        Until(() => rows.ChildCount > n, $"{list} has row {n}");
-        Assert.True(AppHost.PickRow(rows, n));
-    }
-
     [Fact]
     public void A_payment_receipt_takes_the_amount_from_the_payment_details_and_is_saved_for_the_customer()
     {
@@ -161,8 +154,8 @@ public sealed class CustomerTimeLogTests : IDisposable
     [Fact]
     public void The_time_at_the_customer_is_logged_before_the_delivery_starts()
     {
-        OfficeWorkTests.Row("tourlist_list", 0);
-        OfficeWorkTests.Row("tour_list", 0);
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
         Tap("btnOrderPlay");
         Tap("spCustomerTimeLogActivity");
         Until(() => AppHost.TopDialog != null, "the activities are offered");

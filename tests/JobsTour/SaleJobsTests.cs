@@ -22,17 +22,6 @@ public sealed class SaleJobsTests : IDisposable
 
     public void Dispose() => _app.Dispose();
 
-    private static void Row(string list, int n) => Assert.True(AppHost.PickRow(Shown<View>(list), n), $"{list} row {n}:\n{DeviceProgram.Screen()}");
-
-    private string Scalar(string sql)
-    {
-        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")};Pooling=False");
-        db.Open();
-        using var command = db.CreateCommand();
-        command.CommandText = sql;
-        return Convert.ToString(command.ExecuteScalar());
-    }
-
     private string Receipt() => File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single());
 
     /// <summary>Sells 500 of the first product at the tour's stop n, ending on Print sale.</summary>
@@ -111,7 +100,7 @@ public sealed class SaleJobsTests : IDisposable
         Tap("Next");
 
         Until(() => AppHost.TopDialog == null, "the dialog closes");
-        Assert.Matches(@"^75\.5\|1/15/2027\|4711\|2:30\s*PM$", Scalar("SELECT group_concat(wert, '|') FROM (SELECT wert FROM tZusFeldWert WHERE tabTyp = 18 ORDER BY feldTyp)"));
+        Assert.Matches(@"^75\.5\|1/15/2027\|4711\|2:30\s*PM$", _app.Scalar("SELECT group_concat(wert, '|') FROM (SELECT wert FROM tZusFeldWert WHERE tabTyp = 18 ORDER BY feldTyp)"));
     }
 
     [Fact]

@@ -25,8 +25,6 @@ public sealed class StopJobsTests : IDisposable
 
     public void Dispose() => _app.Dispose();
 
-    private static void Row(string list, int n) => Assert.True(AppHost.PickRow(Shown<View>(list), n), $"{list} row {n}:\n{DeviceProgram.Screen()}");
-
     private static string[] Stops() => Enumerable.Range(0, Shown<ViewGroup>("tour_list").ChildCount)
         .Select(i => Texts(Shown<ViewGroup>("tour_list").GetChildAt(i)).First()).ToArray();
 

@@ -18,10 +18,6 @@ public sealed class TourDeliveryTests : IDisposable
 
     public void Dispose() => _app.Dispose();
 
-    private static void Row(string list, int n) => Assert.True(AppHost.PickRow(Shown<View>(list), n), $"{list} row {n}:\n{DeviceProgram.Screen()}");
-
-    private static void Menu(string id) => Assert.True(AppHost.PickMenuItem(Android.Content.Res.ResourceTable.GetId("id", id)), $"menu {id}:\n{DeviceProgram.Screen()}");
-
     [Fact]
     public void The_driver_delivers_the_first_stop_prints_the_signed_receipt_and_closes_the_tour()
     {
