@@ -209,7 +209,8 @@ namespace AndroidDevice
         static bool Typeable(View v) => v is EditText or TimePicker or DatePicker;
 
         static bool Shows(View v, string name) => v is TextView t && (string.Equals(t.Text?.Trim(), name, StringComparison.OrdinalIgnoreCase)
-            || string.Equals(t.Hint?.Trim(), name, StringComparison.OrdinalIgnoreCase));
+            || string.Equals(t.Hint?.Trim(), name, StringComparison.OrdinalIgnoreCase))
+            || string.Equals(v.ContentDescription, name, StringComparison.OrdinalIgnoreCase);
 
         static string IdName(View v) => v.Id != -1 ? ResourceTable.GetName(v.Id) : null;
 
@@ -273,6 +274,7 @@ namespace AndroidDevice
                 line.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
                 if (text.Length == 0 && !string.IsNullOrEmpty(tv.Hint)) line.Append(" hint=\"").Append(tv.Hint).Append('"');
             }
+            if (v is not TextView && v.ContentDescription != null) line.Append(" desc=\"").Append(v.ContentDescription).Append('"');
             if (v is CompoundButton cb) line.Append(cb.Checked ? " [x]" : " [ ]");
             if (v is TimePicker time) line.Append($" {time.Hour:00}:{time.Minute:00}");
             if (v is DatePicker date) line.Append($" {date.DateTime:d}");
@@ -280,7 +282,7 @@ namespace AndroidDevice
             if (!v.Enabled) line.Append(" disabled");
             if (v.Visibility == ViewStates.Invisible) line.Append(" invisible");
             if (v.IsFocused) line.Append(" focused");
-            var shown = name != null && !name.StartsWith("android:") || text != null;
+            var shown = name != null && !name.StartsWith("android:") || text != null || v.ContentDescription != null;
             if (shown) sb.Append(' ', depth * 2).AppendLine(line.ToString());
             if (v.Visibility == ViewStates.Invisible || v is not ViewGroup g) return;
             var list = v is AdapterView || v is AndroidX.RecyclerView.Widget.RecyclerView;

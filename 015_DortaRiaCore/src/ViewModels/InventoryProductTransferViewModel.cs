@@ -168,6 +168,7 @@ namespace DortaRia.Core.ViewModels
             RaisePropertyChanged(nameof(RemainingAmount));
             RaisePropertyChanged(nameof(AmountAfterTransfer));
             RaisePropertyChanged(nameof(CompartmentAdjustments));
+            (ChildViewModel as IDestinationProductTransferViewModel)?.RaisePropertyChangedOfPlayButtonEnabled();
         }
 
         #endregion
