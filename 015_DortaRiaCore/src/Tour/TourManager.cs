@@ -109,6 +109,8 @@ namespace DortaRia.Core.Tour
             var tourPosition = Context.GetViewParameterOrDefault<TourPosition>(ViewParameter.TourPosition);
             var actionType = Context.GetViewParameterOrDefault<OrderActionTyp?>(ViewParameter.OrderActionTyp);
             ActiveInfo.TourAufbauPartPos = formPos;
+            if (Context.DB.svz.Compartments)
+                Context.CompartmentInfoAtTourPositionStart = Compartments.CompartmentDb.LoadInventoryCompartments();
 
             if (tourPosition?.IsLoading == true || actionType == OrderActionTyp.loadloc)
             {
