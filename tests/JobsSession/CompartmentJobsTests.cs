@@ -1,0 +1,102 @@
+using Android.App;
+using Android.Widget;
+using DortaRia.Tests.AppStart;
+using Xunit;
+using DeviceProgram = AndroidDevice.Device;
+using static DortaRia.Tests.AppStart.AppOnDevice;
+
+namespace DortaRia.Tests.JobsSession;
+
+/// <summary>
+/// Compartment jobs on the device (tSVZ 291, on for Karl Moser): the compartment a sold liquid is taken from, the
+/// inventory's compartments with a product transfer and the stock reconciliation of a compartment.
+/// </summary>
+[Collection("PPCC")]
+public sealed class CompartmentJobsTests : IDisposable
+{
+    private readonly AppOnDevice _app = new();
+
+    public CompartmentJobsTests()
+    {
+        _app.WalkToLogin();
+        Login("Karl Moser", "2222");
+        Type("etLoginCheckCash", "150");
+        Row("lvLoginSafetyCheck", 0);
+        Row("lvLoginSafetyCheck", 1);
+        Tap("btnLoginCheckPlay");
+        Shown<Android.Views.ViewGroup>("tourlist_list");
+    }
+
+    public void Dispose() => _app.Dispose();
+
+    [Fact]
+    public void The_compartment_a_sold_liquid_comes_from_is_picked_and_shown_on_the_line()
+    {
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "1800");
+        Tap("btnProductDetailPlay");
+        PickCompartment("Compartment_2", () => Shown<Android.Views.View>("Play").Enabled);
+        Tap("Play");
+
+        var lines = Shown<Android.Views.View>("orderproductmvxlinlay");
+        Until(() => Texts(lines).FirstOrDefault() == "[C2] Diesel", "the line shows its compartment");
+    }
+
+    [Fact]
+    public void Product_moved_from_one_compartment_into_another_is_booked_on_both()
+    {
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        PickCompartment("Compartment_1", () => DeviceProgram.Find("Diesel") != null);
+        Menu("action_dot");
+        Menu("inventory_compartment_transfer_product");
+        TapWhenEnabled("Play");
+        Tap("btnMessageBox2");
+        TapWhenEnabled("Play");
+        PickCompartment("Compartment_2", () => DeviceProgram.Find("3000") != null);
+        Type("etTransferQuantity", "500");
+        Type("etTransferMeterNumber", "17");
+        TapWhenEnabled("Play");
+        Tap("btnMessageBox1");
+
+        Shown<Android.Views.View>("compartmentinfotestid");
+        Until(() => _app.Scalar("SELECT group_concat(compartmentID || ',' || CAST(compartmentInventory AS INTEGER), ';') FROM "
+            + "(SELECT * FROM tLadung WHERE sessID > 0 ORDER BY id)") == "1,4500;2,3500",
+            "the transfer leaves compartment 1 and enters compartment 2");
+    }
+
+    [Fact]
+    public void The_counted_quantity_of_a_compartment_is_booked_and_the_products_show_it()
+    {
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        Menu("action_dot");
+        Menu("inventory_stock_reconciliation");
+        PickCompartment("Compartment_3", () => DeviceProgram.Find("Heating oil") != null);
+        Type("etCompartmentQuantity", "2900");
+        TapWhenEnabled("Play");
+
+        Tap("Products");
+        var products = Shown<ListView>("lvInventoryProducts");
+        Until(() => Texts(products).Skip(3).Take(2).SequenceEqual(new[] { "Heating oil, low sulphur", "2900" }), "the heating oil counted is on board");
+    }
+
+    /// <summary>Taps the compartment (once the screen has settled, again if the screen was rebuilt) until it is picked.</summary>
+    private static void PickCompartment(string compartment, Func<bool> picked) => Until(() =>
+    {
+        AppHost.WaitForIdle();
+        AppHost.Tap(Shown<Android.Views.View>(compartment));
+        AppHost.WaitForIdle();
+        return picked();
+    }, $"{compartment} is picked");
+
+    /// <summary>Taps the view once it is enabled (a Play waits for what it needs).</summary>
+    private static void TapWhenEnabled(string name)
+    {
+        Until(() => Shown<Android.Views.View>(name).Enabled, $"{name} is enabled");
+        Tap(name);
+    }
+}
