@@ -15,8 +15,8 @@ namespace DortaRia.Tests.JobsTour;
 
 /// <summary>
 /// The stops of tour T-0001 on the device: optimising their order, skipping one by swipe, navigating to one,
-/// picking a navigation point, searching a customer for a new order, a new customer, and the depot menu of
-/// Tanker 2.
+/// picking a navigation point, searching a customer for a new order, and the depot menu of
+/// Tanker 2 (a sale for a searched or new customer: FreeSaleJobsTests).
 /// </summary>
 [Collection("PPCC")]
 public sealed class StopJobsTests : IDisposable
@@ -162,23 +162,6 @@ public sealed class StopJobsTests : IDisposable
         Until(() => Shown<View>("btnOk").Enabled, "the yard is picked");
         Tap("btnOk");
         Until(() => TwoPointNavi.NavigatedTo == "Bank Lane 2 yard 47.07,15.46", "navigation to the yard");
-    }
-
-    [Fact]
-    public void A_new_customer_from_the_location_search_gets_a_sale()
-    {
-        StartTheTour();
-        Tap("btnTourNew");
-        Tap("btnTourNewOrder");
-        AppOnDevice.Menu("action_plus");
-        Type("etNewCustomerName", "Harbour Cafe");
-        Type("etNewCustomerAddress", "Pier Street");
-        Type("etNewCustomerNr", "3");
-        Type("etNewCustomerPostal", "1000");
-        Type("etNewCustomerCity", "Porthaven");
-        Tap("btnNewCustomerSave");
-
-        Shown<View>("btnOrderProductPlay");
     }
 
     [Fact]

@@ -6,6 +6,7 @@ using DortaRia.Core.FVDB;
 using DortaRia.Core.FVDB.DBEnum;
 using DortaRia.Core.FVDB.DBStructure;
 using DortaRia.Core.FVDB.Helper;
+using DortaRia.Core.FVDB.Kunde;
 using DortaRia.Core.FVDB.SQL;
 using DortaRia.Core.FVDB.VerkaufPayment;
 using DortaRia.Core.Print.DocumentType;
@@ -144,6 +145,8 @@ namespace DortaRia.Core.Print
                     insert.SetCurrentDate(tVerkauf.changeDate);
                     insert.Run();
                 }
+                if (sale.Customer?.IsNew == true)
+                    new KundeNeuDB().SaveKundeNeuData(sale.Customer, id, 1, deviceId, transaction);
 
                 var ladung = wc.DB.GetLagerLadungDB();
                 foreach (var line in lines)

@@ -137,7 +137,7 @@ namespace DortaRia.Core.Tour
                 return;
             }
             context.ViewParameters[ViewParameter.Customer] = customer;
-            context.ViewParameters.Remove(ViewParameter.TourPosition);
+            context.ViewParameters[ViewParameter.TourPosition] = CustomerPosition(context, customer);
             if (!context.ViewParameters.ContainsKey(ViewParameter.OrderActionTyp))
                 context.ViewParameters[ViewParameter.OrderActionTyp] = OrderActionTyp.customer;
             if (closeFirst)
@@ -146,6 +146,26 @@ namespace DortaRia.Core.Tour
             if (!closeFirst)
                 closeSearch?.Invoke();
         }
+
+        /// <summary>
+        /// The stop a sale without a planned order runs on (a searched or new customer): the customer's, with no
+        /// order (id 0), so the order screen and the product list show the customer and take the products sold.
+        /// </summary>
+        public static TourPosition CustomerPosition(IWorkContext context, Customer customer) => new TourPositionOrder
+        {
+            TourId = context.TM?.TourID ?? 0,
+            DataId = customer.ID,
+            DataPos = customer.POS,
+            CompanyId = customer.Firma?.ID ?? 0,
+            LocationNumber = customer.Nr,
+            Name1 = customer.Name1,
+            Name2 = customer.Name2,
+            Adr = customer.Adr,
+            CityZip = FVCommon.AddressConverter.GetCityAddressLine(customer.Plz, customer.Ort),
+            ContactPerson = customer.KontaktName,
+            ContactEmail = customer.Email,
+            ContactPhone = customer.KontaktTel,
+        };
 
         /// <summary>The found load location becomes the one of the loading screen.</summary>
         public static void SelectLoadlocation(IWorkContext context, SearchLocation location, Action closeSearch)

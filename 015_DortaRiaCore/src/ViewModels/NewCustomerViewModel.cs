@@ -70,6 +70,7 @@ namespace DortaRia.Core.ViewModels
             customer.SetNewCustData(customer.Nr, Name.Trim(), Name2?.Trim(), null, $"{Address.Trim()} {Nr.Trim()}", City.Trim(), Postal.Trim(), Info?.Trim());
 
             workContext.ViewParameters[ViewParameter.Customer] = customer;
+            workContext.ViewParameters[ViewParameter.TourPosition] = Tour.CommonTourLogic.CustomerPosition(workContext, customer);
             workContext.ViewParameters[ViewParameter.OrderActionTyp] = OrderActionTyp.customer;
             workContext.TM.tmStart();
             Dispose();

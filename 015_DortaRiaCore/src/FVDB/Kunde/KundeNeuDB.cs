@@ -82,6 +82,33 @@ namespace DortaRia.Core.FVDB.Kunde
         }
 
         /// <summary>
+        /// Stores the customer entered on the device (new or changed) with the sale/version made for it, in the
+        /// sale's transaction.
+        /// </summary>
+        public void SaveKundeNeuData(Customer cust, int verkaufID, int verkaufVersion, int deviceID, IDbTransaction transaction)
+        {
+            using (var insert = new SqlInsert(transaction.Connection, DBTables.tKundeNeu))
+            {
+                insert.SetTransaction(transaction);
+                insert.Set(tKundeNeu.verkaufID, verkaufID);
+                insert.Set(tKundeNeu.verkaufVersion, verkaufVersion);
+                insert.Set(tKundeNeu.deviceID, deviceID);
+                insert.Set(tKundeNeu.kundenID, cust.ID);
+                insert.Set(tKundeNeu.kundenPos, cust.POS);
+                insert.Set(tKundeNeu.Nr, cust.Nr);
+                insert.Set(tKundeNeu.Name1, cust.Name1);
+                insert.Set(tKundeNeu.Name2, cust.Name2);
+                insert.Set(tKundeNeu.Name3, cust.Name3);
+                insert.Set(tKundeNeu.adr, cust.Adr);
+                insert.Set(tKundeNeu.ort, cust.Ort);
+                insert.Set(tKundeNeu.plz, cust.Plz);
+                insert.Set(tKundeNeu.info, cust.KundenInfo);
+                insert.SetCurrentDate(tKundeNeu.changeDate);
+                insert.Run();
+            }
+        }
+
+        /// <summary>
         /// Retrieves the data of the new customer belongig to the given sale/version and initializes the given customer object in order to represent the new customer.
         /// </summary>
         public void GetKundeNeuData(ref Customer cust, int verkaufID, int verkaufVersion)

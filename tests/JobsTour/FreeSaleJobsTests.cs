@@ -1,0 +1,71 @@
+using Android.Views;
+using DortaRia.Tests.AppStart;
+using Xunit;
+using static DortaRia.Tests.AppStart.AppOnDevice;
+
+namespace DortaRia.Tests.JobsTour;
+
+/// <summary>
+/// Sales without a stop, from the tour's "New order": a searched customer and a customer created on the device
+/// take products and are sold; the new customer is stored with the sale (tKundeNeu).
+/// </summary>
+[Collection("PPCC")]
+public sealed class FreeSaleJobsTests : IDisposable
+{
+    private readonly AppOnDevice _app = new();
+
+    public void Dispose() => _app.Dispose();
+
+    private void NewOrder()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Tap("btnTourNew");
+        Tap("btnTourNewOrder");
+    }
+
+    /// <summary>Three AdBlue cans on the open product list, sold in cash to a customer not present.</summary>
+    private static void SellThreeCans()
+    {
+        Tap("Add product");
+        Type("searchfield", "Ad");
+        Row("product_list", 0);
+        Type("etProductAmount", "3");
+        Tap("btnProductDetailPlay");
+        Until(() => Texts(Shown<ViewGroup>("orderproductmvxlinlay")).Contains("AdBlue"), "the cans are on the sale");
+        Tap("btnOrderProductPlay");
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+    }
+
+    [Fact]
+    public void A_searched_customer_is_sold_products_without_a_stop()
+    {
+        NewOrder();
+        Type("etSearchName", "River");
+        Row("lvLocations", 0);
+        Tap("btnOrderPlay");
+        SellThreeCans();
+
+        Until(() => _app.Scalar("SELECT kundenID || ' ' || Wertin FROM tVerkauf") == "3 45.0", "the school's sale is stored");
+    }
+
+    [Fact]
+    public void A_new_customer_from_the_location_search_is_sold_products_and_stored_with_the_sale()
+    {
+        NewOrder();
+        AppOnDevice.Menu("action_plus");
+        Type("etNewCustomerName", "Harbour Cafe");
+        Type("etNewCustomerAddress", "Pier Street");
+        Type("etNewCustomerNr", "3");
+        Type("etNewCustomerPostal", "1000");
+        Type("etNewCustomerCity", "Porthaven");
+        Tap("btnNewCustomerSave");
+        SellThreeCans();
+
+        Until(() => _app.Scalar("SELECT COUNT(*) FROM tVerkauf") == "1", "the sale is stored");
+        Assert.Equal("1 9 Harbour Cafe|Pier Street 3|1000|Porthaven", _app.Scalar(
+            "SELECT k.verkaufID || ' ' || k.kundenID || ' ' || Name1 || '|' || adr || '|' || plz || '|' || ort FROM tKundeNeu k JOIN tVerkauf v ON v.id = k.verkaufID"));
+    }
+}
