@@ -557,11 +557,12 @@ namespace DortaRia.Core.ViewModels
 			}
 			else
 			{
-				tour.ClosePending = true;
 				// The key is the id as a string; LoadClosePendingStates matches on the same form
-				// to restore ClosePending after a reload.
+				// to restore ClosePending after a reload. The row shows Undo (ClosePending) only once
+				// the close waits and the undo action is set, so an Undo tapped at once takes it back.
 				PendingTimedActions.Do("" + tour.Id, () => CommitCloseTour(tour));
 				tour.UndoCloseAction = UndoCloseTour;
+				tour.ClosePending = true;
 			}
 
 			AssignTourIsStartEnabled();
