@@ -91,7 +91,7 @@ public sealed class AppOnDevice : IDisposable
         Until(() => tours.ChildCount == 1, "the vehicle's tour is listed");
     }
 
-    /// <summary>Boots the app and sets the new device up as the vehicle in the row (0: 101, 1: 102), ending on the login.</summary>
+    /// <summary>Boots the app and sets the new device up as the vehicle in the row (0: 101, 1: 102, 2: 103), ending on the login.</summary>
     public void WalkToLogin(int vehicle = 0)
     {
         Boot();
@@ -101,7 +101,7 @@ public sealed class AppOnDevice : IDisposable
         Type("etCompanyPassword", "fuel2025");
         Tap("btnOk");
         var vehicles = Shown<ListView>("lvFreeDevices");
-        Until(() => vehicles.ChildCount == 2, "both vehicles are listed");
+        Until(() => vehicles.ChildCount == 3, "the vehicles are listed");
         Assert.True(AppHost.PickRow(vehicles, vehicle));
         Tap("btnDeviceSelectionPlay");
         Tap("btnMessageBox1");

@@ -94,6 +94,6 @@ public sealed class CompanyDataTests : IDisposable
         var updates = _manager.GetUpdates(UpdateChoice.NewUpdates).SelectMany(f => f.UpdatesInFile).ToList();
         Assert.DoesNotContain(updates, u => u.Typ is DataTyp.Devicedaten or DataTyp.Tourdaten);
         var vehicles = Table(updates.Single(u => u.Typ == DataTyp.FreeDevices), "tKFZ");
-        Assert.Equal(new[] { "HF-101", "HF-102" }, vehicles.Rows.Cast<DataRow>().Select(r => (string)r["kennz"]));
+        Assert.Equal(new[] { "HF-101", "HF-102", "HF-103" }, vehicles.Rows.Cast<DataRow>().Select(r => (string)r["kennz"]));
     }
 }

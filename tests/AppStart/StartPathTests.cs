@@ -77,7 +77,7 @@ public sealed class StartPathTests : IDisposable
 
         // Not registered yet, the device lists the company's free vehicles from the server.
         var vehicles = Shown<ListView>("lvFreeDevices");
-        Until(() => vehicles.ChildCount == 2, "both vehicles are listed");
+        Until(() => vehicles.ChildCount == 3, "the vehicles are listed");
         Assert.Equal("127.0.0.1", Config.Settings.FTP.FTPServer.Server);
         Assert.True(AppHost.PickRow(vehicles, 0));
         Assert.True(AppHost.Tap(Shown<Button>("btnDeviceSelectionPlay")));

@@ -27,7 +27,7 @@ public sealed class SessionStartJobsTests : IDisposable
         Shown<TextView>("tvChangeDeviceVehicleIdentifier", "HF-102");
         Tap("btnChangeDevice");
         var devices = Shown<ListView>("lvChangeDevices");
-        Until(() => devices.ChildCount == 2, "the vehicles are listed");
+        Until(() => devices.ChildCount == 3, "the vehicles are listed");
         Assert.True(AppHost.PickRow(devices, 0));
         Tap("btnChangeDeviceDone");
         Tap("btnMessageBox1");

@@ -16,7 +16,7 @@ namespace DortaRia.Tests.JobsTour;
 /// <summary>
 /// The stops of tour T-0001 on the device: optimising their order, skipping one by swipe, navigating to one,
 /// picking a navigation point, searching a customer for a new order, and the depot menu of
-/// Tanker 2 (a sale for a searched or new customer: FreeSaleJobsTests).
+/// Tanker 3 (a sale for a searched or new customer: FreeSaleJobsTests).
 /// </summary>
 [Collection("PPCC")]
 public sealed class StopJobsTests : IDisposable
@@ -182,13 +182,9 @@ public sealed class StopJobsTests : IDisposable
     [Fact]
     public void The_depot_menu_reaches_new_loading_new_order_and_print()
     {
-        // Tanker 2, which has the depot version, is registered to another tablet; it is switched on for Tanker 1 here.
-        var data = Path.Combine(_app.Server, "data", "device101", "Devicedaten_0_1.xml");
-        File.WriteAllText(data, File.ReadAllText(data).Replace("</Devicedaten>", "<tSVZ><id>307</id><value>16</value></tSVZ></Devicedaten>"));
-        _app.WalkToLogin();
-        Type("spDriverNames", "Anna Berg");
-        Type("tePassword", "1111");
-        Tap("btnLogin");
+        // Tanker 3 works from the depot.
+        _app.WalkToLogin(2);
+        Login("Anna Berg", "1111");
         Tap("btnDepotNewLoading");
         Shown<TextView>("etSearchName");
         AppHost.Back();
