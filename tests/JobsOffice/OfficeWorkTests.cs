@@ -22,8 +22,20 @@ public sealed class OfficeWorkTests : IDisposable
     public void Dispose() => _app.Dispose();
 
     [Fact]
-    public void The_general_assessment_is_saved_as_general()
+    public void The_general_assessment_opens_ten_times_without_a_dialog_left_and_is_saved_as_general()
     {
+        for (var i = 0; i < 10; i++)
+        {
+            Menu("action_dot");
+            Menu("tourlist_menu_assessment");
+            Shown<Button>("btnAssessmentPlay");
+            Until(() => AppHost.TopDialog == null, $"no dialog is left over the assessment ({i})");
+            AppHost.Back();
+            Tap("btnMessageBox1");
+            Shown<View>("tourlist_list");
+            Until(() => AppHost.TopDialog == null, $"no dialog is left over the tour list ({i})");
+        }
+
         Menu("action_dot");
         Menu("tourlist_menu_assessment");
         Tap("btnAssessmentPlay");
