@@ -148,7 +148,7 @@ public sealed class OfficeWorkTests : IDisposable
     }
 }
 
-/// <summary>The customer time log at a stop, with the company's ShowCustomerTimeLog (tSVZ 276) switched on.</summary>
+/// <summary>The customer time log at a stop, switched on (ShowCustomerTimeLog, tSVZ 276) for Karl Moser in the company data.</summary>
 [Collection("PPCC")]
 public sealed class CustomerTimeLogTests : IDisposable
 {
@@ -156,9 +156,17 @@ public sealed class CustomerTimeLogTests : IDisposable
 
     public CustomerTimeLogTests()
     {
-        var data = Path.Combine(_app.Server, "data", "Grunddaten_0_1.xml");
-        File.WriteAllText(data, File.ReadAllText(data).Replace("</Grunddaten>", "<tSVZ><id>276</id><value>1</value></tSVZ></Grunddaten>"));
-        _app.WalkToTourList();
+        _app.WalkToLogin();
+        Login("Karl Moser", "2222");
+        Type("etLoginCheckCash", "150");
+        Tap("LL3");
+        Type("DF_editText", "12345");
+        Tap("btnOk");
+        var items = Shown<ListView>("lvLoginSafetyCheck");
+        Until(() => items.ChildCount == 2, "the login check items are listed");
+        Assert.True(AppHost.PickRow(items, 0));
+        Assert.True(AppHost.PickRow(items, 1));
+        Tap("btnLoginCheckPlay");
     }
 
     public void Dispose() => _app.Dispose();

@@ -482,7 +482,7 @@ namespace DortaRia.Core
         /// <summary>
         /// The general assessment: the only one configured, or the one picked from the list when
         /// there are several. The forms are looked up while the waiting dialog shows, and it closes
-        /// once the assessment is shown.
+        /// once the assessment is asked for.
         /// </summary>
         public static void ShowWaitingDialogAndGeneralAssessment()
         {
@@ -507,7 +507,6 @@ namespace DortaRia.Core
                     return;
                 wc.ViewParameters[ViewParameter.AssessmentId] = formId;
                 ShowViewModel<IAssessmentViewModel>();
-                WaitUntilViewIsShown<IAssessmentViewModel>();
             });
         }
 
