@@ -116,6 +116,16 @@ public sealed class AppOnDevice : IDisposable
         Tap("btnLogin");
     }
 
+    /// <summary>Logs Karl Moser in and types the cash and the mileage his login check asks for.</summary>
+    public static void LoginKarlWithCashAndMileage(string cash, string mileage)
+    {
+        Login("Karl Moser", "2222");
+        Type("etLoginCheckCash", cash);
+        Tap("LL3");
+        Type("DF_editText", mileage);
+        Tap("btnOk");
+    }
+
     /// <summary>Opens the main menu's drawer and picks the item with the title.</summary>
     public static void PickFromDrawer(string title)
     {

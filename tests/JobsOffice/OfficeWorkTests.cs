@@ -157,11 +157,7 @@ public sealed class CustomerTimeLogTests : IDisposable
     public CustomerTimeLogTests()
     {
         _app.WalkToLogin();
-        Login("Karl Moser", "2222");
-        Type("etLoginCheckCash", "150");
-        Tap("LL3");
-        Type("DF_editText", "12345");
-        Tap("btnOk");
+        LoginKarlWithCashAndMileage("150", "12345");
         var items = Shown<ListView>("lvLoginSafetyCheck");
         Until(() => items.ChildCount == 2, "the login check items are listed");
         Assert.True(AppHost.PickRow(items, 0));

@@ -60,11 +60,7 @@ public sealed class SessionStartJobsTests : IDisposable
     public void Karl_starts_his_session_with_the_login_check_the_cash_and_the_mileage()
     {
         _app.WalkToLogin();
-        Login("Karl Moser", "2222");
-        Type("etLoginCheckCash", "150");
-        Tap("LL3");
-        Type("DF_editText", "12345");
-        Tap("btnOk");
+        LoginKarlWithCashAndMileage("150", "12345");
         Shown<TextView>("tvLoginCheckMileage", "12345");
         var items = Shown<ListView>("lvLoginSafetyCheck");
         Until(() => items.ChildCount == 2, "the login check items are listed");
