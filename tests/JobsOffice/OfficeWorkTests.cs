@@ -22,8 +22,20 @@ public sealed class OfficeWorkTests : IDisposable
     public void Dispose() => _app.Dispose();
 
     [Fact]
-    public void The_general_assessment_is_saved_as_general()
+    public void The_general_assessment_opens_ten_times_without_a_dialog_left_and_is_saved_as_general()
     {
+        for (var i = 0; i < 10; i++)
+        {
+            Menu("action_dot");
+            Menu("tourlist_menu_assessment");
+            Shown<Button>("btnAssessmentPlay");
+            Until(() => AppHost.TopDialog == null, $"no dialog is left over the assessment ({i})");
+            AppHost.Back();
+            Tap("btnMessageBox1");
+            Shown<View>("tourlist_list");
+            Until(() => AppHost.TopDialog == null, $"no dialog is left over the tour list ({i})");
+        }
+
         Menu("action_dot");
         Menu("tourlist_menu_assessment");
         Tap("btnAssessmentPlay");
@@ -136,7 +148,7 @@ public sealed class OfficeWorkTests : IDisposable
     }
 }
 
-/// <summary>The customer time log at a stop, with the company's ShowCustomerTimeLog (tSVZ 276) switched on.</summary>
+/// <summary>The customer time log at a stop, switched on (ShowCustomerTimeLog, tSVZ 276) for Karl Moser in the company data.</summary>
 [Collection("PPCC")]
 public sealed class CustomerTimeLogTests : IDisposable
 {
@@ -144,9 +156,13 @@ public sealed class CustomerTimeLogTests : IDisposable
 
     public CustomerTimeLogTests()
     {
-        var data = Path.Combine(_app.Server, "data", "Grunddaten_0_1.xml");
-        File.WriteAllText(data, File.ReadAllText(data).Replace("</Grunddaten>", "<tSVZ><id>276</id><value>1</value></tSVZ></Grunddaten>"));
-        _app.WalkToTourList();
+        _app.WalkToLogin();
+        LoginKarlWithCashAndMileage("150", "12345");
+        var items = Shown<ListView>("lvLoginSafetyCheck");
+        Until(() => items.ChildCount == 2, "the login check items are listed");
+        Assert.True(AppHost.PickRow(items, 0));
+        Assert.True(AppHost.PickRow(items, 1));
+        Tap("btnLoginCheckPlay");
     }
 
     public void Dispose() => _app.Dispose();
