@@ -35,6 +35,7 @@ public sealed class CompartmentJobsTests : IDisposable
         Row("tourlist_list", 0);
         Row("tour_list", 0);
         Tap("btnOrderPlay");
+        Tap("btnCustomerTimeLogFinish");
         Row("orderproductmvxlinlay", 0);
         Type("etProductAmount", "1800");
         Tap("btnProductDetailPlay");
