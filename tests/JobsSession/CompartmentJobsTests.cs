@@ -9,7 +9,8 @@ namespace DortaRia.Tests.JobsSession;
 
 /// <summary>
 /// Compartment jobs on the device (tSVZ 291, on for Karl Moser): the compartment a sold liquid is taken from, the
-/// inventory's compartments with a product transfer and the stock reconciliation of a compartment.
+/// inventory's compartments with a product transfer, the stock reconciliation of a compartment and the compartment a
+/// register of the refuel list measures from.
 /// </summary>
 [Collection("PPCC")]
 public sealed class CompartmentJobsTests : IDisposable
@@ -83,6 +84,24 @@ public sealed class CompartmentJobsTests : IDisposable
         Tap("Products");
         var products = Shown<ListView>("lvInventoryProducts");
         Until(() => Texts(products).Skip(3).Take(2).SequenceEqual(new[] { "Heating oil, low sulphur", "2900" }), "the heating oil counted is on board");
+    }
+
+    [Fact]
+    public void A_register_of_the_refuel_list_is_given_the_compartment_it_measures_from()
+    {
+        Row("tourlist_list", 0);
+        Tap("North Quarry");
+        Tap("Registers");
+        Tap("btnRegisterCompartment");
+        Row("lvListSelection", 2);
+        Tap("btnOk");
+        var registers = Shown<ListView>("lvRegisterInventoryConfig");
+        Until(() => Texts(registers).Contains("Heating oil, low sulphur"), "the register takes compartment 3's product");
+        TapWhenEnabled("Play");
+
+        Shown<Android.Views.View>("Add equipment");
+        var config = DortaRia.Core.UI.Resolve<DortaRia.Core.IWorkContext>().Osr.RegisterInventoryConfigManager.AllRegisterInventoryConfigs.Single();
+        Assert.Equal((11, 3, 2), (config.SelectedCompartment.VehicleId, config.SelectedCompartment.Id, config.InventoryProduct.ProductId));
     }
 
     /// <summary>Taps the compartment (once the screen has settled, again if the screen was rebuilt) until it is picked.</summary>

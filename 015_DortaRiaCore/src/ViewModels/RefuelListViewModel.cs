@@ -140,6 +140,8 @@ namespace DortaRia.Core.ViewModels
                     ParentOsrTourPosition = _workContext.GetViewParameterOrDefault<TourPosition>(ViewParameter.OsrTourPosition);
                     InventoryProduct = ParentOsrTourPosition?.Products.OfType<ProductOrder>().FirstOrDefault(p => p.IsLiquid);
                     _workContext.Osr ??= new OsrParameters(_workContext);
+                    if (_workContext.DB.svz.Compartments)
+                        _workContext.CompartmentInfoAtTourPositionStart = Compartments.CompartmentDb.LoadInventoryCompartments();
                     Registers = _workContext.Osr.EnabledRegisterInventoryConfigs.ToList();
                     Registers.ForEach(SetManualMode);
                     _workContext.DB.PPCCManage.GetEventHandle<EventNewDataFromExternalScanner>().Received += OnNewDataFromExternalScanner;
