@@ -50,6 +50,7 @@ namespace DortaRia.Core.Compartments
                         if (compartment == null)
                             continue;
                         compartment.ProductId = reader.GetInt32(tLadung.artID, 0);
+                        compartment.ProductUnit = new FVDB.Artikel.ArtikelDB().GetArtikelDetails(compartment.ProductId)?.MengeEinheit;
                         compartment.CompartmentQuantity = reader.GetDecimal(tLadung.compartmentInventory, 0m);
                         compartment.QuantityAvailable = compartment.CompartmentQuantity;
                         if (reader.GetDateTime(tLadung.DateTime, DateTime.MinValue) > info.VehicleStockChangeDate)
