@@ -119,13 +119,18 @@ public sealed class SaleJobsTests : IDisposable
         Tap("Images");
         Until(() => ((AppHost.TopActivity as DortaRia.Droid.Views.FullImageView)?.ViewModel as DortaRia.Core.ViewModels.FullImageViewModel)?.CurrentImage?.FullImagePath.Contains("IMG_2_") == true, "the site's images show the photo");
 
-        // A photo on the products screen is kept for the upload.
+        // A photo on the products screen is one of the site's too.
         AppHost.Back();
         Tap("btnOrderPlay");
         Shown<View>("orderproductmvxlinlay");
         Menu("action_dot");
         Menu("orderproduct_photo");
-        Until(() => Directory.Exists(Path.Combine(pictures, "Upload")) && Directory.GetFiles(Path.Combine(pictures, "Upload"), "IMG_*.jpg").Length == 1, "the order photo is kept for upload");
+        Row("lvUnloadLocations", 0);
+        Tap("buttonOk");
+        Shown<View>("orderproductmvxlinlay");
+        Menu("action_dot");
+        Menu("order_siteImages");
+        Until(() => ((AppHost.TopActivity as DortaRia.Droid.Views.FullImageView)?.ViewModel as DortaRia.Core.ViewModels.FullImageViewModel)?.ImageManager.ImageCount == 2, "the site's images show both photos");
     }
 
     [Fact]
@@ -136,6 +141,7 @@ public sealed class SaleJobsTests : IDisposable
         Row("tour_list", 0);
         Tap("btnOrderPlay");
         Tap("Add product");
+        Tap("Product search");
         Type("searchfield", "Ad");
         var found = Shown<ViewGroup>("product_list");
         Until(() => found.ChildCount == 1, "only AdBlue is found");

@@ -565,8 +565,18 @@ namespace DortaRia.Core.ViewModels
             }
         }
 
+        /// <summary>
+        /// At a customer's stop the photo is one of its site ("Take photo", as on the stop's screen); at a
+        /// loading it is kept for upload.
+        /// </summary>
         public void TakeOrderPhoto()
         {
+            var customer = _workContext.GetViewParameterOrDefault<Customer>(ViewParameter.Customer);
+            if (_tourPosition?.IsLoading == false && customer != null)
+            {
+                OrderViewModel.TakeCustomerPicture(_workContext, customer);
+                return;
+            }
             _workContext.ViewParametersNotSerialized[ViewParameterNotSerialized.ImageStore] = new UploadImageStore();
             UI.ShowViewModel<ICameraViewModel>();
         }
@@ -583,13 +593,30 @@ namespace DortaRia.Core.ViewModels
         public IMvxCommand ChangeOrderNoCommand => new MvxCommand(ChangeOrderNumber);
         public IMvxCommand ChangePurchaseOrderNoCommand => new MvxCommand(ChangePurchaseOrderNumber);
 
-        public IMvxCommand AddProductCommand => new MvxCommand(() => UI.ShowViewModel<IOrderProductSearchViewModel>());
+        /// <summary>
+        /// Offers the ways to add a line first (the product search, a text product); taken again
+        /// while they are offered, it opens the product search.
+        /// </summary>
+        public IMvxCommand AddProductCommand => new MvxCommand(() =>
+        {
+            AddNewProduct = !AddNewProduct;
+            if (!AddNewProduct)
+            {
+                UI.ShowViewModel<IOrderProductSearchViewModel>();
+            }
+        });
 
         public IMvxCommand AddNewTextProductCommand => new MvxCommand(() => Task.Run(() => UI.Resolve<INewProductTextDialog>().ShowDialog(0)));
 
         public IMvxCommand CloseAddNewProductOptionsCommand => new MvxCommand(() => AddNewProduct = false);
 
-        public bool AddNewProduct { get; private set; }
+        private bool _addNewProduct;
+
+        public bool AddNewProduct
+        {
+            get => _addNewProduct;
+            private set => SetProperty(ref _addNewProduct, value);
+        }
 
         public IMvxCommand<Product> ProductClickCommand => new MvxCommand<Product>(p => ShowDetails(p));
 

@@ -230,15 +230,21 @@ namespace DortaRia.Core.ViewModels
 
         public IMvxCommand TakePictureCommand => new MvxCommand(TakePicture);
 
-        public void TakePicture()
+        public void TakePicture() => TakeCustomerPicture(_context, ActualCustomer);
+
+        /// <summary>
+        /// A photo of the customer's site (shown in its site images); with several unload points the
+        /// driver pins it to one of them. The customer's images are read again once it is taken.
+        /// </summary>
+        internal static void TakeCustomerPicture(IWorkContext context, Customer customer)
         {
-            // With several unload points the driver pins the photo to one of them.
-            _context.ViewParametersNotSerialized[ViewParameterNotSerialized.ImageStore] = new CustomerImageStore(ActualCustomer, () =>
+            context.ViewParametersNotSerialized[ViewParameterNotSerialized.ImageStore] = new CustomerImageStore(customer, () =>
             {
                 using var dialog = UI.Resolve<IUnloadLocationDialog>();
-                dialog.Init(ActualCustomer.ID, ActualCustomer.POS);
+                dialog.Init(customer.ID, customer.POS);
                 return dialog.ShowDialog().Item1 ?? 0;
             });
+            context.ViewParametersNotSerialized[ViewParameterNotSerialized.ActionDone] = new Action(() => customer.ImageManager?.Refresh());
             UI.ShowViewModel<ICameraViewModel>();
         }
 

@@ -1,0 +1,61 @@
+using Android.App;
+using Android.Views;
+using DortaRia.Tests.AppStart;
+using Xunit;
+using static DortaRia.Tests.AppStart.AppOnDevice;
+
+namespace DortaRia.Tests.JobsTour;
+
+/// <summary>
+/// Lines of an order beyond the products: a text product kept with the sale, and a loading's
+/// quantity allocated to another order (order adjustment).
+/// </summary>
+[Collection("PPCC")]
+public sealed class SaleOrderLinesTests : IDisposable
+{
+    private readonly AppOnDevice _app = new();
+
+    public void Dispose() => _app.Dispose();
+
+    [Fact]
+    public void A_text_product_added_to_the_order_is_stored_with_the_sale()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Tap("Add product");
+        Tap("Text product");
+        Type("Text", "Gate code 4711");
+        Tap("Done");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "500");
+        Tap("btnProductDetailPlay");
+        Tap("btnOrderProductPlay");
+        Tap("btnPrintSaleCash");
+        Tap("signatureButton3");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+
+        Until(() => _app.Scalar("SELECT count(*) FROM tVerkauflinie") == "2", "the sale is stored");
+        Assert.Equal("Gate code 4711", _app.Scalar("SELECT Text FROM tVerkauflinie WHERE artID = 0"));
+    }
+
+    [Fact]
+    public void A_loadings_quantity_is_allocated_to_an_order_of_the_tour_by_swiping()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 5);
+        Tap("btnOrderPlay");
+        Assert.True(AppHost.Swipe(Shown<ViewGroup>("orderproductmvxlinlay"), 0, false));
+        Tap("Add order");
+        Type("etSearchName", "River");
+        Row("lvLocations", 0);
+        Shown<View>("Riverside School");
+        Tap("Play");
+
+        var allocated = Assert.Single(DortaRia.Core.UI.Resolve<DortaRia.Core.IWorkContext>().OrdersWithAllocatedQuantity);
+        Assert.Equal(("Riverside School", 3000m), (allocated.Name, allocated.Quantity));
+    }
+}
