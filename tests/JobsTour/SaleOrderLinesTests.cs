@@ -7,8 +7,8 @@ using static DortaRia.Tests.AppStart.AppOnDevice;
 namespace DortaRia.Tests.JobsTour;
 
 /// <summary>
-/// Lines of an order beyond the products: a text product kept with the sale, and a loading's
-/// quantity allocated to another order (order adjustment).
+/// Lines of an order beyond the products: a text product kept with the sale, a line sold on the
+/// customer's contract, and a loading's quantity allocated to another order (order adjustment).
 /// </summary>
 [Collection("PPCC")]
 public sealed class SaleOrderLinesTests : IDisposable
@@ -42,11 +42,34 @@ public sealed class SaleOrderLinesTests : IDisposable
     }
 
     [Fact]
-    public void A_loadings_quantity_is_allocated_to_an_order_of_the_tour_by_swiping()
+    public void A_line_is_sold_on_the_contract_picked_for_the_customer_at_its_price()
     {
         _app.WalkToTourList();
         Row("tourlist_list", 0);
         Row("tour_list", 5);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Tap("C-2025-07");
+        Row("lvCustomerContracts", 0);
+        Tap("Ok");
+        Type("etProductAmount", "800");
+        Tap("btnProductDetailPlay");
+        Tap("btnOrderProductPlay");
+        Tap("btnPrintSaleCash");
+        Tap("signatureButton3");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+
+        Until(() => _app.Scalar("SELECT count(*) FROM tVerkauflinie") == "1", "the sale is stored");
+        Assert.Equal("1|0.9", _app.Scalar("SELECT customerContractID || '|' || Preis FROM tVerkauflinie"));
+    }
+
+    [Fact]
+    public void A_loadings_quantity_is_allocated_to_an_order_of_the_tour_by_swiping()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 4);
         Tap("btnOrderPlay");
         Assert.True(AppHost.Swipe(Shown<ViewGroup>("orderproductmvxlinlay"), 0, false));
         Tap("Add order");

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
 using Dortaria.TextMessage;
+using DortaRia.Core.CustomerContracts;
 using DortaRia.Core.Forms;
 using DortaRia.Core.FVDB.Artikel;
 using DortaRia.Core.FVDB.SVZ;
@@ -65,7 +66,33 @@ namespace DortaRia.Core.ViewModels
                 IconType = TourPosition?.IsLoading == true ? DataFieldIconType.Loading : DataFieldIconType.Unloading
             };
             DataFields = new List<EditableDataField> { _amountField };
+            AddCustomerContractFields();
             ValidateAmount();
+        }
+
+        /// <summary>
+        /// Where the customer has contracts for the product, the line is sold on one of them (its own,
+        /// else the first with quantity left) at the contract's price; tapping the contract field
+        /// picks another contract or the default price.
+        /// </summary>
+        private void AddCustomerContractFields()
+        {
+            if (TourPosition is not TourPositionOrder order || _line is not ProductOrder productOrder)
+            {
+                return;
+            }
+            CustomerContractDB.LoadCustomerContractsForProduct(order.DataId, order.DataPos, productOrder, Product.MengeEinheit);
+            var contract = productOrder.CustomerContracts?.FirstOrDefault(c => c.ID == (Product.CustomerContractID ?? productOrder.CustomerContractID))
+                           ?? productOrder.CustomerContracts?.FirstOrDefault(c => c.Quantity > 0);
+            if (contract == null)
+            {
+                return;
+            }
+            Product.CustomerContractID = contract.ID;
+            Product.SetPrice(contract.Price, contract.PercentagePaid);
+            var contractFields = new CustomerContractDataFields(SaleTempLine, Product.MengeEinheit, order, productOrder, contract, Product.Preis,
+                (contractId, price, percentagePaid) => Product.SetPrice(price, percentagePaid ?? 0));
+            DataFields.AddRange(new[] { contractFields.ContractId, contractFields.ContractQuantity, contractFields.ContractOverage });
         }
 
         #region Order info
@@ -169,7 +196,7 @@ namespace DortaRia.Core.ViewModels
             {
                 return;
             }
-            OrderProductViewModel.BookLine(_workContext, _line, Amount);
+            OrderProductViewModel.BookLine(_workContext, _line, Amount, Product);
             _workContext.DB.LiveDataSender?.DataHasChanged();
             CloseDetail();
         }

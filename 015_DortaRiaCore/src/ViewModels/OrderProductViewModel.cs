@@ -247,12 +247,20 @@ namespace DortaRia.Core.ViewModels
         /// Puts the quantity of a line into the temporary sale and marks the line sold. Used by the
         /// detail screen and quick edit.
         /// </summary>
-        internal static void BookLine(IWorkContext workContext, Product product, decimal amount)
+        internal static void BookLine(IWorkContext workContext, Product product, decimal amount, Article sold = null)
         {
             var article = product.GetArticleForSafetyCheck(new ArtikelDB().GetArtikelDetails(product.ProductId));
             article.Customer = workContext.TempVerkauf.Customer;
-            new BookArticle(workContext).BookArticleToTempVerkauf(product.ProductId, amount, false, article.TInfo,
+            var eintrag = new BookArticle(workContext).BookArticleToTempVerkauf(product.ProductId, amount, false, article.TInfo,
                 tankNumber: product.TankNumber, articleHasMs: false, callRecalcTempSale: true);
+            // A line sold on a customer contract (the detail's article) keeps the contract and its price.
+            var line = workContext.TempVerkauf.Verkauf.Rows.Cast<DataRow>().FirstOrDefault(r => (int)r[(int)TONr.Eintrag] == eintrag);
+            if (sold?.CustomerContractID > 0 && line != null)
+            {
+                line[(int)TONr.CustomerContractID] = sold.CustomerContractID;
+                line[(int)TONr.Preis] = sold.Preis;
+                product.CustomerContractID = sold.CustomerContractID;
+            }
             product.SoldAmount = (double)amount;
             product.Sold = true;
         }
