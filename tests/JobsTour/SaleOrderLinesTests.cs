@@ -17,6 +17,17 @@ public sealed class SaleOrderLinesTests : IDisposable
 
     public void Dispose() => _app.Dispose();
 
+    /// <summary>Books the product detail's amount and sells the order for cash, the customer not present.</summary>
+    private static void SellForCash()
+    {
+        Tap("btnProductDetailPlay");
+        Tap("btnOrderProductPlay");
+        Tap("btnPrintSaleCash");
+        Tap("signatureButton3");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+    }
+
     [Fact]
     public void A_text_product_added_to_the_order_is_stored_with_the_sale()
     {
@@ -30,12 +41,7 @@ public sealed class SaleOrderLinesTests : IDisposable
         Tap("Done");
         Row("orderproductmvxlinlay", 0);
         Type("etProductAmount", "500");
-        Tap("btnProductDetailPlay");
-        Tap("btnOrderProductPlay");
-        Tap("btnPrintSaleCash");
-        Tap("signatureButton3");
-        Tap("Customer not present");
-        Tap("btnSignaturePlay");
+        SellForCash();
 
         Until(() => _app.Scalar("SELECT count(*) FROM tVerkauflinie") == "2", "the sale is stored");
         Assert.Equal("Gate code 4711", _app.Scalar("SELECT Text FROM tVerkauflinie WHERE artID = 0"));
@@ -53,12 +59,7 @@ public sealed class SaleOrderLinesTests : IDisposable
         Row("lvCustomerContracts", 0);
         Tap("Ok");
         Type("etProductAmount", "800");
-        Tap("btnProductDetailPlay");
-        Tap("btnOrderProductPlay");
-        Tap("btnPrintSaleCash");
-        Tap("signatureButton3");
-        Tap("Customer not present");
-        Tap("btnSignaturePlay");
+        SellForCash();
 
         Until(() => _app.Scalar("SELECT count(*) FROM tVerkauflinie") == "1", "the sale is stored");
         Assert.Equal("1|0.9", _app.Scalar("SELECT customerContractID || '|' || Preis FROM tVerkauflinie"));
