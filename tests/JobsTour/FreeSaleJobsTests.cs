@@ -28,6 +28,7 @@ public sealed class FreeSaleJobsTests : IDisposable
     private static void SellThreeCans()
     {
         Tap("Add product");
+        Tap("Product search");
         Type("searchfield", "Ad");
         Row("product_list", 0);
         Type("etProductAmount", "3");
