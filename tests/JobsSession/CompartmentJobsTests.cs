@@ -50,24 +50,22 @@ public sealed class CompartmentJobsTests : IDisposable
     [Fact]
     public void Product_moved_from_one_compartment_into_another_is_booked_on_both()
     {
-        PickFromDrawer("Transfer");
-        Tap("Compartments");
-        PickCompartment("Compartment_1", () => DeviceProgram.Find("Diesel") != null);
-        Menu("action_dot");
-        Menu("inventory_compartment_transfer_product");
-        TapWhenEnabled("Play");
-        Tap("btnMessageBox2");
-        TapWhenEnabled("Play");
-        PickCompartment("Compartment_2", () => DeviceProgram.Find("3000") != null);
-        Type("etTransferQuantity", "500");
-        Type("etTransferMeterNumber", "17");
-        TapWhenEnabled("Play");
-        Tap("btnMessageBox1");
+        Transfer("inventory_compartment_transfer_product", "Compartment_1", "Compartment_2", "3000", "500");
+        Until(() => Ladung() == "1,4500;2,3500", "the transfer leaves compartment 1 and enters compartment 2");
+    }
 
-        Shown<Android.Views.View>("compartmentinfotestid");
-        Until(() => _app.Scalar("SELECT group_concat(compartmentID || ',' || CAST(compartmentInventory AS INTEGER), ';') FROM "
-            + "(SELECT * FROM tLadung WHERE sessID > 0 ORDER BY id)") == "1,4500;2,3500",
-            "the transfer leaves compartment 1 and enters compartment 2");
+    [Fact]
+    public void Product_transferred_from_the_tapped_compartment_is_booked_on_both()
+    {
+        Transfer("inventory_transfer_product_from", "Compartment_2", "Compartment_1", "5000", "300");
+        Until(() => Ladung() == "2,2700;1,5300", "the transfer leaves compartment 2 and enters compartment 1");
+    }
+
+    [Fact]
+    public void The_line_emptied_into_another_compartment_is_booked_on_both()
+    {
+        Transfer("inventory_compartment_transfer_line", "Compartment_1", "Compartment_2", "3000", "200");
+        Until(() => Ladung() == "1,4800;2,3200", "the line's product leaves compartment 1 and enters compartment 2");
     }
 
     [Fact]
@@ -107,6 +105,29 @@ public sealed class CompartmentJobsTests : IDisposable
         var config = DortaRia.Core.UI.Resolve<DortaRia.Core.IWorkContext>().Osr.RegisterInventoryConfigManager.AllRegisterInventoryConfigs.Single();
         Assert.Equal((11, 3, 2), (config.SelectedCompartment.VehicleId, config.SelectedCompartment.Id, config.InventoryProduct.ProductId));
     }
+
+    /// <summary>Moves the quantity from one compartment into another by the compartments tab's menu item, without a register (the destination tab shows what the destination holds once it is picked).</summary>
+    private static void Transfer(string menuItem, string source, string destination, string destinationHolds, string quantity)
+    {
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        PickCompartment(source, () => DeviceProgram.Find("Diesel") != null);
+        Menu("action_dot");
+        Menu(menuItem);
+        TapWhenEnabled("Play");
+        Tap("btnMessageBox2");
+        TapWhenEnabled("Play");
+        PickCompartment(destination, () => DeviceProgram.Find(destinationHolds) != null);
+        Type("etTransferQuantity", quantity);
+        Type("etTransferMeterNumber", "17");
+        TapWhenEnabled("Play");
+        Tap("btnMessageBox1");
+        Shown<Android.Views.View>("compartmentinfotestid");
+    }
+
+    /// <summary>The session's compartment bookings (compartment, quantity after) in order.</summary>
+    private string Ladung() => _app.Scalar("SELECT group_concat(compartmentID || ',' || CAST(compartmentInventory AS INTEGER), ';') FROM "
+        + "(SELECT * FROM tLadung WHERE sessID > 0 ORDER BY id)");
 
     /// <summary>Taps the compartment (once the screen has settled, again if the screen was rebuilt) until it is picked.</summary>
     private static void PickCompartment(string compartment, Func<bool> picked) => Until(() =>

@@ -89,6 +89,11 @@ namespace DortaRia.Core.ViewModels
             {
                 _source = value;
                 SelectedProduct = value == null ? null : Products.FirstOrDefault(p => p.ProductId == value.ProductId);
+                if (IsLineProductTransfer)
+                {
+                    // The line holds the product of the compartment it is emptied from.
+                    SelectedLineProduct = SelectedProduct ?? ProductOrder.UnknownProduct;
+                }
                 UpdateAdjustments();
                 RaisePropertyChanged(nameof(CompartmentTransferSource));
             }
