@@ -23,6 +23,7 @@ public sealed class SessionStartJobsTests : IDisposable
     public void A_tablet_set_up_as_a_vehicle_registered_to_another_tablet_changes_to_a_free_vehicle()
     {
         _app.WalkToLogin(1);
+        var loginBefore = AppHost.TopActivity;
         Login("Anna Berg", "1111");
         Shown<TextView>("tvChangeDeviceVehicleIdentifier", "HF-102");
         Tap("btnChangeDevice");
@@ -31,13 +32,10 @@ public sealed class SessionStartJobsTests : IDisposable
         Assert.True(AppHost.PickRow(devices, 0));
         Tap("btnChangeDeviceDone");
         Tap("btnMessageBox1");
-        // The app starts anew as vehicle 101; a login still open from before the change may carry on by itself.
-        Until(() => AppHost.ScreenRoot is { } screen && Texts(screen).Any(t => t?.Contains("HF-101") == true)
-            && (DeviceProgram.Find("spDriverNames") != null || DeviceProgram.Find("tourlist_list") != null), "vehicle 101 is set up");
-        if (DeviceProgram.Find("spDriverNames") != null)
-        {
-            Login("Anna Berg", "1111");
-        }
+        // The app starts anew as vehicle 101 and ends on a new login.
+        Until(() => AppHost.TopActivity is DortaRia.Droid.Views.LoginView login && login != loginBefore && login.IsResumed
+            && Texts(AppHost.ScreenRoot).Contains("LabelFahrzeugKennzeichen T1 / HF-101"), "vehicle 101 is set up");
+        Login("Anna Berg", "1111");
         var tours = Shown<ViewGroup>("tourlist_list");
         Until(() => tours.ChildCount == 1, "vehicle 101's tour is listed");
     }
