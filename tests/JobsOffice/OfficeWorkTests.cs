@@ -74,11 +74,21 @@ public sealed class OfficeWorkTests : IDisposable
         ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Views(group.GetChildAt(i))) : Enumerable.Empty<View>());
 
     [Fact]
-    public void A_payment_receipt_takes_the_amount_from_the_payment_details_and_is_saved_for_the_customer()
+    public void A_payment_receipt_takes_the_amount_from_the_payment_details_and_is_saved_for_the_customer_and_printed()
     {
         SavePaymentReceipt("50");
         Assert.Equal("1", _app.Scalar($"SELECT COUNT(*) FROM tVerkauf WHERE Belegart = 9 AND kundenID = 1 AND Wertin = 50"));
         Assert.Equal("50", _app.Scalar("SELECT amount FROM tPaymentDetails WHERE paymentMethod = 0"));
+        Printed(1, @"payment receipt 10000\s+Lakeside Farm\s+Paid\s+50");
+        Assert.Equal("1", _app.Scalar("SELECT DRUCKKZ FROM tVerkauf"));
+    }
+
+    /// <summary>Waits for the n-th printout in the device's out folder to show the pattern.</summary>
+    private void Printed(int n, string pattern)
+    {
+        var printed = Path.Combine(_app.Folder, "device", "external", "out");
+        Until(() => Directory.Exists(printed) && Directory.GetFiles(printed).Length == n
+            && System.Text.RegularExpressions.Regex.IsMatch(File.ReadAllText(Directory.GetFiles(printed).OrderBy(File.GetCreationTimeUtc).Last()), pattern), $"printout {n} shows {pattern}");
     }
 
     [Fact]
@@ -95,10 +105,7 @@ public sealed class OfficeWorkTests : IDisposable
 
         Menu("action_dot");
         Menu("order_reprint");
-        var printed = Path.Combine(_app.Folder, "device", "external", "out");
-        Until(() => Directory.Exists(printed) && Directory.GetFiles(printed).Length == 1, "the receipt is printed");
-        Assert.Matches(@"payment receipt 10000\s+Lakeside Farm\s+Paid\s+50", File.ReadAllText(Directory.GetFiles(printed).Single()));
-        Until(() => _app.Scalar("SELECT DRUCKKZ FROM tVerkauf") == "1", "the receipt is marked printed");
+        Printed(2, @"payment receipt 10000\s+Lakeside Farm\s+Paid\s+50");
         Until(() => !DortaRia.Core.UI.Resolve<DortaRia.Core.IWorkContext>().TempVerkauf.IsInUse(), "the reprint is done");
 
         Menu("action_dot");

@@ -3,7 +3,6 @@ using Android.Views;
 using Android.Widget;
 using DortaRia.Tests.AppStart;
 using Xunit;
-using DeviceProgram = AndroidDevice.Device;
 using static DortaRia.Tests.AppStart.AppOnDevice;
 
 namespace DortaRia.Tests.JobsSession;

@@ -18,7 +18,7 @@ namespace DortaRia.Core.ViewModels
     /// <summary>
     /// A payment a customer makes outside a sale (Einzahlung). The customer is the current stop or
     /// one chosen through the location search; the amount is split into cash and cheque in the
-    /// payment details dialog. The play button stores the receipt for the customer.
+    /// payment details dialog. The play button stores the receipt for the customer and prints it.
     /// </summary>
     public class NewPaymentReceiptViewModel : DortaRiaBaseViewModel, INewPaymentReceiptViewModel
     {
@@ -155,6 +155,11 @@ namespace DortaRia.Core.ViewModels
 
             ReceiptNr = CashBalanceDb.SavePaymentReceipt(TourPosition.DataId, TourPosition.DataPos, _paymentDetails, Info?.Trim() ?? string.Empty).ToString();
             _workContext.DB.LiveDataSender?.DataHasChanged();
+            // Printed as the receipt details print a receipt never printed (its first print).
+            _workContext.ViewParametersNotSerialized[ViewParameterNotSerialized.Receipt] =
+                _workContext.DB.Receipt.GetAllReceipts().First(r => r.IsPaymentReceipt && r.ReceiptNr == ReceiptNr);
+            using (var details = new ReceiptDetailsViewModel())
+                details.Reprint();
             Dispose();
         }
 
