@@ -308,6 +308,9 @@ public class ChangeDeviceViewModel : DeviceSelectionViewModelBase, IChangeDevice
             UI.Register(new DortaRiaStartedFlag(false));
             File.Delete(FvApplication.ImageDbPath);
             File.Delete(FvApplication.DbPath);
+            // A view state kept before the change holds the old device's work context; restored, it
+            // would skip the login of the new device.
+            ViewStateSaver.DeleteViewState();
             DeviceServerInfoCheck.ClearLastReceivedEvent();
         });
     }
