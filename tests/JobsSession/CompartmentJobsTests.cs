@@ -95,6 +95,8 @@ public sealed class CompartmentJobsTests : IDisposable
         Tap("North Quarry");
         Tap("Registers");
         Tap("btnRegisterCompartment");
+        var choices = Shown<ListView>("lvListSelection");
+        Until(() => Texts(choices).Contains("Tanker 1 3"), "the compartments are named with their vehicle");
         Row("lvListSelection", 2);
         Tap("btnOk");
         var registers = Shown<ListView>("lvRegisterInventoryConfig");

@@ -110,6 +110,7 @@ namespace DortaRia.Core.Compartments
                             Id = id,
                             VehicleId = kfzId,
                             Name = id.ToString(),
+                            VehicleDefinition = holder.VehicleName,
                             CompartmentSize = reader.GetDecimal(tCompartment.capacity, 0m),
                         });
                     }
