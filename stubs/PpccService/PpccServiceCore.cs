@@ -371,7 +371,9 @@ namespace DortaRia.Mobile.Ppcc.Shared
                 upload.Status = (int)UploadStatus.Transfer00Percent;
                 var target = Path.Combine(UploadFolder, upload.FileNameOnServer);
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(upload.FilePath, target, true);
+                // The file shows on the server under its name only once it is whole.
+                File.Copy(upload.FilePath, target + ".part", true);
+                File.Move(target + ".part", target, true);
                 return ((int)UploadStatus.Finished, null);
             }
 
