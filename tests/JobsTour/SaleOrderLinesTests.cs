@@ -29,7 +29,7 @@ public sealed class SaleOrderLinesTests : IDisposable
     }
 
     [Fact]
-    public void A_text_product_added_to_the_order_is_stored_with_the_sale()
+    public void A_text_product_added_to_the_order_is_listed_printed_and_stored_with_the_sale()
     {
         _app.WalkToTourList();
         Row("tourlist_list", 0);
@@ -39,12 +39,14 @@ public sealed class SaleOrderLinesTests : IDisposable
         Tap("Text product");
         Type("Text", "Gate code 4711");
         Tap("Done");
+        Shown<View>("Gate code 4711");
         Row("orderproductmvxlinlay", 0);
         Type("etProductAmount", "500");
         SellForCash();
 
         Until(() => _app.Scalar("SELECT count(*) FROM tVerkauflinie") == "2", "the sale is stored");
         Assert.Equal("Gate code 4711", _app.Scalar("SELECT Text FROM tVerkauflinie WHERE artID = 0"));
+        Assert.Contains("Gate code 4711", File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single()));
     }
 
     [Fact]
@@ -63,6 +65,7 @@ public sealed class SaleOrderLinesTests : IDisposable
 
         Until(() => _app.Scalar("SELECT count(*) FROM tVerkauflinie") == "1", "the sale is stored");
         Assert.Equal("1|0.9", _app.Scalar("SELECT customerContractID || '|' || Preis FROM tVerkauflinie"));
+        Assert.Equal("4200", _app.Scalar("SELECT quantityAvailable FROM tCustomerContract WHERE id = 1"));
     }
 
     [Fact]

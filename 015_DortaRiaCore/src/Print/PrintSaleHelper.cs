@@ -1,6 +1,7 @@
 using System.Data;
 using DortaRia.Common.DB.Enums;
 using DortaRia.Common.MobileLogging;
+using DortaRia.Core.CustomerContracts;
 using DortaRia.Core.DB;
 using DortaRia.Core.FVDB;
 using DortaRia.Core.FVDB.DBEnum;
@@ -169,6 +170,10 @@ namespace DortaRia.Core.Print
                         insert.SetCurrentDate(tVerkauflinie.changeDate);
                         insert.Run();
                     }
+                    // A line sold on a contract leaves the contract's quantity less the sold amount.
+                    if (line[(int)TONr.CustomerContractID] is int contractId && contractId > 0)
+                        CustomerContractSelectionHelper.UpdateContractQuantity(sale.Customer?.ID ?? 0, contractId, CustomerContractSelectionHelper.GetRemainingContractQuantity(
+                            new ViewContracts.Data.ProductOrder { Sold = true, SoldAmount = (double)Quantity(line) }, sale.Customer?.ID ?? 0, contractId), transaction);
                     if (line[(int)TONr.ArtID] is int artId && artId > 0)
                         ladung.SetLagerstand(-Quantity(line), artId, false, DateTime.Now, 0, activeData?.TourID ?? 0, 0, 0, id, LadungTyp.Sale, transaction: transaction);
                 }

@@ -614,7 +614,21 @@ namespace DortaRia.Core.ViewModels
             }
         });
 
-        public IMvxCommand AddNewTextProductCommand => new MvxCommand(() => Task.Run(() => UI.Resolve<INewProductTextDialog>().ShowDialog(0)));
+        public IMvxCommand AddNewTextProductCommand => new MvxCommand(() => Task.Run(() =>
+        {
+            UI.Resolve<INewProductTextDialog>().ShowDialog(0);
+            // The sale's text line (kept unless the dialog was cancelled) shows as a text product of the order.
+            var line = _workContext.TempVerkauf.GetAllTextArticles().FirstOrDefault(r => (int)r[(int)TONr.BestellEintrag] == 0);
+            if (line != null)
+                UI.RunOnUiThread(() =>
+                {
+                    var product = AllProducts.FirstOrDefault(p => p.IsTextProduct && p.SalePos == (int)line[(int)TONr.Eintrag]);
+                    if (product == null)
+                        _tourPosition.Products.Add(product = new ProductOrder());
+                    product.Set(line);
+                    ApplySearch();
+                });
+        }));
 
         public IMvxCommand CloseAddNewProductOptionsCommand => new MvxCommand(() => AddNewProduct = false);
 
