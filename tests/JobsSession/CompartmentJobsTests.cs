@@ -82,10 +82,6 @@ public sealed class CompartmentJobsTests : IDisposable
         Tap("Products");
         var products = Shown<ListView>("lvInventoryProducts");
         Until(() => Texts(products).Skip(3).Take(2).SequenceEqual(new[] { "Heating oil, low sulphur", "2900" }), "the heating oil counted is on board");
-        // Back from the compartments tab, the products tab has the inventory's menu again.
-        Menu("action_dot");
-        Menu("inventory_stock_reconciliation");
-        Shown<ListView>("lvStockReconciliation");
     }
 
     [Fact]

@@ -99,10 +99,10 @@ namespace DortaRia.Droid.Views
             var showStockReconciliation = workContext.DB.svz.ShowStockReconciliation.AvailableAtInventory();
             var showVehicleInspection = workContext.DB.svz.ShowVehicleInspectionSafetyCheck.HasFlag(FVDB.DBEnum.ShowVehicleInspectionType.Inventory);
 
-            // This menu serves only the product list (also its tab); on the compartments tab or in
-            // compartment selection the compartments fragment supplies its own menu, and with
-            // neither option enabled no menu is added.
-            if ((!ViewModel.ShowTabButtons || ViewModel.IsProductsTabSelected) && !ViewModel.UseCompartmentSelection
+            // This menu serves only the product list; with tab buttons or compartment selection
+            // the compartments fragment supplies its own menu, and with neither option enabled no
+            // menu is added.
+            if (!ViewModel.ShowTabButtons && !ViewModel.UseCompartmentSelection
                 && (showStockReconciliation || showVehicleInspection))
             {
                 void DispositionInitMenuStates(IMenu m)
