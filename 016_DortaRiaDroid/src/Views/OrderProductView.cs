@@ -111,7 +111,7 @@ namespace DortaRia.Droid.Views
 
             // This needs IsLoading and the preset below needs !IsLoading, so at most one
             // right-swipe action is ever added.
-            if (ViewModel.UseStockAllocation && ViewModel.TourPosition?.IsLoading == true)
+            if (ViewModel.UseStockAllocation && ViewModel.TourPosition.IsLoading)
             {
                 SwipeMenuItem menuItem3 = new SwipeMenuItem
                 {
