@@ -57,6 +57,25 @@ public sealed class RegisterJobsTests : IDisposable
     }
 
     [Fact]
+    public void The_orders_fields_on_the_registers_screen_are_paged_and_stored_while_it_receives()
+    {
+        WalkToTheFirstOrder();
+        Menu("action_dot");
+        Menu("orderproduct_receiveFromRegister");
+        var fields = Android.Content.Res.ResourceTable.GetId("id", "register_showadditionalfields");
+        Until(() => AppHost.PickMenuItem(Android.Content.Res.ResourceTable.GetId("id", "action_dot")) && AppHost.PickMenuItem(fields)
+            || Closed(), "the register's menu offers the fields");
+        Type("etDataFieldText", "MT-42");
+        Tap("Next");
+        Shown<View>("Tank level after %");
+        Type("etDataFieldDecimal", "80.5");
+        Tap("Next");
+
+        Until(() => _app.Scalar("SELECT wert FROM tZusFeldWert WHERE tabTyp = 8 AND extID3 = 1 AND feldTyp = 2") == "80.5", "the second page is stored");
+        Assert.Equal("MT-42", _app.Scalar("SELECT wert FROM tZusFeldWert WHERE tabTyp = 8 AND extID3 = 1 AND feldTyp = 1"));
+    }
+
+    [Fact]
     public void A_flush_moves_stock_from_diesel_into_heating_oil_and_is_stored_as_measuring_data()
     {
         WalkToTheFirstOrder();

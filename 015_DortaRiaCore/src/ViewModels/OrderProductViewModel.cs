@@ -489,16 +489,16 @@ namespace DortaRia.Core.ViewModels
 
         public string SingleAdditionalFieldName { get; set; }
 
-        public bool RegisterScreenAdditionalFieldsExist => false;
+        public bool RegisterScreenAdditionalFieldsExist => LoadAdditionalFields(AdditionalFieldViewLocation.OrderRegisterReceiveScreen).Any();
 
-        /// <summary>The order's additional fields asked when its products are done, with the values given so far.</summary>
-        private List<AdditionalField> LoadAdditionalFields()
+        /// <summary>The order's additional fields asked at the location (by default when its products are done), with the values given so far.</summary>
+        private List<AdditionalField> LoadAdditionalFields(AdditionalFieldViewLocation location = AdditionalFieldViewLocation.OrderProductsDone)
         {
             var fields = new List<AdditionalField>();
             if (_tourPosition == null)
                 return fields;
-            _workContext.DB.AdditionalFields.GetAdditionalFieldsOrdersByTourId(ref fields, _workContext.DB.GetDeviceID(), _tourPosition.TourId, _tourPosition.Id, AdditionalFieldViewLocation.OrderProductsDone);
-            _workContext.DB.AdditionalFields.GetDefaultAdditionalFieldsOrder(ref fields, _tourPosition.CompanyId, _tourPosition.Id, AdditionalFieldViewLocation.OrderProductsDone);
+            _workContext.DB.AdditionalFields.GetAdditionalFieldsOrdersByTourId(ref fields, _workContext.DB.GetDeviceID(), _tourPosition.TourId, _tourPosition.Id, location);
+            _workContext.DB.AdditionalFields.GetDefaultAdditionalFieldsOrder(ref fields, _tourPosition.CompanyId, _tourPosition.Id, location);
             return fields;
         }
 
@@ -527,8 +527,19 @@ namespace DortaRia.Core.ViewModels
             return true;
         }
 
+        /// <summary>Pages through the order's register screen fields, one a page, and stores them when confirmed. Blocks.</summary>
         public void ShowRegisterReceiveScreenAdditionalFields()
         {
+            var fields = LoadAdditionalFields(AdditionalFieldViewLocation.OrderRegisterReceiveScreen);
+            var inputs = new TimeDB.AdditionalFields(fields.CurrentFields(), fields);
+            var dialog = UI.Resolve<IEditableFieldSliderDialog>();
+            dialog.ViewModel.DialogTitle = _tourPosition.Name1;
+            dialog.ViewModel.Fields = inputs.Fields.Select(f => new EditableDataFieldList { f }).ToList();
+            dialog.ViewModel.SelectedIndex = 0;
+            if (!dialog.ShowDialog())
+                return;
+            inputs.Save();
+            _workContext.DB.AdditionalFields.SaveAdditionalFieldsOrder(fields, _tourPosition.TourId);
         }
 
         public IMvxCommand PostDataEntryCommand => new MvxCommand(() => Task.Run(() => QueryAdditionalFields(false)));
