@@ -1,9 +1,9 @@
 // Stand-in for the meter registers the PPCC service drives: each register configured in the company
 // configuration (Config.Settings.MeasurementSystemList) takes the orders the app sends, delivers the
-// quantity each product presets (a LiquidControlsLcr2 register through the LCR protocol on the meter
-// stand-in, which measures gross and net), counts it on the article's totalizer, reports the register
-// status and transaction events the app waits for and holds the finished orders until the app asks
-// for the delivery data.
+// quantity each product presets, or what the compartments it names hold (a LiquidControlsLcr2 register
+// through the LCR protocol on the meter stand-in, which measures gross and net and numbers the sale, the
+// receipt), counts it on the article's totalizer, reports the register status and transaction events the
+// app waits for and holds the finished orders until the app asks for the delivery data.
 using System.Buffers.Binary;
 using System.Text;
 using DortaRia.Mobile.Ppcc.Core;
@@ -166,7 +166,10 @@ namespace DortaRia.Mobile.Ppcc.Shared
         /// </summary>
         private void MeasureOnLcrMeter(Settings.SetMeasurementSystem register, Product product)
         {
-            // Without a preset nobody here would stop the meter: nothing is delivered.
+            // Drawn from compartments without a preset, the meter runs until they are dry; without either nobody
+            // here would stop the meter: nothing is delivered.
+            if (product.Quantity <= 0)
+                product.Quantity = product.Compartments?.Sum(c => c.Stock) ?? 0;
             if (product.Quantity <= 0)
             {
                 product.GrossQuantity = product.Quantity = 0;
@@ -193,6 +196,9 @@ namespace DortaRia.Mobile.Ppcc.Shared
                 }
                 product.GrossQuantity = Volume(lcr, LcrMeterRegister.GrossVolume);
                 product.Quantity = Volume(lcr, LcrMeterRegister.NetVolume);
+                var sale = new byte[4];
+                lcr.LCP02GetField(MeterNode, (LCRField)LcrMeterRegister.SaleNumber, ref sale, out _);
+                product.ReceiptID = BinaryPrimitives.ReadInt32BigEndian(sale).ToString();
                 lcr.LCP02IssueCommand(MeterNode, LCRCommand.LCRC_END_DELIVERY, LCRMode.LCRM_NO_WAIT);
                 lcr.LCP02IssueCommand(MeterNode, LCRCommand.LCRC_PRINT, LCRMode.LCRM_NO_WAIT);
             }

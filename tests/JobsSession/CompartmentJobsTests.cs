@@ -69,6 +69,22 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void Product_transferred_with_the_register_books_what_the_register_measured()
+    {
+        OpenTransfer("inventory_transfer_product_from", "Compartment_2");
+        Tap("btnMessageBox1");
+        var received = Shown<Android.Views.ViewGroup>("measuringsystemreceivelist");
+        Until(() => Texts(received).Contains("3000"), "the register's delivery out of compartment 2 is listed");
+        Tap("Ok");
+        TapWhenEnabled("Play");
+        PickCompartment("Compartment_1", () => DeviceProgram.Find("8000") != null);
+        Assert.Equal(("3000", "1"), (Shown<TextView>("etTransferQuantity").Text, Shown<TextView>("etTransferMeterNumber").Text));
+        TapWhenEnabled("Play");
+        Tap("btnMessageBox1");
+        Until(() => Ladung() == "2,0;1,8000", "the register's quantity leaves compartment 2 and enters compartment 1");
+    }
+
+    [Fact]
     public void The_counted_quantity_of_a_compartment_is_booked_and_the_products_show_it()
     {
         PickFromDrawer("Transfer");
@@ -107,12 +123,7 @@ public sealed class CompartmentJobsTests : IDisposable
     /// <summary>Moves the quantity from one compartment into another by the compartments tab's menu item, without a register (the destination tab shows what the destination holds once it is picked).</summary>
     private static void Transfer(string menuItem, string source, string destination, string destinationHolds, string quantity)
     {
-        PickFromDrawer("Transfer");
-        Tap("Compartments");
-        PickCompartment(source, () => DeviceProgram.Find("Diesel") != null);
-        Menu("action_dot");
-        Menu(menuItem);
-        TapWhenEnabled("Play");
+        OpenTransfer(menuItem, source);
         Tap("btnMessageBox2");
         TapWhenEnabled("Play");
         PickCompartment(destination, () => DeviceProgram.Find(destinationHolds) != null);
@@ -121,6 +132,17 @@ public sealed class CompartmentJobsTests : IDisposable
         TapWhenEnabled("Play");
         Tap("btnMessageBox1");
         Shown<Android.Views.View>("compartmentinfotestid");
+    }
+
+    /// <summary>Opens the transfer from the compartment by the compartments tab's menu item and plays its source tab (the register question follows).</summary>
+    private static void OpenTransfer(string menuItem, string source)
+    {
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        PickCompartment(source, () => DeviceProgram.Find("Diesel") != null);
+        Menu("action_dot");
+        Menu(menuItem);
+        TapWhenEnabled("Play");
     }
 
     /// <summary>The session's compartment bookings (compartment, quantity after) in order.</summary>

@@ -219,21 +219,27 @@ namespace DortaRia.Core.Tour
         }
 
         /// <summary>
-        /// Receives the register data of a transfer between compartments; the transfer view model
-        /// takes the result.
+        /// Receives the register data of a transfer between compartments: the registers draw from the transfer's source
+        /// compartment, and what they delivered (quantity, receipt) becomes the transfer's quantity and meter number.
         /// </summary>
         public void ShowReceiveRegisterCompartmentTransfer(CompartmentInfo compartmentInfo, IInventoryProductTransferViewModel productTransferVM)
         {
-            if (!UI.TryResolve(out IMeasuringSystemReceiveCompartmentDataViewModel receive))
-            {
-                Log.Error($"{nameof(RegisterUI)}.{nameof(ShowReceiveRegisterCompartmentTransfer)}: no receive view model registered");
+            if (!UI.TryResolve(out IWorkContext context))
                 return;
-            }
-            IsReceivingData = true;
+            var receive = new MeasuringSystemReceiveCompartmentDataViewModel(context, Registers, productTransferVM.CompartmentTransferSource);
             ReceiveViewModel = receive;
+            IsReceivingData = true;
             try
             {
-                receive.ShowDialog();
+                receive.ReadCompartmentData();
+                if (receive.ShowDialog() != DialogResult.OK)
+                    return;
+                var drops = receive.GetGravityDrops();
+                UI.RunOnUiThread(() =>
+                {
+                    productTransferVM.SelectedAdjustment = drops.Sum(d => d.MSMenge);
+                    productTransferVM.MeterSequenceNumber = drops.FirstOrDefault()?.ReceiptID;
+                }).Wait();
             }
             finally
             {
