@@ -135,6 +135,7 @@ namespace AndroidDevice
                     case "draw" when rest.Length > 0:
                         return Await(rest) is { } pad ? (AppHost.Draw(pad) ? null : $"! {rest} takes no stroke now") : $"! no view {rest} on the screen";
                     case "scan" when rest.Length > 0:
+                        Until(() => AppHost.Scanner != null && AppHost.TopDialog == null);
                         return AppHost.Scan(rest) ? null : "! the app has switched on no scanner";
                     default: return Commands;
                 }

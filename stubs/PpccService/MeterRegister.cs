@@ -3,7 +3,8 @@
 // quantity each product presets, or what the compartments it names hold (a LiquidControlsLcr2 register
 // through the LCR protocol on the meter stand-in, which measures gross and net and numbers the sale, the
 // receipt), counts it on the article's totalizer, reports the register status and transaction events the
-// app waits for and holds the finished orders until the app asks for the delivery data.
+// app waits for, holds the finished orders until the app asks for the delivery data and takes its time to
+// come to the run position, end a delivery or set its no-flow timer.
 using System.Buffers.Binary;
 using System.Text;
 using DortaRia.Mobile.Ppcc.Core;
@@ -91,6 +92,15 @@ namespace DortaRia.Mobile.Ppcc.Shared
                         _finishedOrders.RemoveAll(o => registers.Exists(r => r.Id == o.MSysId));
                     foreach (var register in registers)
                         SendStatus(register, StatusMeasuringSystem.Ready, TransactStat.WaitingForOrder);
+                    break;
+                case TaskPrepareRemoteStartDelivery _:
+                    // The register takes ten steps to come to its run position, one to end a delivery or set its
+                    // no-flow timer.
+                    Thread.Sleep(StepTime * 10);
+                    break;
+                case TaskEndDelivery _:
+                case TaskSetNoFlowTimer _:
+                    Thread.Sleep(StepTime);
                     break;
                 case TaskCheckMSysDataNow _:
                     // Hands the finished orders of the registers to the app, each once.

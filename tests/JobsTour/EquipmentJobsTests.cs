@@ -39,6 +39,17 @@ public sealed class EquipmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void The_refuel_lists_register_comes_to_its_run_position_under_the_progress_dialog()
+    {
+        _app.WalkToTourList();
+        OpenStop("North Quarry");
+        Until(() => DeviceProgram.Find("CheckRunPosition") != null, "the progress dialog lists the register coming to its run position");
+        var register = DortaRia.Core.UI.Resolve<DortaRia.Core.IWorkContext>().Osr.EnabledRegisterInventoryConfigs.Single().RegisterConfig;
+        Until(() => AppHost.TopDialog == null && register.IsConnected && register.WorkflowState == DortaRia.Core.Messsystem.RegisterWorkflowState.IsInRunPosition,
+            "the dialog closes with the register in its run position");
+    }
+
+    [Fact]
     public void A_scanned_equipment_is_refuelled_and_counts_in_the_refuel_list_total()
     {
         _app.WalkToTourList();

@@ -4,6 +4,9 @@ using DortaRia.Core.Forms;
 using DortaRia.Core.ViewContracts.Data;
 using DortaRia.Core.ViewContracts.Dialogs;
 using DortaRia.Mobile.Ppcc.Core.Configuration;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Manage;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem;
 using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem;
 
 namespace DortaRia.Core.Messsystem
@@ -61,32 +64,36 @@ namespace DortaRia.Core.Messsystem
 
         /// <summary>Ends the delivery on every enabled register that can be stopped remotely; false when one refuses.</summary>
         public static bool ResetRegister(IWorkContext workContext)
-            => EnabledRegisters(workContext)
-                .Where(r => RegisterRemoteControl.SupportsRemoteEnd(workContext, r))
-                .All(r => workContext.DB.PPCCManage.EndDelivery(r, Timeout(workContext)) > 0);
+            => RunShowingRegisters(workContext, EnabledRegisters(workContext).Where(r => RegisterRemoteControl.SupportsRemoteEnd(workContext, r)),
+                RegisterWorkflowState.EndDelivery, RegisterWorkflowState.DeliveryEnded,
+                (r, stop) => Ended<EventMeasuringSystemEndDelivery>(workContext, () => workContext.DB.PPCCManage.EndDelivery(r, Timeout(workContext)), stop));
 
         /// <summary>Arms the no-flow timer of every enabled register; false when one refuses.</summary>
         public static bool ActivateNoFlowTimer(IWorkContext workContext)
-            => EnabledRegisters(workContext)
-                .All(r => workContext.DB.PPCCManage.SetNoFlowTimer(r, Timeout(workContext), workContext.DB.svz.RemoteRegisterSystemTimeoutInSec) > 0);
+            => RunShowingRegisters(workContext, EnabledRegisters(workContext), RegisterWorkflowState.ActivateNoFlowTimer, RegisterWorkflowState.NoFlowTimerActivated,
+                (r, stop) => Ended<EventMeasuringSystemSetNoFlowTimer>(workContext,
+                    () => workContext.DB.PPCCManage.SetNoFlowTimer(r, Timeout(workContext), workContext.DB.svz.RemoteRegisterSystemTimeoutInSec), stop));
 
         /// <summary>
         /// Prepares every enabled register that can be started remotely for the OSR deliveries:
-        /// failed when one refuses, registersChanged when all are ready, finished in both cases.
+        /// failed when one refuses or the driver cancels the progress dialog, registersChanged when all are ready,
+        /// finished in each case.
         /// </summary>
         public static void InitRemote(IWorkContext workContext, Action failed, Action registersChanged, Action finished)
         {
             try
             {
                 var remote = EnabledRegisters(workContext)
-                    .Where(r => workContext.DB.PPCCManage.HasRegisterFeature(r, RegisterFeature.SupportsRemoteStartDelivery))
-                    .ToList();
-                if (remote.All(r => workContext.DB.PPCCManage.PrepareRemoteStartDelivery(r) > 0))
+                    .Where(r => workContext.DB.PPCCManage.HasRegisterFeature(r, RegisterFeature.SupportsRemoteStartDelivery));
+                var cancelled = false;
+                if (RunShowingRegisters(workContext, remote, RegisterWorkflowState.CheckRunPosition, RegisterWorkflowState.IsInRunPosition,
+                        (r, stop) => Ended<EventMeasuringSystemPrepareRemoteStartDelivery>(workContext, () => workContext.DB.PPCCManage.PrepareRemoteStartDelivery(r), stop),
+                        () => { cancelled = true; failed?.Invoke(); }))
                 {
                     workContext.Osr.RemoteInitializationNeeded = false;
                     registersChanged?.Invoke();
                 }
-                else
+                else if (!cancelled)
                 {
                     failed?.Invoke();
                 }
@@ -95,6 +102,52 @@ namespace DortaRia.Core.Messsystem
             {
                 finished?.Invoke();
             }
+        }
+
+        /// <summary>
+        /// Runs the step on each of the registers while the register progress dialog lists their configurations with
+        /// the state of the step and whether the register answered; the dialog can be cancelled when cancel is given,
+        /// which stops the waiting. True when every register did the step.
+        /// </summary>
+        private static bool RunShowingRegisters(IWorkContext workContext, IEnumerable<int> registers, RegisterWorkflowState state,
+            RegisterWorkflowState done, Func<int, Func<bool>, bool> step, Action cancel = null)
+        {
+            var ids = registers.ToList();
+            var configs = workContext.Osr.EnabledRegisterInventoryConfigs.Select(r => r.RegisterConfig).Where(c => ids.Contains(c.RegisterId)).ToList();
+            if (configs.Count == 0)
+                return true;
+            var cancelled = false;
+            var ok = false;
+            var dialog = UI.Resolve<IRegisterTransferConfigDialog>();
+            dialog.SetRegisterConfigs(configs);
+            if (cancel != null)
+                dialog.SetCancelAction(() => { cancelled = true; cancel(); });
+            dialog.RunWhileShowingDialog(() => ok = configs.All(c =>
+            {
+                c.WorkflowState = state;
+                c.IsConnected = step(c.RegisterId, () => cancelled);
+                if (c.IsConnected)
+                    c.WorkflowState = done;
+                return c.IsConnected && !cancelled;
+            }));
+            return ok && !cancelled;
+        }
+
+        /// <summary>Requests a register task and waits, up to the timeout or until stopped, for its end; true when it finished.</summary>
+        private static bool Ended<TEvent>(IWorkContext workContext, Func<int> request, Func<bool> stop) where TEvent : PpccEventAboutMSysTaskWithStatus
+        {
+            var taskId = request();
+            bool? finished = null;
+            EventHandler<PpccEventArgs<TEvent>> onEvent = (sender, e) =>
+            {
+                if (e.PpccEvent.TaskId == taskId && e.PpccEvent.Ended)
+                    finished = !e.PpccEvent.Error;
+            };
+            var handle = workContext.DB.PPCCManage.GetEventHandle<TEvent>();
+            handle.Received += onEvent;
+            SpinWait.SpinUntil(() => finished != null || stop(), taskId > 0 ? Timeout(workContext) : TimeSpan.Zero);
+            handle.Received -= onEvent;
+            return finished == true;
         }
     }
 
