@@ -174,6 +174,7 @@ namespace Android.Widget
             if (A("inputType") is { } it) InputType = ParseInputType(it);
             if (A("imeOptions") is { } ime) ImeOptions = ime switch { "actionDone" => ImeAction.Done, "actionNext" => ImeAction.Next, "actionGo" => ImeAction.Go, "actionSearch" => ImeAction.Search, "actionSend" => ImeAction.Send, _ => ImeAction.Unspecified };
             if (A("maxLength") is { } ml && int.TryParse(ml, out var max)) SetFilters(new IInputFilter[] { new InputFilterLengthFilter(max) });
+            if (A("drawableRight") is { } right) SetCompoundDrawablesWithIntrinsicBounds(null, null, Drawable.FromResource(ResourceTable.Resolve(right)), null);
         }
 
         static InputTypes ParseInputType(string value) => value.Split('|').Aggregate(InputTypes.Null, (acc, p) => acc | p.Trim() switch

@@ -503,7 +503,7 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         }
     }
 
-    /// <summary>An auto-complete field over an MvxFilteringAdapter; a picked row becomes SelectedObject.</summary>
+    /// <summary>An auto-complete field over an MvxFilteringAdapter; a picked row becomes SelectedObject, which the field shows.</summary>
     public class MvxAutoCompleteTextView : AutoCompleteTextView
     {
         private object _selectedObject;
@@ -566,6 +566,9 @@ namespace MvvmCross.Platforms.Android.Binding.Views
                 if (Equals(_selectedObject, value))
                     return;
                 _selectedObject = value;
+                // The field shows the item selected, as a picked row does.
+                if (value != null && Text != value.ToString())
+                    Text = value.ToString();
                 SelectedObjectChanged?.Invoke(this, EventArgs.Empty);
             }
         }

@@ -23,6 +23,10 @@ public sealed class OfficeJobsTests : IDisposable
         Shown<TextView>("tvCashBalanceSum");
         Menu("action_dot");
         Menu("cashBalance_newExpense");
+        Shown<TextView>("spDataField", "Parking");
+        Tap("spDataField");
+        Row("spDataField", 0);
+        Shown<TextView>("spDataField", "Parking");
         Type("etExpenseAmount", "12.50");
         Type("etExpenseReceiptNr", "P-7");
         Tap("btnExpensePlay");
