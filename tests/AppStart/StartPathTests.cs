@@ -65,11 +65,14 @@ public sealed class StartPathTests : IDisposable
         Assert.True(AppHost.Tap(Shown<ImageButton>("btnPortal")));
         Type("etPortalUri", _portal.BaseUrl);
         Type("etCompanyName", "HarbourFuels");
+        Assert.True(AppHost.Tap(Shown<Button>("btnOk")));
+        Shown<ImageView>("ivCompanyPasswordError");
         Type("etCompanyPassword", "fuel2024");
 
         Assert.True(AppHost.Tap(Shown<Button>("btnOk")));
 
         Shown<TextView>("tvCompanyError", TextMsgNg.Setup_ErrorWrongCompanyPassword);
+        Assert.Null(DeviceProgram.Find("ivCompanyPasswordError"));
         Assert.False(File.Exists(Config.SettingsFilePath));
 
         Type("etCompanyPassword", "fuel2025");

@@ -1,4 +1,5 @@
 using Android.Views;
+using DeviceProgram = AndroidDevice.Device;
 using DortaRia.Tests.AppStart;
 using Xunit;
 using static DortaRia.Tests.AppStart.AppOnDevice;
@@ -61,6 +62,9 @@ public sealed class FreeSaleJobsTests : IDisposable
         Type("etNewCustomerAddress", "Pier Street");
         Type("etNewCustomerNr", "3");
         Type("etNewCustomerPostal", "1000");
+        Tap("btnNewCustomerSave");
+        Shown<View>("ivNewCustomerCityWarning");
+        Assert.Null(DeviceProgram.Find("ivNewCustomerPostalWarning"));
         Type("etNewCustomerCity", "Porthaven");
         Tap("btnNewCustomerSave");
         SellThreeCans();
