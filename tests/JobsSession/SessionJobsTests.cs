@@ -63,6 +63,14 @@ public sealed class SessionJobsTests : IDisposable
         Assert.False(Shown<Button>("btnSafetyCheckPlay").Enabled);
         Assert.True(AppHost.PickRow(items, 0));
         Assert.True(AppHost.PickRow(items, 1));
+        Assert.True(AppHost.PickRow(items, 1));
+        Tap("btnSafetyCheckPlay");
+
+        // The mandatory second item answered No: the warning lists it and the check stays open.
+        var failed = Shown<ListView>("lvFailedSafetyCheckItems");
+        Assert.Equal(new[] { "Hoses and couplings tight" }, Texts(failed));
+        Tap("btnBack");
+        Assert.True(AppHost.PickRow(Shown<ListView>("lvSafetyCheck"), 1));
         Tap("btnSafetyCheckPlay");
 
         Shown<Android.Views.View>("inventoryHeaderInfo");
