@@ -206,8 +206,10 @@ namespace DortaRia.Mobile.Ppcc.Shared
                 case FileUpload upload:
                     return Upload(upload.FilePath, upload.FileNameOnServer);
                 case PrintData print:
+                    // EventPrint counts every status but the connection checks as an end; a print not queued yet
+                    // has not ended, so the task ends once, when printed.
                     return Queue(_printerQueue, new ServiceTask(print,
-                        s => EventPrint.TaskEnded((TaskPrinterStatus)s), s => EventPrint.TaskError((TaskPrinterStatus)s),
+                        s => s != (int)TaskPrinterStatus.NotQueued && EventPrint.TaskEnded((TaskPrinterStatus)s), s => EventPrint.TaskError((TaskPrinterStatus)s),
                         (t, s) => EventManager.SendEvent(new EventPrint(t.TaskID, (TaskPrinterStatus)s))));
                 case PrinterConnectRequest _:
                     var connected = Directory.Exists(PrintFolder) || Directory.CreateDirectory(PrintFolder).Exists;
