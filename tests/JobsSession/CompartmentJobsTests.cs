@@ -31,7 +31,7 @@ public sealed class CompartmentJobsTests : IDisposable
     public void Dispose() => _app.Dispose();
 
     [Fact]
-    public void The_compartment_a_sold_liquid_comes_from_is_picked_and_shown_on_the_line()
+    public void The_compartment_a_sold_liquid_comes_from_is_picked_shown_on_the_line_and_booked_by_the_sale()
     {
         Row("tourlist_list", 0);
         Row("tour_list", 0);
@@ -45,6 +45,11 @@ public sealed class CompartmentJobsTests : IDisposable
 
         var lines = Shown<Android.Views.View>("orderproductmvxlinlay");
         Until(() => Texts(lines).FirstOrDefault() == "[C2] Diesel", "the line shows its compartment");
+        Tap("btnOrderProductPlay");
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => Ladung() == "2,1200", "the sale takes the diesel out of compartment 2");
     }
 
     [Fact]

@@ -167,7 +167,7 @@ public sealed class SaleJobsTests : IDisposable
         Shown<View>("Diesel fuel");
         Tap("btnProductDetailPlay");
         var lines = Shown<ViewGroup>("orderproductmvxlinlay");
-        Until(() => lines.ChildCount == 2 && Texts(lines.GetChildAt(1)).Contains("Diesel"), "the line now sells diesel");
+        Until(() => lines.ChildCount == 2 && Texts(lines.GetChildAt(1)).SequenceEqual(new[] { "Diesel", "1500 L", "2175" }), "the line now sells diesel at its price");
     }
 
     [Fact]

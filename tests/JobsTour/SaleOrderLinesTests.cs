@@ -17,10 +17,9 @@ public sealed class SaleOrderLinesTests : IDisposable
 
     public void Dispose() => _app.Dispose();
 
-    /// <summary>Books the product detail's amount and sells the order for cash, the customer not present.</summary>
+    /// <summary>Sells the order for cash, the customer not present.</summary>
     private static void SellForCash()
     {
-        Tap("btnProductDetailPlay");
         Tap("btnOrderProductPlay");
         Tap("btnPrintSaleCash");
         Tap("signatureButton3");
@@ -42,6 +41,7 @@ public sealed class SaleOrderLinesTests : IDisposable
         Shown<View>("Gate code 4711");
         Row("orderproductmvxlinlay", 0);
         Type("etProductAmount", "500");
+        Tap("btnProductDetailPlay");
         SellForCash();
 
         Until(() => _app.Scalar("SELECT count(*) FROM tVerkauflinie") == "2", "the sale is stored");
@@ -61,6 +61,8 @@ public sealed class SaleOrderLinesTests : IDisposable
         Row("lvCustomerContracts", 0);
         Tap("Ok");
         Type("etProductAmount", "800");
+        Tap("btnProductDetailPlay");
+        Until(() => Texts(Shown<ViewGroup>("orderproductmvxlinlay")).Contains("720"), "the line shows the contract's price");
         SellForCash();
 
         Until(() => _app.Scalar("SELECT count(*) FROM tVerkauflinie") == "1", "the sale is stored");
@@ -84,5 +86,7 @@ public sealed class SaleOrderLinesTests : IDisposable
 
         var allocated = Assert.Single(DortaRia.Core.UI.Resolve<DortaRia.Core.IWorkContext>().OrdersWithAllocatedQuantity);
         Assert.Equal(("Riverside School", 3000m), (allocated.Name, allocated.Quantity));
+        Until(() => _app.Scalar("SELECT targetOrderRef || ' ' || productID || ' ' || quantity FROM tAllocatedStock") == "O-1006 1 3000.0", "the allocation is stored");
+        Until(() => Texts(Shown<ViewGroup>("orderproductmvxlinlay")).SequenceEqual(new[] { "Diesel", "3000 L", "0" }), "the loading's row shows numbers");
     }
 }

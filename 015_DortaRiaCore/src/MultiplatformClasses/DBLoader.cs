@@ -104,6 +104,8 @@ namespace DortaRia.Core.MultiplatformClasses
                 select.ORDERBY(new Enum[] { tTourBeladungPart.beladeID, tTourBeladungPart.pos }, true);
                 loadingProducts = select.ExecuteQuery<ProductLoading>();
             }
+            // A loading line has no price; its price factor of 1 makes its price sum 0, not 0/0.
+            loadingProducts.ForEach(p => p.AmountFactor = 1);
 
             List<ProductOrder> orderProducts;
             using (var select = DBManageTable.SQLCommandBuilderHelper.GetSelect(conn))

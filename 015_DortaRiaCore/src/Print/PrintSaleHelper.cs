@@ -105,6 +105,9 @@ namespace DortaRia.Core.Print
             decimal Net(DataRow r) => Convert.ToDecimal(r[(int)TONr.Preis]) * Quantity(r) * (1 - Convert.ToDecimal(r[(int)TONr.Rabatt]) / 100m);
             var net = lines.Sum(Net);
             var gross = lines.Sum(r => Net(r) * (1 + Convert.ToDecimal(r[(int)TONr.MwSt]) / 100m));
+            // A line taken from compartments books each compartment's share with what is left in it.
+            var compartments = sale.ArtVerkInfo.Values.Any(i => i.Compartments != null) ? Compartments.CompartmentDb.LoadInventoryCompartments() : null;
+            decimal? Left(CompartmentAdjustment c) => compartments?.GetCompartment(c.VehicleId, c.CompartmentId) is { } held ? held.CompartmentQuantity += c.QuantityChange : null;
 
             using (var transaction = conn.BeginTransaction())
             {
@@ -175,7 +178,9 @@ namespace DortaRia.Core.Print
                         CustomerContractSelectionHelper.UpdateContractQuantity(sale.Customer?.ID ?? 0, contractId, CustomerContractSelectionHelper.GetRemainingContractQuantity(
                             new ViewContracts.Data.ProductOrder { Sold = true, SoldAmount = (double)Quantity(line) }, sale.Customer?.ID ?? 0, contractId), transaction);
                     if (line[(int)TONr.ArtID] is int artId && artId > 0)
-                        ladung.SetLagerstand(-Quantity(line), artId, false, DateTime.Now, 0, activeData?.TourID ?? 0, 0, 0, id, LadungTyp.Sale, transaction: transaction);
+                        foreach (var c in sale.ArtVerkInfo.GetValueOrDefault((int)line[(int)TONr.Eintrag])?.Compartments ?? [new CompartmentAdjustment { QuantityChange = -Quantity(line) }])
+                            ladung.SetLagerstand(c.QuantityChange, artId, false, DateTime.Now, 0, activeData?.TourID ?? 0, 0, 0, id, LadungTyp.Sale,
+                                kfzId: c.VehicleId, compartmentId: c.CompartmentId, compartmentInventory: Left(c), transaction: transaction);
                 }
 
                 using (var update = new SqlUpdate(conn, DBTables.tBelegbereich))

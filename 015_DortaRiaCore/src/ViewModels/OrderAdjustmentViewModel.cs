@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using MvvmCross.Commands;
+using DortaRia.Core.FVDB.Tour;
 using DortaRia.Core.MultiplatformClasses;
 using DortaRia.Core.Utils;
 using DortaRia.Core.ViewContracts;
@@ -11,7 +12,8 @@ namespace DortaRia.Core.ViewModels
     /// <summary>
     /// Distributes the loaded quantity of a product over orders of the trip: each order gets an
     /// allocated quantity, and further customers can be added while loaded quantity is left. The
-    /// play button keeps the allocation in the work context, where the sale later takes it from.
+    /// play button keeps the allocation in the work context, where the sale later takes it from, and
+    /// stores it as allocated stock (tAllocatedStock).
     /// </summary>
     public class OrderAdjustmentViewModel : DortaRiaBaseViewModel, IOrderAdjustmentViewModel
     {
@@ -100,15 +102,9 @@ namespace DortaRia.Core.ViewModels
             _workContext.ViewParameters[ViewParameter.OrderActionTyp] = OrderActionTyp.orderAdjustment;
             _workContext.ViewParametersNotSerialized[ViewParameterNotSerialized.LocationSearchVmResult] = new Func<SearchLocation, bool>(location =>
             {
-                AddOrder(new TourPositionOrder
-                {
-                    TourId = _workContext.TM.TourID,
-                    DataId = location.Id,
-                    DataPos = location.Pos,
-                    LocationNumber = location.Number,
-                    Name1 = location.Name1,
-                    Name2 = location.Name2
-                });
+                // The tour's open order of the customer found without the product (what the search lists).
+                AddOrder(DBLoader.LoadTourPositions(_workContext.TM.TourID).First(p => !p.IsLoading && !p.Closed && p.DataId == location.Id
+                    && p.DataPos == location.Pos && p.Products.All(o => o.ProductId != Product.ProductId)));
                 return true;
             });
             UI.ShowViewModel<ILocationSearchViewModel>();
@@ -134,7 +130,11 @@ namespace DortaRia.Core.ViewModels
         public bool IsPlayButtonEnabled => Product != null && AllocatedQuantity <= LoadedQuantity
                                            && AllOrders.All(o => o.QuantityField == null || o.QuantityField.IsValid);
 
-        public IMvxCommand PlayButtonClickedCommand => new MvxCommandWithWaitDialog(Dispose, () => IsPlayButtonEnabled);
+        public IMvxCommand PlayButtonClickedCommand => new MvxCommandWithWaitDialog(() =>
+        {
+            AllocatedStockDb.Store(_workContext.TM.TourID, Product, AllOrders);
+            Dispose();
+        }, () => IsPlayButtonEnabled);
 
         /// <summary>
         /// Drops the orders added here and puts back the quantities edited here.

@@ -261,6 +261,13 @@ namespace DortaRia.Core.ViewModels
                 line[(int)TONr.Preis] = sold.Preis;
                 product.CustomerContractID = sold.CustomerContractID;
             }
+            // The line shown takes the sale line's price (a contract's, a transformed product's); the sale line
+            // takes the compartments picked on the compartments tab.
+            if (line != null)
+            {
+                product.PricePerUnitExcl = (double)(decimal)line[(int)TONr.Preis];
+                workContext.TempVerkauf.ArtVerkInfo[eintrag].Compartments = workContext.TakeViewParameterOrDefault<List<CompartmentAdjustment>>(ViewParameter.CompartmentTransfer);
+            }
             product.SoldAmount = (double)amount;
             product.Sold = true;
         }

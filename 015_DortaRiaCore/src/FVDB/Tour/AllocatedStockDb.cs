@@ -1,5 +1,7 @@
 using DortaRia.Core.FVDB.DBStructure;
 using DortaRia.Core.FVDB.SQL;
+using DortaRia.Core.ViewContracts.Data;
+using DortaRia.Core.FVDB.Helper;
 
 namespace DortaRia.Core.FVDB.Tour
 {
@@ -16,6 +18,39 @@ namespace DortaRia.Core.FVDB.Tour
         public static List<(int productId, decimal quantity)> GetAllocatedStocks(bool onlyOpenOrders) => Load(onlyOpenOrders);
 
         public static decimal GetTotalAllocatedQuantity() => Load(false).Sum(a => a.quantity);
+
+        /// <summary>
+        /// Keeps the quantities of the loading's line allocated to orders of the tour: one row per order, under the
+        /// order's AllocatedStockID (given on the first keep), replaced when kept again.
+        /// </summary>
+        public static void Store(int tourId, Product loading, IEnumerable<OrderWithAllocatedQuantity> orders)
+        {
+            foreach (var order in orders)
+            {
+                order.AllocatedStockID ??= Guid.NewGuid();
+                using (var delete = new SQLDelete(Connection, DBTables.tAllocatedStock))
+                {
+                    delete.Where.EQUAL(tAllocatedStock.id, order.AllocatedStockID.Value);
+                    delete.Execute();
+                }
+                using (var insert = new SqlInsert(Connection, DBTables.tAllocatedStock))
+                {
+                    insert.Set(tAllocatedStock.deviceID, FvRegistry.Resolve<KfzDeviceInfo>().DeviceID);
+                    insert.Set(tAllocatedStock.id, order.AllocatedStockID.Value);
+                    insert.Set(tAllocatedStock.sourceTourID, tourId);
+                    insert.Set(tAllocatedStock.sourceLoadingID, loading.OrderOrLoadingId);
+                    insert.Set(tAllocatedStock.sourceLoadingPartPos, loading.Pos);
+                    insert.Set(tAllocatedStock.targetTourID, order.TourId);
+                    insert.Set(tAllocatedStock.targetOrderID, order.TourPosition?.Id);
+                    insert.Set(tAllocatedStock.targetOrderRef, order.OrderNumber);
+                    insert.Set(tAllocatedStock.productID, order.ProductId);
+                    insert.Set(tAllocatedStock.quantity, (double)order.Quantity);
+                    insert.Set(tAllocatedStock.skz, (byte)0);
+                    insert.SetCurrentDate(tAllocatedStock.changeDate);
+                    insert.Run();
+                }
+            }
+        }
 
         private static List<(int productId, decimal quantity)> Load(bool onlyOpenOrders)
         {
