@@ -1,5 +1,6 @@
 using Android.App;
 using Android.Views;
+using Android.Widget;
 using DeviceProgram = AndroidDevice.Device;
 using DortaRia.Core;
 using DortaRia.Core.Work;
@@ -12,8 +13,8 @@ using static DortaRia.Tests.AppStart.AppOnDevice;
 namespace DortaRia.Tests.JobsTour;
 
 /// <summary>
-/// Sale jobs on the device beyond the plain delivery: the order after a restart, the app's debug log, product
-/// screens, dialogs, printer selection, signature and photos.
+/// Sale jobs on the device beyond the plain delivery: card, decide after printing and the delivery note's e-mail, the
+/// order after a restart, the app's debug log, product screens, dialogs, printer selection, signature and photos.
 /// </summary>
 [Collection("PPCC")]
 public sealed class SaleJobsTests : IDisposable
@@ -25,11 +26,12 @@ public sealed class SaleJobsTests : IDisposable
     private string Receipt() => File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single());
 
     /// <summary>Sells 500 of the first product at the tour's stop n, ending on Print sale.</summary>
-    private static void Sell(int stop)
+    private static void Sell(int stop, Action beforeProducts = null)
     {
         Row("tourlist_list", 0);
         Row("tour_list", stop);
         Tap("btnOrderPlay");
+        beforeProducts?.Invoke();
         Row("orderproductmvxlinlay", 0);
         Type("etProductAmount", "500");
         Tap("btnProductDetailPlay");
@@ -49,6 +51,65 @@ public sealed class SaleJobsTests : IDisposable
 
         Until(() => Directory.Exists(Path.Combine(_app.Folder, "device", "external", "out")), "the receipt is printed");
         Assert.Contains("Signed: Client is not present", Receipt());
+    }
+
+    [Fact]
+    public void Card_asks_which_of_the_customers_cards_pays_and_the_sale_is_paid_with_it()
+    {
+        _app.WalkToTourList();
+        Sell(1);
+        Tap("btnPrintSaleBankCard");
+        Tap("btnCancel");
+        Tap("btnPrintSaleBankCard");
+        Row("lvListSelection", 1);
+        Tap("btnOk");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT kundenID || ' ' || zahlart FROM tVerkauf") == "2 10", "Hilltop Garage paid by cashless card");
+    }
+
+    [Fact]
+    public void Decided_after_printing_the_sale_is_the_document_type_picked()
+    {
+        _app.WalkToTourList();
+        Sell(0);
+        Tap("btnPrintSaleDecideAfterPrint");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Shown<View>("dialogListTitle", "Last issued Receipt");
+        Assert.Contains("Diesel fuel", Receipt());
+        Row("lvListSelection", 2);
+        Tap("btnOk");
+        Until(() => _app.Scalar("SELECT Belegart FROM tVerkauf") == "3", "the sale is an invoice");
+    }
+
+    [Fact]
+    public void The_driver_confirms_where_the_delivery_note_is_emailed_a_wrong_address_is_refused()
+    {
+        _app.WalkToTourList();
+        Sell(3, () =>
+        {
+            Type("etDeliveryAuthorizationName", "H. Ward");
+            Assert.True(AppHost.Draw(Shown<View>("signature")));
+            Tap("btnDeliveryAuthorizationPlay");
+            Tap("btnMessageBox1");
+        });
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Assert.Equal("ward@hospital.example", Shown<TextView>("etText").Text);
+        Type("etText", "ward@");
+        Assert.False(Shown<View>("btnOk").Enabled);
+        var printed = new StringWriter();
+        AppHost.Output = printed;
+        Tap("warningIcon");
+        AppHost.Output = Console.Out;
+        Assert.Contains("(Please enter the valid email address)", printed.ToString());
+        Type("etText", "ward@harbour.example");
+        Tap("Send email");
+        Tap("btnOk");
+        Until(() => _app.Scalar("SELECT email || ' ' || sendEmail FROM tVerkauf") == "ward@harbour.example 1", "the sale is sent to the address");
+        Assert.Equal("ward@harbour.example", _app.Scalar("SELECT email FROM tKunde WHERE id = 6"));
     }
 
     [Fact]

@@ -75,6 +75,9 @@ namespace DortaRia.Core.Print
             hauptVerkID = new VerkaufIDBelegNr(firma, bereich, belegNr, verkaufId) { DruckVersion = 1 };
             printerBereichsCountDict[bereich] = 1;
             var printed = Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature);
+            // Decided after printing: the driver names the document the receipt printed is.
+            if (printed == PrintPrinted.printed && belegTyp == BelegTyp.DecideAfterPrint)
+                belegTyp = UI.Resolve<ViewContracts.Dialogs.IPrintSaleDialog>().ShowDialog();
             if (printed == PrintPrinted.printed)
                 wc.DB.dbVerkauf.SetVerkaufPrintStorno(1, belegTyp, hauptVerkID, false, VerkaufStornoKZ.noStorno, false, VerkaufDruckKZ.printed, true);
             return printed;

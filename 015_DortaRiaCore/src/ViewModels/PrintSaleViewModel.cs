@@ -117,7 +117,6 @@ namespace DortaRia.Core.ViewModels
         private ZKonditionenKondi PaymentOf(PrintSaleOption option)
         {
             if (option == Cash) return ZKonditionenKondi.Barverkauf;
-            if (option == BankCard) return ZKonditionenKondi.Bankomat;
             if (option == Bill) return ZKonditionenKondi.Rechnung;
             return ZKonditionenKondi.Lieferschein;
         }
@@ -129,18 +128,25 @@ namespace DortaRia.Core.ViewModels
                 return;
             }
 
+            // A card payment is of the card type the customer may pay with (asked when more than one).
+            var payment = option == BankCard ? CardPaymentSelection.SelectCard(_workContext.TempVerkauf) : PaymentOf(option);
+            if (payment == null)
+            {
+                return;
+            }
+
             var customer = _workContext.TempVerkauf.Customer;
             if (customer != null && _workContext.DB.svz.GetMinPixelSignatureCustomer(customer.SignatureSettings) > 0)
             {
                 _workContext.ViewParameters[ViewParameter.SignatureReceiptType] = option.SaleOptionType;
-                _workContext.ViewParameters[ViewParameter.SignaturePaymentType] = PaymentOf(option);
+                _workContext.ViewParameters[ViewParameter.SignaturePaymentType] = payment.Value;
                 _workContext.ViewParameters[ViewParameter.SignatureShowPrice] = option.SaleOptionType != BelegTyp.Lieferschein;
                 _workContext.ViewParametersNotSerialized[ViewParameterNotSerialized.ActionDone] = new Action(() => ShouldBeClosed = true);
                 UI.ShowViewModel<ISignatureViewModel>();
                 return;
             }
 
-            if (FinishSale(_workContext, option.SaleOptionType, PaymentOf(option)))
+            if (FinishSale(_workContext, option.SaleOptionType, payment.Value))
             {
                 ShouldBeClosed = true;
                 Dispose();
@@ -161,19 +167,37 @@ namespace DortaRia.Core.ViewModels
                 return false;
             }
 
-            if (customerSignature != null || delivererSignature != null)
+            var email = AskEmail(workContext);
+            if (customerSignature != null || delivererSignature != null || email != null)
             {
                 string zipPassword = workContext.DB.PPCCManage.Settings.ZIPPassword;
                 SignatureDb.SaveSaleEndSignature(saleId.VerkaufID,
                     customerSignature == null ? null : SignatureHelper.Zip(customerSignature, zipPassword),
                     delivererSignature == null ? null : SignatureHelper.Zip(delivererSignature, zipPassword),
-                    null, signerName, null);
+                    email, signerName, null);
             }
 
             workContext.TM?.Bestellung.SetState(TourState.Closed);
             workContext.DB.LiveDataSender?.DataHasChanged();
             workContext.ViewManager.CloseBestellung(false);
             return true;
+        }
+
+        /// <summary>
+        /// A customer who has the driver asked gets the delivery note by e-mail to the address the driver
+        /// confirms (null when it is not sent); a changed address is kept with the customer.
+        /// </summary>
+        private static string AskEmail(IWorkContext workContext)
+        {
+            var customer = workContext.TempVerkauf.Customer;
+            if (customer == null || !customer.AutoEmailOptions.HasFlag(CustomerAutoEmailOptions.AskDriver))
+                return null;
+            var dialog = UI.Resolve<IEditEmailDialog>();
+            dialog.Initialize(TextMsgNg.Message_CustomerEmailAddress, customer.Email, TextMsgNg.Message_CustomerEmailAddress_Mandatory, TextMsgNg.Message_CustomerEmailAddress_Error);
+            var (address, send) = dialog.ShowDialog();
+            if (address != null && address != customer.Email)
+                workContext.DB.Customer.UpdateCustomerEmail(customer.ID, customer.POS, address);
+            return send ? address : null;
         }
 
         public void Cancel()
