@@ -2,8 +2,8 @@
 // configuration (Config.Settings.MeasurementSystemList) takes the orders the app sends, delivers the
 // quantity each product presets (a LiquidControlsLcr2 register through the LCR protocol on the meter
 // stand-in, which measures gross and net), counts it on the article's totalizer, reports the register
-// status and transaction events the app waits for and holds the finished orders until the app asks
-// for the delivery data.
+// status and transaction events the app waits for, holds the finished orders until the app asks
+// for the delivery data and checks the app's articles against its own article table.
 using System.Buffers.Binary;
 using System.Text;
 using DortaRia.Mobile.Ppcc.Core;
@@ -92,6 +92,9 @@ namespace DortaRia.Mobile.Ppcc.Shared
                     foreach (var register in registers)
                         SendStatus(register, StatusMeasuringSystem.Ready, TransactStat.WaitingForOrder);
                     break;
+                case TaskCheckIfArticlesExist check:
+                    check.CheckArticles(RegisterArticles(registers[0].Id));
+                    break;
                 case TaskCheckMSysDataNow _:
                     // Hands the finished orders of the registers to the app, each once.
                     List<Order> finished;
@@ -106,6 +109,18 @@ namespace DortaRia.Mobile.Ppcc.Shared
             }
             mSysTask.Status = (int)TaskMeasuringSystemStatus.Transfer;
             return ((int)TaskMeasuringSystemStatus.Finished, null);
+        }
+
+        /// <summary>
+        /// The register's own article table, kept in the server folder as registers/{id}.txt: a
+        /// "number;name" line each.
+        /// </summary>
+        private Dictionary<string, string> RegisterArticles(int mSysId)
+        {
+            var table = Path.Combine(ServerFolder, "registers", mSysId + ".txt");
+            return File.Exists(table)
+                ? File.ReadLines(table).Select(l => l.Split(';', 2)).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1])
+                : new Dictionary<string, string>();
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace DortaRia.Tests.JobsOffice;
 
 /// <summary>
 /// The driver's office work on the device: reading a message, a break and the customer time log, the receipts,
-/// a payment receipt, the general assessment and the theme.
+/// a payment receipt, the general assessment, the theme and the register's article check.
 /// </summary>
 [Collection("PPCC")]
 public sealed class OfficeWorkTests : IDisposable
@@ -141,6 +141,17 @@ public sealed class OfficeWorkTests : IDisposable
 
         Until(() => Texts(Shown<ViewGroup>("spSettingsField")).SequenceEqual(new[] { "Dark" }), "the theme picked is shown");
         Assert.Equal(Android.Content.Res.ResourceTable.GetId("style", "DarkTheme"), ((Android.Views.ContextThemeWrapper)AppHost.TopActivity).ThemeResId);
+    }
+
+    [Fact]
+    public void The_registers_articles_in_the_settings_list_what_its_article_table_lacks_or_names_otherwise()
+    {
+        PickFromDrawer("Settings");
+        Tap("Articles");
+        var checks = Shown<ViewGroup>("lvArticleChecks");
+        Until(() => checks.ChildCount == 3, "the register's answer is listed");
+        Assert.Equal(new[] { "200", "HEATING OIL", "ArticleCheck_wrong_nameHEATING OIL EL" }, Texts(checks.GetChildAt(1)));
+        Assert.Equal(new[] { "300", "ADBLUE", "ArticleCheck_missingInDortaRia" }, Texts(checks.GetChildAt(2)));
     }
 
     [Fact]

@@ -47,6 +47,7 @@ public sealed class EquipmentJobsTests : IDisposable
         Assert.True(SpinWait.SpinUntil(() => AppHost.Scan("EQ-1001"), Wait), "the refuel list enables the scanner");
         var play = Shown<View>("btnEquipmentDetailsPlay");
         Assert.Contains("Excavator EX-7", Texts(play.Parent as ViewGroup));
+        Assert.Equal(new[] { "LiquidControlsLcr2", "", "" }, Texts(Shown<ViewGroup>("lvEquipmentRegisters")));
         Type("etDataFieldDecimal", "150");
         Tap("btnEquipmentDetailsPlay");
         Until(() => Texts(Shown<ViewGroup>("main_content_frame")).Take(3).SequenceEqual(new[] { "North Quarry", "Diesel", "150" }),
@@ -67,6 +68,18 @@ public sealed class EquipmentJobsTests : IDisposable
         var play = Shown<View>("btnEquipmentDetailsPlay");
         Assert.Contains("Pump P-3", Texts(play.Parent as ViewGroup));
         Assert.Equal("P3", _app.Scalar("SELECT tanknr FROM tAbladestelle WHERE kundenID = 5 AND Name = 'Pump P-3'"));
+    }
+
+    [Fact]
+    public void An_unknown_code_added_as_new_equipment_asks_the_customer_first()
+    {
+        _app.WalkToTourList();
+        OpenStop("North Quarry");
+        Shown<View>("main_content_frame");
+        Assert.True(SpinWait.SpinUntil(() => AppHost.Scan("EQ-9999"), Wait), "the refuel list enables the scanner");
+        DeviceProgram.Run(new StringReader("tap btnMessageBox2\ntype etSearchName Plant\nrow lvLocations 0\ntype Tank: P4\ntap Add\nrow product_list 0\ntap Play\n"), new StringWriter());
+        Assert.Contains("P4", Texts(Shown<View>("btnEquipmentDetailsPlay").Parent as ViewGroup));
+        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tAbladestelle WHERE kundenID = 5 AND tanknr = 'P4'"));
     }
 
     [Fact]

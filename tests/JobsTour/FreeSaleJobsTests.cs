@@ -7,7 +7,8 @@ namespace DortaRia.Tests.JobsTour;
 
 /// <summary>
 /// Sales without a stop, from the tour's "New order": a searched customer and a customer created on the device
-/// take products and are sold; the new customer is stored with the sale (tKundeNeu).
+/// take products and are sold; the new customer is stored with the sale (tKundeNeu). Tanker 3 asks the chiller
+/// temperature after its first sale.
 /// </summary>
 [Collection("PPCC")]
 public sealed class FreeSaleJobsTests : IDisposable
@@ -50,6 +51,21 @@ public sealed class FreeSaleJobsTests : IDisposable
         SellThreeCans();
 
         Until(() => _app.Scalar("SELECT kundenID || ' ' || Wertin FROM tVerkauf") == "3 45.0", "the school's sale is stored");
+    }
+
+    [Fact]
+    public void Tanker_3s_first_sale_asks_the_chiller_temperature_and_journals_it()
+    {
+        _app.WalkToLogin(2);
+        Login("Anna Berg", "1111");
+        Tap("btnDepotNewOrder");
+        Type("etSearchName", "Lake");
+        Row("lvLocations", 0);
+        Tap("btnOrderPlay");
+        SellThreeCans();
+        Type("etText", "4.50");
+        Tap("Ok");
+        Until(() => _app.Scalar("SELECT extID1 || ' ' || extID2 FROM tGPSInfo WHERE typ = 29") == "1 450", "the temperature is journaled");
     }
 
     [Fact]

@@ -149,6 +149,25 @@ namespace DortaRia.Core.DB
         public int VersionLoaded(int typ, int versionsnr, int fromVersion, decimal calcKmStand) =>
             Insert(GPSInfoTyp.VersionLoaded, typ, versionsnr, fromVersion, 0, calcKmStand);
 
+        /// <summary>Journals the chiller temperature taken at the event: extID1 the event, extID2 the temperature in hundredths.</summary>
+        public int SetTemperature(GPSInfoEventTemperature temperatureEvent, decimal temperature, int tourId) =>
+            Insert(GPSInfoTyp.Temperature, (int)temperatureEvent, (int)Math.Round(temperature * 100), 0, tourId, GetKMStand());
+
+        /// <summary>When the session journaled the chiller temperature at the event, null when it has not.</summary>
+        public DateTime? TemperatureTaken(GPSInfoEventTemperature temperatureEvent)
+        {
+            using (var select = DBManageTable.SQLCommandBuilderHelper.GetSelect(_db.GetDBConnection()))
+            {
+                select.SELECT(tGPSInfo.deviceDate);
+                select.WHERE().EQUAL(tGPSInfo.sessID, SessID).AND().EQUAL(tGPSInfo.typ, (int)GPSInfoTyp.Temperature)
+                    .AND().EQUAL(tGPSInfo.extID1, (int)temperatureEvent);
+                using (var reader = select.Do())
+                {
+                    return reader.Read() ? reader.GetDateTime(tGPSInfo.deviceDate, DateTime.MinValue) : null;
+                }
+            }
+        }
+
         /// <summary>Latest value of the column among this kind of entries matching the filter, 0 if none.</summary>
         public double GetLastValue(GPSInfoTyp typ, tGPSInfo column, Action<SQLWhere> filter)
         {

@@ -207,6 +207,35 @@ namespace DortaRia.Core.Tour
         }
 
         /// <summary>
+        /// With the chiller temperature check on (tSVZ 405), asks the chiller's temperature at the end of the
+        /// session's first delivery, of the first delivery 4 hours after it and of the tour's last delivery,
+        /// and journals it (tGPSInfo). It waits on a dialog: not on the UI thread.
+        /// </summary>
+        public static void CheckChillerTemperature(IWorkContext context)
+        {
+            if (!context.DB.svz.GetBool(FVDB.SVZ.SvzValues.ChillerTemperatureCheck))
+                return;
+            var gps = context.DB.gpsDB;
+            var tourId = context.TM?.TourID ?? 0;
+            var first = gps.TemperatureTaken(GPSInfoEventTemperature.EndOfFirstDelivery);
+            GPSInfoEventTemperature temperatureEvent;
+            if (first == null)
+                temperatureEvent = GPSInfoEventTemperature.EndOfFirstDelivery;
+            else if (tourId > 0 && TourPositionsLoader.LoadTourPositions(context, tourId, true, false, false).All(tp => tp.Closed))
+                temperatureEvent = GPSInfoEventTemperature.EndOfLastDelivery;
+            else if (DateTime.Now - first >= TimeSpan.FromHours(4) && gps.TemperatureTaken(GPSInfoEventTemperature.After4Hours) == null)
+                temperatureEvent = GPSInfoEventTemperature.After4Hours;
+            else
+                return;
+            // The dialog opens over the main menu the closed sale returns to.
+            UI.WaitUntilViewIsShown<ViewModels.MainMenuViewModel>();
+            decimal temperature;
+            using (var dialog = UI.Resolve<IChillerTemperatureDialog>())
+                temperature = dialog.ShowDialog();
+            gps.SetTemperature(temperatureEvent, temperature, tourId);
+        }
+
+        /// <summary>
         /// Asks the preset quantity of the product and sends the product with it to the registers;
         /// done runs when it was sent.
         /// </summary>

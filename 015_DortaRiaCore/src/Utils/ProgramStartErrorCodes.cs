@@ -100,7 +100,7 @@ namespace DortaRia.Core.Utils
         /// <summary>Fahrenheit where the culture measures in US units, Celsius elsewhere.</summary>
         public static string GetTemperatureUnitForCurrentCulture()
         {
-            var region = new RegionInfo(CultureInfo.CurrentCulture.Name.Length > 0 ? CultureInfo.CurrentCulture.Name : "en-US");
+            var region = new RegionInfo(CultureInfo.CurrentCulture.Name.Length > 0 ? CultureInfo.CreateSpecificCulture(CultureInfo.CurrentCulture.Name).Name : "en-US");
             return region.IsMetric ? "°C" : "°F";
         }
     }

@@ -173,6 +173,7 @@ namespace DortaRia.Core.ViewModels
             workContext.TM?.Bestellung.SetState(TourState.Closed);
             workContext.DB.LiveDataSender?.DataHasChanged();
             workContext.ViewManager.CloseBestellung(false);
+            System.Threading.Tasks.Task.Run(() => Tour.CommonTourLogic.CheckChillerTemperature(workContext));
             return true;
         }
 

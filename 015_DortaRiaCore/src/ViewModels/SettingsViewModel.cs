@@ -3,13 +3,19 @@ using System.Linq;
 using Dortaria.TextMessage;
 using DortaRia.Core.FVDB.DBEnum;
 using DortaRia.Core.FVDB.Helper;
+using DortaRia.Core.FVDB.Messsystem;
 using DortaRia.Core.ViewContracts.Data.EditableDataFields;
 using DortaRia.Core.ViewContracts.Dialogs;
+using DortaRia.Mobile.Ppcc.Core.Configuration;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Manage;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem;
+using DortaRia.Mobile.Ppcc.Core.PPCC_Messages.MeasuringSystem;
 
 namespace DortaRia.Core.ViewModels
 {
     /// <summary>
-    /// Device, vehicle and driver information, the colour theme and the printer. The admin settings
+    /// Device, vehicle and driver information, the colour theme, the printer and each register's
+    /// article check. The admin settings
     /// (register logging) are added only after the unlock dialog approved them. Sun times and the
     /// light sensor value come from the theme helpers of the platform, which may report them before
     /// the screen opens, so they are kept statically.
@@ -64,6 +70,23 @@ namespace DortaRia.Core.ViewModels
                     Editable = true
                 }
             };
+
+            // Each register checks its article table against the device's register articles.
+            var ppcc = _workContext.DB.PPCCManage;
+            foreach (var register in Config.Settings.MeasurementSystemList.List.Where(m => m.Device != MeasurementSystemDevice.None))
+            {
+                SettingsFields.Add(new EditableDataFieldSettingsMSys
+                {
+                    Title = TextMsgNg.Settings_settings_msysArticles,
+                    RegisterName = register.DisplayName,
+                    RegisterId = register.Id,
+                    Editable = true,
+                    ClickAction = () => ppcc.CheckIfArticlesExist(new MessSystemDB(_workContext.DB).GetArtList(null)
+                        .Select(a => new MSysArticle(a.ArtMSNr, a.ArtMSKurzBez)).ToArray(), register.Id)
+                });
+            }
+            ppcc.GetEventHandle<EventMeasuringSystemStatus>().Received += OnRegisterStatus;
+            ppcc.GetEventHandle<EventMeasuringSystemCheckIfArticlesExistResult>().Received += OnArticlesChecked;
 
             SunOrLightChanged += OnSunOrLightChanged;
         }
@@ -162,12 +185,28 @@ namespace DortaRia.Core.ViewModels
             dialog.ShowDialogNonBlocking();
         }
 
+        private void OnRegisterStatus(object sender, PpccEventArgs<EventMeasuringSystemStatus> e) => UI.RunOnUiThread(() =>
+        {
+            foreach (var field in SettingsFields.OfType<EditableDataFieldSettingsMSys>().Where(f => f.RegisterId == e.PpccEvent.MSysId))
+                field.Status = e.PpccEvent.Status;
+        });
+
+        /// <summary>The register's answer to the article check is shown in the missing articles dialog.</summary>
+        private void OnArticlesChecked(object sender, PpccEventArgs<EventMeasuringSystemCheckIfArticlesExistResult> e) => UI.RunOnUiThread(() =>
+        {
+            var dialog = UI.Resolve<IMeasuringSystemMissingArticlesDialog>();
+            dialog.Init(e.PpccEvent.ArticleChecks);
+            dialog.ShowDialogNonBlocking();
+        });
+
         private EditableDataFieldSettingsText InfoField(string title, string value) =>
             new EditableDataFieldSettingsText { Title = title, Value = value };
 
         public override void Dispose()
         {
             SunOrLightChanged -= OnSunOrLightChanged;
+            _workContext?.DB.PPCCManage.GetEventHandle<EventMeasuringSystemStatus>().Received -= OnRegisterStatus;
+            _workContext?.DB.PPCCManage.GetEventHandle<EventMeasuringSystemCheckIfArticlesExistResult>().Received -= OnArticlesChecked;
             base.Dispose();
         }
     }

@@ -43,6 +43,9 @@ namespace DortaRia.Droid.Dialogs
             View dialogView = this.BindingInflate(Resource.Layout.MeasuringSystemMissingArticlesDialogLayout, null);
 
             Button btnOk = dialogView.FindViewById<Button>(Resource.Id.btnOk);
+            dialogView.FindViewById<TextView>(Resource.Id.dialogTitle).Text = Dortaria.TextMessage.TextMsgNg.Settings_dialog_msysArticles;
+            dialogView.FindViewById<TextView>(Resource.Id.tvArticleCheckColumnId).Text = Dortaria.TextMessage.TextMsgNg.Settings_articlecheck_column_id;
+            dialogView.FindViewById<TextView>(Resource.Id.tvArticleCheckColumnArticle).Text = Dortaria.TextMessage.TextMsgNg.Settings_articlecheck_column_article;
 
             AlertDialog.Builder builder = new AlertDialog.Builder(Activity);
             builder.SetView(dialogView);

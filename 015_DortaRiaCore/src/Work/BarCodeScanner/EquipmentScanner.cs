@@ -76,9 +76,9 @@ namespace DortaRia.Core.Work.BarCodeScanner
                 var answer = FVMsgBox.ShowMsg(string.Format(TextMsgNg.UnknownCode_OverrideEquipment_Message, code),
                     TextMsgNg.UnknownCode_OverrideEquipment_Title, MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button1);
                 if (answer == DialogResult.Yes)
-                    UI.ShowViewModel<IEquipmentSearchViewModel>();
+                    ShowForCustomer(context, customer, typeof(IEquipmentSearchViewModel));
                 else if (answer == DialogResult.No)
-                    UI.ShowViewModel<IAddNewEquipmentViewModel>();
+                    ShowForCustomer(context, customer, typeof(IAddNewEquipmentViewModel));
                 return false;
             }
 
@@ -101,6 +101,26 @@ namespace DortaRia.Core.Work.BarCodeScanner
 
             OpenEquipment(context, positions, osrTourPosition, equipment, code, scanner);
             return true;
+        }
+
+        /// <summary>
+        /// Opens the equipment search or the new equipment for the customer; without one the OSR location
+        /// search asks for the customer first, as Add equipment does.
+        /// </summary>
+        private static void ShowForCustomer(IWorkContext context, Customer customer, Type viewModel)
+        {
+            if (customer != null)
+            {
+                UI.ShowViewModel(viewModel);
+                return;
+            }
+            context.ViewParametersNotSerialized[ViewParameterNotSerialized.LocationSearchVmResult] = new Func<SearchLocation, bool>(location =>
+            {
+                context.ViewParameters[ViewParameter.Customer] = context.DB.Customer.getKundenDetails(location.Id, location.Pos, null);
+                UI.ShowViewModel(viewModel);
+                return true;
+            });
+            OsrUI.ShowLocationSearch();
         }
 
         /// <summary>
