@@ -28,6 +28,15 @@ public sealed class EquipmentJobsTests : IDisposable
         Assert.True(AppHost.PickRow(stops, row), $"row {row}:\n{DeviceProgram.Screen()}");
     }
 
+    /// <summary>Scans the code on North Quarry's refuel list.</summary>
+    private void ScanOnTheRefuelList(string code)
+    {
+        _app.WalkToTourList();
+        OpenStop("North Quarry");
+        Shown<View>("main_content_frame");
+        Assert.True(SpinWait.SpinUntil(() => AppHost.Scan(code), Wait), "the refuel list enables the scanner");
+    }
+
     [Fact]
     public void The_OSR_site_opens_its_refuel_list_with_site_product_and_total()
     {
@@ -41,10 +50,7 @@ public sealed class EquipmentJobsTests : IDisposable
     [Fact]
     public void A_scanned_equipment_is_refuelled_and_counts_in_the_refuel_list_total()
     {
-        _app.WalkToTourList();
-        OpenStop("North Quarry");
-        Shown<View>("main_content_frame");
-        Assert.True(SpinWait.SpinUntil(() => AppHost.Scan("EQ-1001"), Wait), "the refuel list enables the scanner");
+        ScanOnTheRefuelList("EQ-1001");
         var play = Shown<View>("btnEquipmentDetailsPlay");
         Assert.Contains("Excavator EX-7", Texts(play.Parent as ViewGroup));
         Assert.Equal(new[] { "LiquidControlsLcr2", "", "" }, Texts(Shown<ViewGroup>("lvEquipmentRegisters")));
@@ -73,10 +79,7 @@ public sealed class EquipmentJobsTests : IDisposable
     [Fact]
     public void An_unknown_code_added_as_new_equipment_asks_the_customer_first()
     {
-        _app.WalkToTourList();
-        OpenStop("North Quarry");
-        Shown<View>("main_content_frame");
-        Assert.True(SpinWait.SpinUntil(() => AppHost.Scan("EQ-9999"), Wait), "the refuel list enables the scanner");
+        ScanOnTheRefuelList("EQ-9999");
         DeviceProgram.Run(new StringReader("tap btnMessageBox2\ntype etSearchName Plant\nrow lvLocations 0\ntype Tank: P4\ntap Add\nrow product_list 0\ntap Play\n"), new StringWriter());
         Assert.Contains("P4", Texts(Shown<View>("btnEquipmentDetailsPlay").Parent as ViewGroup));
         Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tAbladestelle WHERE kundenID = 5 AND tanknr = 'P4'"));
