@@ -89,6 +89,10 @@ public sealed class SaleJobsTests : IDisposable
         Shown<View>("orderproductmvxlinlay");
         Menu("action_dot");
         Menu("orderproduct_postdataentry");
+        // Above the field's maximum (100) the tank level is refused.
+        Type("etDataFieldDecimal", "150");
+        Tap("Next");
+        Assert.NotNull(AppHost.TopDialog);
         Type("etDataFieldDecimal", "75.5");
         Tap("tvDataFieldDate");
         Assert.True(AppHost.Type(Shown<View>("dpPickerDate"), "2027-01-15"));
@@ -101,6 +105,15 @@ public sealed class SaleJobsTests : IDisposable
 
         Until(() => AppHost.TopDialog == null, "the dialog closes");
         Assert.Matches(@"^75\.5\|1/15/2027\|4711\|2:30\s*PM$", _app.Scalar("SELECT group_concat(wert, '|') FROM (SELECT wert FROM tZusFeldWert WHERE tabTyp = 18 ORDER BY feldTyp)"));
+
+        // Reopened, the dialog shows the stored values; saved again, it updates them.
+        Menu("action_dot");
+        Menu("orderproduct_postdataentry");
+        Shown<View>("etDataFieldDecimal", "75.5");
+        Type("etDataFieldText", "4712");
+        Tap("Next");
+        Until(() => AppHost.TopDialog == null, "the dialog closes");
+        Assert.Matches(@"^75\.5\|1/15/2027\|4712\|2:30\s*PM$", _app.Scalar("SELECT group_concat(wert, '|') FROM (SELECT wert FROM tZusFeldWert WHERE tabTyp = 18 ORDER BY feldTyp)"));
     }
 
     [Fact]
@@ -178,6 +191,8 @@ public sealed class SaleJobsTests : IDisposable
         Row("tour_list", 0);
         Tap("btnOrderPlay");
         Assert.True(AppHost.Swipe(Shown<ViewGroup>("orderproductmvxlinlay"), 0, false));
+        Type("etDataFieldDecimal", "0");
+        Assert.False(Shown<View>("btnOk").Enabled);
         Type("etDataFieldDecimal", "500");
         Tap("btnOk");
         Shown<View>("orderproductmvxlinlay");

@@ -40,12 +40,18 @@ public sealed class SaleOrderLinesTests : IDisposable
         Type("Text", "Gate code 4711");
         Tap("Done");
         Shown<View>("Gate code 4711");
+        // A second text is a line of its own.
+        Tap("Text product");
+        Type("Text", "Ring twice");
+        Tap("Done");
+        Shown<View>("Ring twice");
+        Shown<View>("Gate code 4711");
         Row("orderproductmvxlinlay", 0);
         Type("etProductAmount", "500");
         SellForCash();
 
-        Until(() => _app.Scalar("SELECT count(*) FROM tVerkauflinie") == "2", "the sale is stored");
-        Assert.Equal("Gate code 4711", _app.Scalar("SELECT Text FROM tVerkauflinie WHERE artID = 0"));
+        Until(() => _app.Scalar("SELECT count(*) FROM tVerkauflinie") == "3", "the sale is stored");
+        Assert.Equal("Gate code 4711|Ring twice", _app.Scalar("SELECT group_concat(Text, '|') FROM tVerkauflinie WHERE artID = 0"));
         Assert.Contains("Gate code 4711", File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single()));
     }
 

@@ -46,12 +46,17 @@ namespace DortaRia.Core.TimeTable
                         input = new EditableDataFieldBool { ValueType = DataFieldValueType.Bool, Value = field.Wert == "1" || string.Equals(field.Wert, "true", StringComparison.OrdinalIgnoreCase) };
                         break;
                     case ZusFeldDatenTyp.Datum:
-                        input = new EditableDataFieldDate { ValueType = DataFieldValueType.Date };
-                        if (DateTime.TryParse(field.Wert, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
-                            input.Value = date;
+                        // The fields show the picked date and time, kept as the text they write.
+                        var dateInput = new EditableDataFieldDate { ValueType = DataFieldValueType.Date };
+                        if (DateTime.TryParse(field.Wert, out var date))
+                            dateInput.SelectedDate = date;
+                        input = dateInput;
                         break;
                     case ZusFeldDatenTyp.Time:
-                        input = new EditableDataFieldTime { ValueType = DataFieldValueType.Time, Value = field.Wert };
+                        var timeInput = new EditableDataFieldTime { ValueType = DataFieldValueType.Time };
+                        if (DateTime.TryParse(field.Wert, out var time))
+                            timeInput.SelectedTime = time;
+                        input = timeInput;
                         break;
                     case ZusFeldDatenTyp.GanzeZahl:
                     case ZusFeldDatenTyp.IntegerDualEntry:
@@ -83,10 +88,11 @@ namespace DortaRia.Core.TimeTable
             private static void Validate(AdditionalField field, EditableDataField input)
             {
                 bool valid = !field.MussEingabe || !input.IsValueEmpty;
+                // A number must lie within the definition's minimum and maximum, where it gives one.
                 if (valid && !input.IsValueEmpty && input.ValueType == DataFieldValueType.Int)
-                    valid = int.TryParse(input.Value.ToString(), NumberStyles.Integer, CultureInfo.CurrentCulture, out _);
+                    valid = int.TryParse(input.Value.ToString(), NumberStyles.Integer, CultureInfo.CurrentCulture, out var i) && (field.Max <= field.Min || i >= field.Min && i <= field.Max);
                 if (valid && !input.IsValueEmpty && input.ValueType == DataFieldValueType.Double)
-                    valid = decimal.TryParse(input.Value.ToString(), NumberStyles.Number, CultureInfo.CurrentCulture, out _);
+                    valid = decimal.TryParse(input.Value.ToString(), NumberStyles.Number, CultureInfo.CurrentCulture, out var d) && (field.Max <= field.Min || d >= field.Min && d <= field.Max);
                 if (input.IsValid != valid)
                     input.IsValid = valid;
             }
@@ -116,7 +122,8 @@ namespace DortaRia.Core.TimeTable
                     if (value == field.Wert)
                         continue;
                     field.Wert = value;
-                    field.Status = ZusFeldStatus.WertGeraetgeaendert;
+                    // A value read from the database is updated (DbTemp), a new one inserted.
+                    field.Status = field.Status == ZusFeldStatus.DB ? ZusFeldStatus.WertGeraetgeaendert : ZusFeldStatus.DbTemp;
                 }
             }
         }

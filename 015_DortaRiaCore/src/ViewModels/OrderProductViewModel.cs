@@ -11,6 +11,7 @@ using DortaRia.Core.Compartments;
 using DortaRia.Core.Forms;
 using DortaRia.Common.DB.Enums;
 using DortaRia.Core.FVDB;
+using DortaRia.Core.FVDB.DBEnum;
 using DortaRia.Core.FVDB.Artikel;
 using DortaRia.Core.FVDB.SVZ;
 using DortaRia.Core.Messsystem;
@@ -498,7 +499,10 @@ namespace DortaRia.Core.ViewModels
             if (_tourPosition == null)
                 return fields;
             _workContext.DB.AdditionalFields.GetAdditionalFieldsOrdersByTourId(ref fields, _workContext.DB.GetDeviceID(), _tourPosition.TourId, _tourPosition.Id, AdditionalFieldViewLocation.OrderProductsDone);
+            // A default once given a value is the order's own field (its template made on saving) and stands in its place.
+            new AdditionalFieldsDb(_workContext.DB).LoadAdditionalFields(ref fields, ZusFeldTabTyp.zftOrderDefault, _workContext.DB.GetDeviceID(), _tourPosition.TourId, _tourPosition.Id, -1, 0, AdditionalFieldViewLocation.OrderProductsDone);
             _workContext.DB.AdditionalFields.GetDefaultAdditionalFieldsOrder(ref fields, _tourPosition.CompanyId, _tourPosition.Id, AdditionalFieldViewLocation.OrderProductsDone);
+            fields.RemoveAll(f => f.NewDataStore != StoreDataTyp.normaleDaten && fields.Any(s => s.NewDataStore == StoreDataTyp.normaleDaten && s.TabTyp == f.TabTyp && s.Feldtyp == f.Feldtyp));
             return fields;
         }
 
@@ -523,6 +527,8 @@ namespace DortaRia.Core.ViewModels
             if (!dialog.ShowDialog())
                 return false;
             inputs.Save();
+            // A default given a value gets the order's own template, found again by the load above.
+            fields.Where(f => f.NewDataStore == StoreDataTyp.neueDatenStore).ToList().ForEach(f => f.NewDataStore = StoreDataTyp.neueDaten);
             _workContext.DB.AdditionalFields.SaveAdditionalFieldsOrder(fields, _tourPosition.TourId);
             return true;
         }
@@ -617,8 +623,8 @@ namespace DortaRia.Core.ViewModels
         public IMvxCommand AddNewTextProductCommand => new MvxCommand(() => Task.Run(() =>
         {
             UI.Resolve<INewProductTextDialog>().ShowDialog(0);
-            // The sale's text line (kept unless the dialog was cancelled) shows as a text product of the order.
-            var line = _workContext.TempVerkauf.GetAllTextArticles().FirstOrDefault(r => (int)r[(int)TONr.BestellEintrag] == 0);
+            // The sale's new text line (kept unless the dialog was cancelled) shows as a text product of the order.
+            var line = _workContext.TempVerkauf.GetAllTextArticles().LastOrDefault(r => (int)r[(int)TONr.BestellEintrag] == 0);
             if (line != null)
                 UI.RunOnUiThread(() =>
                 {

@@ -160,12 +160,12 @@ namespace DortaRia.Core.FVDB.VerkaufPayment
         }
 
         /// <summary>
-        /// Sets the text of the sale's text line for the order position (a text article), adding
-        /// the line when there is none yet.
+        /// Sets the text of the sale's text line with the text article number; without a number the
+        /// text is a new line of its own at the order position.
         /// </summary>
         public void SetText(int bestellEintrag, string textArticleNr, string text)
         {
-            var row = GetAllTextArticles().FirstOrDefault(r => (int)r[(int)TONr.BestellEintrag] == bestellEintrag);
+            var row = textArticleNr == null ? null : GetAllTextArticles().FirstOrDefault(r => r[(int)TONr.ArtNr] as string == textArticleNr);
             if (row == null)
             {
                 int eintrag = AddLine(null, 0m, 0m, text);
