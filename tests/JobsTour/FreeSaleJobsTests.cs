@@ -1,4 +1,5 @@
 using Android.Views;
+using DeviceProgram = AndroidDevice.Device;
 using DortaRia.Tests.AppStart;
 using Xunit;
 using static DortaRia.Tests.AppStart.AppOnDevice;
@@ -7,7 +8,8 @@ namespace DortaRia.Tests.JobsTour;
 
 /// <summary>
 /// Sales without a stop, from the tour's "New order": a searched customer and a customer created on the device
-/// take products and are sold; the new customer is stored with the sale (tKundeNeu).
+/// take products and are sold; the new customer is stored with the sale (tKundeNeu). Tanker 3 asks the chiller
+/// temperature after its first sale.
 /// </summary>
 [Collection("PPCC")]
 public sealed class FreeSaleJobsTests : IDisposable
@@ -53,6 +55,21 @@ public sealed class FreeSaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void Tanker_3s_first_sale_asks_the_chiller_temperature_and_journals_it()
+    {
+        _app.WalkToLogin(2);
+        Login("Anna Berg", "1111");
+        Tap("btnDepotNewOrder");
+        Type("etSearchName", "Lake");
+        Row("lvLocations", 0);
+        Tap("btnOrderPlay");
+        SellThreeCans();
+        Type("etText", "4.50");
+        Tap("Ok");
+        Until(() => _app.Scalar("SELECT extID1 || ' ' || extID2 FROM tGPSInfo WHERE typ = 29") == "1 450", "the temperature is journaled");
+    }
+
+    [Fact]
     public void A_new_customer_from_the_location_search_is_sold_products_and_stored_with_the_sale()
     {
         NewOrder();
@@ -61,6 +78,9 @@ public sealed class FreeSaleJobsTests : IDisposable
         Type("etNewCustomerAddress", "Pier Street");
         Type("etNewCustomerNr", "3");
         Type("etNewCustomerPostal", "1000");
+        Tap("btnNewCustomerSave");
+        Shown<View>("ivNewCustomerCityWarning");
+        Assert.Null(DeviceProgram.Find("ivNewCustomerPostalWarning"));
         Type("etNewCustomerCity", "Porthaven");
         Tap("btnNewCustomerSave");
         SellThreeCans();
