@@ -7,7 +7,8 @@ namespace DortaRia.Tests.JobsTour;
 
 /// <summary>
 /// Sales without a stop, from the tour's "New order": a searched customer and a customer created on the device
-/// take products and are sold; the new customer is stored with the sale (tKundeNeu).
+/// take products and are sold; the new customer is stored with the sale (tKundeNeu). Tanker 3's customer sale
+/// puts each product into the customer's tank picked.
 /// </summary>
 [Collection("PPCC")]
 public sealed class FreeSaleJobsTests : IDisposable
@@ -25,10 +26,11 @@ public sealed class FreeSaleJobsTests : IDisposable
     }
 
     /// <summary>Three AdBlue cans on the open product list, sold in cash to a customer not present.</summary>
-    private static void SellThreeCans()
+    private static void SellThreeCans(Action beforeTheProduct = null)
     {
         Tap("Add product");
         Tap("Product search");
+        beforeTheProduct?.Invoke();
         Type("searchfield", "Ad");
         Row("product_list", 0);
         Type("etProductAmount", "3");
@@ -68,5 +70,37 @@ public sealed class FreeSaleJobsTests : IDisposable
         Until(() => _app.Scalar("SELECT COUNT(*) FROM tVerkauf") == "1", "the sale is stored");
         Assert.Equal("1 9 Harbour Cafe|Pier Street 3|1000|Porthaven", _app.Scalar(
             "SELECT k.verkaufID || ' ' || k.kundenID || ' ' || Name1 || '|' || adr || '|' || plz || '|' || ort FROM tKundeNeu k JOIN tVerkauf v ON v.id = k.verkaufID"));
+    }
+
+    [Fact]
+    public void Tanker_3_puts_each_product_into_the_customers_tank_picked()
+    {
+        // Tanker 3 works from the depot and selects the customer's tanks (tSVZ 211 in its data).
+        _app.WalkToLogin(2);
+        Login("Anna Berg", "1111");
+        Tap("btnDepotNewOrder");
+        Type("etSearchName", "Hill");
+        Row("lvLocations", 0);
+        Tap("btnOrderPlay");
+        Tap("Add product");
+        Tap("Product search");
+        Type("searchfield", "Dies");
+        Row("product_list", 0);
+        // The first unload point, picked at the order's start, is changed at the product detail.
+        Tap("T1");
+        Tap("btnMessageBox1");
+        Row("lvListSelection", 1);
+        Tap("btnOk");
+        Shown<View>("T2");
+        Type("etProductAmount", "100");
+        Tap("btnProductDetailPlay");
+        // The next product asks its tank first.
+        SellThreeCans(() =>
+        {
+            Row("lvListSelection", 0);
+            Tap("btnOk");
+        });
+
+        Until(() => _app.Scalar("SELECT group_concat(artID || ':' || tanknr) FROM (SELECT * FROM tVerkauflinie ORDER BY artID)") == "1:2,3:1", "the lines are stored with their tanks");
     }
 }

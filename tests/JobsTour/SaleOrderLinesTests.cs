@@ -8,7 +8,8 @@ namespace DortaRia.Tests.JobsTour;
 
 /// <summary>
 /// Lines of an order beyond the products: a text product kept with the sale, a line sold on the
-/// customer's contract, and a loading's quantity allocated to another order (order adjustment).
+/// customer's contract, a loading's quantity allocated to another order (order adjustment) and changed
+/// with a supervisor's authorisation.
 /// </summary>
 [Collection("PPCC")]
 public sealed class SaleOrderLinesTests : IDisposable
@@ -84,5 +85,27 @@ public sealed class SaleOrderLinesTests : IDisposable
 
         var allocated = Assert.Single(DortaRia.Core.UI.Resolve<DortaRia.Core.IWorkContext>().OrdersWithAllocatedQuantity);
         Assert.Equal(("Riverside School", 3000m), (allocated.Name, allocated.Quantity));
+    }
+
+    [Fact]
+    public void A_loadings_changed_quantity_is_booked_once_a_supervisor_authorises_it()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 4);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "2500");
+        Tap("btnProductDetailPlay");
+        Type("supervisor_authorization_dialog_driver_id", "Karl Moser");
+        Until(() => Shown<MvvmCross.Platforms.Android.Binding.Views.MvxAutoCompleteTextView>("supervisor_authorization_dialog_driver_id").SelectedObject != null, "the supervisor is picked");
+        Type("Password", "2222");
+        Tap("Ok");
+        Shown<View>("btnOrderProductPlay");
+
+        // Journalled as an authorised action on loading 7 by Karl Moser (driver 2).
+        Assert.Equal("1|7|2", _app.Scalar("SELECT extID1 || '|' || extID2 || '|' || extID3 FROM tGPSInfo WHERE typ = 28"));
+        var line = Assert.Single(DortaRia.Core.UI.Resolve<DortaRia.Core.IWorkContext>().TempVerkauf.Verkauf.Rows.Cast<System.Data.DataRow>());
+        Assert.Equal(2500m, Convert.ToDecimal(line[(int)DortaRia.Core.Work.TONr.Menge]));
     }
 }

@@ -4,7 +4,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
 using Dortaria.TextMessage;
+using DortaRia.Common.DB.Enums;
 using DortaRia.Core.CustomerContracts;
+using DortaRia.Core.FVDB.Fahrer;
 using DortaRia.Core.Forms;
 using DortaRia.Core.FVDB.Artikel;
 using DortaRia.Core.FVDB.SVZ;
@@ -67,7 +69,34 @@ namespace DortaRia.Core.ViewModels
             };
             DataFields = new List<EditableDataField> { _amountField };
             AddCustomerContractFields();
+            AddTankField();
             ValidateAmount();
+        }
+
+        /// <summary>
+        /// Where the company allows changing the tank here (tSVZ 211), an order line shows its tank; tapping it
+        /// asks whether to change it and then the tank selection.
+        /// </summary>
+        private void AddTankField()
+        {
+            if (TourPosition?.IsLoading != false || !_workContext.DB.svz.TankSelectionOptions.HasFlag(TankSelectionOptions.AllowChangingTankAtProductDetail))
+            {
+                return;
+            }
+            var tank = new EditableDataField { Title = TextMsgNg.OrderProductDetail_tank, Clickable = true, Value = Product.Abladestelle?.TankNr ?? TextMsgNg.TankSelection_None };
+            tank.TextClick += () => Task.Run(() =>
+            {
+                if (FVMsgBox.ShowMsg(TextMsgNg.ProductDetail_ChangeTank_Confirmation, TextMsgNg.ProductDetail_ChangeTank_Title,
+                        MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button1) != DialogResult.Yes
+                    || OrderProductViewModel.AskTank(TextMsgNg.OrderProductDetail_UnloadTankSelection_Message) is not { } tankId)
+                {
+                    return;
+                }
+                _line.TankNumber = Product.TankNr = tankId;
+                Product.SetAbladestelle(_workContext.DB);
+                tank.Value = Product.Abladestelle?.TankNr;
+            });
+            DataFields.Add(tank);
         }
 
         /// <summary>
@@ -192,13 +221,38 @@ namespace DortaRia.Core.ViewModels
 
         public void Complete()
         {
-            if (!IsPlayButtonEnabled)
+            if (!IsPlayButtonEnabled || !IsChangeAuthorized())
             {
                 return;
             }
             OrderProductViewModel.BookLine(_workContext, _line, Amount, Product);
             _workContext.DB.LiveDataSender?.DataHasChanged();
             CloseDetail();
+        }
+
+        /// <summary>
+        /// A changed quantity of a loading whose changes need a supervisor is booked only once a supervisor
+        /// authorises it (the dialog blocks, so Play runs it off the UI thread); the authorisation is journalled.
+        /// </summary>
+        private bool IsChangeAuthorized()
+        {
+            if (OrderProducts?.IsSupervisorAuthorizationRequired() != true || Amount == (_line.Sold ? (decimal)_line.SoldAmount : _line.PlannedAmount))
+            {
+                return true;
+            }
+            FahrerInfo supervisor;
+            using (var dialog = UI.Resolve<ISupervisorAuthorizationDialog>())
+            {
+                dialog.ViewModel.Message = TextMsgNg.SupervisorAuthorizationForQuantityChange_Message;
+                dialog.ViewModel.ErrorMessageWhenNotAuthorized = TextMsgNg.SupervisorAuthorizationForQuantityChange_ErrorDriverNotAuthorized_Message;
+                supervisor = dialog.ShowDialog();
+            }
+            if (supervisor != null)
+            {
+                var gps = _workContext.DB.gpsDB;
+                gps.Insert(GPSInfoTyp.AuthorizedAction, (int)AuthorizationType.Loading, TourPosition.Id, supervisor.ID, TourPosition.TourId, gps.GetKMStand());
+            }
+            return supervisor != null;
         }
 
         public void Cancel()

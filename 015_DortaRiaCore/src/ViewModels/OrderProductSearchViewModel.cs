@@ -154,7 +154,7 @@ namespace DortaRia.Core.ViewModels
                 return;
             }
 
-            OrderProductViewModel?.ChooseArticle(product.Id, product.Nr, null, 0, product.CompanyId, null, Dispose);
+            OrderProductViewModel?.ChooseArticle(product.Id, product.Nr, null, _workContext.TakeViewParameterOrDefault<int>(ViewParameter.PreSelectedTankNr), product.CompanyId, null, Dispose);
         }
 
         public void UnloadEmpties() => Unload(p => p.IsEmpties);

@@ -200,6 +200,10 @@ namespace DortaRia.Core.ViewModels
             }
             article.Customer = _workContext.TempVerkauf.Customer;
             article.CustomerContractID = contractId;
+            // The unload point picked for the line is its tank.
+            article.TankNr = tankID;
+            article.UnloadPointCustomerPos = unloadPointCustomerPos;
+            article.SetAbladestelle(_workContext.DB);
 
             var product = selectedProduct ?? AllProducts.FirstOrDefault(p => p.ProductId == artID && !p.Sold);
             if (product == null)
@@ -211,6 +215,10 @@ namespace DortaRia.Core.ViewModels
                 product.ShowDetailsAction = ShowDetails;
                 _tourPosition.Products.Add(product);
                 ApplySearch();
+            }
+            else if (tankID != 0)
+            {
+                product.TankNumber = tankID;
             }
             product.GetArticleForSafetyCheck(article);
 
@@ -610,9 +618,42 @@ namespace DortaRia.Core.ViewModels
             AddNewProduct = !AddNewProduct;
             if (!AddNewProduct)
             {
-                UI.ShowViewModel<IOrderProductSearchViewModel>();
+                ShowProductSearch();
             }
         });
+
+        /// <summary>
+        /// Where the company selects the tank before the product (tSVZ 211), the tank selection is asked first
+        /// unless a tank is pre-selected; the product search gives the product the tank.
+        /// </summary>
+        private void ShowProductSearch()
+        {
+            if (!_workContext.DB.svz.TankSelectionOptions.HasFlag(TankSelectionOptions.SelectTankBeforeSelectingProduct)
+                || _workContext.HasViewParameter(ViewParameter.PreSelectedTankNr))
+            {
+                UI.ShowViewModel<IOrderProductSearchViewModel>();
+                return;
+            }
+            Task.Run(() =>
+            {
+                var tank = AskTank(null);
+                if (tank != null)
+                {
+                    _workContext.ViewParameters[ViewParameter.PreSelectedTankNr] = tank.Value;
+                    UI.RunOnUiThread(UI.ShowViewModel<IOrderProductSearchViewModel>);
+                }
+            });
+        }
+
+        /// <summary>The unload point (tank) the driver picks from the customer's, null when cancelled. Blocks.</summary>
+        internal static int? AskTank(string info)
+        {
+            using (var dialog = UI.Resolve<ITankSelectionDialog>())
+            {
+                dialog.ViewModel.Info = info;
+                return dialog.ShowDialog().TankId;
+            }
+        }
 
         public IMvxCommand AddNewTextProductCommand => new MvxCommand(() => Task.Run(() =>
         {

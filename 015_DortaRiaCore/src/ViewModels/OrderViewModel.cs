@@ -113,6 +113,12 @@ namespace DortaRia.Core.ViewModels
             {
                 _context.TourOpenedInThisSession = true;
             }
+            // The customer's first unload point is pre-selected as the tank of the product added first (tSVZ 211).
+            if (ActualCustomer != null && _context.DB.svz.TankSelectionOptions.HasFlag(TankSelectionOptions.AutoSelectFirstUnloadPointAtStartOfOrder)
+                && _context.DB.UnloadPoint.GetFirstAbladeDetails(ActualCustomer, null) is { } firstUnloadPoint)
+            {
+                _context.ViewParameters[ViewParameter.PreSelectedTankNr] = firstUnloadPoint.ID;
+            }
             // A customer who requires it authorises the order's delivery first; the delivery starts
             // once authorised (a refusal skips the stop's orders and returns to the tour).
             if (ActualCustomer?.DeliveryAuthRequired == true && !_tourPosition.DeliveryAuthorizationExists)

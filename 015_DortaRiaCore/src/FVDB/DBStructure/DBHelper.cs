@@ -47,7 +47,7 @@ namespace DortaRia.Core.FVDB.DBStructure
                 || lower.Contains("temperature") || lower.Contains("volume") || lower.Contains("size"))
                 return new ColDef(SqlDbType.Float, true);
             if (lower.StartsWith("is") || lower.StartsWith("has") || lower.StartsWith("use") || lower.StartsWith("allow")
-                || lower.StartsWith("hat") || lower.StartsWith("muss") || lower.EndsWith("locked") || lower.EndsWith("required") || lower == "liquid")
+                || lower.StartsWith("hat") || lower.StartsWith("muss") || lower.EndsWith("locked") || lower.Contains("require") || lower == "liquid")
                 return new ColDef(SqlDbType.Bit, true);
             if ((lower.StartsWith("sign") && !lower.EndsWith("name")) || lower.EndsWith("image") || lower.EndsWith("data") || lower == "bild")
                 return new ColDef(SqlDbType.Image, true);
