@@ -201,9 +201,11 @@ namespace DortaRia.Core.ViewModels
             article.Customer = _workContext.TempVerkauf.Customer;
             article.CustomerContractID = contractId;
             // The unload point picked for the line is its tank.
-            article.TankNr = tankID;
-            article.UnloadPointCustomerPos = unloadPointCustomerPos;
-            article.SetAbladestelle(_workContext.DB);
+            if (tankID != 0)
+            {
+                article.TankNr = tankID;
+                article.SetAbladestelle(_workContext.DB, unloadPointCustomerPos);
+            }
 
             var product = selectedProduct ?? AllProducts.FirstOrDefault(p => p.ProductId == artID && !p.Sold);
             if (product == null)
