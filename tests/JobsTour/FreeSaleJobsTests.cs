@@ -119,6 +119,8 @@ public sealed class FreeSaleJobsTests : IDisposable
             Row("lvListSelection", 0);
             Tap("btnOk");
         });
+        Type("etText", "4.50");
+        Tap("Ok");
 
         Until(() => _app.Scalar("SELECT group_concat(artID || ':' || tanknr) FROM (SELECT * FROM tVerkauflinie ORDER BY artID)") == "1:2,3:1", "the lines are stored with their tanks");
     }
