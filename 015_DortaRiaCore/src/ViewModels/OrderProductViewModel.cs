@@ -543,11 +543,17 @@ namespace DortaRia.Core.ViewModels
             dialog.AddFields(new List<ProductWithEditableDataFields> { new ProductWithEditableDataFields(null, dataFields) });
             if (!dialog.ShowDialog())
                 return false;
+            SaveAdditionalFields(inputs, fields);
+            return true;
+        }
+
+        /// <summary>Stores the values given to the order's additional fields.</summary>
+        private void SaveAdditionalFields(TimeDB.AdditionalFields inputs, List<AdditionalField> fields)
+        {
             inputs.Save();
-            // A default given a value gets the order's own template, found again by the load above.
+            // A default given a value gets the order's own template, found again by LoadAdditionalFields.
             fields.Where(f => f.NewDataStore == StoreDataTyp.neueDatenStore).ToList().ForEach(f => f.NewDataStore = StoreDataTyp.neueDaten);
             _workContext.DB.AdditionalFields.SaveAdditionalFieldsOrder(fields, _tourPosition.TourId);
-            return true;
         }
 
         /// <summary>Pages through the order's register screen fields, one a page, and stores them when confirmed. Blocks.</summary>
@@ -559,10 +565,8 @@ namespace DortaRia.Core.ViewModels
             dialog.ViewModel.DialogTitle = _tourPosition.Name1;
             dialog.ViewModel.Fields = inputs.Fields.Select(f => new EditableDataFieldList { f }).ToList();
             dialog.ViewModel.SelectedIndex = 0;
-            if (!dialog.ShowDialog())
-                return;
-            inputs.Save();
-            _workContext.DB.AdditionalFields.SaveAdditionalFieldsOrder(fields, _tourPosition.TourId);
+            if (dialog.ShowDialog())
+                SaveAdditionalFields(inputs, fields);
         }
 
         public IMvxCommand PostDataEntryCommand => new MvxCommand(() => Task.Run(() => QueryAdditionalFields(false)));
