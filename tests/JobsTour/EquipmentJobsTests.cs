@@ -72,6 +72,19 @@ public sealed class EquipmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void Play_sells_the_refuelled_equipment_on_its_child_order_then_closes_the_site()
+    {
+        ScanOnTheRefuelList("EQ-1001");
+        DeviceProgram.Run(new StringReader("type etDataFieldDecimal 150\ntap btnEquipmentDetailsPlay\nscan EQ-1002\ntype etDataFieldDecimal 80\n"
+            + "tap btnEquipmentDetailsPlay\ntap Play\ntap btnOrderPlay\ntap btnOrderProductPlay\ntap btnPrintSaleCash\ntap Customer not present\n"
+            + "tap btnSignaturePlay\ntap North Quarry\ntap Play\ntap btnMessageBox1\n"), new StringWriter());
+        Until(() => _app.Scalar("SELECT state FROM tBestellung WHERE id = 3") == "2", "the site order is closed");
+        Assert.Equal("1:150,2:80", _app.Scalar("SELECT group_concat(tanknr || ':' || CAST(Menge AS INTEGER)) FROM (SELECT * FROM tVerkauflinie ORDER BY eintrag)"));
+        Assert.Equal("5|2", _app.Scalar("SELECT (SELECT kundenID FROM tVerkauf) || '|' || state FROM tBestellung WHERE id = 4"));
+        Assert.DoesNotContain("North Quarry", Texts(Shown<ViewGroup>("tour_list")));
+    }
+
+    [Fact]
     public void Add_equipment_finds_the_customer_lists_its_equipment_and_adds_a_new_one()
     {
         _app.WalkToTourList();
@@ -93,7 +106,11 @@ public sealed class EquipmentJobsTests : IDisposable
         ScanOnTheRefuelList("EQ-9999");
         DeviceProgram.Run(new StringReader("tap btnMessageBox2\ntype etSearchName Plant\nrow lvLocations 0\ntype Tank: P4\ntap Add\nrow product_list 0\ntap Play\n"), new StringWriter());
         Assert.Contains("P4", Texts(Shown<View>("btnEquipmentDetailsPlay").Parent as ViewGroup));
-        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tAbladestelle WHERE kundenID = 5 AND tanknr = 'P4'"));
+        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tAbladestelle WHERE kundenID = 5 AND tanknr = 'P4' AND barcode = 'EQ-9999'"));
+
+        // The code scanned again opens the new equipment's details.
+        DeviceProgram.Run(new StringReader("type etDataFieldDecimal 40\ntap btnEquipmentDetailsPlay\nscan EQ-9999\n"), new StringWriter());
+        Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay")?.Parent is ViewGroup details && Texts(details).Contains("P4") && Texts(details).Contains("0"), "the equipment's details open again for a new delivery");
     }
 
     [Fact]

@@ -97,8 +97,8 @@ namespace DortaRia.Core.FVDB
             }
         }
 
-        /// <summary>Stores a tank added on the device and returns its id (0 if it could not be stored).</summary>
-        public int SaveNewUnloadPoint(int kundenId, int kundenPos, int artikelId, string tankNr, string name)
+        /// <summary>Stores a tank added on the device (with its scanned code, if any) and returns its id (0 if it could not be stored).</summary>
+        public int SaveNewUnloadPoint(int kundenId, int kundenPos, int artikelId, string tankNr, string name, string barcode = null)
         {
             try
             {
@@ -117,6 +117,7 @@ namespace DortaRia.Core.FVDB
                     insert.Set(tAbladestelle.Name, name);
                     insert.Set(tAbladestelle.tanknr, tankNr);
                     insert.Set(tAbladestelle.artikelID, artikelId);
+                    insert.Set(tAbladestelle.barcode, barcode);
                     insert.SetCurrentDate(tAbladestelle.changeDate);
                     insert.Run(Utils.ExpectAffectedRows.ExactlyOne);
                 }

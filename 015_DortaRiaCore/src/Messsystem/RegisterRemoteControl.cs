@@ -125,6 +125,7 @@ namespace DortaRia.Core.Messsystem
             dialog.RunWhileShowingDialog(() => ok = configs.All(c =>
             {
                 c.WorkflowState = state;
+                c.IsConnected = false;
                 c.IsConnected = step(c.RegisterId, () => cancelled);
                 if (c.IsConnected)
                     c.WorkflowState = done;

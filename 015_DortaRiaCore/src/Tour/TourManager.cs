@@ -133,6 +133,10 @@ namespace DortaRia.Core.Tour
             Context.TempVerkauf.Customer = customer;
             Context.DB.activeData.OrderActive(customer, TourID, orderId);
             _gui.SetWorkingMode = workingModeTyp.verkauf;
+            // An OSR child order sells the quantities the refuel list booked on its equipment.
+            if (tourPosition?.ParentId > 0)
+                foreach (var product in tourPosition.Products.Where(p => p.Sold).ToList())
+                    ViewModels.OrderProductViewModel.BookLine(Context, product, (decimal)product.SoldAmount);
 
             if (showNextView)
                 _gui.OpenOrderProductViewOrCloseWaypoint(null);

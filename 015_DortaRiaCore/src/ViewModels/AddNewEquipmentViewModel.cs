@@ -29,6 +29,8 @@ namespace DortaRia.Core.ViewModels
             }
 
             _customer = _workContext.GetViewParameterOrDefault<Customer>(ViewParameter.Customer);
+            // A scanned unknown code comes as the product's barcode (Add equipment clears it).
+            Product = _workContext.GetViewParameterOrDefault<ProductOrder>(ViewParameter.OsrProduct) ?? Product;
             EquipmentInfoFields = new EditableDataFieldList
             {
                 new EditableDataField(this, nameof(Number), () => Number, v => Number = v as string)
@@ -78,7 +80,7 @@ namespace DortaRia.Core.ViewModels
 
         public void SetProduct(SearchProduct product)
         {
-            Product = new ProductOrder { ProductId = product.Id, ProductNumber = product.Nr, Name = product.Name, ShortName = product.Name, ProductUnit = product.Unit };
+            Product = new ProductOrder { ProductId = product.Id, ProductNumber = product.Nr, Name = product.Name, ShortName = product.Name, ProductUnit = product.Unit, UnloadLocationBarcode = Product.UnloadLocationBarcode };
             RaisePropertyChanged(nameof(Product));
             RaisePropertyChanged(nameof(IsProductDefined));
             RaisePropertyChanged(nameof(IsPlayButtonEnabled));
@@ -108,7 +110,7 @@ namespace DortaRia.Core.ViewModels
             }
 
             string name = string.IsNullOrWhiteSpace(EquipmentName) ? Number.Trim() : EquipmentName.Trim();
-            int id = _workContext.DB.UnloadPoint.SaveNewUnloadPoint(_customer.ID, _customer.POS, Product.ProductId, Number.Trim(), name);
+            int id = _workContext.DB.UnloadPoint.SaveNewUnloadPoint(_customer.ID, _customer.POS, Product.ProductId, Number.Trim(), name, Product.UnloadLocationBarcode);
             _workContext.ViewParametersNotSerialized[ViewParameterNotSerialized.EquipmentSearchSelected] = new SearchEquipment
             {
                 UnloadLocationId = id,

@@ -161,6 +161,7 @@ namespace DortaRia.Core.ViewModels
                 {
                     child.Products.CollectionChanged -= Products_CollectionChange;
                     child.Products.CollectionChanged += Products_CollectionChange;
+                    child.StartAction = tp => TourViewModel.StartTourPosition(_workContext, tp);
                 }
             }
         }
@@ -298,9 +299,10 @@ namespace DortaRia.Core.ViewModels
 
 
                 // CloseWayPoint and PrintTour run after this, and the parent order is set here as
-                // the current tour position; the additional fields for the parent order are
-                // cleared beforehand.
+                // the current tour position, with its customer (the child sales leave none); the
+                // additional fields for the parent order are cleared beforehand.
                 _workContext.ViewParameters[ViewParameter.TourPosition] = ParentOsrTourPosition;
+                _workContext.ViewParameters[ViewParameter.Customer] = _workContext.DB.Customer.getKundenDetails(ParentOsrTourPosition.DataId, ParentOsrTourPosition.DataPos, null);
                 _workContext.ViewParameters.Remove(ViewParameter.OsrAdditionalFieldsForParentOrder);
 
                 OrderViewModel.CloseWayPoint(_workContext, ViewParameterHelpers.GetViewParameter<Customer>(_workContext, ViewParameter.Customer));

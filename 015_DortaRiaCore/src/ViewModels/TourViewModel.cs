@@ -131,10 +131,13 @@ namespace DortaRia.Core.ViewModels
             StartTourPosition(tp);
         });
 
+        public void StartTourPosition(TourPosition tp) => StartTourPosition(_context, tp);
+
         /// <summary>
-        /// Makes the stop the current one and opens its order screen (the refuel list for OSR).
+        /// Makes the stop the current one and opens its order screen (the refuel list for an OSR site order;
+        /// the refuel list's Play starts its child orders with this too, each on its order screen).
         /// </summary>
-        public void StartTourPosition(TourPosition tp)
+        public static void StartTourPosition(IWorkContext context, TourPosition tp)
         {
             if (!IsStartable(tp))
             {
@@ -142,14 +145,15 @@ namespace DortaRia.Core.ViewModels
             }
 
             PendingTimedActions.CommitAll();
-            _context.ViewParameters[ViewParameter.TourPosition] = tp;
+            context.ViewParameters[ViewParameter.TourPosition] = tp;
+            context.ViewParameters.Remove(ViewParameter.Customer);
             var activeData = FvRegistry.Resolve<ActiveDataInfo>();
             activeData.TourAufbauID = tp.AufbauId;
             activeData.TourAufbauPartPos = tp.AufbauPartPos;
 
-            if (tp.IsOsr)
+            if (tp.IsOsr && tp.ParentId == 0)
             {
-                _context.ViewParameters[ViewParameter.OsrTourPosition] = tp;
+                context.ViewParameters[ViewParameter.OsrTourPosition] = tp;
                 OsrUI.ShowRefuelListViewModel();
             }
             else

@@ -78,7 +78,11 @@ namespace DortaRia.Core.Work.BarCodeScanner
                 if (answer == DialogResult.Yes)
                     ShowForCustomer(context, customer, typeof(IEquipmentSearchViewModel));
                 else if (answer == DialogResult.No)
+                {
+                    // The new equipment takes the scanned code (AddNewEquipmentViewModel.Product).
+                    context.ViewParameters[ViewParameter.OsrProduct] = new ProductOrder { UnloadLocationBarcode = code };
                     ShowForCustomer(context, customer, typeof(IAddNewEquipmentViewModel));
+                }
                 return false;
             }
 
@@ -137,6 +141,8 @@ namespace DortaRia.Core.Work.BarCodeScanner
             newProduct.UnloadLocationName = equipment.UnloadLocationName;
             newProduct.UnloadLocationBarcode = code;
             newProduct.TankNumberFromUnloadPoint = equipment.Number;
+            // The equipment is the sale line's tank (unload point), so each equipment sells on a line of its own.
+            newProduct.TankNumber = equipment.UnloadLocationId;
             Open(context, child, newProduct, scanner);
         }
 
