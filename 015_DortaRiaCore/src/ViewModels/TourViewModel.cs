@@ -146,6 +146,7 @@ namespace DortaRia.Core.ViewModels
 
             PendingTimedActions.CommitAll();
             context.ViewParameters[ViewParameter.TourPosition] = tp;
+            // The order screen takes the stop's customer, not one chosen before (the refuel list's customer search).
             context.ViewParameters.Remove(ViewParameter.Customer);
             var activeData = FvRegistry.Resolve<ActiveDataInfo>();
             activeData.TourAufbauID = tp.AufbauId;
