@@ -80,7 +80,7 @@ public sealed class SaleJobsTests : IDisposable
         Assert.Contains("Diesel fuel", Receipt());
         Row("lvListSelection", 2);
         Tap("btnOk");
-        Until(() => _app.Scalar("SELECT Belegart FROM tVerkauf") == "3", "the sale is an invoice");
+        Until(() => _app.Scalar("SELECT Belegart || ' ' || zahlart FROM tVerkauf") == "3 1", "the sale is an invoice, paid by invoice");
     }
 
     [Fact]
@@ -268,16 +268,56 @@ public sealed class SaleJobsTests : IDisposable
         _app.WalkToTourList();
         Row("tourlist_list", 0);
         Shown<View>("tour_list");
+        Restart();
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Until(() => Texts(Shown<View>("orderproductmvxlinlay")).Contains("Heating oil"), "the order's products are listed");
+    }
+
+    private void Restart()
+    {
         AppHost.Reset();
         MvxAndroidSetupSingleton.ClearSingleton();
         // A new process has no stock view registered yet.
         FvRegistry.Register<LagerstandsView>(null);
         FvRegistry.Register<ILagerstandInfo>(null);
-
         _app.Boot();
-        Row("tour_list", 0);
-        Tap("btnOrderPlay");
-        Until(() => Texts(Shown<View>("orderproductmvxlinlay")).Contains("Heating oil"), "the order's products are listed");
+    }
+
+    /// <summary>Sells 500 of Lakeside Farm's 2000 l diesel (its customer is not present), ending on the tour's stops.</summary>
+    private static void SellAtLakeside(Action sign)
+    {
+        Sell(0);
+        Tap("btnPrintSaleCash");
+        sign();
+        Tap("btnSignaturePlay");
+        Until(() => !Texts(Shown<View>("tour_list")).Contains("Lakeside Farm"), "the sale is done");
+    }
+
+    [Fact]
+    public void Started_again_the_tours_total_counts_what_a_stop_sold_through_the_sales_link_to_its_order()
+    {
+        _app.WalkToTourList();
+        SellAtLakeside(() => Tap("Customer not present"));
+        AppHost.Back();
+        Shown<View>("tourlist_list");
+        Restart();
+        Row("tourlist_list", 0);
+        Until(() => Texts(AppHost.ScreenRoot).Contains("5404"), "the total has the 500 l sold, not the 2000 l planned (6904)");
+    }
+
+    [Fact]
+    public void A_signed_sale_reprinted_from_the_receipts_prints_its_signer_again()
+    {
+        _app.WalkToTourList();
+        SellAtLakeside(() => { Tap("signatureButton3"); Assert.True(AppHost.Draw(Shown<View>("receiversignatureView"))); });
+        AppHost.Back();
+        PickFromDrawer("Receipts & payments");
+        Row("lvReceipts", 0);
+        Menu("action_dot");
+        Menu("order_reprint");
+        var printed = Path.Combine(_app.Folder, "device", "external", "out");
+        Until(() => Directory.GetFiles(printed).Count(f => File.ReadAllText(f).Contains("Signed: J. Lake")) == 2, "the reprint is signed as the first print");
     }
 
     [Fact]

@@ -57,8 +57,8 @@ namespace DortaRia.Core.Print
             {
                 hauptVerkID = reprintOrStornoData.OldIDs;
                 hauptVerkID.DruckVersion++;
-                // A payment receipt has no priced lines; its amount comes with the reprint.
-                return Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature, nettoWert);
+                // A payment receipt has no priced lines; its amount comes with the reprint. A sale prints its stored signer again.
+                return Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature ?? FVDB.Signature.SignatureDb.LoadSaleEndSignerName(hauptVerkID.VerkaufID), nettoWert);
             }
 
             var firma = tempVerkauf.Customer?.DruckFirma ?? tempVerkauf.Customer?.Firma;
@@ -77,9 +77,12 @@ namespace DortaRia.Core.Print
             var printed = Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature);
             // Decided after printing: the driver names the document the receipt printed is.
             if (printed == PrintPrinted.printed && belegTyp == BelegTyp.DecideAfterPrint)
+            {
                 belegTyp = UI.Resolve<ViewContracts.Dialogs.IPrintSaleDialog>().ShowDialog();
+                zahlart = ViewModels.PrintSaleViewModel.PaymentOf(belegTyp);
+            }
             if (printed == PrintPrinted.printed)
-                wc.DB.dbVerkauf.SetVerkaufPrintStorno(1, belegTyp, hauptVerkID, false, VerkaufStornoKZ.noStorno, false, VerkaufDruckKZ.printed, true);
+                wc.DB.dbVerkauf.SetVerkaufPrintStorno(1, belegTyp, hauptVerkID, false, VerkaufStornoKZ.noStorno, false, VerkaufDruckKZ.printed, true, zahlart);
             return printed;
         }
 
@@ -108,6 +111,8 @@ namespace DortaRia.Core.Print
             decimal Net(DataRow r) => Convert.ToDecimal(r[(int)TONr.Preis]) * Quantity(r) * (1 - Convert.ToDecimal(r[(int)TONr.Rabatt]) / 100m);
             var net = lines.Sum(Net);
             var gross = lines.Sum(r => Net(r) * (1 + Convert.ToDecimal(r[(int)TONr.MwSt]) / 100m));
+            // The sale of an order is linked both ways (tVerkauf.bestellID, tBestellung.verkaufID) and each order line to its sale line.
+            var orderId = lines.Select(r => r[(int)TONr.BestellID] as int? ?? 0).FirstOrDefault(o => o > 0);
             // A line taken from compartments books each compartment's share with what is left in it.
             var compartments = sale.ArtVerkInfo.Values.Any(i => i.Compartments != null) ? Compartments.CompartmentDb.LoadInventoryCompartments() : null;
             decimal? Left(CompartmentAdjustment c) => compartments?.GetCompartment(c.VehicleId, c.CompartmentId) is { } held ? held.CompartmentQuantity += c.QuantityChange : null;
@@ -149,9 +154,22 @@ namespace DortaRia.Core.Print
                     insert.Set(tVerkauf.tourverkauf, activeData?.TourID ?? 0);
                     insert.Set(tVerkauf.version, 1);
                     insert.Set(tVerkauf.zahlart, (byte)zahlart);
+                    if (orderId > 0)
+                        insert.Set(tVerkauf.bestellID, orderId);
                     insert.SetCurrentDate(tVerkauf.changeDate);
                     insert.Run();
                 }
+                if (orderId > 0)
+                    using (var update = new SqlUpdate(conn, DBTables.tBestellung))
+                    {
+                        update.SetTransaction(transaction);
+                        update.Set(tBestellung.verkaufID, id);
+                        update.Set(tBestellung.skz, 0);
+                        update.SetCurrentDate(tBestellung.changeDate);
+                        update.SetCondition(tBestellung.id, orderId);
+                        update.SetCondition(tBestellung.tourID, activeData?.TourID ?? 0);
+                        update.Execute();
+                    }
                 if (sale.Customer?.IsNew == true)
                     new KundeNeuDB().SaveKundeNeuData(sale.Customer, id, 1, deviceId, transaction);
 
@@ -176,6 +194,17 @@ namespace DortaRia.Core.Print
                         insert.SetCurrentDate(tVerkauflinie.changeDate);
                         insert.Run();
                     }
+                    if (orderId > 0 && line[(int)TONr.ArtID] is int lineArtId && lineArtId > 0)
+                        using (var update = new SqlUpdate(conn, DBTables.tBestellInfo))
+                        {
+                            update.SetTransaction(transaction);
+                            update.Set(tBestellInfo.verkLinieEintrag, line[(int)TONr.Eintrag]);
+                            update.SetCurrentDate(tBestellInfo.changeDate);
+                            update.SetCondition(tBestellInfo.tourID, activeData?.TourID ?? 0);
+                            update.SetCondition(tBestellInfo.id, orderId);
+                            update.SetCondition(tBestellInfo.eintrag, line[(int)TONr.BestellEintrag]);
+                            update.Execute();
+                        }
                     // A line sold on a contract leaves the contract's quantity less the sold amount.
                     if (line[(int)TONr.CustomerContractID] is int contractId && contractId > 0)
                         CustomerContractSelectionHelper.UpdateContractQuantity(sale.Customer?.ID ?? 0, contractId, CustomerContractSelectionHelper.GetRemainingContractQuantity(

@@ -114,10 +114,11 @@ namespace DortaRia.Core.ViewModels
         /// </summary>
         public bool ShouldBeClosed { get; private set; }
 
-        private ZKonditionenKondi PaymentOf(PrintSaleOption option)
+        /// <summary>The payment of a document type, also the one named after printing.</summary>
+        public static ZKonditionenKondi PaymentOf(BelegTyp type)
         {
-            if (option == Cash) return ZKonditionenKondi.Barverkauf;
-            if (option == Bill) return ZKonditionenKondi.Rechnung;
+            if (type == BelegTyp.Barverkauf) return ZKonditionenKondi.Barverkauf;
+            if (type == BelegTyp.Rechnung) return ZKonditionenKondi.Rechnung;
             return ZKonditionenKondi.Lieferschein;
         }
 
@@ -129,7 +130,7 @@ namespace DortaRia.Core.ViewModels
             }
 
             // A card payment is of the card type the customer may pay with (asked when more than one).
-            var payment = option == BankCard ? CardPaymentSelection.SelectCard(_workContext.TempVerkauf) : PaymentOf(option);
+            var payment = option == BankCard ? CardPaymentSelection.SelectCard(_workContext.TempVerkauf) : PaymentOf(option.SaleOptionType);
             if (payment == null)
             {
                 return;

@@ -31,6 +31,17 @@ namespace DortaRia.Core.FVDB.Signature
             }
         }
 
+        /// <summary>The name the sale was signed with (the customer's), null when it was not signed.</summary>
+        public static string LoadSaleEndSignerName(int verkaufId)
+        {
+            using (var select = new SQLSelect(Db.GetDBConnection()))
+            {
+                select.SELECT(tSignatur.sign1Name);
+                select.WHERE().EQUAL(tSignatur.typ, (int)SignatureType.Sale).AND().EQUAL(tSignatur.ext1, verkaufId);
+                return select.ExecuteQuerySingleColumn<string>().FirstOrDefault();
+            }
+        }
+
         /// <summary>The signature confirming a tour's summary.</summary>
         public static void SaveTourSummarySignature(int tourId, byte[] signature, string signatoryName) =>
             Save(SignatureType.TourEnd, tourId, 0, signature, null, signatoryName, null);

@@ -149,14 +149,16 @@ namespace DortaRia.Core.FVDB.Verkauf
 
         /// <summary>
         /// Records a reprint or cancellation of a stored sale: receipt type, cancelled flag, printed
-        /// flag and (when counted) the print version; the sale is marked changed for the export.
+        /// flag, (when counted) the print version and (when given) the payment; the sale is marked changed for the export.
         /// </summary>
         public int SetVerkaufPrintStorno(int druckVersion, BelegTyp belegTyp, VerkaufIDBelegNr verkaufIds, bool storno,
-            VerkaufStornoKZ stornoKz, bool countPrint, VerkaufDruckKZ druckKz, bool printed)
+            VerkaufStornoKZ stornoKz, bool countPrint, VerkaufDruckKZ druckKz, bool printed, ZKonditionenKondi? zahlart = null)
         {
             using (var update = CreateUpdate(DBTables.tVerkauf))
             {
                 update.Set(tVerkauf.Belegart, (byte)belegTyp);
+                if (zahlart != null)
+                    update.Set(tVerkauf.zahlart, (byte)zahlart);
                 if (storno)
                     update.Set(tVerkauf.Storno, true);
                 if (printed)
