@@ -142,14 +142,15 @@ namespace DortaRia.Core.FVDB
         /// <summary>
         /// Writes the result with its items in one transaction and journals it in the GPS log;
         /// a signature is kept in tSignatur (typ 2, session, result). Null when nothing was saved.
+        /// The result goes with the current session, or with the session given (one not current yet).
         /// </summary>
         public SavedSafetyResult SaveSafetyResult(Work.Firma company, SafetyGroup group, int extId, int tourId, string info,
-            List<SafetyCheckValue> values, byte[] signature, int extId2 = 0)
+            List<SafetyCheckValue> values, byte[] signature, int extId2 = 0, int forSession = 0)
         {
             if (values == null)
                 return null;
             var conn = Connection;
-            int sessId = SessId;
+            int sessId = forSession > 0 ? forSession : SessId;
             using (var transaction = conn.BeginTransaction())
             {
                 try
@@ -213,7 +214,7 @@ namespace DortaRia.Core.FVDB
                     }
 
                     transaction.Commit();
-                    _gpsDb?.Insert(GPSInfoTyp.Safetycheck, id, (int)group, extId, tourId, _gpsDb.GetKMStand(), extId4: extId2);
+                    _gpsDb?.Insert(GPSInfoTyp.Safetycheck, id, (int)group, extId, tourId, _gpsDb.GetKMStand(), extId4: extId2, sessId: sessId);
                     return new SavedSafetyResult { SessID = sessId, ResultID = id, Group = group, Company = company, ExtID = extId };
                 }
                 catch (Exception e)

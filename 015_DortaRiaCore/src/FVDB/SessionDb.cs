@@ -100,7 +100,7 @@ namespace DortaRia.Core.FVDB
                 if (safetyCheckValues != null && safetyCheckValues.Count > 0)
                 {
                     var saved = _safetyResultDb?.SaveSafetyResult(company, IsStart(state) ? SafetyGroup.Login : SafetyGroup.Logout,
-                        0, 0, info, safetyCheckValues, signature);
+                        0, 0, info, safetyCheckValues, signature, forSession: sessID);
                     safetyResultId = saved?.ResultID;
                 }
 
