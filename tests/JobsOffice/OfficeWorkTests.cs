@@ -141,6 +141,9 @@ public sealed class OfficeWorkTests : IDisposable
 
         Until(() => Texts(Shown<ViewGroup>("spSettingsField")).SequenceEqual(new[] { "Dark" }), "the theme picked is shown");
         Assert.Equal(Android.Content.Res.ResourceTable.GetId("style", "DarkTheme"), ((Android.Views.ContextThemeWrapper)AppHost.TopActivity).ThemeResId);
+        Tap("Articles");
+        Tap("btnOk");
+        Until(() => AppHost.TopDialog == null, "the register's answer is shown once");
     }
 
     [Fact]

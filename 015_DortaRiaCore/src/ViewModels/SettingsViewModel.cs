@@ -202,12 +202,16 @@ namespace DortaRia.Core.ViewModels
         private EditableDataFieldSettingsText InfoField(string title, string value) =>
             new EditableDataFieldSettingsText { Title = title, Value = value };
 
-        public override void Dispose()
+        /// <summary>A finished screen (Home, Back, or left for a theme change) lets go of its handlers.</summary>
+        public override void ViewDestroy(bool viewFinishing = true)
         {
-            SunOrLightChanged -= OnSunOrLightChanged;
-            _workContext?.DB.PPCCManage.GetEventHandle<EventMeasuringSystemStatus>().Received -= OnRegisterStatus;
-            _workContext?.DB.PPCCManage.GetEventHandle<EventMeasuringSystemCheckIfArticlesExistResult>().Received -= OnArticlesChecked;
-            base.Dispose();
+            if (viewFinishing)
+            {
+                SunOrLightChanged -= OnSunOrLightChanged;
+                _workContext?.DB.PPCCManage.GetEventHandle<EventMeasuringSystemStatus>().Received -= OnRegisterStatus;
+                _workContext?.DB.PPCCManage.GetEventHandle<EventMeasuringSystemCheckIfArticlesExistResult>().Received -= OnArticlesChecked;
+            }
+            base.ViewDestroy(viewFinishing);
         }
     }
 }
