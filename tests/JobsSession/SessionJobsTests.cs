@@ -53,6 +53,22 @@ public sealed class SessionJobsTests : IDisposable
     }
 
     [Fact]
+    public void The_stock_reconciliation_is_refused_while_a_sale_is_not_finished()
+    {
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Tap("btnProductDetailPlay");
+        Until(() => Shown<Android.Views.View>("btnOrderProductPlay").Enabled, "the line is booked");
+        PickFromDrawer("Transfer");
+        Menu("action_dot");
+        Menu("inventory_stock_reconciliation");
+        Tap("btnMessageBox1");
+        Until(() => AppHost.TopDialog == null && AppHost.TopActivity is DortaRia.Droid.Views.InventoryView, "the inventory stays");
+    }
+
+    [Fact]
     public void The_vehicle_inspection_from_the_inventory_menu_is_answered_and_saved()
     {
         PickFromDrawer("Transfer");

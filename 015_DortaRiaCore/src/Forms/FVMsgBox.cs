@@ -22,6 +22,14 @@ namespace DortaRia.Core.Forms
                 return DefaultResult(buttons, defaultButton);
             }
 
+            if (UI.CurrentThreadIsUiThread() && dialog is IDialogFragmentBase shown)
+            {
+                // Waiting on the UI thread would deadlock: the message is shown and the default button answers.
+                dialog.SetContent(title, message, buttons);
+                shown.ShowDialogNonBlocking();
+                return DefaultResult(buttons, defaultButton);
+            }
+
             using (dialog)
             {
                 dialog.SetContent(title, message, buttons);
