@@ -99,6 +99,7 @@ public sealed class SessionStartJobsTests : IDisposable
 
         products = Shown<ListView>("lvInventoryProducts");
         Until(() => Texts(products).Take(2).SequenceEqual(new[] { "Diesel fuel", "7900" }), "the counted quantity is on board");
+        Until(() => Texts(Shown<Android.Views.View>("inventoryHeaderInfo")).Contains("10900"), "the total is summed up again");
     }
 
     [Fact]

@@ -200,6 +200,8 @@ namespace DortaRia.Core.ViewModels
             // Counts visible summary rows; weight and allocation info share one row.
             var data = new List<bool> { ShowTourLoadInfo, ShowLoadedWeight || ShowStockAllocationInfo, ShowCurrentLoaded };
             SummaryWeightSum = data.Count(i => i);
+            // The header's figures are plain properties: a resumed screen is told they changed.
+            RaiseAllPropertiesChanged();
         }
 
         private void UpdateProductList()
