@@ -8,8 +8,8 @@ namespace DortaRia.Tests.JobsTour;
 
 /// <summary>
 /// Lines of an order beyond the products: a text product kept with the sale, a line sold on the
-/// customer's contract, a loading's quantity allocated to another order (order adjustment) and changed
-/// with a supervisor's authorisation.
+/// customer's contract, a loading's quantity allocated to another order (order adjustment), changed
+/// with a supervisor's authorisation and loaded.
 /// </summary>
 [Collection("PPCC")]
 public sealed class SaleOrderLinesTests : IDisposable
@@ -115,7 +115,31 @@ public sealed class SaleOrderLinesTests : IDisposable
 
         // Journalled as an authorised action on loading 7 by Karl Moser (driver 2).
         Assert.Equal("1|7|2", _app.Scalar("SELECT extID1 || '|' || extID2 || '|' || extID3 FROM tGPSInfo WHERE typ = 28"));
-        var line = Assert.Single(DortaRia.Core.UI.Resolve<DortaRia.Core.IWorkContext>().TempVerkauf.Verkauf.Rows.Cast<System.Data.DataRow>());
-        Assert.Equal(2500m, Convert.ToDecimal(line[(int)DortaRia.Core.Work.TONr.Menge]));
+        // A loaded quantity, no sale line.
+        var work = DortaRia.Core.UI.Resolve<DortaRia.Core.IWorkContext>();
+        Assert.Empty(work.TempVerkauf.Verkauf.Rows);
+        Assert.Equal(2500d, ((DortaRia.Core.ViewContracts.Data.TourPosition)work.ViewParameters[DortaRia.Core.ViewContracts.ViewParameter.TourPosition]).Products[0].SoldAmount);
+    }
+
+    [Fact]
+    public void A_loadings_play_loads_the_truck_and_closes_the_loading()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 4);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "3000");
+        Tap("btnProductDetailPlay");
+        Tap("btnOrderProductPlay");
+        Tap("btnMessageBox1");
+        Until(() => Texts(Shown<ViewGroup>("tour_list")) is var stops && stops.Contains("Riverside School") && !stops.Contains("Harbour Depot"), "the tour, the loading closed");
+
+        Assert.Equal("1|1|1|7|1|3000.0", _app.Scalar("SELECT typ || '|' || loadLocID || '|' || tourID || '|' || beladeID || '|' || beladePos || '|' || LADUNGMENGE FROM tLadung WHERE sessID != 0"));
+        Assert.Equal("3000.0|2", _app.Scalar("SELECT p.mengeIst || '|' || a.state FROM tTourBeladungPart p JOIN tTourAufbauPart a ON a.tourID = p.tourID AND a.extID = p.beladeID WHERE p.beladeID = 7"));
+        Assert.Contains("Harbour Depot    Diesel fuel            3000 L", File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "TourDocument_*.lst").Single()));
+        PickFromDrawer("Transfer");
+        var products = Shown<Android.Widget.ListView>("lvInventoryProducts");
+        Until(() => Texts(products).Take(2).SequenceEqual(new[] { "Diesel fuel", "11000" }), "the loaded quantity is on board");
     }
 }

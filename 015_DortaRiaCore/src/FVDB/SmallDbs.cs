@@ -174,6 +174,35 @@ namespace DortaRia.Core.FVDB
         public TourLoadingDb(IDBManager dbManager) : base(dbManager)
         {
         }
+
+        /// <summary>The loaded quantity of the loading's line (a line added at the loading gets its row); marked changed for the export.</summary>
+        public void SetLoadedQuantity(int tourId, int loadingId, int pos, int artId, decimal quantity)
+        {
+            using (var update = CreateUpdate(DBTables.tTourBeladungPart))
+            {
+                update.Set(tTourBeladungPart.mengeIst, (double)quantity);
+                update.Set(tTourBeladungPart.skz, 0);
+                update.SetCurrentDate(tTourBeladungPart.changeDate);
+                update.SetCondition(tTourBeladungPart.tourID, tourId);
+                update.SetCondition(tTourBeladungPart.beladeID, loadingId);
+                update.SetCondition(tTourBeladungPart.pos, pos);
+                if (update.Execute() == 1)
+                    return;
+            }
+            using (var insert = CreateInsert(DBTables.tTourBeladungPart))
+            {
+                insert.Set(tTourBeladungPart.deviceID, DeviceId);
+                insert.Set(tTourBeladungPart.tourID, tourId);
+                insert.Set(tTourBeladungPart.beladeID, loadingId);
+                insert.Set(tTourBeladungPart.pos, pos);
+                insert.Set(tTourBeladungPart.artID, artId);
+                insert.Set(tTourBeladungPart.menge, 0d);
+                insert.Set(tTourBeladungPart.mengeIst, (double)quantity);
+                insert.Set(tTourBeladungPart.skz, 0);
+                insert.SetCurrentDate(tTourBeladungPart.changeDate);
+                insert.Run();
+            }
+        }
     }
 
     /// <summary>Equipment (tanks) of the customers' unloading points.</summary>

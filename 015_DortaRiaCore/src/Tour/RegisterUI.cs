@@ -249,7 +249,9 @@ namespace DortaRia.Core.Tour
             }
         }
 
-        public void ShowReceiveLoading() => ShowReceive(null, 0, 0, false, isLoading: true);
+        /// <summary>The register's quantities received at a loading become the loading's lines (booked at its end).</summary>
+        public void ShowReceiveLoading() => ShowReceive(UI.Resolve<IWorkContext>().GetViewParameterOrDefault<IOrderProductViewModel>(
+            ViewParameterNotSerialized.OrderProductViewModel), 0, 0, false, isLoading: true);
 
         public void ClearSentArticles() => _sentArticles.Clear();
 

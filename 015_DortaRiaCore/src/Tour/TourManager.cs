@@ -142,8 +142,11 @@ namespace DortaRia.Core.Tour
         public void LoadLoadlocation(bool showNextView = true)
         {
             var tourPosition = Context.GetViewParameterOrDefault<TourPosition>(ViewParameter.TourPosition);
-            var loadLocation = Context.GetViewParameterOrDefault<LoadLocation?>(ViewParameter.LoadLocation) ?? Context.TempBeladung.LoadLoc;
             var loadingId = tourPosition?.IsLoading == true ? tourPosition.Id : 0;
+            // A loading of the tour is at its stop's load location.
+            var loadLocation = loadingId != 0
+                ? new LoadLocation { ID = tourPosition.DataId, Nr = tourPosition.LocationNumber, Name1 = tourPosition.Name1, Name2 = tourPosition.Name2, Adr = tourPosition.Adr }
+                : Context.GetViewParameterOrDefault<LoadLocation?>(ViewParameter.LoadLocation) ?? Context.TempBeladung.LoadLoc;
 
             Context.TempBeladung.LoadLoc = loadLocation;
             Context.TempBeladung.BeladeStart = DateTime.Now;

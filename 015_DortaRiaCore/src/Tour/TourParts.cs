@@ -138,6 +138,34 @@ namespace DortaRia.Core.Tour
         public int BeladeIDLoaded => _tm.Context.DB.activeData.LoadingId;
 
         public bool IsInUse => _tm.TourWorkingMode == DispoInfo.workingModeTyp.beladen && BeladeIDLoaded != 0;
+
+        /// <summary>
+        /// Ends the loading: each loaded line goes into the stock on board (tLadung of type Loading with the load
+        /// location, tour, loading and position, into the compartments picked for it) and is kept as the line's loaded
+        /// quantity (tTourBeladungPart.mengeIst); the loading's stop is closed, its time kept, its paper printed where the
+        /// company asks, and the tour shown.
+        /// </summary>
+        public void tmBeladungAbschliessen(TourPosition loading)
+        {
+            var context = _tm.Context;
+            var ladung = context.DB.GetLagerLadungDB();
+            var compartments = context.DB.svz.Compartments ? Compartments.CompartmentDb.LoadInventoryCompartments() : null;
+            foreach (var line in loading.Products.Where(p => p.Sold))
+            {
+                foreach (var c in context.TempBeladung.Compartments.GetValueOrDefault(line.Pos) ?? [new CompartmentAdjustment { QuantityChange = (decimal)line.SoldAmount }])
+                    ladung.SetLagerstand(c.QuantityChange, line.ProductId, true, DateTime.Now, context.TempBeladung.LoadLoc?.ID ?? 0, _tm.TourID, loading.Id, line.Pos, 0,
+                        LadungTyp.Loading, kfzId: c.VehicleId, compartmentId: c.CompartmentId,
+                        compartmentInventory: compartments?.GetCompartment(c.VehicleId, c.CompartmentId) is { } held ? held.CompartmentQuantity += c.QuantityChange : null);
+                context.DB.TourLoading.SetLoadedQuantity(_tm.TourID, loading.Id, line.Pos, line.ProductId, (decimal)line.SoldAmount);
+            }
+            new TourStateDb(context).SetPartState(_tm.TourID, loading.AufbauId, loading.AufbauPartPos, TourAufbauState.Closed);
+            loading.OrderState = TourState.Closed;
+            context.TempBeladung.Compartments.Clear();
+            _tm.GUI.BeladungZeiteintrag(_tm.TourID, loading.Id, 0);
+            _tm.PrintTour(context.DB.svz.PrintAfterLoadingFinished, Dortaria.TextMessage.TextMsgNg.Print_AfterLoading_Title);
+            _tm.DataAvailableForExport = true;
+            _tm.BreakAndReturnToTour();
+        }
     }
 
     /// <summary>The build of the tour: the stop worked on and whether the tour was started.</summary>
@@ -303,6 +331,20 @@ namespace DortaRia.Core.Tour
             using (var update = CreateUpdate(DBTables.tTourAufbauPart))
             {
                 update.Set(tTourAufbauPart.sortierung, sort);
+                update.SetCondition(tTourAufbauPart.tourID, tourId);
+                update.SetCondition(tTourAufbauPart.aufbauID, aufbauId);
+                update.SetCondition(tTourAufbauPart.pos, pos);
+                update.Execute();
+            }
+        }
+
+        /// <summary>Sets the state of the part of the tour build (a loading's stop).</summary>
+        public void SetPartState(int tourId, int aufbauId, int pos, TourAufbauState state)
+        {
+            using (var update = CreateUpdate(DBTables.tTourAufbauPart))
+            {
+                update.Set(tTourAufbauPart.state, (byte)state);
+                update.SetCurrentDate(tTourAufbauPart.changeDate);
                 update.SetCondition(tTourAufbauPart.tourID, tourId);
                 update.SetCondition(tTourAufbauPart.aufbauID, aufbauId);
                 update.SetCondition(tTourAufbauPart.pos, pos);

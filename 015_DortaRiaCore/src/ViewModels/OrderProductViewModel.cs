@@ -211,10 +211,11 @@ namespace DortaRia.Core.ViewModels
             var product = selectedProduct ?? AllProducts.FirstOrDefault(p => p.ProductId == artID && !p.Sold);
             if (product == null)
             {
-                product = new ProductOrder();
+                product = _tourPosition.IsLoading ? new ProductLoading() : new ProductOrder();
                 product.SetDataFromArticle(article);
                 product.OrderOrLoadingId = _tourPosition.Id;
-                product.Pos = tourInfo?.BestellEintrag ?? _workContext.TM.Bestellung.tmGetNewBestellungID(artID);
+                product.Pos = _tourPosition.IsLoading ? AllProducts.Select(p => p.Pos).DefaultIfEmpty(0).Max() + 1
+                    : tourInfo?.BestellEintrag ?? _workContext.TM.Bestellung.tmGetNewBestellungID(artID);
                 product.ShowDetailsAction = ShowDetails;
                 _tourPosition.Products.Add(product);
                 ApplySearch();
@@ -260,6 +261,14 @@ namespace DortaRia.Core.ViewModels
         /// </summary>
         internal static void BookLine(IWorkContext workContext, Product product, decimal amount, Article sold = null)
         {
+            // A loading's line is a loaded quantity, no sale line (no price); its compartments wait for the loading's end.
+            if (product.IsLoading)
+            {
+                workContext.TempBeladung.Compartments[product.Pos] = workContext.TakeViewParameterOrDefault<List<CompartmentAdjustment>>(ViewParameter.CompartmentTransfer);
+                product.SoldAmount = (double)amount;
+                product.Sold = true;
+                return;
+            }
             var article = product.GetArticleForSafetyCheck(new ArtikelDB().GetArtikelDetails(product.ProductId));
             article.Customer = workContext.TempVerkauf.Customer;
             var eintrag = new BookArticle(workContext).BookArticleToTempVerkauf(product.ProductId, amount, false, article.TInfo,
@@ -373,8 +382,8 @@ namespace DortaRia.Core.ViewModels
         public IMvxCommand PlayButtonClickedCommand => new MvxCommandWithWaitDialog(() => ForwardBestellung(true, false), ViewIsNotClosing);
 
         /// <summary>
-        /// Ends the delivery: the tour manager checks the order and shows the print sale screen.
-        /// Mandatory additional fields are asked first.
+        /// Ends the delivery: the tour manager checks the order and shows the print sale screen (a
+        /// loading's end books the loaded lines instead). Mandatory additional fields are asked first.
         /// </summary>
         public void ForwardBestellung(bool msgAllowed, bool alwaysShowPrinterForm)
         {
@@ -386,7 +395,10 @@ namespace DortaRia.Core.ViewModels
             {
                 return;
             }
-            _workContext.TM.tmShow_BestellungErfuellt_PrinterMenu(alwaysShowPrinterForm);
+            if (_tourPosition.IsLoading)
+                _workContext.TM.Beladung.tmBeladungAbschliessen(_tourPosition);
+            else
+                _workContext.TM.tmShow_BestellungErfuellt_PrinterMenu(alwaysShowPrinterForm);
         }
 
         public IMvxCommand CancelCommand => new MvxCommand(Cancel);
@@ -457,7 +469,13 @@ namespace DortaRia.Core.ViewModels
             RegisterUi.ShowSend(ref sendInfo, first?.ProductId ?? 0, first?.Pos ?? 0, 0);
         }
 
-        public void ProductReceiveFromRegister() => ShowMesssystemReceive(false);
+        public void ProductReceiveFromRegister()
+        {
+            if (_tourPosition?.IsLoading == true)
+                RegisterUi.ShowReceiveLoading();
+            else
+                ShowMesssystemReceive(false);
+        }
 
         public void ReceiveGravityDropFromRegister() => ShowMesssystemReceive(true);
 

@@ -154,6 +154,7 @@ namespace DortaRia.Core.FVDB.SVZ
         public int OrderIconQuantityDivisionFactor => GetInt(SvzValues.OrderIconQuantityDivisionFactor, 1);
         public int OsrUseMultiCustomer => GetInt(SvzValues.OsrUseMultiCustomer);
         public int PriceRound => GetInt(SvzValues.priceRound, 2);
+        public PrintSelect PrintAfterLoadingFinished => GetEnum<PrintSelect>(SvzValues.PrintAfterLoadingFinished);
         public PrintSelect PrintAfterOrderFinished => GetEnum<PrintSelect>(SvzValues.PrintAfterOrderFinished);
         public string PrintCultureInfoStr => GetString(SvzValues.printCultureInfo);
         public CultureInfo PrintCulture

@@ -19,6 +19,9 @@ namespace DortaRia.Core.Messsystem.CompartmentData
         [JsonProperty]
         private readonly Dictionary<int, SafetyCheckData> _articleSafetyChecks = new Dictionary<int, SafetyCheckData>();
 
+        [JsonProperty]
+        private readonly Dictionary<int, List<CompartmentAdjustment>> _compartments = new Dictionary<int, List<CompartmentAdjustment>>();
+
         public Beladung(IWorkContext workContext)
         {
             _workContext = workContext;
@@ -31,6 +34,9 @@ namespace DortaRia.Core.Messsystem.CompartmentData
         public DateTime BeladeStart { get; set; }
 
         public LoadLocation LoadLoc { get; set; }
+
+        /// <summary>The compartments picked for the loaded lines (by the line's position), booked when the loading ends.</summary>
+        public Dictionary<int, List<CompartmentAdjustment>> Compartments => _compartments;
 
         /// <summary>The article of the last stock booking, 0 when there is none.</summary>
         public int GetLastArticle() => LagerLadungDB.LastSetLagerstandAction?.artId ?? 0;

@@ -13,7 +13,8 @@ namespace DortaRia.Core.Print.DocumentType
     /// <summary>
     /// A tour document from its layout (tPrinterForm of its document type): the tour, session and driver as keywords,
     /// the document's rows as the table. Tour papers list the tour's orders with their products (in the tour's
-    /// order); the sales log lists the receipts of the tour (sales protocol per trip) or of the session.
+    /// order); the sales log lists the receipts of the tour (sales protocol per trip) or of the session; the loading
+    /// receipt lists what the tour's loadings loaded.
     /// </summary>
     public class TourDocument : InitPrinter
     {
@@ -28,6 +29,10 @@ namespace DortaRia.Core.Print.DocumentType
             "SELECT v.Belegnr AS Belegnr, k.Name1 AS Kunde, v.Wertex AS Wertex, v.Wertin AS Wertin FROM tVerkauf v " +
             "LEFT JOIN tKunde k ON k.id = v.kundenID AND k.pos = v.kundenPos WHERE {0} = @id ORDER BY v.Belegnr";
 
+        private const string LoadingsOfTour =
+            "SELECT l.beladeID AS Beladung, o.Name1 AS Ladestelle, a.bez AS Bez, l.LADUNGMENGE AS Menge, a.MengenEinheit AS Einheit FROM tLadung l " +
+            "LEFT JOIN tLoadlocation o ON o.id = l.loadLocID LEFT JOIN tArtikel a ON a.id = l.artID WHERE l.tourID = @id AND l.typ = 1 ORDER BY l.DateTime, l.id";
+
         public TourDocument(IWorkContext context, IPrinter printer = null) : base(context, printer)
         {
         }
@@ -39,9 +44,11 @@ namespace DortaRia.Core.Print.DocumentType
         private bool TryGetRows(PrintSelect document, int tourId, int sessId, out BelegTyp belegTyp, out DataTable rows)
         {
             rows = null;
-            belegTyp = document == PrintSelect.TourPapiere ? BelegTyp.TourPapiere : BelegTyp.Verkaufsprotokoll;
+            belegTyp = document switch { PrintSelect.TourPapiere => BelegTyp.TourPapiere, PrintSelect.LoadingReceipt => BelegTyp.LoadingReceipt, _ => BelegTyp.Verkaufsprotokoll };
             if (document == PrintSelect.TourPapiere)
                 rows = Query(OrdersOfTour, tourId);
+            else if (document == PrintSelect.LoadingReceipt)
+                rows = Query(LoadingsOfTour, tourId);
             else if (document == PrintSelect.Verkaufsprotokoll)
                 rows = _context.DB.svz.SalesProtocolMode == SalesProtocolMode.SalesFromTrip && tourId != 0
                     ? Query(string.Format(Receipts, "v.tourverkauf"), tourId)
