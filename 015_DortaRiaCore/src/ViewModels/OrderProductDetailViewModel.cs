@@ -151,8 +151,12 @@ namespace DortaRia.Core.ViewModels
         {
             // The product view is not the child yet; the action runs once ShowViewModel assigns it
             // through the ChildViewModel setter.
+            // Completing may ask a supervisor (a blocking dialog), so it runs off the UI thread.
             _deferredAction = () =>
-                (ChildViewModel as IOrderProductDetailProductViewModel)?.Complete();
+            {
+                var product = ChildViewModel as IOrderProductDetailProductViewModel;
+                System.Threading.Tasks.Task.Run(() => product?.Complete());
+            };
 
             UI.ShowViewModel<OrderProductDetailProductViewModel>();
         }
