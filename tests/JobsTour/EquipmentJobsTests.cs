@@ -80,7 +80,7 @@ public sealed class EquipmentJobsTests : IDisposable
             + "tap btnSignaturePlay\ntap North Quarry\ntap Play\ntap btnMessageBox1\n"), new StringWriter());
         Until(() => _app.Scalar("SELECT state FROM tBestellung WHERE id = 3") == "2", "the site order is closed");
         Assert.Equal("1:150,2:80", _app.Scalar("SELECT group_concat(tanknr || ':' || CAST(Menge AS INTEGER)) FROM (SELECT * FROM tVerkauflinie ORDER BY eintrag)"));
-        Assert.Equal("5|2", _app.Scalar("SELECT (SELECT kundenID FROM tVerkauf) || '|' || state FROM tBestellung WHERE id = 4"));
+        Assert.Equal("5,4|2,1", _app.Scalar("SELECT (SELECT kundenID || ',' || bestellID FROM tVerkauf) || '|' || state || ',' || verkaufID FROM tBestellung WHERE id = 4"));
         Assert.DoesNotContain("North Quarry", Texts(Shown<ViewGroup>("tour_list")));
     }
 

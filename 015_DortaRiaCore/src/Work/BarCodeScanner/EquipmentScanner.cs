@@ -143,6 +143,8 @@ namespace DortaRia.Core.Work.BarCodeScanner
             newProduct.TankNumberFromUnloadPoint = equipment.Number;
             // The equipment is the sale line's tank (unload point), so each equipment sells on a line of its own.
             newProduct.TankNumber = equipment.UnloadLocationId;
+            // The line is of the child order it is booked on, and so is the sale made of it.
+            newProduct.OrderOrLoadingId = child?.Id ?? 0;
             Open(context, child, newProduct, scanner);
         }
 
