@@ -274,6 +274,26 @@ public sealed class SaleJobsTests : IDisposable
         Until(() => Texts(Shown<View>("orderproductmvxlinlay")).Contains("Heating oil"), "the order's products are listed");
     }
 
+    [Fact]
+    public void A_sale_resumed_after_a_restart_is_paid_and_stored_with_its_customer_and_line()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 1);
+        Type("etProductAmount", "1100");
+        Tap("btnProductDetailPlay");
+        Shown<View>("btnOrderProductPlay");
+        Restart();
+        Tap("btnOrderProductPlay");
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT kundenID || ' ' || zahlart || ' ' || (SELECT artID || ' ' || Menge FROM tVerkauflinie) FROM tVerkauf") == "1 0 2 1100.0",
+            "Lakeside Farm's heating oil line paid cash");
+    }
+
     private void Restart()
     {
         AppHost.Reset();

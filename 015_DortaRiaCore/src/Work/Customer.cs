@@ -71,52 +71,52 @@ namespace DortaRia.Core.Work
             ImageManager = new CustomerImageManager(this);
         }
 
-        public int ID { get; }
-        public string Nr { get; private set; }
-        public int POS { get; }
-        public Firma Firma { get; }
-        public string Name1 { get; private set; }
-        public string Name2 { get; private set; }
-        public string Name3 { get; private set; }
-        public string Adr { get; private set; }
-        public string Ort { get; private set; }
-        public string Ortsteil { get; }
-        public string Plz { get; private set; }
-        public int Tage { get; }
-        public int typ { get; }
-        public string KontaktName { get; }
-        public string KontaktTel { get; }
-        public string KontaktTel2 { get; }
-        public string KontaktHandy { get; }
-        public byte FaktorKennz { get; }
-        public bool UseMwst { get; }
-        public string KundenInfo { get; private set; }
-        public KundeImportTyp ImportTyp { get; }
-        public byte? ZahlKondiDefault { get; }
-        public string UstID { get; }
-        public string WegInfo { get; }
-        public int WegpunktTyp { get; }
-        public int DruckTyp { get; }
-        public int LandID { get; }
-        public int? BankverbID { get; }
-        public string CultureInfo { get; }
-        public string DruckInfo { get; }
-        public int MwstGrp { get; }
-        public int UmwandlungKennz { get; }
-        public string TaxGroup { get; }
-        public string PopupInfo { get; }
-        public CustomerSignatureSettings SignatureSettings { get; }
-        public CustomerPrintOptions PrintOptions { get; }
-        public CustomerProductOptions ProductOptions { get; }
-        public string Bundesland { get; }
-        public bool ArrivalNotification { get; }
-        public bool OnHold { get; }
-        public bool PoNumberMandatory { get; }
-        public string EodPopupInfo { get; }
-        public string Email { get; }
-        public CustomerAutoEmailOptions AutoEmailOptions { get; }
-        public bool PhotoMandatory { get; }
-        public bool DeliveryAuthRequired { get; }
+        [JsonProperty] public int ID { get; }
+        [JsonProperty] public string Nr { get; private set; }
+        [JsonProperty] public int POS { get; }
+        [JsonProperty] public Firma Firma { get; }
+        [JsonProperty] public string Name1 { get; private set; }
+        [JsonProperty] public string Name2 { get; private set; }
+        [JsonProperty] public string Name3 { get; private set; }
+        [JsonProperty] public string Adr { get; private set; }
+        [JsonProperty] public string Ort { get; private set; }
+        [JsonProperty] public string Ortsteil { get; }
+        [JsonProperty] public string Plz { get; private set; }
+        [JsonProperty] public int Tage { get; }
+        [JsonProperty] public int typ { get; }
+        [JsonProperty] public string KontaktName { get; }
+        [JsonProperty] public string KontaktTel { get; }
+        [JsonProperty] public string KontaktTel2 { get; }
+        [JsonProperty] public string KontaktHandy { get; }
+        [JsonProperty] public byte FaktorKennz { get; }
+        [JsonProperty] public bool UseMwst { get; }
+        [JsonProperty] public string KundenInfo { get; private set; }
+        [JsonProperty] public KundeImportTyp ImportTyp { get; }
+        [JsonProperty] public byte? ZahlKondiDefault { get; }
+        [JsonProperty] public string UstID { get; }
+        [JsonProperty] public string WegInfo { get; }
+        [JsonProperty] public int WegpunktTyp { get; }
+        [JsonProperty] public int DruckTyp { get; }
+        [JsonProperty] public int LandID { get; }
+        [JsonProperty] public int? BankverbID { get; }
+        [JsonProperty] public string CultureInfo { get; }
+        [JsonProperty] public string DruckInfo { get; }
+        [JsonProperty] public int MwstGrp { get; }
+        [JsonProperty] public int UmwandlungKennz { get; }
+        [JsonProperty] public string TaxGroup { get; }
+        [JsonProperty] public string PopupInfo { get; }
+        [JsonProperty] public CustomerSignatureSettings SignatureSettings { get; }
+        [JsonProperty] public CustomerPrintOptions PrintOptions { get; }
+        [JsonProperty] public CustomerProductOptions ProductOptions { get; }
+        [JsonProperty] public string Bundesland { get; }
+        [JsonProperty] public bool ArrivalNotification { get; }
+        [JsonProperty] public bool OnHold { get; }
+        [JsonProperty] public bool PoNumberMandatory { get; }
+        [JsonProperty] public string EodPopupInfo { get; }
+        [JsonProperty] public string Email { get; }
+        [JsonProperty] public CustomerAutoEmailOptions AutoEmailOptions { get; }
+        [JsonProperty] public bool PhotoMandatory { get; }
+        [JsonProperty] public bool DeliveryAuthRequired { get; }
 
         /// <summary>Customers whose type reaches the waypoint type are waypoints, not buyers.</summary>
         public bool IsWayPoint => WegpunktTyp > 0 && typ >= WegpunktTyp;
@@ -133,17 +133,17 @@ namespace DortaRia.Core.Work
         public BillQuantityType? BillQuantityType { get; set; }
         public int AbladeCount { get; set; }
         public string ZusatzInfo { get; set; }
-        public Abladestelle Abladestelle { get; private set; }
-        public Firma DruckFirma { get; private set; }
+        [JsonProperty] public Abladestelle Abladestelle { get; private set; }
+        [JsonProperty] public Firma DruckFirma { get; private set; }
 
         [JsonIgnore]
         public CustomerImageManager ImageManager { get; }
 
         /// <summary>Customer data changed on the device (tKundeNeu).</summary>
-        public bool IsChanged { get; private set; }
+        [JsonProperty] public bool IsChanged { get; private set; }
 
         /// <summary>Customer created on the device (tKundeNeu).</summary>
-        public bool IsNew { get; private set; }
+        [JsonProperty] public bool IsNew { get; private set; }
 
         public void setAbladestelle(Abladestelle abladestelle) => Abladestelle = abladestelle;
 

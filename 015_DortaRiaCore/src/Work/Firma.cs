@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DortaRia.Core.FVDB.DBEnum;
+using Newtonsoft.Json;
 
 namespace DortaRia.Core.Work
 {
@@ -38,11 +39,11 @@ namespace DortaRia.Core.Work
         /// <summary>Fewer free numbers than this make the range short ("knapp").</summary>
         public const int KnappThreshold = 20;
 
-        public int ID { get; }
-        public string Name { get; }
-        public string KurzBez { get; }
+        [JsonProperty] public int ID { get; }
+        [JsonProperty] public string Name { get; }
+        [JsonProperty] public string KurzBez { get; }
 
-        public Dictionary<BereichsTyp, BelegBereich> InitBelegBereich { get; } = new Dictionary<BereichsTyp, BelegBereich>();
+        [JsonProperty] public Dictionary<BereichsTyp, BelegBereich> InitBelegBereich { get; } = new Dictionary<BereichsTyp, BelegBereich>();
 
         public Firma(int id, string name, string kurzBez)
         {

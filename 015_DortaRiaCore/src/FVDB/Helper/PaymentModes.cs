@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DortaRia.Common.DB.Enums;
+using Newtonsoft.Json;
 
 namespace DortaRia.Core.FVDB.Helper
 {
@@ -9,7 +10,7 @@ namespace DortaRia.Core.FVDB.Helper
     [Serializable]
     public class PaymentModes
     {
-        private readonly Dictionary<ZKonditionenKondi, ZKonditionenOptions?> _modes = new Dictionary<ZKonditionenKondi, ZKonditionenOptions?>();
+        [JsonProperty] private readonly Dictionary<ZKonditionenKondi, ZKonditionenOptions?> _modes = new Dictionary<ZKonditionenKondi, ZKonditionenOptions?>();
 
         public PaymentModes(int zahlKondi)
         {
@@ -17,7 +18,7 @@ namespace DortaRia.Core.FVDB.Helper
         }
 
         /// <summary>The condition number.</summary>
-        public int ZahlKondi { get; }
+        [JsonProperty] public int ZahlKondi { get; }
 
         public IReadOnlyCollection<ZKonditionenKondi> Kondis => _modes.Keys;
 

@@ -35,11 +35,18 @@ namespace DortaRia.Core.FVDB.VerkaufPayment
             Verkauf = CreateVerkaufTable();
         }
 
+        [JsonConstructor]
+        private VerkaufTable() : this(null)
+        {
+        }
+
         /// <summary>A sale restored from the view state gets its context again here.</summary>
         public void SetWorkContext(IWorkContext workContext) => _workContext = workContext;
 
+        [JsonProperty]
         public DataTable Verkauf { get; private set; }
 
+        [JsonProperty]
         public Dictionary<int, ArticleVerkaufInfo> ArtVerkInfo { get; private set; } = new Dictionary<int, ArticleVerkaufInfo>();
 
         public Customer Customer { get; set; }
