@@ -53,6 +53,28 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_loading_books_no_compartment_that_takes_nothing()
+    {
+        Row("tourlist_list", 0);
+        Row("tour_list", 4);
+        Tap("btnOrderPlay");
+        Tap("btnCustomerTimeLogFinish");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "600");
+        Tap("btnProductDetailPlay");
+        PickCompartment("Compartment_1", () => DeviceProgram.Find("Diesel fuel") != null);
+        PickCompartment("Compartment_2", () => Shown<Android.Views.View>("Play").Enabled);
+        Tap("Play");
+        Type("supervisor_authorization_dialog_driver_id", "Karl Moser");
+        Until(() => Shown<MvvmCross.Platforms.Android.Binding.Views.MvxAutoCompleteTextView>("supervisor_authorization_dialog_driver_id").SelectedObject != null, "the supervisor is picked");
+        Type("Password", "2222");
+        Tap("Ok");
+        Tap("btnOrderProductPlay");
+        Tap("btnMessageBox1");
+        Until(() => Ladung() == "2,3600", "only compartment 2 takes the 600 l");
+    }
+
+    [Fact]
     public void Product_moved_from_one_compartment_into_another_is_booked_on_both()
     {
         Transfer("inventory_compartment_transfer_product", "Compartment_1", "Compartment_2", "3000", "500");

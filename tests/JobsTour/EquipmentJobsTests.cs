@@ -108,9 +108,22 @@ public sealed class EquipmentJobsTests : IDisposable
         Assert.Contains("P4", Texts(Shown<View>("btnEquipmentDetailsPlay").Parent as ViewGroup));
         Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tAbladestelle WHERE kundenID = 5 AND tanknr = 'P4' AND barcode = 'EQ-9999'"));
 
-        // The code scanned again opens the new equipment's details.
+        // The code scanned again opens the new equipment's details with its booked quantity.
         DeviceProgram.Run(new StringReader("type etDataFieldDecimal 40\ntap btnEquipmentDetailsPlay\nscan EQ-9999\n"), new StringWriter());
-        Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay")?.Parent is ViewGroup details && Texts(details).Contains("P4") && Texts(details).Contains("0"), "the equipment's details open again for a new delivery");
+        Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay")?.Parent is ViewGroup details && Texts(details).Contains("P4") && Texts(details).Contains("40"), "the equipment's details open again with its booked line");
+    }
+
+    [Fact]
+    public void An_equipment_picked_then_scanned_opens_its_booked_line()
+    {
+        _app.WalkToTourList();
+        OpenStop("North Quarry");
+        DeviceProgram.Run(new StringReader("tap Add equipment\ntype etSearchName Plant\nrow lvLocations 0\nrow lvEquipments 0\ntype etDataFieldDecimal 150\n"
+            + "tap btnEquipmentDetailsPlay\nscan EQ-1001\n"), new StringWriter());
+        Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay")?.Parent is ViewGroup details && Texts(details).Contains("150"), "the scanned equipment opens its booked line");
+        Type("etDataFieldDecimal", "20");
+        Tap("btnEquipmentDetailsPlay");
+        Until(() => Texts(Shown<ViewGroup>("main_content_frame")).Take(3).SequenceEqual(new[] { "North Quarry", "Diesel", "20" }), "the equipment holds one line of 20");
     }
 
     [Fact]

@@ -207,7 +207,8 @@ namespace DortaRia.Core.ViewModels
                 SelectedProduct.VehicleId = main.VehicleId;
                 SelectedProduct.CompartmentId = main.CompartmentId;
             }
-            WorkContext.ViewParameters[ViewParameter.CompartmentTransfer] = CompartmentAdjustments;
+            // A compartment that takes nothing (full, or tapped with nothing left) is not booked.
+            WorkContext.ViewParameters[ViewParameter.CompartmentTransfer] = CompartmentAdjustments.Where(a => a.QuantityChange != 0).ToList();
         }
 
         public bool IsPlayButtonEnabled => SelectedProduct != null && CompartmentAdjustments.Count > 0 && RemainingAdjustment == 0;

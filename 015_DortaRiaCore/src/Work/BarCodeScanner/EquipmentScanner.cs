@@ -128,13 +128,19 @@ namespace DortaRia.Core.Work.BarCodeScanner
         }
 
         /// <summary>
-        /// Opens the equipment details for a new delivery to the equipment, on the child order of the equipment's
-        /// customer (or the OSR order itself).
+        /// Opens the equipment details for a delivery to the equipment (its booked line, else a new one), on the child
+        /// order of the equipment's customer (or the OSR order itself).
         /// </summary>
         public static void OpenEquipment(IWorkContext context, List<TourPosition> positions, TourPosition osrTourPosition,
             SearchEquipment equipment, string code, IBarcodeScanner scanner)
         {
             var child = positions.FirstOrDefault(p => !p.IsLoading && p.DataId == equipment.SelectedCustomerId && p.DataPos == equipment.SelectedCustomerPos) ?? osrTourPosition;
+            // An equipment booked before (scanned or picked) opens its booked line with its quantity.
+            if (child?.Products.OfType<ProductOrder>().FirstOrDefault(p => p.TankNumber == equipment.UnloadLocationId) is { } booked)
+            {
+                Open(context, child, booked, scanner);
+                return;
+            }
             // The equipment's product with its name, unit and kind (a liquid counts in the refuel list's total).
             var article = new FVDB.Artikel.ArtikelDB().GetArtikelDetails(equipment.ProductId);
             var newProduct = article != null ? new ProductOrder(article) : new ProductOrder { ProductId = equipment.ProductId };
