@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using MvvmCross.Binding.Bindings.Source;
 using MvvmCross.Binding.Bindings.Target;
 using MvvmCross.Binding.Bindings.Target.Construction;
@@ -19,7 +20,9 @@ namespace MvvmCross.Binding.Bindings
     /// One binding of an MvxBind text: "Target Source.Path, Converter=Name, ConverterParameter=x, FallbackValue=y,
     /// Mode=TwoWay"; several are joined with ';'. A missing path or "." binds the data context itself. Parameter
     /// and fallback values: quoted text is a string, true/false a bool, a whole number a long, another number a
-    /// double, null is null, anything else a string.
+    /// double, null is null, anything else a string. Of Tibet's function calls the source may be Format('format', Path)
+    /// (the path's value put into the format) or Converter(Path, ParameterPath) (a converter called with the path's
+    /// value and the other path's value as its parameter; a change of either updates the target).
     /// </summary>
     public class MvxBindingDescription
     {
@@ -27,6 +30,7 @@ namespace MvvmCross.Binding.Bindings
         public string SourcePath { get; set; }
         public IMvxValueConverter Converter { get; set; }
         public object ConverterParameter { get; set; }
+        public string ParameterPath { get; set; }
         public object FallbackValue { get; set; }
         public MvxBindingMode Mode { get; set; }
 
@@ -43,6 +47,25 @@ namespace MvvmCross.Binding.Bindings
                     TargetName = space < 0 ? head : head.Substring(0, space),
                     SourcePath = space < 0 ? "" : head.Substring(space).Trim()
                 };
+                var call = Regex.Match(description.SourcePath, @"^(\w+)\s*\((.*)\)$", RegexOptions.Singleline);
+                if (call.Success)
+                {
+                    var args = Split(call.Groups[2].Value, ',').Select(a => a.Trim()).ToList();
+                    if (call.Groups[1].Value == "Format")
+                    {
+                        description.Converter = new MvxFormatConverter();
+                        description.ConverterParameter = Unquote(args[0]);
+                        description.SourcePath = args[1];
+                    }
+                    else
+                    {
+                        description.Converter = findConverter(call.Groups[1].Value);
+                        if (description.Converter == null)
+                            MvxBindingLog.Warning("Converter {0} not found", call.Groups[1].Value);
+                        description.SourcePath = args[0];
+                        description.ParameterPath = args.Count > 1 ? args[1] : null;
+                    }
+                }
                 foreach (var item in items.Skip(1))
                 {
                     var eq = item.IndexOf('=');
@@ -87,6 +110,7 @@ namespace MvvmCross.Binding.Bindings
             var parts = new List<string>();
             var current = new StringBuilder();
             char quote = '\0';
+            var depth = 0;
             foreach (var c in text)
             {
                 if (quote != '\0')
@@ -96,7 +120,9 @@ namespace MvvmCross.Binding.Bindings
                 }
                 else if (c == '\'' || c == '"')
                     quote = c;
-                else if (c == separator)
+                else if (c == '(' || c == ')')
+                    depth += c == '(' ? 1 : -1;
+                else if (c == separator && depth == 0)
                 {
                     parts.Add(current.ToString());
                     current.Clear();
@@ -127,6 +153,13 @@ namespace MvvmCross.Binding.Bindings
                 return number;
             return value;
         }
+
+        /// <summary>Tibet's Format: string.Format of the format (the parameter) with the value.</summary>
+        private sealed class MvxFormatConverter : MvxValueConverter
+        {
+            public override object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+                => string.Format((string)parameter, value);
+        }
     }
 
     public interface IMvxUpdateableBinding : IDisposable
@@ -146,6 +179,7 @@ namespace MvvmCross.Binding.Bindings
         private readonly IMvxTargetBinding _target;
         private readonly MvxBindingMode _mode;
         private MvxSourcePathObserver _source;
+        private MvxSourcePathObserver _parameter;
         private object _dataContext;
         private bool _updatingTarget;
 
@@ -168,10 +202,16 @@ namespace MvvmCross.Binding.Bindings
             set
             {
                 _source?.Dispose();
+                _parameter?.Dispose();
                 _dataContext = value;
                 _source = new MvxSourcePathObserver(value, _description.SourcePath);
+                _parameter = _description.ParameterPath == null ? null : new MvxSourcePathObserver(value, _description.ParameterPath);
                 if (_mode == MvxBindingMode.OneWay || _mode == MvxBindingMode.TwoWay)
+                {
                     _source.Changed += (s, e) => UpdateTarget();
+                    if (_parameter != null)
+                        _parameter.Changed += (s, e) => UpdateTarget();
+                }
                 if (_mode != MvxBindingMode.OneWayToSource)
                     UpdateTarget();
             }
@@ -184,7 +224,7 @@ namespace MvvmCross.Binding.Bindings
             {
                 value = _source.Value;
                 if (value != MvxBindingConstant.UnsetValue && _description.Converter != null)
-                    value = _description.Converter.Convert(value, _target.TargetValueType, _description.ConverterParameter, CultureInfo.CurrentUICulture);
+                    value = _description.Converter.Convert(value, _target.TargetValueType, _parameter != null ? _parameter.Value : _description.ConverterParameter, CultureInfo.CurrentUICulture);
                 if (value == MvxBindingConstant.UnsetValue)
                     value = _description.FallbackValue;
             }
@@ -235,6 +275,7 @@ namespace MvvmCross.Binding.Bindings
             if (isDisposing)
             {
                 _source?.Dispose();
+                _parameter?.Dispose();
                 _target.ValueChanged -= OnTargetValueChanged;
                 _target.Dispose();
             }

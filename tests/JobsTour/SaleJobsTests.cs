@@ -241,7 +241,20 @@ public sealed class SaleJobsTests : IDisposable
         Shown<View>("Diesel fuel");
         Tap("btnProductDetailPlay");
         var lines = Shown<ViewGroup>("orderproductmvxlinlay");
-        Until(() => lines.ChildCount == 2 && Texts(lines.GetChildAt(1)).SequenceEqual(new[] { "Diesel", "1500 L", "2175" }), "the line now sells diesel at its price");
+        Until(() => lines.ChildCount == 2 && Texts(lines.GetChildAt(1)).SequenceEqual(new[] { "Diesel", "1500 L", "2,175.00" }), "the line now sells diesel at its price");
+    }
+
+    [Fact]
+    public void A_lines_sum_and_the_orders_total_show_rounded_as_the_receipt_prints_them()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "1999");
+        Tap("btnProductDetailPlay");
+        Until(() => DeviceProgram.Screen().Split("\"2,898.55\"").Length == 3, "1999 l at 1.45 show 2,898.55 on the line and as the total");
     }
 
     [Fact]

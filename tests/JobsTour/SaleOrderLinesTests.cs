@@ -69,7 +69,7 @@ public sealed class SaleOrderLinesTests : IDisposable
         Tap("Ok");
         Type("etProductAmount", "800");
         Tap("btnProductDetailPlay");
-        Until(() => Texts(Shown<ViewGroup>("orderproductmvxlinlay")).Contains("720"), "the line shows the contract's price");
+        Until(() => Texts(Shown<ViewGroup>("orderproductmvxlinlay")).Contains("720.00"), "the line shows the contract's price");
         SellForCash();
 
         Until(() => _app.Scalar("SELECT count(*) FROM tVerkauflinie") == "1", "the sale is stored");
@@ -94,7 +94,7 @@ public sealed class SaleOrderLinesTests : IDisposable
         var allocated = Assert.Single(DortaRia.Core.UI.Resolve<DortaRia.Core.IWorkContext>().OrdersWithAllocatedQuantity);
         Assert.Equal(("Riverside School", 3000m), (allocated.Name, allocated.Quantity));
         Until(() => _app.Scalar("SELECT targetOrderRef || ' ' || productID || ' ' || quantity FROM tAllocatedStock") == "O-1006 1 3000.0", "the allocation is stored");
-        Until(() => Texts(Shown<ViewGroup>("orderproductmvxlinlay")).SequenceEqual(new[] { "Diesel", "3000 L", "0" }), "the loading's row shows numbers");
+        Until(() => Texts(Shown<ViewGroup>("orderproductmvxlinlay")).SequenceEqual(new[] { "Diesel", "3000 L", "0.00" }), "the loading's row shows numbers");
     }
 
     [Fact]
