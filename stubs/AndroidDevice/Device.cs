@@ -277,6 +277,7 @@ namespace AndroidDevice
             }
             if (v is not TextView && v.ContentDescription != null) line.Append(" desc=\"").Append(v.ContentDescription).Append('"');
             if (v is CompoundButton cb) line.Append(cb.Checked ? " [x]" : " [ ]");
+            if (v is ImageView { Drawable: { ResourceId: not 0 } image }) line.Append(' ').Append(image);
             if (v is TimePicker time) line.Append($" {time.Hour:00}:{time.Minute:00}");
             if (v is DatePicker date) line.Append($" {date.DateTime:d}");
             if (v is ProgressBar pb && !pb.Indeterminate) line.Append($" {pb.Progress}/{pb.Max}");

@@ -80,6 +80,7 @@ public sealed class SessionJobsTests : IDisposable
         Assert.True(AppHost.PickRow(items, 0));
         Assert.True(AppHost.PickRow(items, 1));
         Assert.True(AppHost.PickRow(items, 1));
+        Until(() => AndroidDevice.Device.Screen() is var s && s.Contains("@drawable/safetycheck_green") && s.Contains("@drawable/safetycheck_red"), "the rows show their answers, Yes and No");
         Tap("btnSafetyCheckPlay");
 
         // The mandatory second item answered No: the warning lists it and the check stays open.
