@@ -125,6 +125,19 @@ public sealed class CompartmentJobsTests : IDisposable
         Assert.Equal((11, 3, 2), (config.SelectedCompartment.VehicleId, config.SelectedCompartment.Id, config.InventoryProduct.ProductId));
     }
 
+    [Fact]
+    public void Started_again_in_Karls_session_the_inventory_has_his_compartments()
+    {
+        AppHost.Reset();
+        MvvmCross.Platforms.Android.Core.MvxAndroidSetupSingleton.ClearSingleton();
+        // A new process has no active data registered yet.
+        DortaRia.Core.FvRegistry.Register<DortaRia.Core.FVDB.Helper.ActiveDataInfo>(null);
+        _app.Boot();
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        Shown<Android.Views.View>("compartmentinfotestid");
+    }
+
     /// <summary>Moves the quantity from one compartment into another by the compartments tab's menu item, without a register (the destination tab shows what the destination holds once it is picked).</summary>
     private static void Transfer(string menuItem, string source, string destination, string destinationHolds, string quantity)
     {

@@ -31,7 +31,8 @@ namespace DortaRia.Core.FVDB.SVZ
         {
             var values = new Dictionary<int, string>();
             var conn = _db.GetDBConnection();
-            var fahrerId = FvRegistry.Resolve<ActiveDataInfo>()?.FahrerID ?? 0;
+            // The settings load before the active data, so the session's driver is read where it is stored.
+            int.TryParse(new ActiveData.ActiveDataDB().GetDeviceSetting(null, ActiveData.ActiveDataID.fahrerID), out var fahrerId);
             void Load(DBTables table, Enum id, Enum value, Enum filterColumn = null, int filter = 0)
             {
                 using (var select = DBManageTable.SQLCommandBuilderHelper.GetSelect(conn))
