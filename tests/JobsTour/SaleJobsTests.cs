@@ -311,13 +311,27 @@ public sealed class SaleJobsTests : IDisposable
     {
         _app.WalkToTourList();
         SellAtLakeside(() => { Tap("signatureButton3"); Assert.True(AppHost.Draw(Shown<View>("receiversignatureView"))); });
+        ReprintAndFind("Signed: J. Lake");
+    }
+
+    [Fact]
+    public void A_sale_whose_customer_is_not_present_reprinted_from_the_receipts_prints_its_signer_line_again()
+    {
+        _app.WalkToTourList();
+        SellAtLakeside(() => Tap("Customer not present"));
+        ReprintAndFind("Signed: Client is not present");
+    }
+
+    /// <summary>Reprints the first receipt from the receipts and waits for the line on both prints.</summary>
+    private void ReprintAndFind(string line)
+    {
         AppHost.Back();
         PickFromDrawer("Receipts & payments");
         Row("lvReceipts", 0);
         Menu("action_dot");
         Menu("order_reprint");
         var printed = Path.Combine(_app.Folder, "device", "external", "out");
-        Until(() => Directory.GetFiles(printed).Count(f => File.ReadAllText(f).Contains("Signed: J. Lake")) == 2, "the reprint is signed as the first print");
+        Until(() => Directory.GetFiles(printed).Count(f => File.ReadAllText(f).Contains(line)) == 2, "the reprint is signed as the first print");
     }
 
     [Fact]

@@ -169,7 +169,7 @@ namespace DortaRia.Core.ViewModels
             }
 
             var email = AskEmail(workContext);
-            if (customerSignature != null || delivererSignature != null || email != null)
+            if (customerSignature != null || delivererSignature != null || email != null || signerName != null)
             {
                 string zipPassword = workContext.DB.PPCCManage.Settings.ZIPPassword;
                 SignatureDb.SaveSaleEndSignature(saleId.VerkaufID,
