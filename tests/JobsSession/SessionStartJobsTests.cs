@@ -126,6 +126,33 @@ public sealed class SessionStartJobsTests : IDisposable
         Assert.Single(Uploaded("liveFile"));
     }
 
+    [Fact]
+    public void A_vehicle_inspection_is_uploaded_once_with_its_answers()
+    {
+        _app.WalkToTourList();
+        PickFromDrawer("Transfer");
+        Menu("action_dot");
+        Menu("inventory_vehicleInspection");
+        Row("lvSafetyCheck", 0);
+        Row("lvSafetyCheck", 0);
+        Row("lvSafetyCheck", 1);
+        Tap("btnSafetyCheckPlay");
+        Shown<View>("inventoryHeaderInfo");
+        AppHost.Back();
+        Shown<ViewGroup>("tourlist_list");
+        PickFromDrawer("Data Transfer");
+        Until(() => Uploaded("liveFile").Any(), "the live file is uploaded");
+        Assert.Equal(new[] { 0L, 1L }, Uploaded("liveFile").Single().Tables["tSafetyResultPart"]?.Rows.Cast<System.Data.DataRow>().Select(r => (long)r["state"]));
+
+        AppHost.Back();
+        Shown<ViewGroup>("tourlist_list");
+        PickFromDrawer("Return to login");
+        Tap("btnLogout");
+        Tap("btnMessageBox1");
+        Shown<Button>("btnLogin");
+        Assert.Null(Uploaded("vollFile").Single().Tables["tSafetyResultPart"]);
+    }
+
     /// <summary>The export files of the kind uploaded to the server, read as the server does.</summary>
     private IEnumerable<System.Data.DataSet> Uploaded(string kind)
     {

@@ -35,7 +35,8 @@ namespace DortaRia.Core.DB.Export
 
     /// <summary>
     /// Sends the device's data to the server: the rows changed since the last export (skz 0) of
-    /// every table (skz 0; rows from the server carry none) are written as one XML data set, zipped with the PPCC's password, recorded in
+    /// every table (skz 0; rows from the server carry none), with the device's rows of its tables without skz
+    /// (DeviceTables), are written as one XML data set, zipped with the PPCC's password, recorded in
     /// tExportFile, marked exported and handed to the PPCC for upload; files not sent before go
     /// again first.
     /// </summary>
@@ -71,7 +72,7 @@ namespace DortaRia.Core.DB.Export
                 DBExportFile file = null;
                 if (!resendOnly && state < ExportWorkingState.dbSetFree)
                 {
-                    file = WriteExportFile(mode, workingDate);
+                    file = WriteExportFile(mode);
                     state = ExportWorkingState.dbSetFree;
                 }
 
@@ -104,24 +105,72 @@ namespace DortaRia.Core.DB.Export
                 .Where(t => t.Item2 != null)
                 .ToList();
 
+        /// <summary>
+        /// The tables without skz that the device writes: a child's rows go with their parent row sent in the same
+        /// export (its skz still 0), any other table's rows changed from the last export's date (@from) up to this
+        /// one's (@to). The company's data the device only reads is not sent back.
+        /// </summary>
+        private static readonly XMLExport[] DeviceTables =
+        {
+            WithParent(DBTables.tSafetyResultPart, DBTables.tSafetyResult, "p.sessID = c.sessID AND p.id = c.resultID"),
+            WithParent(DBTables.tAssessmentResultField, DBTables.tAssessmentResult, "p.sessID = c.sessID AND p.id = c.resultID"),
+            WithParent(DBTables.tKundeNeu, DBTables.tVerkauf, "p.id = c.verkaufID"),
+            WithParent(DBTables.tPaymentDetails, DBTables.tVerkauf, "p.id = c.verkaufID"),
+            WithParent(DBTables.tVerkaufEC, DBTables.tVerkauf, "p.id = c.verkaufID"),
+            WithParent(DBTables.tVerkauflinieRech, DBTables.tVerkauf, "p.id = c.verkaufID"),
+            WithParent(DBTables.tVerkLinieRechLog, DBTables.tVerkLog, "p.verkaufID = c.verkaufID AND p.version = c.version"),
+            WithParent(DBTables.tMessdatendetails, DBTables.tMessdaten, "p.sessID = c.sessID AND p.id = c.messdatenID"),
+            WithParent(DBTables.tInventurPart, DBTables.tInventur, "p.tourID = c.tourID AND p.id = c.inventurID"),
+            WithParent(DBTables.tLadungItem, DBTables.tLadung, "p.sessID = c.sessID AND p.id = c.ladungID"),
+            WithParent(DBTables.tBestellInfo, DBTables.tBestellung, "p.tourID = c.tourID AND p.id = c.id"),
+            Changed(DBTables.tSignatur, tSignatur.changeDate),
+            Changed(DBTables.tCompartmentDipReading, tCompartmentDipReading.changeDate),
+            Changed(DBTables.tCompartmentDipReadingDetail, tCompartmentDipReadingDetail.changeDate),
+            Changed(DBTables.tTotalizer, tTotalizer.changeDate),
+            Changed(DBTables.tTotalizerDetail, tTotalizerDetail.changeDate),
+            Changed(DBTables.tDeviceTrailerSetup, tDeviceTrailerSetup.changeDate),
+            Changed(DBTables.tPrintLog, tPrintLog.druckDate),
+            Changed(DBTables.tKundenInfoLog, tKundenInfoLog.changeDate),
+            Changed(DBTables.tZusFeldWert, tZusFeldWert.changeDate),
+        };
+
+        private static XMLExport WithParent(DBTables table, DBTables parent, string link) =>
+            new XMLExport(table.ToString(), $"SELECT c.* FROM {table} c WHERE EXISTS (SELECT 1 FROM {parent} p WHERE p.skz = 0 AND p.deviceID = c.deviceID AND {link})");
+
+        private static XMLExport Changed(DBTables table, Enum date) =>
+            new XMLExport(table.ToString(), $"SELECT * FROM {table} WHERE {date} >= @from AND {date} < @to");
+
         /// <summary>Writes the changed rows into a zipped data set, records the file and marks the rows exported.</summary>
-        private DBExportFile WriteExportFile(DBExportFile.SendeModi mode, DateTime workingDate)
+        private DBExportFile WriteExportFile(DBExportFile.SendeModi mode)
         {
             var conn = _db.GetDBConnection();
             int sessId = _db.GetSessID();
             var typ = mode == DBExportFile.SendeModi.VollTransfer ? DBExport.exportFileTyp.vollFile : DBExport.exportFileTyp.liveFile;
+            // The export's date in whole seconds, as the rows' dates are stored; a row of this second goes with the next export.
+            var exportDate = DateTime.Now;
+            exportDate = exportDate.AddTicks(-(exportDate.Ticks % TimeSpan.TicksPerSecond));
             using (var transaction = conn.BeginTransaction())
             {
+                object fromDate;
+                using (var cmd = conn.CreateCommand())
+                {
+                    cmd.Transaction = transaction;
+                    cmd.CommandText = $"SELECT IFNULL(MAX({tExportFile.expDate}), '') FROM {DBTables.tExportFile}";
+                    fromDate = cmd.ExecuteScalar();
+                }
+
                 var data = new DataSet("Export");
-                foreach (var (table, skz) in ExportTables())
+                foreach (var export in ExportTables().Select(t => new XMLExport(t.table.ToString(), $"SELECT * FROM {t.table} WHERE {t.skz} = 0")).Concat(DeviceTables))
                 {
                     using (var cmd = conn.CreateCommand())
                     {
                         cmd.Transaction = transaction;
-                        cmd.CommandText = $"SELECT * FROM {table} WHERE {skz} = 0";
+                        cmd.CommandText = export.SQLCommand;
+                        cmd.Parameters.Add(DbParameterFactory.Create("@from", fromDate));
+                        cmd.Parameters.Add(DbParameterFactory.Create("@to", exportDate));
                         try
                         {
-                            var dataTable = new DataTable(table.ToString());
+                            var dataTable = new DataTable(export.TableName);
                             using (var reader = cmd.ExecuteReader())
                                 dataTable.Load(reader);
                             if (dataTable.Rows.Count > 0)
@@ -166,7 +215,7 @@ namespace DortaRia.Core.DB.Export
                 }
 
                 transaction.Commit();
-                _db.exportDB.FileExportInsert(sessId, version, workingDate == default ? DateTime.Now : workingDate, ExportFileState.Zipped, typ);
+                _db.exportDB.FileExportInsert(sessId, version, exportDate, ExportFileState.Zipped, typ);
                 return new DBExportFile(path, sessId, version, typ);
             }
         }
