@@ -99,4 +99,30 @@ public sealed class SessionJobsTests : IDisposable
         Assert.True(row.Read());
         Assert.Equal(((int)SafetyGroup.VehicleInspection, 11, 2), (row.GetInt32(0), row.GetInt32(1), row.GetInt32(2)));
     }
+
+    [Fact]
+    public void With_a_trailer_attached_the_vehicle_inspection_is_saved_and_ends_on_the_inventory()
+    {
+        Menu("action_dot");
+        Menu("tourlist_menu_trailer");
+        Row("lvVehicles", 1);
+        Tap("btnOk");
+        using var db = new SqliteConnection($"Data Source={Path.Combine(_app.Folder, "device", "external", "lagerverk.dll")}");
+        db.Open();
+        using var query = db.CreateCommand();
+        query.CommandText = "SELECT COUNT(*) FROM tDeviceTrailerSetup";
+        Until(() => (long)query.ExecuteScalar() == 1, "the trailer is attached");
+        PickFromDrawer("Transfer");
+        Menu("action_dot");
+        Menu("inventory_vehicleInspection");
+        Row("lvSafetyCheck", 0);
+        Row("lvSafetyCheck", 1);
+        Tap("btnSafetyCheckPlay");
+        // The trailer has no check items (the company's are truck 11's): no empty check is left open after the truck's.
+        Until(() => AppHost.TopActivity is DortaRia.Droid.Views.InventoryView, "back on the inventory");
+        AppHost.WaitForIdle();
+        Assert.IsType<DortaRia.Droid.Views.InventoryView>(AppHost.TopActivity);
+        query.CommandText = "SELECT group_concat(extID) FROM tSafetyResult";
+        Assert.Equal("11", query.ExecuteScalar());
+    }
 }

@@ -361,13 +361,14 @@ namespace DortaRia.Core
             => ShowSafetyCheck(SafetyGroup.Logout, doneAction, cancelAction);
 
         /// <summary>
-        /// One vehicle inspection per vehicle or trailer id, one after the other; the done action
-        /// runs after the last one.
+        /// One vehicle inspection per vehicle or trailer id that has check items (as the logout check is
+        /// shown only when it exists), one after the other; the done action runs after the last one.
         /// </summary>
         public static void ShowVehicleInspectionSafetyCheck(Action doneAction, IEnumerable<int> vehicleIds,
             ShowVehicleInspectionType inspectionType = ShowVehicleInspectionType.Never)
         {
-            var pending = new Queue<int>(vehicleIds ?? Enumerable.Empty<int>());
+            var pending = new Queue<int>((vehicleIds ?? Enumerable.Empty<int>())
+                .Where(id => Resolve<IWorkContext>().DB.SafetyCheck.getSafetyCheck(SafetyGroup.VehicleInspection, id, null).Count > 0));
             void ShowNext()
             {
                 if (pending.Count == 0)
