@@ -3,6 +3,7 @@
 // the Android target bindings; written from the app's calls.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Android.Content;
 using Android.Graphics;
 using Android.Util;
@@ -174,6 +175,15 @@ namespace MvvmCross.Platforms.Android.Binding.Target
         }
 
         public override MvxBindingMode DefaultMode => Target is EditText ? MvxBindingMode.TwoWay : MvxBindingMode.OneWay;
+
+        /// <summary>As MvvmCross, a number the text already reads as (e.g. "2875." while 2875.5 is typed) leaves the text alone.</summary>
+        public override void SetValue(object value)
+        {
+            if (value is double or float or decimal && double.TryParse(Target.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out var shown)
+                && shown == Convert.ToDouble(value, CultureInfo.CurrentCulture))
+                return;
+            base.SetValue(value);
+        }
 
         protected override void SetValueImpl(TextView target, string value)
         {

@@ -94,12 +94,12 @@ public sealed class SessionStartJobsTests : IDisposable
         Menu("inventory_stock_reconciliation");
         var lines = Shown<ListView>("lvStockReconciliation");
         Until(() => lines.ChildCount == 3, "the products on board are listed");
-        Type("etStockReconciliationCounted", "7900");
+        Type("etStockReconciliationCounted", "7900.5");
         Tap("btnStockReconciliationPlay");
 
         products = Shown<ListView>("lvInventoryProducts");
-        Until(() => Texts(products).Take(2).SequenceEqual(new[] { "Diesel fuel", "7900" }), "the counted quantity is on board");
-        Until(() => Texts(Shown<Android.Views.View>("inventoryHeaderInfo")).Contains("10900"), "the total is summed up again");
+        Until(() => Texts(products).Take(2).SequenceEqual(new[] { "Diesel fuel", "7900.5" }), "the counted quantity, decimals and all, is on board");
+        Until(() => Texts(Shown<Android.Views.View>("inventoryHeaderInfo")).Contains("10900.5"), "the total is summed up again");
     }
 
     [Fact]
