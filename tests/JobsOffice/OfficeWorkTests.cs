@@ -43,7 +43,7 @@ public sealed class OfficeWorkTests : IDisposable
         Assert.Equal(((int)AssessmentResultType.General).ToString(), _app.Scalar("SELECT type FROM tAssessmentResult"));
     }
 
-    /// <summary>From the first stop's order screen: a payment receipt of the amount, paid in cash, saved with Play.</summary>
+    /// <summary>From the first stop's order screen: a payment receipt R-7 of the amount, paid in cash, saved with Play.</summary>
     private static void SavePaymentReceipt(string amount)
     {
         Row("tourlist_list", 0);
@@ -51,6 +51,7 @@ public sealed class OfficeWorkTests : IDisposable
         Menu("action_dot");
         Menu("order_paymentreceipt");
         Shown<TextView>("etDataFieldText", "Lakeside Farm");
+        Assert.True(AppHost.Type(FieldAfter("Customer"), "R-7"));
         Tap("etDataFieldDecimal");
         Until(() => AppHost.TopDialog != null, "the payment details are shown");
         var cash = FieldAfter("Cash Amount:");
@@ -79,6 +80,7 @@ public sealed class OfficeWorkTests : IDisposable
         SavePaymentReceipt("50");
         Assert.Equal("1", _app.Scalar($"SELECT COUNT(*) FROM tVerkauf WHERE Belegart = 9 AND kundenID = 1 AND Wertin = 50"));
         Assert.Equal("50", _app.Scalar("SELECT amount FROM tPaymentDetails WHERE paymentMethod = 0"));
+        Assert.Equal("R-7", _app.Scalar("SELECT Text FROM tVerkauflinie WHERE eintrag = 1"));
         Printed(1, @"payment receipt 10000\s+Lakeside Farm\s+Paid\s+50");
         Assert.Equal("1", _app.Scalar("SELECT DRUCKKZ FROM tVerkauf"));
     }

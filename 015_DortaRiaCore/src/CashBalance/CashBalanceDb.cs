@@ -13,7 +13,7 @@ namespace DortaRia.Core.CashBalance
 {
     /// <summary>
     /// The cash book of the session: expenses and bank transfers (tCashBalance) and the payment
-    /// receipts, which are sales (receipt type Quittung) with a text line, an info line and the
+    /// receipts, which are sales (receipt type Quittung) with a receipt number line, an info line and the
     /// payments (tPaymentDetails).
     /// </summary>
     public static class CashBalanceDb
@@ -133,7 +133,7 @@ namespace DortaRia.Core.CashBalance
         /// Stores a payment the customer made (receipt type Quittung) with the next sale id and the
         /// next receipt number of the customer's company; returns the receipt number.
         /// </summary>
-        public static int SavePaymentReceipt(int kundenId, int kundenPos, List<PaymentDetailsItem> paymentDetails, string info)
+        public static int SavePaymentReceipt(int kundenId, int kundenPos, string receiptNr, List<PaymentDetailsItem> paymentDetails, string info)
         {
             var fahrverkDb = Db as FahrverkDB;
             var customer = fahrverkDb?.Customer?.getKundenDetails(kundenId, kundenPos, null);
@@ -178,7 +178,7 @@ namespace DortaRia.Core.CashBalance
                     insert.Run();
                 }
 
-                InsertTextLine(conn, transaction, verkaufId, ReceiptTextLine, Dortaria.TextMessage.TextMsgNg.CashBalance_NewItem_Amount);
+                InsertTextLine(conn, transaction, verkaufId, ReceiptTextLine, receiptNr);
                 InsertTextLine(conn, transaction, verkaufId, ReceiptInfoLine, info);
 
                 int pos = 0;

@@ -153,7 +153,7 @@ namespace DortaRia.Core.ViewModels
                 return;
             }
 
-            ReceiptNr = CashBalanceDb.SavePaymentReceipt(TourPosition.DataId, TourPosition.DataPos, _paymentDetails, Info?.Trim() ?? string.Empty).ToString();
+            ReceiptNr = CashBalanceDb.SavePaymentReceipt(TourPosition.DataId, TourPosition.DataPos, ReceiptNr?.Trim() ?? string.Empty, _paymentDetails, Info?.Trim() ?? string.Empty).ToString();
             _workContext.DB.LiveDataSender?.DataHasChanged();
             // Printed as the receipt details print a receipt never printed (its first print).
             _workContext.ViewParametersNotSerialized[ViewParameterNotSerialized.Receipt] =
