@@ -118,6 +118,15 @@ public sealed class OfficeWorkTests : IDisposable
     }
 
     [Fact]
+    public void A_stop_without_an_assessment_of_its_own_offers_none()
+    {
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Shown<Button>("btnOrderPlay");
+        Until(() => !Views(AppHost.ScreenRoot).OfType<Button>().Any(b => b.Text == "Site check" && b.IsShown), "the general assessment is not offered at the stop");
+    }
+
+    [Fact]
     public void Tapping_the_office_message_opens_it_and_marks_it_read()
     {
         PickFromDrawer("Messages");
