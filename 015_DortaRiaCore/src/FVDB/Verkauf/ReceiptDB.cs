@@ -155,7 +155,7 @@ namespace DortaRia.Core.FVDB.Verkauf
                                         receipt.SaleID, receipt.FirmID, receipt.CustomerID, receipt.CustomerPos);
 
                                 receipt.CustomerName1 = reader.GetString(tKunde.Name1);
-                                receipt.CustomerName2 = reader.GetString(tKunde.Name2);
+                                receipt.CustomerName2 = reader.GetString(tKunde.Name2, "");
                                 receipt.CustomerAddress = reader.GetString(tKunde.adr);
                                 receipt.CustomerCity = reader.GetString(tKunde.ort);
                                 receipt.CustomerSignatureSettings =
