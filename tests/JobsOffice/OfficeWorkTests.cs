@@ -103,7 +103,7 @@ public sealed class OfficeWorkTests : IDisposable
         Shown<View>("tourlist_list");
         PickFromDrawer("Receipts & payments");
         Shown<ListView>("lvReceipts");
-        Assert.True(AppHost.Type(Views(AppHost.ScreenRoot).OfType<EditText>().First(), "10000"));
+        Type("etReceiptSearch", "10000");
         Until(() => Shown<ListView>("lvReceipts").ChildCount == 1, "the search by number finds the receipt");
         Row("lvReceipts", 0);
         Until(() => Views(AppHost.ScreenRoot).OfType<TextView>().Any(t => t.Text == "Lakeside Farm"), "the receipt's details are shown");
