@@ -145,19 +145,30 @@ public sealed class CompartmentJobsTests : IDisposable
         Shown<Android.Views.View>("Add equipment");
         var config = DortaRia.Core.UI.Resolve<DortaRia.Core.IWorkContext>().Osr.RegisterInventoryConfigManager.AllRegisterInventoryConfigs.Single();
         Assert.Equal((11, 3, 2), (config.SelectedCompartment.VehicleId, config.SelectedCompartment.Id, config.InventoryProduct.ProductId));
+
+        // Started again, the app resumes on the refuel list with the choice kept.
+        StartAgain();
+        Shown<Android.Views.View>("Add equipment");
+        config = DortaRia.Core.UI.Resolve<DortaRia.Core.IWorkContext>().Osr.RegisterInventoryConfigManager.AllRegisterInventoryConfigs.Single();
+        Assert.Equal(3, config.SelectedCompartment.Id);
     }
 
     [Fact]
     public void Started_again_in_Karls_session_the_inventory_has_his_compartments()
+    {
+        StartAgain();
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        Shown<Android.Views.View>("compartmentinfotestid");
+    }
+
+    private void StartAgain()
     {
         AppHost.Reset();
         MvvmCross.Platforms.Android.Core.MvxAndroidSetupSingleton.ClearSingleton();
         // A new process has no active data registered yet.
         DortaRia.Core.FvRegistry.Register<DortaRia.Core.FVDB.Helper.ActiveDataInfo>(null);
         _app.Boot();
-        PickFromDrawer("Transfer");
-        Tap("Compartments");
-        Shown<Android.Views.View>("compartmentinfotestid");
     }
 
     /// <summary>Moves the quantity from one compartment into another by the compartments tab's menu item, without a register (the destination tab shows what the destination holds once it is picked).</summary>
