@@ -78,6 +78,28 @@ public sealed class SaleOrderLinesTests : IDisposable
     }
 
     [Fact]
+    public void The_default_price_picked_after_booking_on_the_contract_is_sold()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 5);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "800");
+        Tap("btnProductDetailPlay");
+        Row("orderproductmvxlinlay", 0);
+        Tap("C-2025-07");
+        Row("lvCustomerContracts", 1);
+        Tap("Ok");
+        Tap("btnProductDetailPlay");
+        Until(() => Texts(Shown<ViewGroup>("orderproductmvxlinlay")).Contains("784.00"), "the line shows the default price");
+        SellForCash();
+
+        Until(() => _app.Scalar("SELECT Preis FROM tVerkauflinie") == "0.98", "the sale is stored at the default price");
+        Assert.Equal("5000", _app.Scalar("SELECT quantityAvailable FROM tCustomerContract WHERE id = 1"));
+    }
+
+    [Fact]
     public void A_loadings_quantity_is_allocated_to_an_order_of_the_tour_by_swiping()
     {
         _app.WalkToTourList();

@@ -117,9 +117,10 @@ namespace DortaRia.Core.ViewModels
             {
                 return;
             }
+            var defaultPrice = Product.Preis;
             Product.CustomerContractID = contract.ID;
             Product.SetPrice(contract.Price, contract.PercentagePaid);
-            var contractFields = new CustomerContractDataFields(SaleTempLine, Product.MengeEinheit, order, productOrder, contract, Product.Preis,
+            var contractFields = new CustomerContractDataFields(SaleTempLine, Product.MengeEinheit, order, productOrder, contract, defaultPrice,
                 (contractId, price, percentagePaid) => Product.SetPrice(price, percentagePaid ?? 0));
             DataFields.AddRange(new[] { contractFields.ContractId, contractFields.ContractQuantity, contractFields.ContractOverage });
         }

@@ -273,9 +273,9 @@ namespace DortaRia.Core.ViewModels
             article.Customer = workContext.TempVerkauf.Customer;
             var eintrag = new BookArticle(workContext).BookArticleToTempVerkauf(product.ProductId, amount, false, article.TInfo,
                 tankNumber: product.TankNumber, articleHasMs: false, callRecalcTempSale: true);
-            // A line sold on a customer contract (the detail's article) keeps the contract and its price.
+            // A line sold on a customer contract (the detail's article) keeps the contract and its price; the default price picked (contract 0) replaces them.
             var line = workContext.TempVerkauf.Verkauf.Rows.Cast<DataRow>().FirstOrDefault(r => (int)r[(int)TONr.Eintrag] == eintrag);
-            if (sold?.CustomerContractID > 0 && line != null)
+            if (sold?.CustomerContractID != null && line != null)
             {
                 line[(int)TONr.CustomerContractID] = sold.CustomerContractID;
                 line[(int)TONr.Preis] = sold.Preis;
