@@ -60,6 +60,8 @@ public sealed class SaleJobsTests : IDisposable
         Sell(1);
         Tap("btnPrintSaleBankCard");
         Tap("btnCancel");
+        Shown<View>("btnPrintSaleCash");
+        Assert.Null(DeviceProgram.Find("btnPrintSaleDoNotPrint"));
         Tap("btnPrintSaleBankCard");
         Row("lvListSelection", 1);
         Tap("btnOk");
