@@ -48,6 +48,7 @@ public sealed class SessionStartJobsTests : IDisposable
         var trailers = Shown<ListView>("lvVehicles");
         Until(() => trailers.ChildCount == 2, "both trailers are offered");
         Assert.True(AppHost.PickRow(trailers, 1));
+        Until(() => Texts(Shown<ListView>("lvSelectedVehicles")).Contains("Trailer B"), "the ticked trailer is listed as selected");
         Tap("btnOk");
         Shown<ViewGroup>("tourlist_list");
         Until(() => Query("SELECT trailerKfzID, sequenceNo FROM tDeviceTrailerSetup") == "22,1", "trailer B is attached");

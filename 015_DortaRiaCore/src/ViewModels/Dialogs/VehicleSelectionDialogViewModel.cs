@@ -89,6 +89,7 @@ public class VehicleSelectionDialogViewModel : DortaRiaBaseViewModel, IVehicleSe
         }
         vehicle.IsSelected = select;
         _currentlySelectedVehicles ??= new List<CompartmentHolder>();
+        RaisePropertyChanged(nameof(CurrentlySelectedVehicles));
     }
 
     /// <summary>
