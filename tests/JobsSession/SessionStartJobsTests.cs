@@ -69,7 +69,7 @@ public sealed class SessionStartJobsTests : IDisposable
 
         Shown<ViewGroup>("tourlist_list");
         Assert.Equal(150m, DortaRia.Core.FvRegistry.Resolve<DortaRia.Core.FVDB.Helper.ActiveDataInfo>().KassaStand);
-        Assert.Equal("3,1;4,1", Query("SELECT p.textID, p.state FROM tSafetyResult r JOIN tSafetyResultPart p ON p.resultID = r.id JOIN tSession s ON s.safetyresultID = r.id AND s.id = r.sessID WHERE r.groupID = 1 ORDER BY p.textID"));
+        Assert.Equal("3,1,1;4,1,1", Query("SELECT p.textID, p.state, p.firmenID FROM tSafetyResult r JOIN tSafetyResultPart p ON p.resultID = r.id JOIN tSession s ON s.safetyresultID = r.id AND s.id = r.sessID WHERE r.groupID = 1 ORDER BY p.textID"));
         Assert.Equal("12345", Query("SELECT kmStand FROM tGPSInfo WHERE typ = 7"));
     }
 

@@ -99,6 +99,8 @@ namespace DortaRia.Core.FVDB
                 int? safetyResultId = null;
                 if (safetyCheckValues != null && safetyCheckValues.Count > 0)
                 {
+                    // Without a company the answers go with the device's company, whose check items they answer.
+                    company ??= FvRegistry.Resolve<FirmenListe>()?.GetFirma(FvRegistry.Resolve<KfzDeviceInfo>()?.FirmenID ?? 0);
                     var saved = _safetyResultDb?.SaveSafetyResult(company, IsStart(state) ? SafetyGroup.Login : SafetyGroup.Logout,
                         0, 0, info, safetyCheckValues, signature, forSession: sessID);
                     safetyResultId = saved?.ResultID;
