@@ -48,6 +48,7 @@ public sealed class SessionStartJobsTests : IDisposable
         var trailers = Shown<ListView>("lvVehicles");
         Until(() => trailers.ChildCount == 2, "both trailers are offered");
         Assert.True(AppHost.PickRow(trailers, 1));
+        Until(() => Texts(Shown<ListView>("lvSelectedVehicles")).Contains("Trailer B"), "the ticked trailer is listed as selected");
         Tap("btnOk");
         Shown<ViewGroup>("tourlist_list");
         Until(() => Query("SELECT trailerKfzID, sequenceNo FROM tDeviceTrailerSetup") == "22,1", "trailer B is attached");
@@ -68,7 +69,7 @@ public sealed class SessionStartJobsTests : IDisposable
 
         Shown<ViewGroup>("tourlist_list");
         Assert.Equal(150m, DortaRia.Core.FvRegistry.Resolve<DortaRia.Core.FVDB.Helper.ActiveDataInfo>().KassaStand);
-        Assert.Equal("3,1;4,1", Query("SELECT p.textID, p.state FROM tSafetyResult r JOIN tSafetyResultPart p ON p.resultID = r.id JOIN tSession s ON s.safetyresultID = r.id AND s.id = r.sessID WHERE r.groupID = 1 ORDER BY p.textID"));
+        Assert.Equal("3,1,1;4,1,1", Query("SELECT p.textID, p.state, p.firmenID FROM tSafetyResult r JOIN tSafetyResultPart p ON p.resultID = r.id JOIN tSession s ON s.safetyresultID = r.id AND s.id = r.sessID WHERE r.groupID = 1 ORDER BY p.textID"));
         Assert.Equal("12345", Query("SELECT kmStand FROM tGPSInfo WHERE typ = 7"));
     }
 
