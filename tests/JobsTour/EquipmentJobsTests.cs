@@ -144,7 +144,7 @@ public sealed class EquipmentJobsTests : IDisposable
 
         Shown<View>("orderproductmvxlinlay");
         Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tDeliveryAuthorization WHERE state = 1"));
-        Assert.Equal("1", _app.Scalar("SELECT deliveryAuthID FROM tBestellung WHERE id = 5"));
+        Assert.Equal("1", _app.Scalar("SELECT deliveryAuthID FROM tBestellung WHERE id = 5 AND skz = 0"));
         Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tSignatur"));
     }
 }

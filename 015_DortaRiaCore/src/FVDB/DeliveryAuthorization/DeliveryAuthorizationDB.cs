@@ -55,7 +55,7 @@ namespace DortaRia.Core.FVDB.DeliveryAuthorization
                         update.SetTransaction(transaction);
                         update.Set(tBestellung.deliveryAuthSessID, sessId);
                         update.Set(tBestellung.deliveryAuthID, id);
-                        update.Set(tBestellung.skz, 1);
+                        update.Set(tBestellung.skz, 0);
                         update.SetCondition(tBestellung.id, order.Id);
                         update.SetCondition(tBestellung.tourID, order.TourId);
                         update.Execute();
