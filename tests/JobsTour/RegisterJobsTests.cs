@@ -92,5 +92,6 @@ public sealed class RegisterJobsTests : IDisposable
         Until(() => _app.Scalar("SELECT STAND FROM tLager WHERE artID = 2") == "3040", "the flushed quantity is heating oil");
         Assert.Equal("7960", _app.Scalar("SELECT STAND FROM tLager WHERE artID = 1"));
         Assert.Equal("40", _app.Scalar("SELECT menge FROM tMessdatendetails WHERE artID = 2 AND artIDVon = 1"));
+        Shown<View>("orderproductmvxlinlay"); // the flush closes the product detail
     }
 }

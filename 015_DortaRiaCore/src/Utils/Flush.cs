@@ -60,7 +60,7 @@ namespace DortaRia.Core.Utils
             // Answering Yes switches to the measurement receive flow instead of flushing.
             if (FVMsgBox.ShowMsg(_workContext.StatusBar, MessageID.tourMSEmpfang) == DialogResult.Yes)
             {
-                _orderDetailVm.Dispose();
+                _orderDetailVm.Cancel();
                 _orderProductVm.ShowMesssystemReceive(false);
                 return;
             }
@@ -118,7 +118,7 @@ namespace DortaRia.Core.Utils
             else
                 spuelManager.Start(artSelectInfo, spuelInfo);
 
-            _orderDetailVm.Dispose();
+            _orderDetailVm.Cancel();
         }
 
         private void FlushLoading()
@@ -127,7 +127,7 @@ namespace DortaRia.Core.Utils
 
             if (FVMsgBox.ShowMsg(_workContext.StatusBar, MessageID.tourMSEmpfang) == DialogResult.Yes)
             {
-                _orderDetailVm.Dispose();
+                _orderDetailVm.Cancel();
                 _orderProductVm.ShowMesssystemReceive(false);
                 return;
             }
@@ -141,7 +141,7 @@ namespace DortaRia.Core.Utils
             // null.
             spuelManager.Start(artSelectInfo, spuelInfo);
 
-            _orderDetailVm.Dispose();
+            _orderDetailVm.Cancel();
         }
 
         private void FlushLoadInfos(ref ArtSelectInfo artSelectInfo)
