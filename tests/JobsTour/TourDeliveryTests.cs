@@ -41,6 +41,7 @@ public sealed class TourDeliveryTests : IDisposable
         Until(() => !Texts(stops).Contains("Lakeside Farm"), "the delivered stop is closed");
         var receipt = File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single());
         Assert.Matches(@"Lakeside Farm\s+Product.*\s+Diesel fuel\s+1800\s+1\.45", receipt);
+        Assert.Matches(@"Total incl\. VAT\s+3132\.00\r", receipt);
         Assert.Contains("Signed: J. Lake", receipt);
         Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tVerkauf"));
         Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tSignatur"));
