@@ -89,6 +89,13 @@ public sealed class FreeSaleJobsTests : IDisposable
         Until(() => _app.Scalar("SELECT COUNT(*) FROM tVerkauf") == "1", "the sale is stored");
         Assert.Equal("1 9 Harbour Cafe|Pier Street 3|1000|Porthaven", _app.Scalar(
             "SELECT k.verkaufID || ' ' || k.kundenID || ' ' || Name1 || '|' || adr || '|' || plz || '|' || ort FROM tKundeNeu k JOIN tVerkauf v ON v.id = k.verkaufID"));
+        // The sales log names the customer typed, as the receipt does.
+        Shown<View>("tour_list");
+        AppOnDevice.Menu("action_dot");
+        AppOnDevice.Menu("tour_menu_print");
+        Row("lvTourPrintOptions", 1);
+        Tap("btnOk");
+        Until(() => Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "TourDocument_*.lst").Any(f => File.ReadAllText(f).Contains("10000 Harbour Cafe")), "the sales log names the new customer");
     }
 
     [Fact]

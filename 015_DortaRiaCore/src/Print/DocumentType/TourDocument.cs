@@ -26,8 +26,9 @@ namespace DortaRia.Core.Print.DocumentType
             "WHERE b.tourID = @id ORDER BY p.sortierung, b.id, i.eintrag";
 
         private const string Receipts =
-            "SELECT v.Belegnr AS Belegnr, k.Name1 AS Kunde, v.Wertex AS Wertex, v.Wertin AS Wertin FROM tVerkauf v " +
-            "LEFT JOIN tKunde k ON k.id = v.kundenID AND k.pos = v.kundenPos WHERE {0} = @id ORDER BY v.Belegnr";
+            "SELECT v.Belegnr AS Belegnr, COALESCE(n.Name1, k.Name1) AS Kunde, v.Wertex AS Wertex, v.Wertin AS Wertin FROM tVerkauf v " +
+            "LEFT JOIN tKunde k ON k.id = v.kundenID AND k.pos = v.kundenPos " +
+            "LEFT JOIN tKundeNeu n ON n.verkaufID = v.id AND n.verkaufVersion = v.version WHERE {0} = @id ORDER BY v.Belegnr";
 
         private const string LoadingsOfTour =
             "SELECT l.beladeID AS Beladung, o.Name1 AS Ladestelle, a.bez AS Bez, l.LADUNGMENGE AS Menge, a.MengenEinheit AS Einheit FROM tLadung l " +
