@@ -185,9 +185,20 @@ public sealed class StopJobsTests : IDisposable
         // Tanker 3 works from the depot.
         _app.WalkToLogin(2);
         Login("Anna Berg", "1111");
+        // A loading at the load location picked (no planned loading) is booked into the stock and ends on the depot menu.
         Tap("btnDepotNewLoading");
-        Shown<TextView>("etSearchName");
-        AppHost.Back();
+        Type("etSearchName", "Harb");
+        Row("lvLocations", 0);
+        Tap("btnOrderPlay");
+        Tap("Add product");
+        Tap("Product search");
+        Type("searchfield", "Dies");
+        Row("product_list", 0);
+        Type("etProductAmount", "1000");
+        Tap("btnProductDetailPlay");
+        Tap("btnOrderProductPlay");
+        Tap("btnMessageBox2");
+        Until(() => _app.Scalar("SELECT loadLocID || ' ' || LADUNGMENGE FROM tLadung WHERE deviceID = 103") == "1 1000.0", "the loading is booked");
         Tap("btnDepotNewOrder");
         Type("etSearchName", "Lake");
         var found = Shown<ListView>("lvLocations");

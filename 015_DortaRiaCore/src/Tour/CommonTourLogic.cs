@@ -178,7 +178,12 @@ namespace DortaRia.Core.Tour
                 Name2 = location.Name2,
                 Adr = location.Adr,
             };
-            context.ViewParameters.Remove(ViewParameter.TourPosition);
+            // As a customer's sale without a stop: a loading with no planned loading (id 0) at the load location.
+            context.ViewParameters[ViewParameter.TourPosition] = new TourPositionLoading
+            {
+                TourId = context.TM?.TourID ?? 0, DataId = location.Id, LocationNumber = location.Number,
+                Name1 = location.Name1, Name2 = location.Name2, Adr = location.Adr, CityZip = location.CityZip,
+            };
             context.ViewParameters[ViewParameter.OrderActionTyp] = OrderActionTyp.loadloc;
             closeSearch?.Invoke();
             UI.ShowViewModel<IOrderViewModel>();

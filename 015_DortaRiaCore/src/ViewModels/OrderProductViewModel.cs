@@ -672,12 +672,12 @@ namespace DortaRia.Core.ViewModels
 
         /// <summary>
         /// Where the company selects the tank before the product (tSVZ 211), the tank selection is asked first
-        /// unless a tank is pre-selected; the product search gives the product the tank.
+        /// unless a tank is pre-selected or it is a loading (no customer's tanks); the product search gives the product the tank.
         /// </summary>
         private void ShowProductSearch()
         {
             if (!_workContext.DB.svz.TankSelectionOptions.HasFlag(TankSelectionOptions.SelectTankBeforeSelectingProduct)
-                || _workContext.HasViewParameter(ViewParameter.PreSelectedTankNr))
+                || _workContext.HasViewParameter(ViewParameter.PreSelectedTankNr) || _tourPosition?.IsLoading == true)
             {
                 UI.ShowViewModel<IOrderProductSearchViewModel>();
                 return;
