@@ -186,18 +186,9 @@ public sealed class StopJobsTests : IDisposable
         _app.WalkToLogin(2);
         Login("Anna Berg", "1111");
         // A loading at the load location picked (no planned loading) is booked into the stock and ends on the depot menu.
-        Tap("btnDepotNewLoading");
-        Type("etSearchName", "Harb");
-        Row("lvLocations", 0);
-        Tap("btnOrderPlay");
-        Tap("Add product");
-        Tap("Product search");
-        Type("searchfield", "Dies");
-        Row("product_list", 0);
-        Type("etProductAmount", "1000");
-        Tap("btnProductDetailPlay");
-        Tap("btnOrderProductPlay");
-        Tap("btnMessageBox2");
+        DeviceProgram.Run(new StringReader("tap btnDepotNewLoading\ntype etSearchName Harb\nrow lvLocations 0\ntap btnOrderPlay\ntap Add product\n"
+            + "tap Product search\ntype searchfield Dies\nrow product_list 0\ntype etProductAmount 1000\ntap btnProductDetailPlay\n"
+            + "tap btnOrderProductPlay\ntap btnMessageBox2\n"), new StringWriter());
         Until(() => _app.Scalar("SELECT loadLocID || ' ' || LADUNGMENGE FROM tLadung WHERE deviceID = 103") == "1 1000.0", "the loading is booked");
         Tap("btnDepotNewOrder");
         Type("etSearchName", "Lake");
