@@ -33,7 +33,9 @@ public sealed class AppOnDevice : IDisposable
         MvxAndroidSetupSingleton.ClearSingleton();
         Portal.Dispose();
         Environment.SetEnvironmentVariable("DORTARIA_SERVER", null);
-        Directory.Delete(Folder, true);
+        // A worker of the app may still be writing its last file into the folder.
+        try { Directory.Delete(Folder, true); }
+        catch (IOException) { System.Threading.Thread.Sleep(1000); Directory.Delete(Folder, true); }
     }
 
     private static string AppFolder([CallerFilePath] string source = "") =>
