@@ -54,6 +54,8 @@ public sealed class RegisterJobsTests : IDisposable
         Until(() => Shown<View>("btnOrderProductPlay").Enabled, "the delivered line makes the sale");
         Assert.Equal("2000", _app.Scalar("SELECT menge FROM tMessdatendetails WHERE artID = 1"));
         Assert.Equal("2000", _app.Scalar("SELECT GrossQuantity FROM tMessdatendetails WHERE artID = 1"));
+        DeviceProgram.Run(new StringReader("tap btnOrderProductPlay\ntap btnPrintSaleCash\ntap Customer not present\ntap btnSignaturePlay\n"), new StringWriter());
+        Until(() => _app.Scalar("SELECT m.verkaufID || ',' || d.verkaufseintrag FROM tMessdaten m JOIN tMessdatendetails d ON d.messdatenID = m.id") == "1,1", "the sale links the measuring data");
     }
 
     [Fact]

@@ -8,6 +8,7 @@ using DortaRia.Core.FVDB.DBEnum;
 using DortaRia.Core.FVDB.DBStructure;
 using DortaRia.Core.FVDB.Helper;
 using DortaRia.Core.FVDB.Kunde;
+using DortaRia.Core.FVDB.Messdaten;
 using DortaRia.Core.FVDB.SQL;
 using DortaRia.Core.FVDB.VerkaufPayment;
 using DortaRia.Core.Print.DocumentType;
@@ -174,6 +175,7 @@ namespace DortaRia.Core.Print
                     new KundeNeuDB().SaveKundeNeuData(sale.Customer, id, 1, deviceId, transaction);
 
                 var ladung = wc.DB.GetLagerLadungDB();
+                var messdaten = new MessdatenDB();
                 foreach (var line in lines)
                 {
                     using (var insert = new SqlInsert(conn, DBTables.tVerkauflinie))
@@ -204,6 +206,13 @@ namespace DortaRia.Core.Print
                             update.SetCondition(tBestellInfo.id, orderId);
                             update.SetCondition(tBestellInfo.eintrag, line[(int)TONr.BestellEintrag]);
                             update.Execute();
+                        }
+                    // A line the register delivered (or a flush booked) links its measuring data to the sale and the sale line.
+                    if (line[(int)TONr.ArtID] is int msArtId && msArtId > 0)
+                        foreach (var ms in wc.TM?.Bestellung.BestellInfo.GetTourMSData((int)line[(int)TONr.BestellEintrag], msArtId) ?? [])
+                        {
+                            messdaten.SetVerkaufInfos(wc.DB.GetSessID(), ms.MessDatenID, id, ms.ReceiptID, transaction);
+                            messdaten.SetVerkaufInfos(wc.DB.GetSessID(), ms.MessDatenID, ms.MessDatenEintrag, id, (int)line[(int)TONr.Eintrag], transaction);
                         }
                     // A line sold on a contract leaves the contract's quantity less the sold amount.
                     if (line[(int)TONr.CustomerContractID] is int contractId && contractId > 0)
