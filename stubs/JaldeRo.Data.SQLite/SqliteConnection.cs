@@ -114,6 +114,28 @@ namespace JaldeRo.Data.SQLite
         {
         }
 
+        /// <summary>
+        /// The app shares one connection between its threads (serialized mode); the provider keeps a connection's
+        /// commands in a list that is changed when a command joins or leaves it, so one thread does that at a time.
+        /// </summary>
+        private static readonly object CommandListLock = new object();
+
+        public override Microsoft.Data.Sqlite.SqliteConnection Connection
+        {
+            get => base.Connection;
+            set
+            {
+                lock (CommandListLock)
+                    base.Connection = value;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            lock (CommandListLock)
+                base.Dispose(disposing);
+        }
+
         /// <summary>Runs in the connection's open transaction, and outside a finished one.</summary>
         private void JoinTransaction()
         {
