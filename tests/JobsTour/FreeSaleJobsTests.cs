@@ -56,6 +56,22 @@ public sealed class FreeSaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_new_tours_sale_without_a_stop_returns_to_the_tour()
+    {
+        _app.WalkToTourList();
+        Tap("New tour");
+        Until(() => Texts(Shown<ViewGroup>("tourlist_list")).Contains("-1"), "the new tour is listed");
+        Row("tourlist_list", 0);
+        Tap("btnTourNew");
+        Tap("btnTourNewOrder");
+        Type("etSearchName", "River");
+        Row("lvLocations", 0);
+        Tap("btnOrderPlay");
+        SellThreeCans();
+        Shown<View>("tour_list");
+    }
+
+    [Fact]
     public void Tanker_3s_first_sale_asks_the_chiller_temperature_and_journals_it()
     {
         _app.WalkToLogin(2);

@@ -76,7 +76,7 @@ namespace DortaRia.Core.MultiplatformClasses
             if (!closingViaBurgerMenu)
                 _workContext.ViewParameters.Remove(ViewContracts.ViewParameter.TourPosition);
             _workContext.DB.LiveDataSender?.AutoImportEnabled();
-            if (_workContext.TM?.TourID > 0)
+            if ((_workContext.TM?.TourID ?? 0) != 0)
                 UI.ShowTour(_workContext);
             else
                 ShowTourList();
