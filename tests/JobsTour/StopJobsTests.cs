@@ -80,6 +80,20 @@ public sealed class StopJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_loading_swiped_aside_stays_skipped()
+    {
+        StartTheTour();
+        Assert.True(AppHost.Swipe(Shown<View>("tour_list"), 4, true));
+        Tap("btnMessageBox1");
+        Until(() => _app.Scalar("SELECT state FROM tTourAufbauPart WHERE pos = 7") == "5", "the loading is skipped");
+        // The list read again keeps it skipped: tapped, it does not start.
+        Thread.Sleep(500);
+        Row("tour_list", 4);
+        Thread.Sleep(1000);
+        Assert.Null(DeviceProgram.Find("btnOrderPlay"));
+    }
+
+    [Fact]
     public void Navigate_opens_the_map_at_the_first_open_stop()
     {
         var log = new LogEvents();

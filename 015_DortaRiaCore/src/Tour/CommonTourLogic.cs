@@ -89,6 +89,8 @@ namespace DortaRia.Core.Tour
                 return;
             if (!tourPosition.IsLoading)
                 context.DB.Order.setBestellState(tourPosition.Id, tourPosition.TourId, TourState.JumpOver);
+            else
+                new TourStateDb(context).SetPartState(tourPosition.TourId, tourPosition.AufbauId, tourPosition.AufbauPartPos, TourAufbauState.Skipped);
             context.DB.gpsDB.Insert(GPSInfoTyp.Order, tourPosition.Id, (int)TourState.JumpOver, 0, tourPosition.TourId, context.DB.gpsDB.GetKMStand());
             tourPosition.OrderState = TourState.JumpOver;
             if (sendData)

@@ -203,6 +203,8 @@ namespace DortaRia.Core.ViewContracts.Data
                     return TourState.Closed;
                 case TourAufbauState.Executing:
                     return TourState.Executing;
+                case TourAufbauState.Skipped:
+                    return TourState.JumpOver;
                 case TourAufbauState.ReadyToExecute:
                     // ReadyToExecute maps to Ready; both names differ, so keep this pairing when
                     // either enum changes.
