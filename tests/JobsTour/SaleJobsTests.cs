@@ -275,6 +275,9 @@ public sealed class SaleJobsTests : IDisposable
         Menu("action_dot");
         Menu("orderproduct_receiveFromRegister");
         Until(() => Texts(Shown<View>("measuringsystemreceivelist")).Contains("500"), "the register delivered the preset");
+        Tap("btnReceiveOk");
+        DeviceProgram.Run(new StringReader("tap btnOrderProductPlay\ntap btnPrintSaleCash\ntap Customer not present\ntap btnSignaturePlay\n"), new StringWriter());
+        Until(() => _app.Scalar("SELECT verkaufID FROM tMessdaten") == "1", "the sale links the preset's measuring data");
     }
 
     [Fact]

@@ -126,7 +126,8 @@ namespace DortaRia.Core.ViewModels
 
         /// <summary>
         /// Stores the delivered products of the order as one measuring data record and returns a
-        /// delivery line for each: of the order entry it was sent for (PpccProductId), else of
+        /// delivery line for each: of the order entry it was sent for (PpccProductId; a preset sent
+        /// without one, its article's entry), else of
         /// the article with the register's article number, as an unplanned delivery.
         /// </summary>
         private List<TourMSData> Store(Order order)
@@ -142,7 +143,7 @@ namespace DortaRia.Core.ViewModels
             var lines = new List<TourMSData>();
             foreach (var product in order.Products ?? Array.Empty<Product>())
             {
-                var planned = _orderVorgabe?.FirstOrDefault(o => o.bestellId == order.FvOrderId && o.article.BestellEintrag == product.PpccProductId
+                var planned = _orderVorgabe?.FirstOrDefault(o => o.bestellId == order.FvOrderId && (o.article.BestellEintrag == product.PpccProductId || product.PpccProductId == 0)
                     && (o.article.MSArtNr ?? o.article.ArtNr) == product.MSysArticleId).article;
                 var artId = planned?.ArtID ?? new MessSystemDB(WorkContext.DB).GetArtList(product.MSysArticleId).FirstOrDefault()?.ArtID ?? 0;
                 var detail = new MessdatenDetails
