@@ -154,6 +154,18 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void The_compartment_an_equipment_is_refuelled_from_is_booked_by_the_child_orders_sale()
+    {
+        Row("tourlist_list", 0);
+        Tap("North Quarry");
+        Shown<Android.Views.View>("Add equipment");
+        Assert.True(SpinWait.SpinUntil(() => AppHost.Scan("EQ-1001"), Wait), "the refuel list enables the scanner");
+        DeviceProgram.Run(new StringReader("tap Compartment\nrow lvListSelection 0\ntap btnOk\ntype etDataFieldDecimal 150\ntap btnEquipmentDetailsPlay\ntap Play\n"
+            + "tap btnOrderPlay\ntap btnCustomerTimeLogFinish\ntap btnOrderProductPlay\ntap btnPrintSaleCash\ntap Customer not present\ntap btnSignaturePlay\n"), new StringWriter());
+        Until(() => Ladung() == "1,4850", "the sale takes the diesel out of compartment 1");
+    }
+
+    [Fact]
     public void Started_again_in_Karls_session_the_inventory_has_his_compartments()
     {
         StartAgain();

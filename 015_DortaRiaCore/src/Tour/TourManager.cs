@@ -133,10 +133,16 @@ namespace DortaRia.Core.Tour
             Context.TempVerkauf.Customer = customer;
             Context.DB.activeData.OrderActive(customer, TourID, orderId);
             _gui.SetWorkingMode = workingModeTyp.verkauf;
-            // An OSR child order sells the quantities the refuel list booked on its equipment.
+            // An OSR child order sells the quantities the refuel list booked on its equipment, from the compartment
+            // picked there.
             if (tourPosition?.ParentId > 0)
                 foreach (var product in tourPosition.Products.Where(p => p.Sold).ToList())
+                {
+                    if (product.CompartmentId is int compartmentId)
+                        Context.ViewParameters[ViewParameter.CompartmentTransfer] = new List<CompartmentAdjustment>
+                            { new() { VehicleId = product.VehicleId ?? 0, CompartmentId = compartmentId, QuantityChange = -(decimal)product.SoldAmount } };
                     ViewModels.OrderProductViewModel.BookLine(Context, product, (decimal)product.SoldAmount);
+                }
 
             if (showNextView)
                 _gui.OpenOrderProductViewOrCloseWaypoint(null);
