@@ -222,4 +222,18 @@ public sealed class CustomerTimeLogTests : IDisposable
         Shown<Button>("btnOrderProductPlay");
         Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tZeiterfassung WHERE typ = 10 AND zeitID = 3 AND extID1 = '1' AND ende > beginn"));
     }
+
+    [Fact]
+    public void A_customer_who_authorises_the_delivery_has_the_time_log_after_the_authorisation()
+    {
+        Row("tourlist_list", 0);
+        Tap("Harbour Hospital");
+        Tap("btnOrderPlay");
+        Type("etDeliveryAuthorizationName", "H. Ward");
+        Assert.True(AppHost.Draw(Shown<View>("signature")));
+        Tap("btnDeliveryAuthorizationPlay");
+        Tap("btnMessageBox1");
+        Tap("btnCustomerTimeLogFinish");
+        Shown<Button>("btnOrderProductPlay");
+    }
 }

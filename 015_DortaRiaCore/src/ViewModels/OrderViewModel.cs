@@ -120,14 +120,14 @@ namespace DortaRia.Core.ViewModels
                 _context.ViewParameters[ViewParameter.PreSelectedTankNr] = firstUnloadPoint.ID;
             }
             // A customer who requires it authorises the order's delivery first; the delivery starts
-            // once authorised (a refusal skips the stop's orders and returns to the tour).
+            // once authorised, as from Play (a refusal skips the stop's orders and returns to the tour).
             if (ActualCustomer?.DeliveryAuthRequired == true && !_tourPosition.DeliveryAuthorizationExists)
             {
                 _context.ViewParametersNotSerialized[ViewParameterNotSerialized.ActionDone] = new Action(() =>
                 {
                     _tourPosition.DeliveryAuthorizationExists = true;
                     if (!_tourPosition.IsJumpOver)
-                        _context.TM.tmStart(_tourPosition.AufbauPartPos);
+                        StartDelivery();
                 });
                 UI.ShowViewModel<IDeliveryAuthorizationViewModel>();
                 return;
