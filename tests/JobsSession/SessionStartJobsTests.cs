@@ -104,6 +104,19 @@ public sealed class SessionStartJobsTests : IDisposable
     }
 
     [Fact]
+    public void Unloading_all_at_the_stock_reconciliation_leaves_no_fuel_in_the_inventory_total()
+    {
+        _app.WalkToTourList();
+        PickFromDrawer("Transfer");
+        Menu("action_dot");
+        Menu("inventory_stock_reconciliation");
+        Menu("action_dot");
+        Menu("stockReconciliation_unloadAll");
+        Tap("btnStockReconciliationPlay");
+        Until(() => Shown<ListView>("lvInventoryProducts").ChildCount == 0 && !Texts(Shown<View>("inventoryHeaderInfo")).Contains("11000"), "no litres are on board any more");
+    }
+
+    [Fact]
     public void A_message_sent_to_the_office_is_uploaded_at_once()
     {
         _app.WalkToTourList();

@@ -184,12 +184,14 @@ namespace DortaRia.Core.ViewModels
                 .OrderByDescending(g => g.Sum)
                 .FirstOrDefault();
 
-            // With no liquid products the previous fuel values stay as they were.
+            // With no liquid products on board (all unloaded) no fuel is on board any more.
             if (fuel != null)
             {
                 CurrentAmountofFuel = fuel.Sum;
                 CurrentAmountofFuelUnit = fuel.Key;
             }
+            else
+                CurrentAmountofFuel = 0;
 
             // Uses Products after allocation adjustment, so allocated stock is excluded from the
             // loaded weight.
