@@ -3,6 +3,7 @@ using DortaRia.Common.DB.Enums;
 using DortaRia.Common.MobileLogging;
 using DortaRia.Core.CustomerContracts;
 using DortaRia.Core.DB;
+using DortaRia.Core.FVCommon.Math;
 using DortaRia.Core.FVDB;
 using DortaRia.Core.FVDB.DBEnum;
 using DortaRia.Core.FVDB.DBStructure;
@@ -59,7 +60,11 @@ namespace DortaRia.Core.Print
                 hauptVerkID = reprintOrStornoData.OldIDs;
                 hauptVerkID.DruckVersion++;
                 // A payment receipt has no priced lines; its amount comes with the reprint. A sale prints its stored signer again.
-                return Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature ?? FVDB.Signature.SignatureDb.LoadSaleEndSignerName(hauptVerkID.VerkaufID), nettoWert);
+                var reprinted = Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature ?? FVDB.Signature.SignatureDb.LoadSaleEndSignerName(hauptVerkID.VerkaufID), nettoWert);
+                // A cancellation's lines, their quantities turned round, put the articles back into the stock.
+                if (reprinted == PrintPrinted.printed && druckTyp == PrintDruckTyp.Storno)
+                    BookStock(wc, tempVerkauf, hauptVerkID.VerkaufID, reprintOrStornoData.TourID, LadungTyp.CancelSale, null);
+                return reprinted;
             }
 
             var firma = tempVerkauf.Customer?.DruckFirma ?? tempVerkauf.Customer?.Firma;
@@ -110,13 +115,11 @@ namespace DortaRia.Core.Print
             var lines = sale.Verkauf.Rows.Cast<DataRow>().ToList();
             decimal Quantity(DataRow r) => Convert.ToDecimal(r[(int)TONr.Menge]) + Convert.ToDecimal(r[(int)TONr.Menge_Mehr]);
             decimal Net(DataRow r) => Convert.ToDecimal(r[(int)TONr.Preis]) * Quantity(r) * (1 - Convert.ToDecimal(r[(int)TONr.Rabatt]) / 100m);
-            var net = lines.Sum(Net);
-            var gross = lines.Sum(r => Net(r) * (1 + Convert.ToDecimal(r[(int)TONr.MwSt]) / 100m));
+            // The sums are kept in cents, as the receipt prints them.
+            var net = FVRound.round(lines.Sum(Net));
+            var gross = FVRound.round(lines.Sum(r => Net(r) * (1 + Convert.ToDecimal(r[(int)TONr.MwSt]) / 100m)));
             // The sale of an order is linked both ways (tVerkauf.bestellID, tBestellung.verkaufID) and each order line to its sale line.
             var orderId = lines.Select(r => r[(int)TONr.BestellID] as int? ?? 0).FirstOrDefault(o => o > 0);
-            // A line taken from compartments books each compartment's share with what is left in it.
-            var compartments = sale.ArtVerkInfo.Values.Any(i => i.Compartments != null) ? Compartments.CompartmentDb.LoadInventoryCompartments() : null;
-            decimal? Left(CompartmentAdjustment c) => compartments?.GetCompartment(c.VehicleId, c.CompartmentId) is { } held ? held.CompartmentQuantity += c.QuantityChange : null;
 
             using (var transaction = conn.BeginTransaction())
             {
@@ -146,7 +149,8 @@ namespace DortaRia.Core.Print
                     insert.Set(tVerkauf.Wertex, net);
                     insert.Set(tVerkauf.Wertmwst, gross - net);
                     insert.Set(tVerkauf.Wertin, gross);
-                    insert.Set(tVerkauf.mwstCount, lines.Select(r => Convert.ToDecimal(r[(int)TONr.MwSt])).Distinct().Count());
+                    // A text line has no VAT rate.
+                    insert.Set(tVerkauf.mwstCount, lines.Where(r => r[(int)TONr.IsText] is not true).Select(r => Convert.ToDecimal(r[(int)TONr.MwSt])).Distinct().Count());
                     insert.Set(tVerkauf.articleCount, lines.Count);
                     insert.Set(tVerkauf.DRUCKKZ, false);
                     insert.Set(tVerkauf.Storno, false);
@@ -174,7 +178,6 @@ namespace DortaRia.Core.Print
                 if (sale.Customer?.IsNew == true)
                     new KundeNeuDB().SaveKundeNeuData(sale.Customer, id, 1, deviceId, transaction);
 
-                var ladung = wc.DB.GetLagerLadungDB();
                 var messdaten = new MessdatenDB();
                 foreach (var line in lines)
                 {
@@ -218,11 +221,8 @@ namespace DortaRia.Core.Print
                     if (line[(int)TONr.CustomerContractID] is int contractId && contractId > 0)
                         CustomerContractSelectionHelper.UpdateContractQuantity(sale.Customer?.ID ?? 0, contractId, CustomerContractSelectionHelper.GetRemainingContractQuantity(
                             new ViewContracts.Data.ProductOrder { Sold = true, SoldAmount = (double)Quantity(line) }, sale.Customer?.ID ?? 0, contractId), transaction);
-                    if (line[(int)TONr.ArtID] is int artId && artId > 0)
-                        foreach (var c in sale.ArtVerkInfo.GetValueOrDefault((int)line[(int)TONr.Eintrag])?.Compartments ?? [new CompartmentAdjustment { QuantityChange = -Quantity(line) }])
-                            ladung.SetLagerstand(c.QuantityChange, artId, false, DateTime.Now, 0, activeData?.TourID ?? 0, 0, 0, id, LadungTyp.Sale,
-                                kfzId: c.VehicleId, compartmentId: c.CompartmentId, compartmentInventory: Left(c), transaction: transaction);
                 }
+                BookStock(wc, sale, id, activeData?.TourID ?? 0, LadungTyp.Sale, transaction);
 
                 using (var update = new SqlUpdate(conn, DBTables.tBelegbereich))
                 {
@@ -240,6 +240,20 @@ namespace DortaRia.Core.Print
                     range.ActiveBeleg = belegNr;
                 return id;
             }
+        }
+
+        /// <summary>Books the sale's articles off the stock on board; a line taken from compartments books each compartment's share with what is left in it.</summary>
+        private static void BookStock(IWorkContext wc, VerkaufTable sale, int verkaufId, int tourId, LadungTyp typ, IDbTransaction transaction)
+        {
+            var ladung = wc.DB.GetLagerLadungDB();
+            var compartments = sale.ArtVerkInfo.Values.Any(i => i.Compartments != null) ? Compartments.CompartmentDb.LoadInventoryCompartments() : null;
+            decimal? Left(CompartmentAdjustment c) => compartments?.GetCompartment(c.VehicleId, c.CompartmentId) is { } held ? held.CompartmentQuantity += c.QuantityChange : null;
+            foreach (DataRow line in sale.Verkauf.Rows)
+                if (line[(int)TONr.ArtID] is int artId && artId > 0)
+                    foreach (var c in sale.ArtVerkInfo.GetValueOrDefault((int)line[(int)TONr.Eintrag])?.Compartments
+                             ?? [new CompartmentAdjustment { QuantityChange = -Convert.ToDecimal(line[(int)TONr.Menge]) - Convert.ToDecimal(line[(int)TONr.Menge_Mehr]) }])
+                        ladung.SetLagerstand(c.QuantityChange, artId, false, DateTime.Now, 0, tourId, 0, 0, verkaufId, typ,
+                            kfzId: c.VehicleId, compartmentId: c.CompartmentId, compartmentInventory: Left(c), transaction: transaction);
         }
     }
 
