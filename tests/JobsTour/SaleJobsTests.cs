@@ -71,6 +71,44 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void The_sale_keeps_its_sums_in_cents_as_the_signature_and_receipt_show_them()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 1);
+        Type("etProductAmount", "1101");
+        Tap("btnProductDetailPlay");
+        Tap("btnOrderProductPlay");
+        Tap("btnPrintSaleCash");
+        Tap("signatureButton2");
+        Shown<TextView>("1,294.78");
+        Tap("signatureButton3");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT Wertex || ' ' || Wertin FROM tVerkauf") == "1078.98 1294.78", "the sale's sums are in cents");
+    }
+
+    [Fact]
+    public void A_cancelled_sale_puts_its_articles_back_into_the_stock()
+    {
+        _app.WalkToTourList();
+        Sell(0);
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT STAND FROM tLager WHERE artID = 1") == "7500", "the sale takes 500 l diesel");
+        Shown<View>("tour_list");
+        PickFromDrawer("Receipts & payments");
+        Row("lvReceipts", 0);
+        Menu("action_dot");
+        Menu("order_cancelsale");
+        Tap("btnMessageBox1");
+        Until(() => _app.Scalar("SELECT STAND FROM tLager WHERE artID = 1") == "8000", "the cancellation puts the 500 l back");
+    }
+
+    [Fact]
     public void Decided_after_printing_the_sale_is_the_document_type_picked()
     {
         _app.WalkToTourList();

@@ -53,6 +53,7 @@ public sealed class SaleOrderLinesTests : IDisposable
 
         Until(() => _app.Scalar("SELECT count(*) FROM tVerkauflinie") == "3", "the sale is stored");
         Assert.Equal("Gate code 4711|Ring twice", _app.Scalar("SELECT group_concat(Text, '|') FROM tVerkauflinie WHERE artID = 0"));
+        Assert.Equal("1", _app.Scalar("SELECT mwstCount FROM tVerkauf"));
         Assert.Contains("Gate code 4711", File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single()));
     }
 
