@@ -1,3 +1,4 @@
+using Android.App;
 using Android.Views;
 using DeviceProgram = AndroidDevice.Device;
 using DortaRia.Tests.AppStart;
@@ -89,7 +90,15 @@ public sealed class FreeSaleJobsTests : IDisposable
         Until(() => _app.Scalar("SELECT COUNT(*) FROM tVerkauf") == "1", "the sale is stored");
         Assert.Equal("1 9 Harbour Cafe|Pier Street 3|1000|Porthaven", _app.Scalar(
             "SELECT k.verkaufID || ' ' || k.kundenID || ' ' || Name1 || '|' || adr || '|' || plz || '|' || ort FROM tKundeNeu k JOIN tVerkauf v ON v.id = k.verkaufID"));
-        // The sales log names the customer typed, as the receipt does.
+        // A reprint names the customer typed again, and so does the sales log after it.
+        Shown<View>("tour_list");
+        PickFromDrawer("Receipts & payments");
+        Row("lvReceipts", 0);
+        AppOnDevice.Menu("action_dot");
+        AppOnDevice.Menu("order_reprint");
+        Until(() => Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Count(f => File.ReadAllText(f).Contains("Harbour Cafe")) == 2, "the reprint names the new customer");
+        AppHost.Back();
+        AppHost.Back();
         Shown<View>("tour_list");
         AppOnDevice.Menu("action_dot");
         AppOnDevice.Menu("tour_menu_print");

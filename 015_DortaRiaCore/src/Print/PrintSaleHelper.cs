@@ -64,6 +64,13 @@ namespace DortaRia.Core.Print
                 // A cancellation's lines, their quantities turned round, put the articles back into the stock.
                 if (reprinted == PrintPrinted.printed && druckTyp == PrintDruckTyp.Storno)
                     BookStock(wc, tempVerkauf, hauptVerkID.VerkaufID, reprintOrStornoData.TourID, LadungTyp.CancelSale, null);
+                // The customer entered on the device goes with the sale's new version too.
+                if (reprinted == PrintPrinted.printed && tempVerkauf.Customer?.IsNew == true)
+                    using (var transaction = wc.DB.getDBConnection().BeginTransaction())
+                    {
+                        new KundeNeuDB().SaveKundeNeuData(tempVerkauf.Customer, hauptVerkID.VerkaufID, hauptVerkID.DruckVersion, FvRegistry.Resolve<KfzDeviceInfo>().DeviceID, transaction);
+                        transaction.Commit();
+                    }
                 return reprinted;
             }
 

@@ -105,7 +105,11 @@ namespace DortaRia.Core.FVDB.Verkauf
 
             ids.DruckVersion = verkauf.PrintCount;
             var firma = FvRegistry.Resolve<FirmenListe>()?.GetFirma(firmenId) ?? ids.Firma;
-            tempVerkauf.Customer = (DbManager as FahrverkDB)?.Customer?.getKundenDetails(kundenId, kundenPos, firma);
+            var customer = (DbManager as FahrverkDB)?.Customer?.getKundenDetails(kundenId, kundenPos, firma);
+            // A customer entered on the device is the one stored with the sale's version.
+            if (customer != null)
+                new Kunde.KundeNeuDB().GetKundeNeuData(ref customer, ids.VerkaufID, verkauf.PrintCount);
+            tempVerkauf.Customer = customer;
 
             var lines = new List<(int artId, decimal menge, decimal preis, string text, int tankNr, int? contractId, int unloadPos)>();
             using (var select = CreateSelect())
