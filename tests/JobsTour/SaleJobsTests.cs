@@ -91,21 +91,21 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
-    public void A_cancelled_sale_puts_its_articles_back_into_the_stock()
+    public void A_cancelled_sale_puts_its_articles_back_into_the_stock_and_contract()
     {
         _app.WalkToTourList();
-        Sell(0);
+        Sell(5);
         Tap("btnPrintSaleCash");
         Tap("Customer not present");
         Tap("btnSignaturePlay");
-        Until(() => _app.Scalar("SELECT STAND FROM tLager WHERE artID = 1") == "7500", "the sale takes 500 l diesel");
+        Until(() => _app.Scalar("SELECT STAND || ' ' || quantityAvailable FROM tLager, tCustomerContract WHERE artID = 2") == "2500.0 4500.0", "the sale takes 500 l heating oil on the contract");
         Shown<View>("tour_list");
         PickFromDrawer("Receipts & payments");
         Row("lvReceipts", 0);
         Menu("action_dot");
         Menu("order_cancelsale");
         Tap("btnMessageBox1");
-        Until(() => _app.Scalar("SELECT STAND FROM tLager WHERE artID = 1") == "8000", "the cancellation puts the 500 l back");
+        Until(() => _app.Scalar("SELECT STAND || ' ' || quantityAvailable FROM tLager, tCustomerContract WHERE artID = 2") == "3000.0 5000.0", "the cancellation puts the 500 l back");
     }
 
     [Fact]

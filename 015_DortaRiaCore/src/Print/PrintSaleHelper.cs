@@ -61,7 +61,7 @@ namespace DortaRia.Core.Print
                 hauptVerkID.DruckVersion++;
                 // A payment receipt has no priced lines; its amount comes with the reprint. A sale prints its stored signer again.
                 var reprinted = Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature ?? FVDB.Signature.SignatureDb.LoadSaleEndSignerName(hauptVerkID.VerkaufID), nettoWert);
-                // A cancellation's lines, their quantities turned round, put the articles back into the stock.
+                // A cancellation's lines, their quantities turned round, put the articles back into the stock (and contract).
                 if (reprinted == PrintPrinted.printed && druckTyp == PrintDruckTyp.Storno)
                     BookStock(wc, tempVerkauf, hauptVerkID.VerkaufID, reprintOrStornoData.TourID, LadungTyp.CancelSale, null);
                 // The customer entered on the device goes with the sale's new version too.
@@ -224,10 +224,6 @@ namespace DortaRia.Core.Print
                             messdaten.SetVerkaufInfos(wc.DB.GetSessID(), ms.MessDatenID, id, ms.ReceiptID, transaction);
                             messdaten.SetVerkaufInfos(wc.DB.GetSessID(), ms.MessDatenID, ms.MessDatenEintrag, id, (int)line[(int)TONr.Eintrag], transaction);
                         }
-                    // A line sold on a contract leaves the contract's quantity less the sold amount.
-                    if (line[(int)TONr.CustomerContractID] is int contractId && contractId > 0)
-                        CustomerContractSelectionHelper.UpdateContractQuantity(sale.Customer?.ID ?? 0, contractId, CustomerContractSelectionHelper.GetRemainingContractQuantity(
-                            new ViewContracts.Data.ProductOrder { Sold = true, SoldAmount = (double)Quantity(line) }, sale.Customer?.ID ?? 0, contractId), transaction);
                 }
                 BookStock(wc, sale, id, activeData?.TourID ?? 0, LadungTyp.Sale, transaction);
 
@@ -249,18 +245,26 @@ namespace DortaRia.Core.Print
             }
         }
 
-        /// <summary>Books the sale's articles off the stock on board; a line taken from compartments books each compartment's share with what is left in it.</summary>
+        /// <summary>
+        /// Books the sale's articles off the stock on board, a line taken from compartments each compartment's share with
+        /// what is left in it, and a line sold on a contract off the contract's quantity.
+        /// </summary>
         private static void BookStock(IWorkContext wc, VerkaufTable sale, int verkaufId, int tourId, LadungTyp typ, IDbTransaction transaction)
         {
             var ladung = wc.DB.GetLagerLadungDB();
             var compartments = sale.ArtVerkInfo.Values.Any(i => i.Compartments != null) ? Compartments.CompartmentDb.LoadInventoryCompartments() : null;
             decimal? Left(CompartmentAdjustment c) => compartments?.GetCompartment(c.VehicleId, c.CompartmentId) is { } held ? held.CompartmentQuantity += c.QuantityChange : null;
             foreach (DataRow line in sale.Verkauf.Rows)
+            {
+                var quantity = Convert.ToDecimal(line[(int)TONr.Menge]) + Convert.ToDecimal(line[(int)TONr.Menge_Mehr]);
                 if (line[(int)TONr.ArtID] is int artId && artId > 0)
-                    foreach (var c in sale.ArtVerkInfo.GetValueOrDefault((int)line[(int)TONr.Eintrag])?.Compartments
-                             ?? [new CompartmentAdjustment { QuantityChange = -Convert.ToDecimal(line[(int)TONr.Menge]) - Convert.ToDecimal(line[(int)TONr.Menge_Mehr]) }])
+                    foreach (var c in sale.ArtVerkInfo.GetValueOrDefault((int)line[(int)TONr.Eintrag])?.Compartments ?? [new CompartmentAdjustment { QuantityChange = -quantity }])
                         ladung.SetLagerstand(c.QuantityChange, artId, false, DateTime.Now, 0, tourId, 0, 0, verkaufId, typ,
                             kfzId: c.VehicleId, compartmentId: c.CompartmentId, compartmentInventory: Left(c), transaction: transaction);
+                if (line[(int)TONr.CustomerContractID] is int contractId && contractId > 0)
+                    CustomerContractSelectionHelper.UpdateContractQuantity(sale.Customer?.ID ?? 0, contractId, CustomerContractSelectionHelper.GetRemainingContractQuantity(
+                        new ViewContracts.Data.ProductOrder { Sold = true, SoldAmount = (double)quantity }, sale.Customer?.ID ?? 0, contractId), transaction);
+            }
         }
     }
 
