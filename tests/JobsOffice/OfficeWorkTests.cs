@@ -121,6 +121,30 @@ public sealed class OfficeWorkTests : IDisposable
     }
 
     [Fact]
+    public void A_sale_cancelled_from_the_receipts_is_back_on_the_stock()
+    {
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "500");
+        Tap("btnProductDetailPlay");
+        Tap("btnOrderProductPlay");
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT STAND FROM tLager WHERE artID = 1") == "7500", "the sale is booked off the stock");
+        Shown<View>("btnTourPlay");
+        PickFromDrawer("Receipts & payments");
+        Row("lvReceipts", 0);
+        Menu("action_dot");
+        Menu("order_cancelsale");
+        Tap("btnMessageBox1");
+        Until(() => _app.Scalar("SELECT Storno FROM tVerkauf") == "1", "the sale is cancelled");
+        Until(() => _app.Scalar("SELECT STAND FROM tLager WHERE artID = 1") == "8000", "the cancelled sale is back on the stock");
+    }
+
+    [Fact]
     public void A_stop_without_an_assessment_of_its_own_offers_none()
     {
         Row("tourlist_list", 0);

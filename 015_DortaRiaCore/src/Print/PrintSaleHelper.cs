@@ -44,7 +44,7 @@ namespace DortaRia.Core.Print
         /// Prints the receipt of the sale being entered. A new sale (no reprint data) is first
         /// stored under the next free receipt number of its company, with its lines, and its
         /// articles are booked off the stock; a reprint or cancellation prints the stored sale
-        /// again under its old number.
+        /// again under its old number (a cancellation books its articles back onto the stock).
         /// </summary>
         public static PrintPrinted StartPrinter(VerkaufTable tempVerkauf, ref BelegTyp belegTyp, ZKonditionenKondi zahlart, PrintDruckTyp druckTyp,
             out VerkaufIDBelegNr hauptVerkID, out bool childPrintCancel, out Dictionary<BereichsTyp, int> printerBereichsCountDict,
@@ -59,7 +59,13 @@ namespace DortaRia.Core.Print
                 hauptVerkID = reprintOrStornoData.OldIDs;
                 hauptVerkID.DruckVersion++;
                 // A payment receipt has no priced lines; its amount comes with the reprint. A sale prints its stored signer again.
-                return Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature ?? FVDB.Signature.SignatureDb.LoadSaleEndSignerName(hauptVerkID.VerkaufID), nettoWert);
+                var reprinted = Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature ?? FVDB.Signature.SignatureDb.LoadSaleEndSignerName(hauptVerkID.VerkaufID), nettoWert);
+                // A cancellation's lines come with their quantities reversed: booked, they put the sale back on the stock.
+                if (reprinted == PrintPrinted.printed && druckTyp == PrintDruckTyp.Storno)
+                    foreach (var line in tempVerkauf.Verkauf.Rows.Cast<DataRow>().Where(r => r[(int)TONr.ArtID] is int artId && artId > 0))
+                        wc.DB.GetLagerLadungDB().SetLagerstand(-Quantity(line), (int)line[(int)TONr.ArtID], false, DateTime.Now, 0, reprintOrStornoData.TourID, 0, 0,
+                            hauptVerkID.VerkaufID, LadungTyp.CancelSale);
+                return reprinted;
             }
 
             var firma = tempVerkauf.Customer?.DruckFirma ?? tempVerkauf.Customer?.Firma;
@@ -102,13 +108,14 @@ namespace DortaRia.Core.Print
             }
         }
 
+        private static decimal Quantity(DataRow r) => Convert.ToDecimal(r[(int)TONr.Menge]) + Convert.ToDecimal(r[(int)TONr.Menge_Mehr]);
+
         private static int StoreSale(IWorkContext wc, VerkaufTable sale, BelegTyp belegTyp, ZKonditionenKondi zahlart, Firma firma, BereichsTyp bereich, int belegNr)
         {
             var conn = wc.DB.getDBConnection();
             var deviceId = FvRegistry.Resolve<KfzDeviceInfo>().DeviceID;
             var activeData = FvRegistry.Resolve<ActiveDataInfo>();
             var lines = sale.Verkauf.Rows.Cast<DataRow>().ToList();
-            decimal Quantity(DataRow r) => Convert.ToDecimal(r[(int)TONr.Menge]) + Convert.ToDecimal(r[(int)TONr.Menge_Mehr]);
             decimal Net(DataRow r) => Convert.ToDecimal(r[(int)TONr.Preis]) * Quantity(r) * (1 - Convert.ToDecimal(r[(int)TONr.Rabatt]) / 100m);
             var net = lines.Sum(Net);
             var gross = lines.Sum(r => Net(r) * (1 + Convert.ToDecimal(r[(int)TONr.MwSt]) / 100m));
