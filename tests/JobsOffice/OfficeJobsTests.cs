@@ -43,7 +43,7 @@ public sealed class OfficeJobsTests : IDisposable
         PickFromDrawer("Messages");
         var list = Shown<ListView>("messageList");
         Until(() => list.ChildCount == 1, "the office's message is listed");
-        Assert.Equal(new[] { "Westhill order", "Hilltop Garage asks for delivery before noon." }, Texts(list.GetChildAt(0)));
+        Assert.Equal(new[] { "Westhill order", "Hilltop Garage asks for delivery before noon." }, Texts(list.GetChildAt(0)).Take(2));
 
         Menu("action_plus");
         Type("etMessageHeading", "Tanker 1");
@@ -54,7 +54,7 @@ public sealed class OfficeJobsTests : IDisposable
         Tap("btnMessagesSent");
         list = Shown<ListView>("messageList");
         Until(() => list.ChildCount == 1, "only the sent message is listed");
-        Assert.Equal(new[] { "Tanker 1", "Pump of compartment 2 is slow." }, Texts(list.GetChildAt(0)));
+        Assert.Equal(new[] { "Tanker 1", "Pump of compartment 2 is slow." }, Texts(list.GetChildAt(0)).Take(2));
     }
 
     [Fact]

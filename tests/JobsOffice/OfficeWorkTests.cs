@@ -167,6 +167,20 @@ public sealed class OfficeWorkTests : IDisposable
     }
 
     [Fact]
+    public void A_read_message_swiped_away_is_taken_back_with_its_undo()
+    {
+        PickFromDrawer("Messages");
+        Row("messageList", 0);
+        Tap("btnMessageRead1");
+        Assert.True(AppHost.Swipe(Shown<ListView>("messageList"), 0, false));
+        Tap("btnMessageUndoClose");
+        Until(() => DortaRia.Core.MultiplatformClasses.PendingTimedActions.Ids.Count == 0, "the archiving is taken back");
+        AppHost.Back();
+        Shown<View>("tourlist_list");
+        Assert.Equal("0", _app.Scalar("SELECT COUNT(*) FROM tShortMessage WHERE archived = 1"));
+    }
+
+    [Fact]
     public void The_theme_picked_in_the_settings_is_shown_and_applied()
     {
         PickFromDrawer("Settings");
