@@ -143,6 +143,18 @@ public sealed class OfficeWorkTests : IDisposable
     }
 
     [Fact]
+    public void The_tour_list_shows_the_unread_office_message_until_it_is_read()
+    {
+        Shown<ImageView>("ivUnreadMessages");
+        PickFromDrawer("Messages");
+        Row("messageList", 0);
+        Tap("btnMessageRead1");
+        AppHost.Back();
+        Shown<View>("tourlist_list");
+        Until(() => AndroidDevice.Device.Find("ivUnreadMessages") == null, "the notice is gone once the message is read");
+    }
+
+    [Fact]
     public void A_read_message_swiped_away_is_taken_back_with_its_undo()
     {
         PickFromDrawer("Messages");

@@ -312,6 +312,11 @@ namespace DortaRia.Core.Forms.MessageNotify
 
         public void ShowMessages() => ShowRequested?.Invoke();
 
-        public void NewMessagesAvailable() => MessagesAvailable?.Invoke();
+        public void NewMessagesAvailable()
+        {
+            if (UI.TryResolve(out ViewContracts.ViewableAppStates appStates))
+                appStates.UnreadMessagesAvailable = true;
+            MessagesAvailable?.Invoke();
+        }
     }
 }

@@ -37,8 +37,12 @@ namespace DortaRia.Core.Forms.MessageNotify
 
         private static void PresentNewMessages()
         {
-            if (UI.IsWorkContextInitialized() && new ShortMessageDB().ShortMessageExists())
+            if (!UI.IsWorkContextInitialized())
+                return;
+            if (new ShortMessageDB().ShortMessageExists())
                 UI.RunOnUiThread(() => FvRegistry.Resolve<IShortmessageShow>()?.NewMessagesAvailable());
+            else if (UI.TryResolve(out ViewContracts.ViewableAppStates appStates))
+                appStates.UnreadMessagesAvailable = false;
         }
     }
 }
