@@ -42,7 +42,7 @@ namespace DortaRia.Core.Forms.MessageNotify
             if (new ShortMessageDB().ShortMessageExists())
                 UI.RunOnUiThread(() => FvRegistry.Resolve<IShortmessageShow>()?.NewMessagesAvailable());
             else if (UI.TryResolve(out ViewContracts.ViewableAppStates appStates))
-                appStates.UnreadMessagesAvailable = false;
+                UI.RunOnUiThread(() => appStates.UnreadMessagesAvailable = false);
         }
     }
 }
