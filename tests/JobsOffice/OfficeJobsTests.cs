@@ -71,4 +71,18 @@ public sealed class OfficeJobsTests : IDisposable
         Until(() => list.ChildCount == 1, "the entry is listed");
         Assert.Equal(new[] { "Work", from }, Texts(list.GetChildAt(0)).Take(2));
     }
+
+    [Fact]
+    public void A_time_log_entry_opened_for_editing_can_be_deleted()
+    {
+        PickFromDrawer("Timelog");
+        var list = Shown<ListView>("timelog_list");
+        Menu("action_plus");
+        Tap("btnSave");
+        Until(() => list.ChildCount == 1, "the entry is listed");
+
+        Tap("btnTimeLogEdit");
+        Tap("btnDelete");
+        Until(() => list.ChildCount == 0, "the deleted entry is gone");
+    }
 }

@@ -44,6 +44,13 @@ namespace DortaRia.Core.Dialogs
             _changed = changed;
         }
 
+        /// <summary>Edits the entry in the time log dialog (away from the UI thread, as the dialog is waited for), then reports the change.</summary>
+        public IMvxCommand EditCommand => new MvxCommand(() => System.Threading.Tasks.Task.Run(() =>
+        {
+            UI.ShowEditTimeLog(Id);
+            NotifyChanged();
+        }));
+
         public void NotifyChanged() => _changed?.Invoke();
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -442,6 +442,14 @@ namespace DortaRia.Core
                 dialog.ShowDialog();
         }
 
+        /// <summary>The time log dialog in edit mode on a stored entry, which it saves or deletes itself.</summary>
+        public static void ShowEditTimeLog(int entryId)
+        {
+            Resolve<IWorkContext>().ViewParameters[ViewParameter.EditTimeLogEntryId] = entryId;
+            using (var dialog = Resolve<ITimeLogDialog>())
+                dialog.ShowDialog();
+        }
+
         /// <summary>The loading time span from the start of loading to the given end; null when cancelled.</summary>
         public static TimeEntry ShowCreateTimeLogLoading(DateTime from, DateTime to, bool cancelEnabled = true)
             => ShowCreateTimeLog(new[] { ZeiterfassungTyp.beladen }, from, to, cancelEnabled);
