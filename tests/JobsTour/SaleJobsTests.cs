@@ -109,6 +109,17 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void The_purchase_order_number_typed_on_the_signatures_order_tab_is_stored_with_the_order()
+    {
+        _app.WalkToTourList();
+        Sell(0);
+        Tap("btnPrintSaleCash");
+        Tap("signatureButton2");
+        DeviceProgram.Run(new StringReader("type O-1001 PO-77\n"), new StringWriter());
+        Until(() => _app.Scalar("SELECT purchaseOrderNumber FROM tBestellung WHERE id = 1") == "PO-77", "the typed number is stored with the order");
+    }
+
+    [Fact]
     public void Decided_after_printing_the_sale_is_the_document_type_picked()
     {
         _app.WalkToTourList();

@@ -93,6 +93,7 @@ namespace DortaRia.Core.ViewModels
             {
                 if (_tourPosition == null) return;
                 _tourPosition.PurchaseOrderNumber = value;
+                _workContext.DB.Order.SetPurchaseOrderNumber(_tourPosition.TourId, _tourPosition.Id, value);
                 RaisePropertyChanged(nameof(PurchaseOrderNumber));
             }
         }
