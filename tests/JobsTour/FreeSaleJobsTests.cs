@@ -154,6 +154,7 @@ public sealed class FreeSaleJobsTests : IDisposable
         Type("etText", "4.50");
         Tap("Ok");
 
-        Until(() => _app.Scalar("SELECT group_concat(artID || ':' || tanknr) FROM (SELECT * FROM tVerkauflinie ORDER BY artID)") == "1:2,3:1", "the lines are stored with their tanks");
+        Until(() => _app.Scalar("SELECT group_concat(artID || ':' || tanknr || ':' || UnloadPointCustomerPos) FROM (SELECT * FROM tVerkauflinie ORDER BY artID)") == "1:2:0,3:1:0",
+            "the lines are stored with their tanks and the tanks' customer positions");
     }
 }

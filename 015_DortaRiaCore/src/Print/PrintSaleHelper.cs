@@ -202,6 +202,7 @@ namespace DortaRia.Core.Print
                         insert.Set(tVerkauflinie.mwst, line[(int)TONr.MwSt]);
                         insert.Set(tVerkauflinie.tanknr, line[(int)TONr.TankNr]);
                         insert.Set(tVerkauflinie.customerContractID, line[(int)TONr.CustomerContractID]);
+                        insert.Set(tVerkauflinie.UnloadPointCustomerPos, line[(int)TONr.UnloadPointCustomerPos]);
                         insert.Set(tVerkauflinie.SKZ, (byte)0);
                         insert.SetCurrentDate(tVerkauflinie.changeDate);
                         insert.Run();
