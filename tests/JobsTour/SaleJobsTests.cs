@@ -109,6 +109,21 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_sale_cancelled_on_print_sale_returns_to_the_tour_without_its_booked_line()
+    {
+        _app.WalkToTourList();
+        Sell(0);
+        Shown<View>("btnPrintSaleCash");
+        Menu("action_dot");
+        Menu("Storno");
+        Tap("btnMessageBox1");
+        Shown<TextView>("6904");
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Assert.False(Shown<View>("btnOrderProductPlay").Enabled);
+    }
+
+    [Fact]
     public void Decided_after_printing_the_sale_is_the_document_type_picked()
     {
         _app.WalkToTourList();

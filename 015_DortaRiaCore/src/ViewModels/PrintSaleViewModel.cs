@@ -208,8 +208,8 @@ namespace DortaRia.Core.ViewModels
         }
 
         /// <summary>
-        /// Drops the sale of this order after confirmation; the order stays open. The question
-        /// blocks, so it is asked off the UI thread.
+        /// Drops the sale of this order after confirmation and returns to the tour, which loads its
+        /// stops again; the order stays open. The question blocks, so it is asked off the UI thread.
         /// </summary>
         public void Storno() => System.Threading.Tasks.Task.Run(StornoSale);
 
@@ -219,7 +219,8 @@ namespace DortaRia.Core.ViewModels
             {
                 return;
             }
-            _workContext.TempVerkauf.resetData();
+            TourPositionsLoader.ClearLastLoadedTourPositions(_workContext);
+            _workContext.ViewManager.CloseBestellung(false);
             ShouldBeClosed = true;
             Dispose();
         }
