@@ -120,7 +120,6 @@ namespace DortaRia.Core.Print
             var deviceId = FvRegistry.Resolve<KfzDeviceInfo>().DeviceID;
             var activeData = FvRegistry.Resolve<ActiveDataInfo>();
             var lines = sale.Verkauf.Rows.Cast<DataRow>().ToList();
-            decimal Quantity(DataRow r) => Convert.ToDecimal(r[(int)TONr.Menge]) + Convert.ToDecimal(r[(int)TONr.Menge_Mehr]);
             decimal Net(DataRow r) => Convert.ToDecimal(r[(int)TONr.Preis]) * Quantity(r) * (1 - Convert.ToDecimal(r[(int)TONr.Rabatt]) / 100m);
             // The sums are kept in cents, as the receipt prints them.
             var net = FVRound.round(lines.Sum(Net));
@@ -246,6 +245,8 @@ namespace DortaRia.Core.Print
             }
         }
 
+        private static decimal Quantity(DataRow line) => Convert.ToDecimal(line[(int)TONr.Menge]) + Convert.ToDecimal(line[(int)TONr.Menge_Mehr]);
+
         /// <summary>
         /// Books the sale's articles off the stock on board, a line taken from compartments each compartment's share with
         /// what is left in it, and a line sold on a contract off the contract's quantity.
@@ -257,7 +258,7 @@ namespace DortaRia.Core.Print
             decimal? Left(CompartmentAdjustment c) => compartments?.GetCompartment(c.VehicleId, c.CompartmentId) is { } held ? held.CompartmentQuantity += c.QuantityChange : null;
             foreach (DataRow line in sale.Verkauf.Rows)
             {
-                var quantity = Convert.ToDecimal(line[(int)TONr.Menge]) + Convert.ToDecimal(line[(int)TONr.Menge_Mehr]);
+                var quantity = Quantity(line);
                 if (line[(int)TONr.ArtID] is int artId && artId > 0)
                     foreach (var c in sale.ArtVerkInfo.GetValueOrDefault((int)line[(int)TONr.Eintrag])?.Compartments ?? [new CompartmentAdjustment { QuantityChange = -quantity }])
                         ladung.SetLagerstand(c.QuantityChange, artId, false, DateTime.Now, 0, tourId, 0, 0, verkaufId, typ,
