@@ -44,7 +44,7 @@ public sealed class OfficeWorkTests : IDisposable
     }
 
     /// <summary>From the first stop's order screen: a payment receipt R-7 of the amount, paid in cash, saved with Play.</summary>
-    private static void SavePaymentReceipt(string amount)
+    internal static void SavePaymentReceipt(string amount)
     {
         Row("tourlist_list", 0);
         Row("tour_list", 0);

@@ -167,6 +167,20 @@ public sealed class SessionStartJobsTests : IDisposable
         Assert.Null(Uploaded("vollFile").Single().Tables["tSafetyResultPart"]);
     }
 
+    [Fact]
+    public void A_payment_receipt_is_uploaded_with_its_lines()
+    {
+        _app.WalkToTourList();
+        JobsOffice.OfficeWorkTests.SavePaymentReceipt("50");
+        AppHost.Back();
+        Shown<View>("tour_list");
+        AppHost.Back();
+        Shown<ViewGroup>("tourlist_list");
+        PickFromDrawer("Data Transfer");
+        Until(() => Uploaded("liveFile").Any(), "the live file is uploaded");
+        Assert.Equal(new[] { "R-7", "" }, Uploaded("liveFile").Single().Tables["tVerkauflinie"]?.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Text"]));
+    }
+
     /// <summary>The export files of the kind uploaded to the server, read as the server does.</summary>
     private IEnumerable<System.Data.DataSet> Uploaded(string kind)
     {

@@ -247,6 +247,7 @@ namespace DortaRia.Core.CashBalance
                 insert.Set(tVerkauflinie.Menge, 0d);
                 insert.Set(tVerkauflinie.Preis, 0d);
                 insert.Set(tVerkauflinie.Text, text ?? "");
+                insert.Set(tVerkauflinie.SKZ, (byte)0);
                 insert.SetCurrentDate(tVerkauflinie.changeDate);
                 insert.Run();
             }
