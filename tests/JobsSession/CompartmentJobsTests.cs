@@ -63,15 +63,26 @@ public sealed class CompartmentJobsTests : IDisposable
         Type("etProductAmount", "600");
         Tap("btnProductDetailPlay");
         PickCompartment("Compartment_1", () => DeviceProgram.Find("Diesel fuel") != null);
-        PickCompartment("Compartment_2", () => Shown<Android.Views.View>("Play").Enabled);
-        Tap("Play");
-        Type("supervisor_authorization_dialog_driver_id", "Karl Moser");
-        Until(() => Shown<MvvmCross.Platforms.Android.Binding.Views.MvxAutoCompleteTextView>("supervisor_authorization_dialog_driver_id").SelectedObject != null, "the supervisor is picked");
-        Type("Password", "2222");
-        Tap("Ok");
-        Tap("btnOrderProductPlay");
-        Tap("btnMessageBox1");
+        BookLoadingInto("Compartment_2");
         Until(() => Ladung() == "2,3600", "only compartment 2 takes the 600 l");
+    }
+
+    [Fact]
+    public void A_loading_quantity_changed_on_the_product_tab_is_what_the_compartments_tab_books()
+    {
+        Row("tourlist_list", 0);
+        Row("tour_list", 4);
+        Tap("btnOrderPlay");
+        Tap("btnCustomerTimeLogFinish");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "1500");
+        Tap("btnProductDetailPlay");
+        PickCompartment("Compartment_2", () => DeviceProgram.Find("500") != null);
+        Tap("Product");
+        Type("etProductAmount", "850");
+        Tap("btnProductDetailPlay");
+        BookLoadingInto("Compartment_2");
+        Until(() => Ladung() == "2,3850", "compartment 2 takes the 850 l typed last");
     }
 
     [Fact]
@@ -206,6 +217,19 @@ public sealed class CompartmentJobsTests : IDisposable
         Menu("action_dot");
         Menu(menuItem);
         TapWhenEnabled("Play");
+    }
+
+    /// <summary>Picks the compartment for the whole quantity, plays the line with the supervisor's consent and books the loading.</summary>
+    private static void BookLoadingInto(string compartment)
+    {
+        PickCompartment(compartment, () => Shown<Android.Views.View>("Play").Enabled);
+        Tap("Play");
+        Type("supervisor_authorization_dialog_driver_id", "Karl Moser");
+        Until(() => Shown<MvvmCross.Platforms.Android.Binding.Views.MvxAutoCompleteTextView>("supervisor_authorization_dialog_driver_id").SelectedObject != null, "the supervisor is picked");
+        Type("Password", "2222");
+        Tap("Ok");
+        Tap("btnOrderProductPlay");
+        Tap("btnMessageBox1");
     }
 
     /// <summary>The session's compartment bookings (compartment, quantity after) in order.</summary>

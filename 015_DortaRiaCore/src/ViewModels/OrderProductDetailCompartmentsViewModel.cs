@@ -230,6 +230,15 @@ namespace DortaRia.Core.ViewModels
 
         public void ViewResumed()
         {
+            // Shown again, the tab takes the quantity the product tab hands it; a changed one is assigned anew.
+            var amount = WorkContext.GetViewParameterOrDefault<decimal>(ViewParameter.ProductAmount);
+            if (amount != PlannedAdjustment)
+            {
+                PlannedAdjustment = amount;
+                CompartmentAdjustments.Clear();
+                SelectedCompartment = null;
+                UpdateRemaining();
+            }
         }
 
         public void ViewPaused()
