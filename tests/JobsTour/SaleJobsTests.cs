@@ -376,9 +376,28 @@ public sealed class SaleJobsTests : IDisposable
             "Lakeside Farm's heating oil line paid cash");
     }
 
+    [Fact]
+    public void A_sale_left_on_print_sale_resumes_after_a_restart_and_is_paid()
+    {
+        _app.WalkToTourList();
+        Sell(0);
+        Shown<View>("btnPrintSaleCash");
+        Restart();
+        Tap("btnOrderProductPlay");
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT kundenID || ' ' || (SELECT artID || ' ' || Menge FROM tVerkauflinie) FROM tVerkauf") == "1 1 500.0",
+            "Lakeside Farm's diesel line paid");
+    }
+
     private void Restart()
     {
+        // The app ends as its process does, with no screen closed: the next start reads the state kept up to then.
+        var viewState = Path.Combine(_app.Folder, "device", "external", "viewstate.json");
+        var kept = File.ReadAllText(viewState);
         AppHost.Reset();
+        File.WriteAllText(viewState, kept);
         MvxAndroidSetupSingleton.ClearSingleton();
         // A new process has no stock view registered yet.
         FvRegistry.Register<LagerstandsView>(null);

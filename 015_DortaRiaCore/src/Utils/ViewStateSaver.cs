@@ -59,7 +59,10 @@ namespace DortaRia.Core.Utils
             }
         }
 
-        /// <summary>Keeps the state with the given screen, else with the fragment on show.</summary>
+        /// <summary>
+        /// Keeps the state with the given screen, else with the fragment on show, else (an activity screen such as
+        /// Print sale in front of the main screen) with the screen kept before.
+        /// </summary>
         public static void SaveViewState(Type viewModelType = null)
         {
             if (IsClosingParentOsrOrder || !UI.TryResolve(out IWorkContext wc) || !(wc is WorkContext context) || context.IsTestbed)
@@ -72,7 +75,8 @@ namespace DortaRia.Core.Utils
                     var state = new ViewState
                     {
                         AppVersion = AppInformation.AppVersion,
-                        ViewModelType = (viewModelType ?? context.CurrentlyShownFragmentViewModel)?.AssemblyQualifiedName,
+                        ViewModelType = (viewModelType ?? context.CurrentlyShownFragmentViewModel)?.AssemblyQualifiedName
+                                        ?? (File.Exists(FilePath) ? (string)JObject.Parse(File.ReadAllText(FilePath))[nameof(ViewState.ViewModelType)] : null),
                         WorkContext = context,
                     };
                     var tempFile = FilePath + ".tmp";
