@@ -150,6 +150,20 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_sale_decided_as_invoice_reprinted_from_the_receipts_prints_as_an_invoice()
+    {
+        _app.WalkToTourList();
+        Sell(0);
+        Tap("btnPrintSaleDecideAfterPrint");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Row("lvListSelection", 2);
+        Tap("btnOk");
+        Shown<View>("tour_list");
+        ReprintAndFind("Harbour Fuels Ltd - invoice 10000", 1);
+    }
+
+    [Fact]
     public void The_driver_confirms_where_the_delivery_note_is_emailed_a_wrong_address_is_refused()
     {
         _app.WalkToTourList();
@@ -424,8 +438,8 @@ public sealed class SaleJobsTests : IDisposable
         ReprintAndFind("Signed: Client is not present");
     }
 
-    /// <summary>Reprints the first receipt from the receipts and waits for the line on both prints.</summary>
-    private void ReprintAndFind(string line)
+    /// <summary>Reprints the first receipt from the receipts and waits for the line on that many prints (both by default).</summary>
+    private void ReprintAndFind(string line, int prints = 2)
     {
         AppHost.Back();
         PickFromDrawer("Receipts & payments");
@@ -433,7 +447,7 @@ public sealed class SaleJobsTests : IDisposable
         Menu("action_dot");
         Menu("order_reprint");
         var printed = Path.Combine(_app.Folder, "device", "external", "out");
-        Until(() => Directory.GetFiles(printed).Count(f => File.ReadAllText(f).Contains(line)) == 2, "the reprint is signed as the first print");
+        Until(() => Directory.GetFiles(printed).Count(f => File.ReadAllText(f).Contains(line)) == prints, $"the reprint prints {line}");
     }
 
     [Fact]
