@@ -59,6 +59,26 @@ public sealed class RegisterJobsTests : IDisposable
     }
 
     [Fact]
+    public void Two_presets_held_by_the_register_are_both_listed_and_stored_at_the_receive()
+    {
+        WalkToTheFirstOrder();
+        foreach (var (row, preset) in new[] { (0, "650"), (1, "300") })
+        {
+            Assert.True(AppHost.Swipe(Shown<ViewGroup>("orderproductmvxlinlay"), row, false));
+            Type("etDataFieldDecimal", preset);
+            Tap("btnOk");
+            Shown<View>("orderproductmvxlinlay");
+        }
+        Menu("action_dot");
+        Menu("orderproduct_receiveFromRegister");
+        var received = Shown<ViewGroup>("measuringsystemreceivelist");
+        Until(() => Texts(received).Contains("650") && Texts(received).Contains("300"), "both deliveries are listed");
+        Assert.Equal("1 650.0,2 300.0", _app.Scalar("SELECT group_concat(artID || ' ' || menge) FROM (SELECT artID, menge FROM tMessdatendetails ORDER BY artID)"));
+        Tap("btnReceiveOk");
+        Until(() => Texts(Shown<View>("orderproductmvxlinlay")).Intersect(new[] { "942.50", "294.00" }).Count() == 2, "both are booked on their lines (650 and 300 l)");
+    }
+
+    [Fact]
     public void The_orders_fields_on_the_registers_screen_are_paged_and_stored_while_it_receives()
     {
         WalkToTheFirstOrder();

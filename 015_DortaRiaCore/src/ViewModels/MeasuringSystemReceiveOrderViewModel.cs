@@ -28,6 +28,7 @@ namespace DortaRia.Core.ViewModels
         private MSBestellungen _orderVorgabe;
         private int _bestellId;
         private bool _loadingVisible;
+        private readonly object _storeLock = new object();
 
         public MeasuringSystemReceiveOrderViewModel(IWorkContext workContext, List<SetMeasurementSystem> registers)
             : base(workContext, false, registers)
@@ -107,7 +108,10 @@ namespace DortaRia.Core.ViewModels
                 return;
             try
             {
-                var lines = Store(order);
+                // Each event comes on its own task; the stores share the database's connection, one at a time.
+                List<TourMSData> lines;
+                lock (_storeLock)
+                    lines = Store(order);
                 UI.RunOnUiThread(() =>
                 {
                     AllReceivedOrders.AddRange(lines);
