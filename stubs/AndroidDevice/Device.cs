@@ -122,7 +122,7 @@ namespace AndroidDevice
                         return field == null ? $"! no text field {rest} on the screen" : AppHost.Type(field, text) ? null : $"! {name} takes no text now";
                     case "menu" when rest.Length > 0:
                         var id = rest is "home" or "android:home" ? Android.Resource.Id.Home : ResourceTable.GetId("id", rest);
-                        Until(() => id == Android.Resource.Id.Home ? AppHost.TopActivity != null && AppHost.TopDialog == null : AppHost.CurrentMenu?.FindItem(id) is { IsVisible: true, IsEnabled: true });
+                        Until(() => id == Android.Resource.Id.Home ? AppHost.TopActivity is AndroidX.AppCompat.App.AppCompatActivity { SupportActionBar.DisplayHomeAsUp: true } && AppHost.TopDialog == null : AppHost.CurrentMenu?.FindItem(id) is { IsVisible: true, IsEnabled: true });
                         return id != 0 && AppHost.PickMenuItem(id) ? null : $"! no menu item {rest}";
                     case "row" when words.Length > 1 && int.TryParse(words[^1], out var n):
                         var listName = string.Join(' ', words[..^1]);
