@@ -198,6 +198,9 @@ public sealed class SaleJobsTests : IDisposable
         _app.WalkToTourList();
         Sell(0);
         Tap("Printer");
+        // A scanned address picks the paired printer, which the field shows.
+        Assert.True(SpinWait.SpinUntil(() => AppHost.Scan("00:01:90:AB:CD:01"), Wait), "the dialog enables the scanner");
+        Until(() => Shown<TextView>("spBluetoothDevice").Text == "Receipt printer", "the scanned printer is shown");
         Row("spBluetoothDevice", 0);
         Tap("Save");
 

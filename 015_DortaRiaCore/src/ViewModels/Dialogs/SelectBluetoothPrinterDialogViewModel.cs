@@ -88,7 +88,8 @@ public class SelectBluetoothPrinterDialogViewModel : DortaRiaBaseViewModel, ISel
         var currentAddress = ppcc.GetBluetoothAddress(SerialPortDevice.Printer, BluetoothAddressOrigin.Settings);
         _selectedDevice = devices.FirstOrDefault(d => d.Address == currentAddress);
 
-        PrinterSelectionFields.Add(new EditableDataFieldSettingsBtCombobox(this, null,
+        // A scanned printer is picked with its status, which the field then shows.
+        PrinterSelectionFields.Add(new EditableDataFieldSettingsBtCombobox(this, nameof(Status),
             () => _selectedDevice?.Name, value =>
             {
                 _selectedDevice = devices.FirstOrDefault(d => d.Name == value as string);
