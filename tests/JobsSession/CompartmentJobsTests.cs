@@ -166,6 +166,21 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_trailer_attached_shows_its_compartments_beside_the_trucks()
+    {
+        Menu("action_dot");
+        Menu("tourlist_menu_trailer");
+        Row("lvVehicles", 1);
+        Tap("btnOk");
+        Until(() => _app.Scalar("SELECT COUNT(*) FROM tDeviceTrailerSetup") == "1" && AppHost.TopDialog == null, "trailer B is attached");
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        var holders = Shown<Android.Views.ViewGroup>("compartmentinfotestid");
+        Until(() => holders.ChildCount == 2, "the truck and the trailer are shown");
+        Assert.Equal(2, ((Android.Views.ViewGroup)holders.GetChildAt(1)).ChildCount);
+    }
+
+    [Fact]
     public void Started_again_in_Karls_session_the_inventory_has_his_compartments()
     {
         StartAgain();
