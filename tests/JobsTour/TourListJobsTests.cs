@@ -46,6 +46,16 @@ public sealed class TourListJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_close_whose_trip_summary_is_left_keeps_the_tour_open()
+    {
+        // The started new tour's close shows its trip summary, whose signature is cancelled and which is left.
+        DeviceProgram.Run(new StringReader("tap New tour\nrow tourlist_list 0\ntap btnTourNew\nback\nswipe tourlist_list 0 left\n"
+            + "tap btnCancel\nmenu home\n"), new StringWriter());
+        var tours = Shown<ViewGroup>("tourlist_list");
+        Until(() => Texts(tours).Contains("-1") && DeviceProgram.Find("btnTourUndoClose") is not { IsShown: true }, "the tour stays open");
+    }
+
+    [Fact]
     public void A_tap_on_a_tour_shows_its_stops()
     {
         Tap("btnTourInfo");

@@ -539,6 +539,11 @@ namespace DortaRia.Core.ViewModels
 				AssignTourIsStartEnabled();
 				SetIsNewTourEnabled();
 			}
+			else
+			{
+				// A close refused (its trip summary left) keeps the tour open, as an undo does.
+				UndoCloseTour(tour);
+			}
 		}
 
 		public void CloseTour(Tour tour)
