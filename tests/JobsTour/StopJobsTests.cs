@@ -186,11 +186,11 @@ public sealed class StopJobsTests : IDisposable
         AppOnDevice.Menu("action_dot");
         AppOnDevice.Menu("cashBalance_newReceipt");
         Tap("btnReceiptCustomer");
-        Type("etSearchName", "Hill");
+        Type("etSearchName", "Quarry P");
         var found = Shown<ListView>("lvLocations");
-        Until(() => found.ChildCount == 1 && Texts(found.GetChildAt(0)).Contains("Hilltop Garage"), "the garage is found");
+        Until(() => found.ChildCount == 1 && Texts(found.GetChildAt(0)).Contains("Quarry Plant Hire"), "the plant hire is found");
         Row("lvLocations", 0);
-        Until(() => DeviceProgram.Find("btnReceiptCustomer") != null && DeviceProgram.Screen().Contains("Hilltop Garage"), "the receipt is for the garage");
+        Until(() => DeviceProgram.Find("btnReceiptCustomer") != null && DeviceProgram.Screen().Contains("Quarry Plant Hire"), "the receipt is for the plant hire");
     }
 
     [Fact]
