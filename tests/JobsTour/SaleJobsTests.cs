@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Android.App;
 using Android.Views;
 using Android.Widget;
@@ -106,6 +107,8 @@ public sealed class SaleJobsTests : IDisposable
         Menu("order_cancelsale");
         Tap("btnMessageBox1");
         Until(() => _app.Scalar("SELECT STAND || ' ' || quantityAvailable FROM tLager, tCustomerContract WHERE artID = 2") == "3000.0 5000.0", "the cancellation puts the 500 l back");
+        var printed = Path.Combine(_app.Folder, "device", "external", "out");
+        Until(() => Directory.GetFiles(printed).Any(f => Regex.IsMatch(File.ReadAllText(f), @"\s-500\s")), "the cancellation prints -500 l");
     }
 
     [Fact]
