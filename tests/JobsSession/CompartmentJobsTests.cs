@@ -177,6 +177,18 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_refuelled_equipment_opened_again_shows_the_compartment_of_its_line()
+    {
+        Row("tourlist_list", 0);
+        Tap("North Quarry");
+        DeviceProgram.Run(new StringReader("scan EQ-1001\ntap Compartment\nrow lvListSelection 1\ntap btnOk\ntype etDataFieldDecimal 150\ntap btnEquipmentDetailsPlay\n"), new StringWriter());
+        Shown<Android.Views.View>("Add equipment");
+        DeviceProgram.Run(new StringReader("scan EQ-1001\n"), new StringWriter());
+        Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay")?.Parent is Android.Views.ViewGroup details && Texts(details).Contains("2850 L"),
+            "the booked line's compartment 2 is shown with what it has left");
+    }
+
+    [Fact]
     public void Started_again_in_Karls_session_the_inventory_has_his_compartments()
     {
         StartAgain();

@@ -40,7 +40,10 @@ namespace DortaRia.Core.ViewModels
             TourPosition = _workContext.GetViewParameterOrDefault<TourPosition>(ViewParameter.TourPosition) as TourPositionOrder;
             Product = _workContext.GetViewParameterOrDefault<ProductOrder>(ViewParameter.OsrProduct) ?? new ProductOrder();
             _amount = (decimal)Product.SoldAmount;
-            _selectedCompartment = _workContext.GetViewParameterOrDefault<Compartment>(ViewParameter.SelectedCompartment);
+            // A booked line opens with the compartment it is taken from, as with its quantity.
+            _selectedCompartment = Product.CompartmentId is int compartmentId && Product.VehicleId is int vehicleId
+                ? _workContext.CompartmentInfoAtTourPositionStart?.GetCompartment(vehicleId, compartmentId)
+                : _workContext.GetViewParameterOrDefault<Compartment>(ViewParameter.SelectedCompartment);
 
             var registers = _workContext.Osr?.EnabledRegisterInventoryConfigs.ToList() ?? new List<RegisterInventoryConfig>();
             Registers = new ObservableCollection<MeasuringSystemInfo>(registers.Select(r => new MeasuringSystemInfo { Register = r.Register }));
