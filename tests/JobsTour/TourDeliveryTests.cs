@@ -53,6 +53,7 @@ public sealed class TourDeliveryTests : IDisposable
         Shown<View>("btnMessageBox1", "Yes");
         Tap("btnMessageBox1");
         Until(() => Texts(Shown<ViewGroup>("tour_list")).Contains("Lakeside Farm"), "the summary lists the tour's stops");
+        Assert.Equal(["Diesel", "8000", "6200", "L"], Texts(Shown<ViewGroup>("lvTourSummaryProducts")).Take(4)); // start and end on board
         Tap("btnTourSummaryPlay");
         Assert.False(Shown<View>("btnOk").Enabled);
         Assert.True(AppHost.Draw(Shown<View>("signature")));
