@@ -59,6 +59,17 @@ public sealed class EquipmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void Back_under_the_progress_leads_to_the_site_order_whose_Play_returns_to_the_refuel_list()
+    {
+        _app.WalkToTourList();
+        OpenStop("North Quarry");
+        Until(() => DeviceProgram.Find("CheckRunPosition") != null, "the progress dialog shows");
+        DeviceProgram.Run(new StringReader("back\ntap btnOrderPlay\n"), new StringWriter());
+        Until(() => Texts(Shown<ViewGroup>("main_content_frame")).Take(3).SequenceEqual(new[] { "North Quarry", "Diesel", "0" }),
+            "the site order's Play opens the refuel list again");
+    }
+
+    [Fact]
     public void A_scanned_equipment_is_refuelled_and_counts_in_the_refuel_list_total()
     {
         ScanOnTheRefuelList("EQ-1001");

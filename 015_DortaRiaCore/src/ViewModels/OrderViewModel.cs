@@ -113,6 +113,13 @@ namespace DortaRia.Core.ViewModels
             {
                 _context.TourOpenedInThisSession = true;
             }
+            // An OSR site order (reached by the refuel list's back) goes on on its refuel list, as after the customer
+            // safety check (SafetyCheckViewModel.ContinueSaleAfterCustomerSafetyCheck).
+            if (_tourPosition.IsOsr && _tourPosition.ParentId == 0)
+            {
+                TourViewModel.StartTourPosition(_context, _tourPosition);
+                return;
+            }
             // The customer's first unload point is pre-selected as the tank of the product added first (tSVZ 211).
             if (ActualCustomer != null && _context.DB.svz.TankSelectionOptions.HasFlag(TankSelectionOptions.AutoSelectFirstUnloadPointAtStartOfOrder)
                 && _context.DB.UnloadPoint.GetFirstAbladeDetails(ActualCustomer, null) is { } firstUnloadPoint)
