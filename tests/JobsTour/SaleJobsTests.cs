@@ -411,6 +411,22 @@ public sealed class SaleJobsTests : IDisposable
             "Lakeside Farm's diesel line paid");
     }
 
+    [Fact]
+    public void A_line_received_from_the_register_resumes_after_a_restart()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Assert.True(AppHost.Swipe(Shown<ViewGroup>("orderproductmvxlinlay"), 0, false));
+        Type("etDataFieldDecimal", "500");
+        Tap("btnOk");
+        DeviceProgram.Run(new StringReader("menu action_dot\nmenu orderproduct_receiveFromRegister\ntap btnReceiveOk\n"), new StringWriter());
+        Until(() => Shown<View>("btnOrderProductPlay").Enabled, "the delivery is booked");
+        Restart();
+        Until(() => Texts(Shown<View>("orderproductmvxlinlay")).Contains("725.00"), "the 500 l delivered are still booked");
+    }
+
     private void Restart()
     {
         // The app ends as its process does, with no screen closed: the next start reads the state kept up to then.

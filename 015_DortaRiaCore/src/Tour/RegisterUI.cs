@@ -199,6 +199,8 @@ namespace DortaRia.Core.Tour
                 if (opvm != null)
                     UI.RunOnUiThread(() => received.Where(d => d.ArtID != 0).ToList().ForEach(d => opvm.UpdateProductByQuickEditProduct(d.ArtID, d.MSMenge))).Wait();
                 new FVMesssystem(context.TM, false).LoadMSBestellDetails(received.ToList(), isLoading);
+                // The booked deliveries are kept for a restart, as a line booked on the detail is.
+                Utils.ViewStateSaver.SaveViewState();
                 var first = received.FirstOrDefault();
                 if (first != null && first != _firstTourMsData)
                 {
