@@ -101,6 +101,24 @@ public sealed class SaleOrderLinesTests : IDisposable
     }
 
     [Fact]
+    public void A_line_booked_on_the_default_price_keeps_it_when_opened_again()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 5);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "800");
+        Tap("C-2025-07");
+        Row("lvCustomerContracts", 1);
+        Tap("Ok");
+        Tap("btnProductDetailPlay");
+        Row("orderproductmvxlinlay", 0);
+        Tap("btnProductDetailPlay");
+        Until(() => Texts(Shown<ViewGroup>("orderproductmvxlinlay")).Contains("784.00"), "the line keeps the default price");
+    }
+
+    [Fact]
     public void A_loadings_quantity_is_allocated_to_an_order_of_the_tour_by_swiping()
     {
         _app.WalkToTourList();

@@ -101,7 +101,7 @@ namespace DortaRia.Core.ViewModels
 
         /// <summary>
         /// Where the customer has contracts for the product, the line is sold on one of them (its own,
-        /// else the first with quantity left) at the contract's price; tapping the contract field
+        /// else the first with quantity left, unless booked on the default price) at the contract's price; tapping the contract field
         /// picks another contract or the default price.
         /// </summary>
         private void AddCustomerContractFields()
@@ -111,15 +111,18 @@ namespace DortaRia.Core.ViewModels
                 return;
             }
             CustomerContractDB.LoadCustomerContractsForProduct(order.DataId, order.DataPos, productOrder, Product.MengeEinheit);
-            var contract = productOrder.CustomerContracts?.FirstOrDefault(c => c.ID == (Product.CustomerContractID ?? productOrder.CustomerContractID))
+            var contractId = Product.CustomerContractID ?? productOrder.CustomerContractID;
+            var contract = productOrder.CustomerContracts?.FirstOrDefault(c => c.ID == contractId)
                            ?? productOrder.CustomerContracts?.FirstOrDefault(c => c.Quantity > 0);
             if (contract == null)
             {
                 return;
             }
             var defaultPrice = Product.Preis;
-            Product.CustomerContractID = contract.ID;
-            Product.SetPrice(contract.Price, contract.PercentagePaid);
+            // A line booked on the default price (contract 0) keeps it: no contract is selected.
+            contract = contractId == 0 ? null : contract;
+            Product.CustomerContractID = contract?.ID ?? 0;
+            Product.SetPrice(contract?.Price ?? defaultPrice, contract?.PercentagePaid ?? 0);
             var contractFields = new CustomerContractDataFields(SaleTempLine, Product.MengeEinheit, order, productOrder, contract, defaultPrice,
                 (contractId, price, percentagePaid) => Product.SetPrice(price, percentagePaid ?? 0));
             DataFields.AddRange(new[] { contractFields.ContractId, contractFields.ContractQuantity, contractFields.ContractOverage });

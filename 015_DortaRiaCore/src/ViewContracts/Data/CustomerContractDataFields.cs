@@ -25,8 +25,8 @@ namespace DortaRia.Core.ViewContracts.Data
         public EditableDataField ContractOverage;
 
         /// <summary>
-        /// customerContract must not be null, and the product's contract list must contain its ID,
-        /// or construction throws.
+        /// customerContract null (the default price) selects no contract; otherwise the product's contract
+        /// list must contain its ID, or construction throws.
         /// </summary>
         public CustomerContractDataFields(VerkTempLine verkTempLine, string productUnit, TourPositionOrder tourPosition, ProductOrder product, CustomerContract customerContract, decimal    defaultPrice, Action<int?, decimal, int?> updateContractInfo)
         {
@@ -36,7 +36,7 @@ namespace DortaRia.Core.ViewContracts.Data
             _prevSelectedCustomerContract = customerContract;
             // The product order is bound to the passed contract immediately, before any user
             // selection.
-            _productOrder.CustomerContractID = customerContract.ID;
+            _productOrder.CustomerContractID = customerContract?.ID;
             _updateContractInfo = updateContractInfo;
             _defaultPrice = defaultPrice;
 
@@ -44,14 +44,14 @@ namespace DortaRia.Core.ViewContracts.Data
             {
                 Title = Dortaria.TextMessage.TextMsgNg.CustomerContract_ID,
                 Clickable = true,
-                Value = customerContract.ContractNr
+                Value = customerContract?.ContractNr
             };
 
             ContractQuantity = new EditableDataField
             {
                 Title = Dortaria.TextMessage.TextMsgNg.CustomerContract_Quantity,
                 Unit = productUnit,
-                Value = _productOrder.CustomerContracts.FirstOrDefault(x => x.ID == _prevSelectedCustomerContract.ID).Quantity,
+                Value = _productOrder.CustomerContracts.FirstOrDefault(x => x.ID == _prevSelectedCustomerContract?.ID)?.Quantity,
             };
 
             ContractOverage = new EditableDataField
