@@ -79,7 +79,7 @@ public sealed class SaleOrderLinesTests : IDisposable
     }
 
     [Fact]
-    public void The_default_price_picked_after_booking_on_the_contract_is_sold()
+    public void The_default_price_picked_after_booking_on_the_contract_is_kept_and_sold()
     {
         _app.WalkToTourList();
         Row("tourlist_list", 0);
@@ -94,28 +94,14 @@ public sealed class SaleOrderLinesTests : IDisposable
         Tap("Ok");
         Tap("btnProductDetailPlay");
         Until(() => Texts(Shown<ViewGroup>("orderproductmvxlinlay")).Contains("784.00"), "the line shows the default price");
+        // Opened again, the line keeps the default price.
+        Row("orderproductmvxlinlay", 0);
+        Tap("btnProductDetailPlay");
+        Until(() => Texts(Shown<ViewGroup>("orderproductmvxlinlay")).Contains("784.00"), "the line keeps the default price");
         SellForCash();
 
         Until(() => _app.Scalar("SELECT Preis FROM tVerkauflinie") == "0.98", "the sale is stored at the default price");
         Assert.Equal("5000", _app.Scalar("SELECT quantityAvailable FROM tCustomerContract WHERE id = 1"));
-    }
-
-    [Fact]
-    public void A_line_booked_on_the_default_price_keeps_it_when_opened_again()
-    {
-        _app.WalkToTourList();
-        Row("tourlist_list", 0);
-        Row("tour_list", 5);
-        Tap("btnOrderPlay");
-        Row("orderproductmvxlinlay", 0);
-        Type("etProductAmount", "800");
-        Tap("C-2025-07");
-        Row("lvCustomerContracts", 1);
-        Tap("Ok");
-        Tap("btnProductDetailPlay");
-        Row("orderproductmvxlinlay", 0);
-        Tap("btnProductDetailPlay");
-        Until(() => Texts(Shown<ViewGroup>("orderproductmvxlinlay")).Contains("784.00"), "the line keeps the default price");
     }
 
     [Fact]
