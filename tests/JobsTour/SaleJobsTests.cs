@@ -164,6 +164,9 @@ public sealed class SaleJobsTests : IDisposable
         Tap("btnOk");
         Shown<View>("tour_list");
         ReprintAndFind("Harbour Fuels Ltd - invoice 10000", 1);
+        var invoice = Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out")).Select(File.ReadAllText).Single(t => t.Contains("invoice 10000"));
+        Assert.Contains("Lakeside Farm", invoice);
+        Assert.Contains("Signed: Client is not present", invoice);
     }
 
     [Fact]
