@@ -176,13 +176,19 @@ namespace AndroidDevice
             for (int i = 0; menu != null && i < menu.Size(); i++) if (menu.GetItem(i) is { IsVisible: true, ActionView: { } av }) yield return av;
         }
 
-        /// <summary>A shown view whose id has the name, else one showing the name as its text or hint (an enabled one first).</summary>
+        /// <summary>
+        /// A shown view whose id has the name, else one showing the name as its text or hint (an enabled one first);
+        /// "name[n]" is the n-th (from 0) shown view of that name, on the screen in order (a trailer's Compartment_1[1]).
+        /// </summary>
         public static View Find(string name)
         {
             View found = null;
-            AppHost.RunOnUi(() => found = Search(v => IdName(v) == name) ?? Search(v => v.Enabled && Shows(v, name)) ?? Search(v => Shows(v, name)));
+            AppHost.RunOnUi(() => found = Search(v => IdName(v) == name) ?? Search(v => v.Enabled && Shows(v, name)) ?? Search(v => Shows(v, name)) ?? Nth(name));
             return found;
         }
+
+        static View Nth(string name) => name.EndsWith(']') && name.LastIndexOf('[') is > 0 and var i && int.TryParse(name[(i + 1)..^1], out var n)
+            ? Roots().SelectMany(Shown).Where(v => IdName(v) == name[..i] || Shows(v, name[..i])).ElementAtOrDefault(n) : null;
 
         /// <summary>
         /// The field `type` writes into for "name text": the longest start of the line that names a field, by its id,
