@@ -55,34 +55,32 @@ public sealed class CompartmentJobsTests : IDisposable
     [Fact]
     public void A_loading_books_no_compartment_that_takes_nothing()
     {
-        Row("tourlist_list", 0);
-        Row("tour_list", 4);
-        Tap("btnOrderPlay");
-        Tap("btnCustomerTimeLogFinish");
-        Row("orderproductmvxlinlay", 0);
-        Type("etProductAmount", "600");
-        Tap("btnProductDetailPlay");
-        PickCompartment("Compartment_1", () => DeviceProgram.Find("Diesel fuel") != null);
-        BookLoadingInto("Compartment_2");
+        AttachTrailer();
+        OpenLoadingLine("600");
+        PickCompartment("Compartment_2", () => Shown<Android.Views.View>("Play").Enabled);
+        BookLoadingInto("Compartment_1[1]");
         Until(() => Ladung() == "2,3600", "only compartment 2 takes the 600 l");
     }
 
     [Fact]
     public void A_loading_quantity_changed_on_the_product_tab_is_what_the_compartments_tab_books()
     {
-        Row("tourlist_list", 0);
-        Row("tour_list", 4);
-        Tap("btnOrderPlay");
-        Tap("btnCustomerTimeLogFinish");
-        Row("orderproductmvxlinlay", 0);
-        Type("etProductAmount", "1500");
-        Tap("btnProductDetailPlay");
+        OpenLoadingLine("1500");
         PickCompartment("Compartment_2", () => DeviceProgram.Find("500") != null);
         Tap("Product");
         Type("etProductAmount", "850");
         Tap("btnProductDetailPlay");
         BookLoadingInto("Compartment_2");
         Until(() => Ladung() == "2,3850", "compartment 2 takes the 850 l typed last");
+    }
+
+    [Fact]
+    public void A_loading_goes_into_an_empty_compartment_of_the_trailer()
+    {
+        AttachTrailer();
+        OpenLoadingLine("1500");
+        BookLoadingInto("Compartment_1[1]");
+        Until(() => Ladung() == "1,1500", "the trailer's empty compartment 1 takes the 1500 l");
     }
 
     [Fact]
@@ -179,11 +177,7 @@ public sealed class CompartmentJobsTests : IDisposable
     [Fact]
     public void A_trailer_attached_shows_its_compartments_beside_the_trucks()
     {
-        Menu("action_dot");
-        Menu("tourlist_menu_trailer");
-        Row("lvVehicles", 1);
-        Tap("btnOk");
-        Until(() => _app.Scalar("SELECT COUNT(*) FROM tDeviceTrailerSetup") == "1" && AppHost.TopDialog == null, "trailer B is attached");
+        AttachTrailer();
         PickFromDrawer("Transfer");
         Tap("Compartments");
         var holders = Shown<Android.Views.ViewGroup>("compartmentinfotestid");
@@ -244,6 +238,28 @@ public sealed class CompartmentJobsTests : IDisposable
         Menu("action_dot");
         Menu(menuItem);
         TapWhenEnabled("Play");
+    }
+
+    /// <summary>Attaches trailer B (HF-T22) from the tour list.</summary>
+    private void AttachTrailer()
+    {
+        Menu("action_dot");
+        Menu("tourlist_menu_trailer");
+        Row("lvVehicles", 1);
+        Tap("btnOk");
+        Until(() => _app.Scalar("SELECT COUNT(*) FROM tDeviceTrailerSetup") == "1" && AppHost.TopDialog == null, "trailer B is attached");
+    }
+
+    /// <summary>Opens the loading L-0007's diesel line with the quantity and plays it onto the compartments tab.</summary>
+    private static void OpenLoadingLine(string quantity)
+    {
+        Row("tourlist_list", 0);
+        Row("tour_list", 4);
+        Tap("btnOrderPlay");
+        Tap("btnCustomerTimeLogFinish");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", quantity);
+        Tap("btnProductDetailPlay");
     }
 
     /// <summary>Picks the compartment for the whole quantity, plays the line with the supervisor's consent and books the loading.</summary>
