@@ -344,6 +344,21 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void Letters_typed_as_a_quantity_are_not_taken_the_field_keeps_its_number()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 1);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "abc");
+        Assert.Equal("800", Shown<TextView>("etProductAmount").Text);
+        Type("etProductAmount", "7o5");
+        Tap("btnProductDetailPlay");
+        Until(() => Texts(Shown<View>("orderproductmvxlinlay")).Contains("108.75"), "the line books the 75 L typed (75 x 1.45)");
+    }
+
+    [Fact]
     public void A_preset_set_by_swiping_a_line_is_what_the_register_delivers()
     {
         _app.WalkToTourList();
