@@ -15,7 +15,7 @@ namespace DortaRia.Tests.JobsTour;
 
 /// <summary>
 /// Sale jobs on the device beyond the plain delivery: card, decide after printing and the delivery note's e-mail, the
-/// order after a restart, the app's debug log, product screens, dialogs, printer selection, signature and photos.
+/// order and the unread message notice after a restart, the app's debug log, product screens, dialogs, printer selection, signature and photos.
 /// </summary>
 [Collection("PPCC")]
 public sealed class SaleJobsTests : IDisposable
@@ -374,6 +374,17 @@ public sealed class SaleJobsTests : IDisposable
         Row("tour_list", 0);
         Tap("btnOrderPlay");
         Until(() => Texts(Shown<View>("orderproductmvxlinlay")).Contains("Heating oil"), "the order's products are listed");
+    }
+
+    [Fact]
+    public void Started_again_on_a_tour_the_app_shows_the_unread_office_message_notice()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Shown<View>("tour_list");
+        Restart();
+        Shown<View>("tour_list");
+        Shown<ImageView>("ivUnreadMessages");
     }
 
     [Fact]

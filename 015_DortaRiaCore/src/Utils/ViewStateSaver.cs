@@ -135,6 +135,8 @@ namespace DortaRia.Core.Utils
             state.WorkContext.CurrentlyShownFragmentViewModel = state.ViewModelType == null ? null : Type.GetType(state.ViewModelType);
             UI.Register(new ViewableAppStates());
             UI.Register<IWorkContext>(state.WorkContext);
+            if (new FVDB.ShortMessages.ShortMessageDB().ShortMessageExists())
+                FvRegistry.Resolve<Forms.MessageNotify.IShortmessageShow>().NewMessagesAvailable();
             UI.ShowViewModel<IMainMenuViewModel>();
             restoredAction?.Invoke();
             return LoadViewStateResult.Successful;
