@@ -55,13 +55,7 @@ public sealed class CompartmentJobsTests : IDisposable
     [Fact]
     public void A_loading_books_no_compartment_that_takes_nothing()
     {
-        Row("tourlist_list", 0);
-        Row("tour_list", 4);
-        Tap("btnOrderPlay");
-        Tap("btnCustomerTimeLogFinish");
-        Row("orderproductmvxlinlay", 0);
-        Type("etProductAmount", "600");
-        Tap("btnProductDetailPlay");
+        OpenLoadingLine("600");
         PickCompartment("Compartment_1", () => DeviceProgram.Find("Diesel fuel") != null);
         BookLoadingInto("Compartment_2");
         Until(() => Ladung() == "2,3600", "only compartment 2 takes the 600 l");
@@ -70,19 +64,31 @@ public sealed class CompartmentJobsTests : IDisposable
     [Fact]
     public void A_loading_quantity_changed_on_the_product_tab_is_what_the_compartments_tab_books()
     {
-        Row("tourlist_list", 0);
-        Row("tour_list", 4);
-        Tap("btnOrderPlay");
-        Tap("btnCustomerTimeLogFinish");
-        Row("orderproductmvxlinlay", 0);
-        Type("etProductAmount", "1500");
-        Tap("btnProductDetailPlay");
+        OpenLoadingLine("1500");
         PickCompartment("Compartment_2", () => DeviceProgram.Find("500") != null);
         Tap("Product");
         Type("etProductAmount", "850");
         Tap("btnProductDetailPlay");
         BookLoadingInto("Compartment_2");
         Until(() => Ladung() == "2,3850", "compartment 2 takes the 850 l typed last");
+    }
+
+    [Fact]
+    public void A_loading_line_split_over_two_compartments_opened_again_keeps_its_split()
+    {
+        Count("Compartment_1", "Diesel", "4600");
+        Shown<Android.Views.View>("Products");
+        AppHost.Back();
+        OpenLoadingLine("850");
+        PickCompartment("Compartment_1", () => DeviceProgram.Find("450") != null);
+        PlayLoadingLineInto("Compartment_2");
+        Row("orderproductmvxlinlay", 0);
+        Tap("btnProductDetailPlay");
+        Shown<Android.Views.View>("compartmentinfotestid");
+        TapWhenEnabled("Play");
+        Tap("btnOrderProductPlay");
+        Tap("btnMessageBox1");
+        Until(() => Ladung() == "1,4600;1,5000;2,3450", "compartment 1 takes 400 l and compartment 2 the other 450 l");
     }
 
     [Fact]
@@ -125,13 +131,7 @@ public sealed class CompartmentJobsTests : IDisposable
     [Fact]
     public void The_counted_quantity_of_a_compartment_is_booked_and_the_products_show_it()
     {
-        PickFromDrawer("Transfer");
-        Tap("Compartments");
-        Menu("action_dot");
-        Menu("inventory_stock_reconciliation");
-        PickCompartment("Compartment_3", () => DeviceProgram.Find("Heating oil") != null);
-        Type("etCompartmentQuantity", "2900");
-        TapWhenEnabled("Play");
+        Count("Compartment_3", "Heating oil", "2900");
 
         Tap("Products");
         var products = Shown<ListView>("lvInventoryProducts");
@@ -246,8 +246,40 @@ public sealed class CompartmentJobsTests : IDisposable
         TapWhenEnabled("Play");
     }
 
+    /// <summary>Opens loading L-0007's first line with the quantity and shows its compartments tab.</summary>
+    private static void OpenLoadingLine(string quantity)
+    {
+        Row("tourlist_list", 0);
+        Row("tour_list", 4);
+        Tap("btnOrderPlay");
+        Tap("btnCustomerTimeLogFinish");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", quantity);
+        Tap("btnProductDetailPlay");
+    }
+
+    /// <summary>Counts the compartment's quantity by the inventory's stock reconciliation (the compartment tapped shows its product).</summary>
+    private static void Count(string compartment, string product, string quantity)
+    {
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        Menu("action_dot");
+        Menu("inventory_stock_reconciliation");
+        PickCompartment(compartment, () => DeviceProgram.Find(product) != null);
+        Type("etCompartmentQuantity", quantity);
+        TapWhenEnabled("Play");
+    }
+
     /// <summary>Picks the compartment for the whole quantity, plays the line with the supervisor's consent and books the loading.</summary>
     private static void BookLoadingInto(string compartment)
+    {
+        PlayLoadingLineInto(compartment);
+        Tap("btnOrderProductPlay");
+        Tap("btnMessageBox1");
+    }
+
+    /// <summary>Picks the compartment for the rest of the quantity and plays the line with the supervisor's consent.</summary>
+    private static void PlayLoadingLineInto(string compartment)
     {
         PickCompartment(compartment, () => Shown<Android.Views.View>("Play").Enabled);
         Tap("Play");
@@ -255,8 +287,6 @@ public sealed class CompartmentJobsTests : IDisposable
         Until(() => Shown<MvvmCross.Platforms.Android.Binding.Views.MvxAutoCompleteTextView>("supervisor_authorization_dialog_driver_id").SelectedObject != null, "the supervisor is picked");
         Type("Password", "2222");
         Tap("Ok");
-        Tap("btnOrderProductPlay");
-        Tap("btnMessageBox1");
     }
 
     /// <summary>The session's compartment bookings (compartment, quantity after) in order.</summary>

@@ -45,8 +45,14 @@ namespace DortaRia.Core.ViewModels
             SelectionMode = tourPosition?.IsLoading == true ? CompartmentSelectionMode.LoadProduct : CompartmentSelectionMode.UnloadProduct;
             RemainingAdjustment = PlannedAdjustment;
 
-            // A compartment chosen before for this line is taken again.
-            if (SelectedProduct?.CompartmentId is int compartmentId && SelectedProduct.VehicleId is int vehicleId)
+            // A compartment chosen before for this line is taken again; a loading line's compartments kept for its quantity, all of them.
+            if (SelectionMode == CompartmentSelectionMode.LoadProduct && SelectedProduct != null
+                && workContext.TempBeladung.Compartments.GetValueOrDefault(SelectedProduct.Pos) is { } kept && kept.Sum(a => a.QuantityChange) == PlannedAdjustment)
+            {
+                CompartmentAdjustments = kept.Select(a => new CompartmentAdjustment { VehicleId = a.VehicleId, CompartmentId = a.CompartmentId, QuantityChange = a.QuantityChange }).ToList();
+                UpdateRemaining();
+            }
+            else if (SelectedProduct?.CompartmentId is int compartmentId && SelectedProduct.VehicleId is int vehicleId)
             {
                 SelectedCompartment = CompartmentInfo?.GetCompartment(vehicleId, compartmentId);
             }
