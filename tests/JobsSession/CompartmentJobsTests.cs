@@ -84,6 +84,24 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_loading_line_split_over_two_compartments_opened_again_keeps_its_split()
+    {
+        Count("Compartment_1", "Diesel", "4600");
+        Shown<Android.Views.View>("Products");
+        AppHost.Back();
+        OpenLoadingLine("850");
+        PickCompartment("Compartment_1", () => DeviceProgram.Find("450") != null);
+        PlayLoadingLineInto("Compartment_2");
+        Row("orderproductmvxlinlay", 0);
+        Tap("btnProductDetailPlay");
+        Shown<Android.Views.View>("compartmentinfotestid");
+        TapWhenEnabled("Play");
+        Tap("btnOrderProductPlay");
+        Tap("btnMessageBox1");
+        Until(() => Ladung() == "1,4600;1,5000;2,3450", "compartment 1 takes 400 l and compartment 2 the other 450 l");
+    }
+
+    [Fact]
     public void Product_moved_from_one_compartment_into_another_is_booked_on_both()
     {
         Transfer("inventory_compartment_transfer_product", "Compartment_1", "Compartment_2", "3000", "500");
@@ -123,13 +141,7 @@ public sealed class CompartmentJobsTests : IDisposable
     [Fact]
     public void The_counted_quantity_of_a_compartment_is_booked_and_the_products_show_it()
     {
-        PickFromDrawer("Transfer");
-        Tap("Compartments");
-        Menu("action_dot");
-        Menu("inventory_stock_reconciliation");
-        PickCompartment("Compartment_3", () => DeviceProgram.Find("Heating oil") != null);
-        Type("etCompartmentQuantity", "2900");
-        TapWhenEnabled("Play");
+        Count("Compartment_3", "Heating oil", "2900");
 
         Tap("Products");
         var products = Shown<ListView>("lvInventoryProducts");
@@ -262,8 +274,28 @@ public sealed class CompartmentJobsTests : IDisposable
         Tap("btnProductDetailPlay");
     }
 
+    /// <summary>Counts the compartment's quantity by the inventory's stock reconciliation (the compartment tapped shows its product).</summary>
+    private static void Count(string compartment, string product, string quantity)
+    {
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        Menu("action_dot");
+        Menu("inventory_stock_reconciliation");
+        PickCompartment(compartment, () => DeviceProgram.Find(product) != null);
+        Type("etCompartmentQuantity", quantity);
+        TapWhenEnabled("Play");
+    }
+
     /// <summary>Picks the compartment for the whole quantity, plays the line with the supervisor's consent and books the loading.</summary>
     private static void BookLoadingInto(string compartment)
+    {
+        PlayLoadingLineInto(compartment);
+        Tap("btnOrderProductPlay");
+        Tap("btnMessageBox1");
+    }
+
+    /// <summary>Picks the compartment for the rest of the quantity and plays the line with the supervisor's consent.</summary>
+    private static void PlayLoadingLineInto(string compartment)
     {
         PickCompartment(compartment, () => Shown<Android.Views.View>("Play").Enabled);
         Tap("Play");
@@ -271,8 +303,6 @@ public sealed class CompartmentJobsTests : IDisposable
         Until(() => Shown<MvvmCross.Platforms.Android.Binding.Views.MvxAutoCompleteTextView>("supervisor_authorization_dialog_driver_id").SelectedObject != null, "the supervisor is picked");
         Type("Password", "2222");
         Tap("Ok");
-        Tap("btnOrderProductPlay");
-        Tap("btnMessageBox1");
     }
 
     /// <summary>The session's compartment bookings (compartment, quantity after) in order.</summary>
