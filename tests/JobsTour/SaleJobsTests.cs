@@ -441,10 +441,10 @@ public sealed class SaleJobsTests : IDisposable
         _app.Boot();
     }
 
-    /// <summary>Sells 500 of Lakeside Farm's 2000 l diesel (its customer is not present), ending on the tour's stops.</summary>
-    private static void SellAtLakeside(Action sign)
+    /// <summary>Sells 500 of Lakeside Farm's 2000 l diesel (and what beforeProducts books), ending on the tour's stops.</summary>
+    private static void SellAtLakeside(Action sign, Action beforeProducts = null)
     {
-        Sell(0);
+        Sell(0, beforeProducts);
         Tap("btnPrintSaleCash");
         sign();
         Tap("btnSignaturePlay");
@@ -461,6 +461,24 @@ public sealed class SaleJobsTests : IDisposable
         Restart();
         Row("tourlist_list", 0);
         Until(() => Texts(AppHost.ScreenRoot).Contains("5404"), "the total has the 500 l sold, not the 2000 l planned (6904)");
+    }
+
+    [Fact]
+    public void Started_again_the_tours_total_counts_a_line_the_sale_added_to_the_order()
+    {
+        _app.WalkToTourList();
+        SellAtLakeside(() => Tap("Customer not present"), () =>
+        {
+            Tap("Add product");
+            Tap("Product search");
+            Type("searchfield", "Ad");
+            Row("product_list", 0);
+            Type("etProductAmount", "3");
+            Tap("btnProductDetailPlay");
+        });
+        Until(() => Texts(AppHost.ScreenRoot).Contains("5407"), "the total has the 500 l diesel sold and the 3 AdBlue the sale added");
+        Restart();
+        Until(() => Texts(AppHost.ScreenRoot).Contains("5407"), "started again, the total still has the added line (without it 5404)");
     }
 
     [Fact]

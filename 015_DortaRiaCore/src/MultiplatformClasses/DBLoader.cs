@@ -115,6 +115,14 @@ namespace DortaRia.Core.MultiplatformClasses
                 select.ORDERBY(new Enum[] { tBestellInfo.id, tBestellInfo.eintrag }, true);
                 orderProducts = select.ExecuteQuery<ProductOrder>();
             }
+            // The article lines a stop's sale added to its order have no order line.
+            using (var select = DBManageTable.SQLCommandBuilderHelper.GetSelect(conn))
+            {
+                ProductOrder.ConfigureSqlColumnsAndJoins(select, true);
+                select.WHERE().EQUAL(tBestellung.tourID, tourId).AND().ISNULL(tBestellInfo.id).AND().GREATER(tVerkauflinie.artID, 0);
+                select.ORDERBY(new Enum[] { tBestellung.id, tVerkauflinie.eintrag }, true);
+                orderProducts.AddRange(select.ExecuteQuery<ProductOrder>());
+            }
 
             foreach (var position in positions)
             {

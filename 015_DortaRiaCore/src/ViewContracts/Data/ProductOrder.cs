@@ -40,16 +40,26 @@ namespace DortaRia.Core.ViewContracts.Data
 
         /// <summary>
         /// Order lines with their product, and the sale line each was booked to; lines of orders
-        /// not sold yet read no sale columns.
+        /// not sold yet read no sale columns. With addedLines the lines of the orders' sales that no order line was
+        /// booked to (added during the sale), read as their order's sold lines with nothing planned.
         /// </summary>
-        public static void ConfigureSqlColumnsAndJoins(SQLSelect cmd)
+        public static void ConfigureSqlColumnsAndJoins(SQLSelect cmd, bool addedLines = false)
         {
             cmd.SelectJoints(tBestellInfo.tourID, tBestellInfo.id, tBestellInfo.eintrag, tBestellInfo.artikelID, tBestellInfo.preis,
                 tBestellInfo.menge, tBestellInfo.MengenEinheit, tBestellInfo.proMenge, tBestellInfo.text, tBestellInfo.tanknr,
                 tBestellInfo.mwst, tBestellInfo.productName,
                 tArtikel.artNr, tArtikel.bez, tArtikel.kurzBez, tArtikel.MengenEinheit, tArtikel.liquid, tArtikel.color,
                 tArtikel.leergut, tArtikel.noLager, tArtikel.quantityDecimalPlaces, tArtikel.gesgewicht, tArtikel.MwSt,
-                tVerkauflinie.Menge, tVerkauflinie.Preis);
+                tVerkauflinie.Menge, tVerkauflinie.Preis, tBestellung.id, tVerkauflinie.artID);
+
+            if (addedLines)
+            {
+                cmd.JOIN(DBTables.tBestellung, Join.Inner, DBTables.tVerkauflinie).EQUAL(tBestellung.verkaufID, tVerkauflinie.verkaufID);
+                cmd.JOIN(Join.LeftOuter, DBTables.tBestellInfo).EQUAL(tBestellInfo.tourID, tBestellung.tourID).AND()
+                    .EQUAL(tBestellInfo.id, tBestellung.id).AND().EQUAL(tBestellInfo.verkLinieEintrag, tVerkauflinie.eintrag);
+                cmd.JOIN(Join.LeftOuter, DBTables.tArtikel).EQUAL(tVerkauflinie.artID, tArtikel.id);
+                return;
+            }
 
             cmd.JOIN(DBTables.tBestellInfo, Join.LeftOuter, DBTables.tArtikel).EQUAL(tBestellInfo.artikelID, tArtikel.id);
             cmd.JOIN(Join.LeftOuter, DBTables.tBestellung)
@@ -60,9 +70,9 @@ namespace DortaRia.Core.ViewContracts.Data
 
         public void FillData(SQLReader reader)
         {
-            OrderOrLoadingId = reader.GetInt32(tBestellInfo.id, 0);
+            OrderOrLoadingId = reader.GetInt32(tBestellInfo.id, reader.GetInt32(tBestellung.id, 0));
             Pos = reader.GetInt32(tBestellInfo.eintrag, 0);
-            ProductId = reader.GetInt32(tBestellInfo.artikelID, 0);
+            ProductId = reader.GetInt32(tBestellInfo.artikelID, reader.GetInt32(tVerkauflinie.artID, 0));
             ProductNumber = reader.GetString(tArtikel.artNr, null);
             // A name given on the order line wins over the product's name.
             string productName = reader.GetString(tBestellInfo.productName, null);
