@@ -56,6 +56,17 @@ public sealed class TourListJobsTests : IDisposable
     }
 
     [Fact]
+    public void Play_waits_while_the_tour_is_being_closed_and_starts_it_again_after_Undo()
+    {
+        Assert.True(AppHost.Swipe(Shown<ViewGroup>("tourlist_list"), 0, true));
+        Tap("btnMessageBox1");
+        var undo = Shown<Button>("btnTourUndoClose");
+        Assert.False(DeviceProgram.Find("btnTourListPlay").Enabled);
+        Assert.True(AppHost.Tap(undo));
+        Until(() => DeviceProgram.Find("btnTourListPlay").Enabled, "Play starts the tour again");
+    }
+
+    [Fact]
     public void A_tap_on_a_tour_shows_its_stops()
     {
         Tap("btnTourInfo");

@@ -384,6 +384,7 @@ namespace DortaRia.Core.ViewModels
 		private void AssignTourIsStartEnabled()
 		{
 			TourExecutionOrderHelper.AssignTourIsStartEnabled(_context.DB.svz.TourExecutionOrder, _allTourList, _tourListMutex);
+			RaisePropertyChanged(() => IsPlayButtonEnabled);
 		}
 
 		private void SetIsNewTourEnabled()
