@@ -170,6 +170,27 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_text_line_of_a_sale_decided_as_invoice_prints_its_text_on_the_receipt_and_the_invoice()
+    {
+        _app.WalkToTourList();
+        Sell(0, () =>
+        {
+            Tap("Add product");
+            Tap("Text product");
+            Type("Text", "Gate code 4711");
+            Tap("Done");
+        });
+        Tap("btnPrintSaleDecideAfterPrint");
+        Tap("signatureButton3");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Row("lvListSelection", 2);
+        Tap("btnOk");
+        Shown<View>("tour_list");
+        ReprintAndFind("Gate code 4711");
+    }
+
+    [Fact]
     public void The_driver_confirms_where_the_delivery_note_is_emailed_a_wrong_address_is_refused()
     {
         _app.WalkToTourList();
