@@ -447,7 +447,7 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
-    public void A_sale_left_on_print_sale_resumes_after_a_restart_and_is_paid()
+    public void A_sale_left_on_print_sale_resumes_after_a_restart_and_is_paid_and_the_next_sale_takes_the_next_number()
     {
         _app.WalkToTourList();
         Sell(0);
@@ -459,6 +459,14 @@ public sealed class SaleJobsTests : IDisposable
         Tap("btnSignaturePlay");
         Until(() => _app.Scalar("SELECT kundenID || ' ' || (SELECT artID || ' ' || Menge FROM tVerkauflinie) FROM tVerkauf") == "1 1 500.0",
             "Lakeside Farm's diesel line paid");
+        // The resumed sale's company is a copy kept with the screen; the device's company counts on too.
+        Shown<View>("tour_list");
+        AppHost.Back();
+        Sell(0);
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT group_concat(Belegnr, ' ') FROM tVerkauf") == "10000 10001", "the next sale is receipt 10001");
     }
 
     [Fact]

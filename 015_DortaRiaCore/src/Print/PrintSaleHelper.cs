@@ -239,8 +239,10 @@ namespace DortaRia.Core.Print
                 }
                 transaction.Commit();
 
-                if (firma.InitBelegBereich.TryGetValue(bereich, out var range))
-                    range.ActiveBeleg = belegNr;
+                // A sale resumed after a restart holds its own copy of the company: the device's company counts on too.
+                foreach (var company in new[] { firma, FvRegistry.Resolve<FirmenListe>()?.GetFirma(firma.ID) })
+                    if (company != null && company.InitBelegBereich.TryGetValue(bereich, out var range))
+                        range.ActiveBeleg = belegNr;
                 return id;
             }
         }
