@@ -336,6 +336,29 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_booked_line_transformed_is_sold_as_its_replacement_only()
+    {
+        _app.WalkToTourList();
+        // Lakeside Farm's diesel line, booked, then turned into heating oil (and booked again by Sell).
+        Sell(0, () =>
+        {
+            Row("orderproductmvxlinlay", 0);
+            Tap("btnProductDetailPlay");
+            Row("orderproductmvxlinlay", 0);
+            Menu("action_dot");
+            Menu("orderproductdetail_transformProduct");
+            Row("lvTransformationProducts", 0);
+            Tap("btnGetMoreResults1");
+            Shown<View>("Heating oil, low sulphur");
+            Tap("btnProductDetailPlay");
+        });
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT group_concat(artID || ' ' || Menge, '|') FROM tVerkauflinie") == "2 500.0", "only the heating oil line is sold");
+    }
+
+    [Fact]
     public void An_order_line_is_transformed_into_its_replacement_product()
     {
         _app.WalkToTourList();

@@ -297,6 +297,9 @@ namespace DortaRia.Core.ViewModels
                 article.TankNr = Product.TankNr;
                 UI.RunOnUiThread(() =>
                 {
+                    // A line booked before leaves the sale with its old product; Play books the replacement.
+                    if (_line.Sold)
+                        _workContext.TempVerkauf.RemoveArticle(_line.ProductId, _line.Pos);
                     _line.Update(replacement.Value);
                     Product = article;
                     AmountStockUnit = article.MengeEinheit;
