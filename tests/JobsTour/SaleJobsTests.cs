@@ -170,6 +170,27 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_text_line_of_a_sale_decided_as_invoice_prints_its_text_on_the_receipt_and_the_invoice()
+    {
+        _app.WalkToTourList();
+        Sell(0, () =>
+        {
+            Tap("Add product");
+            Tap("Text product");
+            Type("Text", "Gate code 4711");
+            Tap("Done");
+        });
+        Tap("btnPrintSaleDecideAfterPrint");
+        Tap("signatureButton3");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Row("lvListSelection", 2);
+        Tap("btnOk");
+        Shown<View>("tour_list");
+        ReprintAndFind("Gate code 4711");
+    }
+
+    [Fact]
     public void The_driver_confirms_where_the_delivery_note_is_emailed_a_wrong_address_is_refused()
     {
         _app.WalkToTourList();
@@ -315,6 +336,29 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_booked_line_transformed_is_sold_as_its_replacement_only()
+    {
+        _app.WalkToTourList();
+        // Lakeside Farm's diesel line, booked, then turned into heating oil (and booked again by Sell).
+        Sell(0, () =>
+        {
+            Row("orderproductmvxlinlay", 0);
+            Tap("btnProductDetailPlay");
+            Row("orderproductmvxlinlay", 0);
+            Menu("action_dot");
+            Menu("orderproductdetail_transformProduct");
+            Row("lvTransformationProducts", 0);
+            Tap("btnGetMoreResults1");
+            Shown<View>("Heating oil, low sulphur");
+            Tap("btnProductDetailPlay");
+        });
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT group_concat(artID || ' ' || Menge, '|') FROM tVerkauflinie") == "2 500.0", "only the heating oil line is sold");
+    }
+
+    [Fact]
     public void An_order_line_is_transformed_into_its_replacement_product()
     {
         _app.WalkToTourList();
@@ -426,7 +470,7 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
-    public void A_sale_left_on_print_sale_resumes_after_a_restart_and_is_paid()
+    public void A_sale_left_on_print_sale_resumes_after_a_restart_and_is_paid_and_the_next_sale_takes_the_next_number()
     {
         _app.WalkToTourList();
         Sell(0);
@@ -438,6 +482,14 @@ public sealed class SaleJobsTests : IDisposable
         Tap("btnSignaturePlay");
         Until(() => _app.Scalar("SELECT kundenID || ' ' || (SELECT artID || ' ' || Menge FROM tVerkauflinie) FROM tVerkauf") == "1 1 500.0",
             "Lakeside Farm's diesel line paid");
+        // The resumed sale's company is a copy kept with the screen; the device's company counts on too.
+        Shown<View>("tour_list");
+        AppHost.Back();
+        Sell(0);
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT group_concat(Belegnr, ' ') FROM tVerkauf") == "10000 10001", "the next sale is receipt 10001");
     }
 
     [Fact]
