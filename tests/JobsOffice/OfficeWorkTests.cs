@@ -106,7 +106,7 @@ public sealed class OfficeWorkTests : IDisposable
         Type("etReceiptSearch", "10000");
         Until(() => Shown<ListView>("lvReceipts").ChildCount == 1, "the search by number finds the receipt");
         Row("lvReceipts", 0);
-        Until(() => Views(AppHost.ScreenRoot).OfType<TextView>().Any(t => t.Text == "Lakeside Farm"), "the receipt's details are shown");
+        Until(() => Views(AppHost.ScreenRoot).OfType<TextView>().Count(t => t.Text is "Lakeside Farm" or "50.00") == 2, "the receipt's details are shown with its total");
 
         Menu("action_dot");
         Menu("order_reprint");
