@@ -35,10 +35,12 @@ public sealed class LcrMeterRegister : ISerialDevice
     private ushort mDeliveryCode;
     private ushort mState = LCRSm_STATE_STOP;
 
-    public LcrMeterRegister(byte node = 1, int flowPerPoll = 25)
+    /// <param name="saleNumber">The last sale number, which the meter keeps while switched off.</param>
+    public LcrMeterRegister(byte node = 1, int flowPerPoll = 25, int saleNumber = 0)
     {
         Node = node;
         FlowPerPoll = flowPerPoll;
+        mSale = saleNumber;
         Define(ProductName, LCRT_TEXT, 16);
         Define(SaleNumber, LCRT_LONG, 4);
         Define(GrossVolume, LCRT_VOLUME, 4);

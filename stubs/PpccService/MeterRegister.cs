@@ -2,10 +2,10 @@
 // configuration (Config.Settings.MeasurementSystemList) takes the orders the app sends, delivers the
 // quantity each product presets, or what the compartments it names hold (a LiquidControlsLcr2 register
 // through the LCR protocol on the meter stand-in, which measures gross and net and numbers the sale, the
-// receipt), counts it on the article's totalizer, reports the register status and transaction events the
-// app waits for, holds the finished orders until the app asks for the delivery data, takes its time to
-// come to the run position, end a delivery or set its no-flow timer, and checks the app's articles against
-// its own article table.
+// receipt, on from the last number, kept in the PPCC's folder), counts it on the article's totalizer,
+// reports the register status and transaction events the app waits for, holds the finished orders until
+// the app asks for the delivery data, takes its time to come to the run position, end a delivery or set its
+// no-flow timer, and checks the app's articles against its own article table.
 using System.Buffers.Binary;
 using System.Text;
 using DortaRia.Mobile.Ppcc.Core;
@@ -205,7 +205,8 @@ namespace DortaRia.Mobile.Ppcc.Shared
             lock (_meters)
             {
                 if (!_meters.TryGetValue(register.Id, out meter))
-                    _meters[register.Id] = meter = new LcrMeterRegister(MeterNode, 500);
+                    _meters[register.Id] = meter = new LcrMeterRegister(MeterNode, 500,
+                        File.Exists(MeterSaleFile(register.Id)) ? int.Parse(File.ReadAllText(MeterSaleFile(register.Id))) : 0);
             }
             var lcr = new LCRProtocol { SendMessageWaitDelay = 0 };
             lcr.LCP02Open(meter, MeterNode);
@@ -225,6 +226,7 @@ namespace DortaRia.Mobile.Ppcc.Shared
                 var sale = new byte[4];
                 lcr.LCP02GetField(MeterNode, (LCRField)LcrMeterRegister.SaleNumber, ref sale, out _);
                 product.ReceiptID = BinaryPrimitives.ReadInt32BigEndian(sale).ToString();
+                File.WriteAllText(MeterSaleFile(register.Id), product.ReceiptID);
                 lcr.LCP02IssueCommand(MeterNode, LCRCommand.LCRC_END_DELIVERY, LCRMode.LCRM_NO_WAIT);
                 lcr.LCP02IssueCommand(MeterNode, LCRCommand.LCRC_PRINT, LCRMode.LCRM_NO_WAIT);
             }
@@ -233,6 +235,11 @@ namespace DortaRia.Mobile.Ppcc.Shared
                 lcr.LCP02Close();
             }
         }
+
+        /// <summary>
+        /// The last sale number of the register's meter, kept in the PPCC's folder as the meter keeps it while off.
+        /// </summary>
+        private static string MeterSaleFile(int mSysId) => Path.Combine(Config.SettingsPathDefault, "meter" + mSysId + ".txt");
 
         private static decimal Volume(LCRProtocol lcr, byte field)
         {

@@ -98,6 +98,27 @@ public sealed class RegisterJobsTests : IDisposable
     }
 
     [Fact]
+    public void Deliveries_received_before_and_after_a_restart_have_the_meters_next_receipt_ids()
+    {
+        void Receive(int row)
+        {
+            Assert.True(AppHost.Swipe(Shown<ViewGroup>("orderproductmvxlinlay"), row, false));
+            Type("etDataFieldDecimal", "300");
+            Tap("btnOk");
+            DeviceProgram.Run(new StringReader("menu action_dot\nmenu orderproduct_receiveFromRegister\ntap btnReceiveOk\n"), new StringWriter());
+            Until(() => _app.Scalar("SELECT count(*) FROM tMessdaten") == (row + 1).ToString(), "the delivery is stored");
+        }
+        WalkToTheFirstOrder();
+        Receive(0);
+        // The app and its PPCC start again as a new process does; the meter is the same.
+        AppHost.Reset();
+        MvvmCross.Platforms.Android.Core.MvxAndroidSetupSingleton.ClearSingleton();
+        _app.Boot();
+        Receive(1);
+        Assert.Equal("1 2", _app.Scalar("SELECT group_concat(receiptID, ' ') FROM (SELECT receiptID FROM tMessdaten ORDER BY id)"));
+    }
+
+    [Fact]
     public void A_flush_moves_stock_from_diesel_into_heating_oil_and_is_stored_as_measuring_data()
     {
         WalkToTheFirstOrder();
