@@ -31,7 +31,23 @@ public sealed class CompartmentJobsTests : IDisposable
     public void Dispose() => _app.Dispose();
 
     [Fact]
-    public void The_compartment_a_sold_liquid_comes_from_is_picked_shown_on_the_line_and_booked_by_the_sale()
+    public void The_compartment_a_sold_liquid_comes_from_is_picked_shown_on_the_line_and_booked_by_the_sale() => SellFromCompartment2();
+
+    [Fact]
+    public void A_sale_cancelled_from_the_receipts_books_its_quantity_back_into_its_compartment()
+    {
+        SellFromCompartment2();
+        Shown<Android.Views.View>("tour_list");
+        PickFromDrawer("Receipts & payments");
+        Row("lvReceipts", 0);
+        Menu("action_dot");
+        Menu("order_cancelsale");
+        Tap("btnMessageBox1");
+        Until(() => Ladung() == "2,1200;2,3000", "the cancellation puts the 1800 l back into compartment 2");
+    }
+
+    /// <summary>Sells 1800 l diesel at the first stop out of compartment 2 (the line shows it, the sale books it).</summary>
+    private void SellFromCompartment2()
     {
         Row("tourlist_list", 0);
         Row("tour_list", 0);

@@ -63,7 +63,7 @@ namespace DortaRia.Core.FVDB.Verkauf
         }
         /// <summary>
         /// Loads the stored sale named by the temporary sale's ids into it: the customer and the
-        /// lines (articles with their stored price, quantity and tank; text lines as text), and sets
+        /// lines (articles with their stored price, quantity, tank and the compartments the sale took them from; text lines as text), and sets
         /// the ids' print version. False when the sale does not exist.
         /// </summary>
         public bool GenerateTempVerkRecovery(VerkaufTable tempVerkauf, out VerkaufData verkauf)
@@ -130,6 +130,19 @@ namespace DortaRia.Core.FVDB.Verkauf
                 }
             }
 
+            // The compartments the sale took its lines from: its tLadung rows with a compartment, booked line after line.
+            var shares = new List<(int artId, CompartmentAdjustment share)>();
+            using (var select = CreateSelect())
+            {
+                select.SELECT(tLadung.artID, tLadung.kfzID, tLadung.compartmentID, tLadung.LADUNGMENGE);
+                select.WHERE().EQUAL(tLadung.verkaufID, ids.VerkaufID).AND().EQUAL(tLadung.typ, (byte)LadungTyp.Sale).AND().NOTEQUAL(tLadung.compartmentID, 0);
+                select.ORDERBY(tLadung.id, true);
+                using (var reader = select.Do())
+                    while (reader.Read())
+                        shares.Add((reader.GetInt32(tLadung.artID), new CompartmentAdjustment { VehicleId = reader.GetInt32(tLadung.kfzID),
+                            CompartmentId = reader.GetInt32(tLadung.compartmentID), QuantityChange = reader.GetDecimal(tLadung.LADUNGMENGE) }));
+            }
+
             var artikelDb = new ArtikelDB();
             foreach (var line in lines)
             {
@@ -145,7 +158,13 @@ namespace DortaRia.Core.FVDB.Verkauf
                 article.CustomerContractID = line.contractId;
                 article.UnloadPointCustomerPos = line.unloadPos;
                 article.Customer = tempVerkauf.Customer;
-                tempVerkauf.AddLine(article, line.menge, 0m, line.text);
+                var eintrag = tempVerkauf.AddLine(article, line.menge, 0m, line.text);
+                // The line's compartment shares, as many of its article's as make up its quantity (ArticleVerkaufInfo.Compartments).
+                for (var taken = 0m; taken < line.menge && shares.FirstOrDefault(s => s.artId == line.artId) is { share: not null } next; taken -= next.share.QuantityChange)
+                {
+                    (tempVerkauf.ArtVerkInfo[eintrag].Compartments ??= new List<CompartmentAdjustment>()).Add(next.share);
+                    shares.Remove(next);
+                }
             }
 
             return true;
