@@ -8,8 +8,8 @@ namespace DortaRia.Tests
     internal static class TestThreadPool
     {
         /// <summary>
-        /// The app's flows wait on dialogs and views from pool threads (Task.Run), and earlier tests' app instances leave
-        /// such waits behind; with the pool's default minimum a later test's worker starts only after the device's waits end.
+        /// The app's flows run on pool threads (Task.Run) and wait there on dialogs and views; workers that start at once
+        /// keep such a flow within the device's 30 s command waits on a busy machine.
         /// </summary>
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Widen() => System.Threading.ThreadPool.SetMinThreads(64, 64);
