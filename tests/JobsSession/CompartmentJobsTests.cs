@@ -46,15 +46,15 @@ public sealed class CompartmentJobsTests : IDisposable
         Until(() => Ladung() == "2,1200;2,3000", "the cancellation puts the 1800 l back into compartment 2");
     }
 
-    /// <summary>Sells 1800 l diesel at the first stop out of compartment 2 (the line shows it, the sale books it).</summary>
-    private void SellFromCompartment2()
+    /// <summary>Sells 1800 l (or the quantity given) diesel at the first stop out of compartment 2 (the line shows it, the sale books it).</summary>
+    private void SellFromCompartment2(int quantity = 1800)
     {
         Row("tourlist_list", 0);
         Row("tour_list", 0);
         Tap("btnOrderPlay");
         Tap("btnCustomerTimeLogFinish");
         Row("orderproductmvxlinlay", 0);
-        Type("etProductAmount", "1800");
+        Type("etProductAmount", quantity.ToString());
         Tap("btnProductDetailPlay");
         PickCompartment("Compartment_2", () => Shown<Android.Views.View>("Play").Enabled);
         Tap("Play");
@@ -65,7 +65,41 @@ public sealed class CompartmentJobsTests : IDisposable
         Tap("btnPrintSaleCash");
         Tap("Customer not present");
         Tap("btnSignaturePlay");
-        Until(() => Ladung() == "2,1200", "the sale takes the diesel out of compartment 2");
+        Until(() => Ladung() == $"2,{3000 - quantity}", "the sale takes the diesel out of compartment 2");
+    }
+
+    [Fact]
+    public void A_compartment_emptied_by_a_sale_takes_another_product_on_a_loading()
+    {
+        SellFromCompartment2(3000);
+        Row("tour_list", 3);
+        Tap("btnOrderPlay");
+        Tap("btnCustomerTimeLogFinish");
+        AddHeatingOil("1000");
+        BookLoadingInto("Compartment_2");
+        Until(() => Ladung() == "2,0;2,1000" && _app.Scalar("SELECT artID FROM tLadung ORDER BY id DESC LIMIT 1") == "2", "compartment 2 takes the 1000 l heating oil");
+
+        // The next stop's sale takes heating oil from compartment 2, which it names so, and no diesel.
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Tap("btnCustomerTimeLogFinish");
+        AddHeatingOil("400");
+        PickCompartment("Compartment_2", () => Shown<Android.Views.View>("Play").Enabled && DeviceProgram.Find("Heating oil, low sulphur") != null);
+        AppHost.Back();
+        Row("orderproductmvxlinlay", 0);
+        Tap("btnProductDetailPlay");
+        Until(() => !Shown<Android.Views.View>("Compartment_2").Enabled, "compartment 2 is not offered for diesel");
+    }
+
+    /// <summary>Adds heating oil with the quantity to the order's products and plays it onto the compartments tab.</summary>
+    private static void AddHeatingOil(string quantity)
+    {
+        Tap("Add product");
+        Tap("Product search");
+        Type("searchfield", "Heat");
+        Row("product_list", 0);
+        Type("etProductAmount", quantity);
+        Tap("btnProductDetailPlay");
     }
 
     [Fact]

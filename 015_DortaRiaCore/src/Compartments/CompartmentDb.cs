@@ -13,7 +13,7 @@ namespace DortaRia.Core.Compartments
 {
     /// <summary>
     /// The compartments of the truck and its trailers (tKFZ, tCompartment) and what is in them:
-    /// the newest compartment booking (tLadung) per compartment gives its product and level.
+    /// the newest compartment booking (tLadung) per compartment gives its product (none once emptied) and level.
     /// </summary>
     public static class CompartmentDb
     {
@@ -49,7 +49,7 @@ namespace DortaRia.Core.Compartments
                         var compartment = info.GetCompartment(key.Item1, key.Item2);
                         if (compartment == null)
                             continue;
-                        compartment.ProductId = reader.GetInt32(tLadung.artID, 0);
+                        compartment.ProductId = reader.GetDecimal(tLadung.compartmentInventory, 0m) == 0 ? 0 : reader.GetInt32(tLadung.artID, 0);
                         compartment.ProductUnit = new FVDB.Artikel.ArtikelDB().GetArtikelDetails(compartment.ProductId)?.MengeEinheit;
                         compartment.CompartmentQuantity = reader.GetDecimal(tLadung.compartmentInventory, 0m);
                         compartment.QuantityAvailable = compartment.CompartmentQuantity;
