@@ -118,6 +118,29 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_loading_line_split_by_a_typed_quantity_is_booked_so_and_opened_again_is_changed_by_the_quantity_fields_list()
+    {
+        Count("Compartment_1", "Diesel", "4600");
+        Shown<Android.Views.View>("Products");
+        AppHost.Back();
+        OpenLoadingLine("850");
+        PickCompartment("Compartment_1", () => DeviceProgram.Find("450") != null);
+        TypeQuantity("300", "550");
+        PlayLoadingLineInto("Compartment_2");
+        Row("orderproductmvxlinlay", 0);
+        Tap("btnProductDetailPlay");
+        PickCompartment("Compartment_1", () => DeviceProgram.Find("300 L") != null);
+        Row("300 L", 0);
+        Until(() => DeviceProgram.Find("-100") != null, "the 400 l compartment 1 has room for, picked from the list, leave -100 l to place");
+        PickCompartment("Compartment_2", () => DeviceProgram.Find("550 L") != null);
+        TypeQuantity("450", "0");
+        TapWhenEnabled("Play");
+        Tap("btnOrderProductPlay");
+        Tap("btnMessageBox1");
+        Until(() => Ladung() == "1,4600;1,5000;2,3450", "compartment 1 takes the 400 l picked and compartment 2 the 450 l typed last");
+    }
+
+    [Fact]
     public void Product_moved_from_one_compartment_into_another_is_booked_on_both()
     {
         Transfer("inventory_compartment_transfer_product", "Compartment_1", "Compartment_2", "3000", "500");
@@ -333,6 +356,13 @@ public sealed class CompartmentJobsTests : IDisposable
         AppHost.WaitForIdle();
         return picked();
     }, $"{compartment} is picked");
+
+    /// <summary>Types the picked compartment's quantity into the field after the Blend button, until the rest to place shows.</summary>
+    private static void TypeQuantity(string quantity, string rest)
+    {
+        DeviceProgram.Run(new StringReader($"type Blend {quantity}\n"), new StringWriter());
+        Until(() => DeviceProgram.Find(rest) != null, $"{rest} is left to place");
+    }
 
     /// <summary>Taps the view once it is enabled (a Play waits for what it needs).</summary>
     private static void TapWhenEnabled(string name)

@@ -111,7 +111,13 @@ namespace DortaRia.Core.ViewModels
                     _selectedAdjustment = quantity;
                     UpdateRemaining();
                 }
+                else
+                {
+                    // A compartment assigned before shows the quantity assigned to it.
+                    _selectedAdjustment = Math.Abs(CompartmentAdjustments.FirstOrDefault(a => a.CompartmentId == value?.Id && a.VehicleId == value?.VehicleId)?.QuantityChange ?? 0);
+                }
                 RaisePropertyChanged(nameof(SelectedCompartment));
+                RaisePropertyChanged(nameof(IsAdjustmentEditable));
                 RaisePropertyChanged(nameof(SelectedCompartmentProductName));
                 RaisePropertyChanged(nameof(SelectedAdjustment));
             }
