@@ -214,6 +214,21 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_trailer_removed_on_the_compartments_tab_is_logged_as_removed()
+    {
+        AttachTrailer();
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        Menu("action_dot");
+        Menu("inventory_remove_trailer");
+        Row("lvVehicles", 0);
+        Tap("btnOk");
+        Tap("btnMessageBox1");
+        // tDeviceTrailerSetupLog.state: 1 Added, 2 Removed (DeviceTrailerSetupLogState; 0 is Unchanged).
+        Until(() => _app.Scalar("SELECT group_concat(state) FROM tDeviceTrailerSetupLog") == "1,2", "the removal is logged as Removed");
+    }
+
+    [Fact]
     public void A_refuelled_equipment_opened_again_shows_the_compartment_of_its_line()
     {
         Row("tourlist_list", 0);

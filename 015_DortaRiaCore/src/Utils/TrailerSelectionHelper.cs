@@ -164,7 +164,7 @@ namespace DortaRia.Core.Utils
                     insert.Set(tDeviceTrailerSetupLog.trailerKfzID, trailerKfzId);
                     insert.Set(tDeviceTrailerSetupLog.sequenceNo, sequenceNo);
                     insert.Set(tDeviceTrailerSetupLog.tourID, tourId);
-                    insert.Set(tDeviceTrailerSetupLog.state, attach ? 1 : 0);
+                    insert.Set(tDeviceTrailerSetupLog.state, (int)(attach ? DeviceTrailerSetupLogState.Added : DeviceTrailerSetupLogState.Removed));
                     insert.Set(tDeviceTrailerSetupLog.skz, 0);
                     insert.SetCurrentDate(tDeviceTrailerSetupLog.changeDate);
                     insert.Run();
