@@ -201,8 +201,11 @@ public sealed class StopJobsTests : IDisposable
         Login("Anna Berg", "1111");
         // A loading at the load location picked (no planned loading) is booked into the stock and ends on the depot menu.
         DeviceProgram.Run(new StringReader("tap btnDepotNewLoading\ntype etSearchName Harb\nrow lvLocations 0\ntap btnOrderPlay\ntap Add product\n"
-            + "tap Product search\ntype searchfield Dies\nrow product_list 0\ntype etProductAmount 1000\ntap btnProductDetailPlay\n"
-            + "tap btnOrderProductPlay\ntap btnMessageBox2\n"), new StringWriter());
+            + "tap Product search\ntype searchfield Dies\nrow product_list 0\ntype etProductAmount 1000\ntap btnProductDetailPlay\n"), new StringWriter());
+        // The loaded line has no price: its sum shows 0.00.
+        var lines = Shown<ViewGroup>("orderproductmvxlinlay");
+        Until(() => Texts(lines).Contains("Diesel") && Texts(lines).Contains("0.00"), "the loading's line has no price");
+        DeviceProgram.Run(new StringReader("tap btnOrderProductPlay\ntap btnMessageBox2\n"), new StringWriter());
         Until(() => _app.Scalar("SELECT loadLocID || ' ' || LADUNGMENGE FROM tLadung WHERE deviceID = 103") == "1 1000.0", "the loading is booked");
         Tap("btnDepotNewOrder");
         Type("etSearchName", "Lake");

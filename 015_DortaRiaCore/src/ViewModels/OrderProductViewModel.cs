@@ -213,6 +213,9 @@ namespace DortaRia.Core.ViewModels
             {
                 product = _tourPosition.IsLoading ? new ProductLoading() : new ProductOrder();
                 product.SetDataFromArticle(article);
+                // A loading's line has no price (as a planned loading's line read by DBLoader), so its sum shows 0.00.
+                if (_tourPosition.IsLoading)
+                    product.PricePerUnitExcl = 0;
                 product.OrderOrLoadingId = _tourPosition.Id;
                 product.Pos = _tourPosition.IsLoading ? AllProducts.Select(p => p.Pos).DefaultIfEmpty(0).Max() + 1
                     : tourInfo?.BestellEintrag ?? _workContext.TM.Bestellung.tmGetNewBestellungID(artID);
