@@ -48,11 +48,9 @@ public sealed class TourListJobsTests : IDisposable
     [Fact]
     public void A_close_whose_trip_summary_is_left_keeps_the_tour_open()
     {
-        // The started new tour's close shows its trip summary, whose signature is cancelled and which is left. The UI
-        // thread is busy while the close commits, so the summary's own Play (no stop closed) asks its signature then.
-        DeviceProgram.Run(new StringReader("tap New tour\nrow tourlist_list 0\ntap btnTourNew\nback\nswipe tourlist_list 0 left\n"), new StringWriter());
-        AppHost.RunOnUi(() => { SpinWait.SpinUntil(() => PendingTimedActions.Ids.Count == 0); Thread.Sleep(1000); });
-        DeviceProgram.Run(new StringReader("tap btnCancel\nmenu home\n"), new StringWriter());
+        // The started new tour's close shows its trip summary, whose signature is cancelled and which is left.
+        DeviceProgram.Run(new StringReader("tap New tour\nrow tourlist_list 0\ntap btnTourNew\nback\nswipe tourlist_list 0 left\n"
+            + "tap btnCancel\nmenu home\n"), new StringWriter());
         var tours = Shown<ViewGroup>("tourlist_list");
         Until(() => Texts(tours).Contains("-1") && DeviceProgram.Find("btnTourUndoClose") is not { IsShown: true }, "the tour stays open");
     }

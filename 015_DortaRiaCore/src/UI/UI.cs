@@ -320,17 +320,13 @@ namespace DortaRia.Core
             ShowViewModel<IStockReconciliationViewModel>();
         }
 
-        /// <summary>
-        /// The summary of the active tour before it closes; it runs done when confirmed (and signed), cancel on home.
-        /// Navigated on the UI thread, so its screen is up before anything its view model's own Play (no stop closed)
-        /// shows from a worker: the signature then opens over the summary, not over the tour list below it.
-        /// </summary>
+        /// <summary>The summary of the active tour before it closes; it runs done when confirmed (and signed), cancel on home.</summary>
         public static void ShowTourSummary(Action doneAction, Action cancelAction)
         {
             var wc = Resolve<IWorkContext>();
             wc.ViewParametersNotSerialized[ViewParameterNotSerialized.ActionDone] = doneAction;
             wc.ViewParametersNotSerialized[ViewParameterNotSerialized.ActionCancel] = cancelAction;
-            RunOnUiThread(ShowViewModel<ITourSummaryViewModel>);
+            ShowViewModel<ITourSummaryViewModel>();
         }
 
         /// <summary>
