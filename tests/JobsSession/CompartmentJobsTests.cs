@@ -179,6 +179,7 @@ public sealed class CompartmentJobsTests : IDisposable
     {
         Transfer("inventory_compartment_transfer_product", "Compartment_1", "Compartment_2", "3000", "500");
         Until(() => Ladung() == "1,4500;2,3500", "the transfer leaves compartment 1 and enters compartment 2");
+        Assert.Equal("3 17", Messdaten());
     }
 
     [Fact]
@@ -209,6 +210,7 @@ public sealed class CompartmentJobsTests : IDisposable
         TapWhenEnabled("Play");
         Tap("btnMessageBox1");
         Until(() => Ladung() == "2,0;1,8000", "the register's quantity leaves compartment 2 and enters compartment 1");
+        Assert.Equal("8 1", Messdaten());
     }
 
     [Fact]
@@ -396,6 +398,9 @@ public sealed class CompartmentJobsTests : IDisposable
     /// <summary>The session's compartment bookings (compartment, quantity after) in order.</summary>
     private string Ladung() => _app.Scalar("SELECT group_concat(compartmentID || ',' || CAST(compartmentInventory AS INTEGER), ';') FROM "
         + "(SELECT * FROM tLadung WHERE sessID > 0 ORDER BY id)");
+
+    /// <summary>The measuring data stored (type, receipt) in order.</summary>
+    private string Messdaten() => _app.Scalar("SELECT group_concat(typ || ' ' || receiptID, ';') FROM (SELECT * FROM tMessdaten ORDER BY id)");
 
     /// <summary>Taps the compartment (once the screen has settled, again if the screen was rebuilt) until it is picked.</summary>
     private static void PickCompartment(string compartment, Func<bool> picked) => Until(() =>

@@ -121,8 +121,9 @@ namespace DortaRia.Core.Compartments
 
         /// <summary>
         /// Books a transfer from one compartment into another: the product of the source
-        /// compartment leaves it and enters the destination; with a register receipt the measured
-        /// quantity is kept as measuring data of the given type.
+        /// compartment leaves it and enters the destination; with a typed meter number the
+        /// quantity is kept as measuring data of the given type (a register's receipt was stored
+        /// with its measurement when received).
         /// </summary>
         public static void TransferVehicleStock(CompartmentAdjustment source, CompartmentAdjustment destination, string receiptId,
             DateTime? date, MesssystemType messsystemType)
@@ -145,7 +146,7 @@ namespace DortaRia.Core.Compartments
                     compartmentInventory: (to?.CompartmentQuantity ?? 0) + destination.QuantityChange, transaction: transaction,
                     isExternalDestination: IsDestinationExternalTruckOrTrailer);
 
-                if (!string.IsNullOrEmpty(receiptId))
+                if (!string.IsNullOrEmpty(receiptId) && string.IsNullOrEmpty(destination.RegisterReceiptId))
                 {
                     var messdaten = new Messdaten { ReceiptID = receiptId, MsTyp = messsystemType };
                     messdaten.Add(new MessdatenDetails { ArtID = productId, Menge = destination.QuantityChange, StartDate = when, EndDate = when });

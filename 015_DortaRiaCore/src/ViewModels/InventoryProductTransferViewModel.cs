@@ -164,7 +164,8 @@ namespace DortaRia.Core.ViewModels
                         VehicleId = _destination.VehicleId,
                         CompartmentId = _destination.Id,
                         QuantityChange = _selectedAdjustment,
-                        RegisterReceiptId = _meterSequenceNumber
+                        // The register's receipt only: a typed meter number is no register's.
+                        RegisterReceiptId = RegisterIsUsed ? _meterSequenceNumber : null
                     });
                 }
             }
