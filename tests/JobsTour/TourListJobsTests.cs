@@ -89,6 +89,26 @@ public sealed class TourListJobsTests : IDisposable
     }
 
     [Fact]
+    public void The_sales_log_marks_a_sale_cancelled_from_the_receipts()
+    {
+        // A cancellation keeps the sale's one row (tVerkauf.Storno), no counter-row.
+        JobsOffice.OfficeWorkTests.SavePaymentReceipt("30");
+        AppHost.Back();
+        PickFromDrawer("Receipts & payments");
+        Row("lvReceipts", 0);
+        Menu("action_dot");
+        Menu("order_cancelsale");
+        Tap("btnMessageBox1");
+        Until(() => _app.Scalar("SELECT Storno FROM tVerkauf") == "1", "the receipt is cancelled");
+        AppHost.Back();
+        Menu("action_dot");
+        Menu("tour_menu_print");
+        Row("lvTourPrintOptions", 1);
+        Tap("btnOk");
+        Until(() => Printed("sales log") is { } log && log.Contains("10000 Lakeside Farm          30.00 cancelled"), "the sales log marks the cancelled sale");
+    }
+
+    [Fact]
     public void Started_again_the_app_shows_the_tour_list_filled_also_after_a_configuration_change()
     {
         AppHost.Reset();

@@ -13,7 +13,8 @@ namespace DortaRia.Core.Print.DocumentType
     /// <summary>
     /// A tour document from its layout (tPrinterForm of its document type): the tour, session and driver as keywords,
     /// the document's rows as the table. Tour papers list the tour's orders with their products (in the tour's
-    /// order); the sales log lists the receipts of the tour (sales protocol per trip) or of the session; the loading
+    /// order); the sales log lists the receipts of the tour (sales protocol per trip) or of the session, a cancelled
+    /// one with its flag (Storno: a cancellation keeps the sale's row, no counter-row); the loading
     /// receipt lists what the tour's loadings loaded.
     /// </summary>
     public class TourDocument : InitPrinter
@@ -26,7 +27,7 @@ namespace DortaRia.Core.Print.DocumentType
             "WHERE b.tourID = @id ORDER BY p.sortierung, b.id, i.eintrag";
 
         private const string Receipts =
-            "SELECT v.Belegnr AS Belegnr, COALESCE(n.Name1, k.Name1) AS Kunde, v.Wertex AS Wertex, v.Wertin AS Wertin FROM tVerkauf v " +
+            "SELECT v.Belegnr AS Belegnr, COALESCE(n.Name1, k.Name1) AS Kunde, v.Wertex AS Wertex, v.Wertin AS Wertin, v.Storno AS Storno FROM tVerkauf v " +
             "LEFT JOIN tKunde k ON k.id = v.kundenID AND k.pos = v.kundenPos " +
             "LEFT JOIN tKundeNeu n ON n.verkaufID = v.id AND n.verkaufVersion = v.version WHERE {0} = @id ORDER BY v.Belegnr";
 
