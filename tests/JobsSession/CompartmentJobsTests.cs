@@ -222,6 +222,19 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_compartment_counted_from_the_tour_list_after_the_tour_info_is_booked_without_a_tour()
+    {
+        Row("tourlist_list", 0);
+        Shown<Android.Views.View>("tour_list");
+        AppHost.Back();
+        Tap("btnTourInfo");
+        Tap("backarrowbutton");
+        Until(() => DeviceProgram.Find("tourinfo_list") == null, "the tour info is closed");
+        Count("Compartment_3", "Heating oil", "2900");
+        Until(() => _app.Scalar("SELECT group_concat(compartmentID || ',' || tourID) FROM tLadung WHERE sessID > 0") == "3,0", "the count is booked under tour 0, as on the tour list");
+    }
+
+    [Fact]
     public void A_register_of_the_refuel_list_is_given_the_compartment_it_measures_from()
     {
         Row("tourlist_list", 0);
@@ -268,6 +281,19 @@ public sealed class CompartmentJobsTests : IDisposable
         var holders = Shown<Android.Views.ViewGroup>("compartmentinfotestid");
         Until(() => holders.ChildCount == 2, "the truck and the trailer are shown");
         Assert.Equal(2, ((Android.Views.ViewGroup)holders.GetChildAt(1)).ChildCount);
+    }
+
+    [Fact]
+    public void A_trailer_swapped_on_the_tour_list_replaces_the_attached_one()
+    {
+        AttachTrailer();
+        Menu("action_dot");
+        Menu("tourlist_menu_trailer");
+        var trailers = Shown<ListView>("lvVehicles");
+        Until(() => trailers.ChildCount == 2 && Texts(Shown<ListView>("lvSelectedVehicles")).Contains("Trailer B"), "the attached trailer B is offered ticked");
+        Assert.True(AppHost.PickRow(trailers, 0));
+        Tap("btnOk");
+        Until(() => _app.Scalar("SELECT group_concat(trailerKfzID || ',' || sequenceNo) FROM tDeviceTrailerSetup") == "21,1", "trailer A takes trailer B's place");
     }
 
     [Fact]

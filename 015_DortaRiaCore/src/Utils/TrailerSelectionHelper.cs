@@ -31,11 +31,13 @@ namespace DortaRia.Core.Utils
         public bool HasPendingTransaction()
             => _workContext.TempVerkauf?.IsInUse() == true || _workContext.TM?.Beladung?.IsInUse == true || _workContext.Osr?.DeliveryIsInProgress == true;
 
-        /// <summary>Lets the driver pick trailers not attached yet and attaches them after the inspection the settings ask for.</summary>
+        /// <summary>Lets the driver pick trailers not attached yet and attaches them after the inspection the settings ask for;
+        /// a swap lists the attached ones too, ticked, and detaches those the driver unticks.</summary>
         public void AddTrailer()
         {
             var attached = TrailerInfoDb.LoadTrailers().Select(t => t.TrailerVehicleId).ToHashSet();
-            var candidates = CompartmentDb.LoadVehicles(LoadTrailerVehicleIds().Where(id => !attached.Contains(id)));
+            var candidates = CompartmentDb.LoadVehicles(LoadTrailerVehicleIds().Where(id => _isTrailerSwap || !attached.Contains(id)));
+            candidates.ForEach(t => t.IsSelected = attached.Contains(t.VehicleId));
             if (candidates.Count == 0)
             {
                 FVMsgBox.ShowMsg(TextMsgNg.Compartment_AddTrailer_NoMoreTrailers, TextMsgNg.Compartment_AddTrailer_DialogTitle);
@@ -51,7 +53,11 @@ namespace DortaRia.Core.Utils
             if (selected == null || selected.Count == 0)
                 return;
 
-            var sequenceNo = attached.Count;
+            var detached = _isTrailerSwap ? attached.Where(id => selected.All(t => t.VehicleId != id)).ToList() : new List<int>();
+            foreach (var id in detached)
+                SetTrailer(id, 0, false);
+            var sequenceNo = attached.Count - detached.Count;
+            selected = selected.Where(t => !attached.Contains(t.VehicleId)).ToList();
             foreach (var trailer in selected)
                 SetTrailer(trailer.VehicleId, ++sequenceNo, true);
 

@@ -78,11 +78,17 @@ namespace DortaRia.Core.ViewContracts.Data
 
         public IMvxCommand UndoCloseCommand => new MvxCommand(() => UndoCloseAction?.Invoke(this));
 
-        /// <summary>Shows the tour's stops in the tour info dialog (it waits for its close, so off the UI thread).</summary>
+        /// <summary>Shows the tour's stops in the tour info dialog (it waits for its close, so off the UI thread); the tour
+        /// parameter is the dialog's only (TourInfoViewModel.Dispose takes it off), so it is taken off once the dialog closes:
+        /// left on the tour list, a stock count there would book the last opened tour.</summary>
         public IMvxCommand ShowDetailsCommand => new MvxCommand(() =>
         {
             UI.Resolve<IWorkContext>().ViewParameters[ViewParameter.Tour] = this;
-            System.Threading.Tasks.Task.Run(() => UI.Resolve<Dialogs.ITourInfoDialog>().ShowDialog());
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                UI.Resolve<Dialogs.ITourInfoDialog>().ShowDialog();
+                UI.Resolve<IWorkContext>().ViewParameters.Remove(ViewParameter.Tour);
+            });
         });
 
         [field: NonSerialized]
