@@ -3,6 +3,8 @@ using Android.Views;
 using Android.Widget;
 using DeviceProgram = AndroidDevice.Device;
 using DortaRia.Core.MultiplatformClasses;
+using DortaRia.Droid.Dialogs;
+using DortaRia.Droid.Views;
 using DortaRia.Tests.AppStart;
 using MvvmCross.Platforms.Android.Core;
 using Xunit;
@@ -49,8 +51,17 @@ public sealed class TourListJobsTests : IDisposable
     public void A_close_whose_trip_summary_is_left_keeps_the_tour_open()
     {
         // The started new tour's close shows its trip summary, whose signature is cancelled and which is left.
-        DeviceProgram.Run(new StringReader("tap New tour\nrow tourlist_list 0\ntap btnTourNew\nback\nswipe tourlist_list 0 left\n"
-            + "tap btnCancel\nmenu home\n"), new StringWriter());
+        DeviceProgram.Run(new StringReader("tap New tour\nrow tourlist_list 0\ntap btnTourNew\nback\nswipe tourlist_list 0 left\n"), new StringWriter());
+        // With no stop closed the summary's own Play asks for the signature at once, over the screen then in front: the
+        // summary, or the tour list, where the dialog waits hidden behind the summary and shows once the summary is left.
+        bool asked = false, behind = false;
+        Until(() =>
+        {
+            AppHost.RunOnUi(() => asked = AppHost.TopActivity is TourSummaryView && (DeviceProgram.Find("btnCancel") is { IsShown: true }
+                || (behind = AppHost.Activities.OfType<MainMenuView>().Single().SupportFragmentManager.Fragments.OfType<SignatureDialog>().Any())));
+            return asked;
+        }, "the summary asks for its signature");
+        DeviceProgram.Run(new StringReader(behind ? "menu home\ntap btnCancel\n" : "tap btnCancel\nmenu home\n"), new StringWriter());
         var tours = Shown<ViewGroup>("tourlist_list");
         Until(() => Texts(tours).Contains("-1") && DeviceProgram.Find("btnTourUndoClose") is not { IsShown: true }, "the tour stays open");
     }
