@@ -55,6 +55,32 @@ public sealed class SessionStartJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_trailer_added_beyond_the_most_the_vehicle_may_pull_is_refused()
+    {
+        // MaxCountOfTrailers (tSVZ 335) 1; the compartments tab's Add trailer lists only the trailers not attached.
+        var data = Path.Combine(_app.Server, "data", "Grunddaten_0_1.xml");
+        File.WriteAllText(data, File.ReadAllText(data).Replace("</Grunddaten>", "<tSVZ><id>335</id><value>1</value></tSVZ></Grunddaten>"));
+        _app.WalkToLogin();
+        LoginKarlWithCashAndMileage("150", "12345");
+        Row("lvLoginSafetyCheck", 0);
+        Row("lvLoginSafetyCheck", 1);
+        Tap("btnLoginCheckPlay");
+        Menu("action_dot");
+        Menu("tourlist_menu_trailer");
+        Row("lvVehicles", 1);
+        Tap("btnOk");
+        Until(() => Query("SELECT trailerKfzID FROM tDeviceTrailerSetup") == "22" && AppHost.TopDialog == null, "trailer B is attached");
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        Menu("action_dot");
+        Menu("inventory_add_trailer");
+        Row("lvVehicles", 0);
+        Tap("btnOk");
+        Shown<TextView>(Dortaria.TextMessage.TextMsgNg.Compartment_AddTrailer_MaxTrailersAdded);
+        Assert.Equal("1", Query("SELECT COUNT(*) FROM tDeviceTrailerSetup"));
+    }
+
+    [Fact]
     public void Karl_starts_his_session_with_the_login_check_the_cash_and_the_mileage()
     {
         _app.WalkToLogin();

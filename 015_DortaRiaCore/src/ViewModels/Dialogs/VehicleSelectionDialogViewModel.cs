@@ -5,6 +5,7 @@ using System.Linq;
 using MvvmCross.Commands;
 using Dortaria.TextMessage;
 using DortaRia.Core.FVDB.SVZ;
+using DortaRia.Core.Compartments;
 using DortaRia.Core.Compartments.Data;
 using DortaRia.Core.DispoInfo;
 using DortaRia.Core.Forms;
@@ -93,12 +94,14 @@ public class VehicleSelectionDialogViewModel : DortaRiaBaseViewModel, IVehicleSe
     }
 
     /// <summary>
-    /// True (and the message shown) when more trailers are picked than the vehicle may pull.
+    /// True (and the message shown) when more trailers would be attached (those attached and not listed, and
+    /// those picked) than the vehicle may pull.
     /// </summary>
     public bool ShowMaxTrailersAddedErrorMessage()
     {
         int maxTrailers = UI.Resolve<IWorkContext>().DB.svz.GetInt(SvzValues.MaxCountOfTrailers);
-        if (maxTrailers <= 0 || _allVehicles.Count(v => v.IsSelected) <= maxTrailers)
+        int notListed = TrailerInfoDb.LoadTrailers().Count(t => _allVehicles.All(v => v.VehicleId != t.TrailerVehicleId));
+        if (maxTrailers <= 0 || notListed + _allVehicles.Count(v => v.IsSelected) <= maxTrailers)
         {
             return false;
         }
