@@ -508,6 +508,22 @@ public sealed class SaleJobsTests : IDisposable
         Until(() => Texts(Shown<View>("orderproductmvxlinlay")).Contains("725.00"), "the 500 l delivered are still booked");
     }
 
+    [Fact]
+    public void A_loading_left_on_its_documents_question_resumes_on_the_tour_and_is_not_booked_again()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 4);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Tap("btnProductDetailPlay"); // the planned 3000 l
+        Tap("btnOrderProductPlay");
+        Shown<View>("btnMessageBox1", "Yes"); // "After Loading Documents": the loading is booked
+        Restart();
+        Until(() => Texts(Shown<ViewGroup>("tour_list")) is var stops && stops.Contains("Riverside School") && !stops.Contains("Harbour Depot"), "the tour, the loading closed");
+        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tLadung WHERE beladeID = 7"));
+    }
+
     private void Restart()
     {
         // The app ends as its process does, with no screen closed: the next start reads the state kept up to then.

@@ -161,6 +161,8 @@ namespace DortaRia.Core.Tour
             new TourStateDb(context).SetPartState(_tm.TourID, loading.AufbauId, loading.AufbauPartPos, TourAufbauState.Closed);
             loading.OrderState = TourState.Closed;
             context.TempBeladung.Compartments.Clear();
+            // Booked: started again from here (the time and print dialogs below), the app resumes on the tour.
+            Utils.ViewStateSaver.SaveViewStateTourOrDepotMenu();
             _tm.GUI.BeladungZeiteintrag(_tm.TourID, loading.Id, 0);
             _tm.PrintTour(context.DB.svz.PrintAfterLoadingFinished, Dortaria.TextMessage.TextMsgNg.Print_AfterLoading_Title);
             _tm.DataAvailableForExport = true;
