@@ -524,6 +524,20 @@ public sealed class SaleJobsTests : IDisposable
         Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tLadung WHERE beladeID = 7"));
     }
 
+    [Fact]
+    public void A_sale_left_on_its_last_issued_receipt_question_resumes_on_the_tour_and_is_not_sold_again()
+    {
+        _app.WalkToTourList();
+        Sell(0);
+        Tap("btnPrintSaleDecideAfterPrint");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Shown<View>("lvListSelection"); // "Last issued Receipt": the sale is stored
+        Restart();
+        Shown<View>("tour_list");
+        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tVerkauf"));
+    }
+
     private void Restart()
     {
         // The app ends as its process does, with no screen closed: the next start reads the state kept up to then.

@@ -85,6 +85,8 @@ namespace DortaRia.Core.Print
             }
 
             var verkaufId = StoreSale(wc, tempVerkauf, belegTyp, zahlart, firma, bereich, belegNr);
+            // Stored: started again from here (the print and its questions), the app resumes on the tour, not on the sale.
+            Utils.ViewStateSaver.SaveViewStateTourOrDepotMenu();
             hauptVerkID = new VerkaufIDBelegNr(firma, bereich, belegNr, verkaufId) { DruckVersion = 1 };
             printerBereichsCountDict[bereich] = 1;
             var printed = Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature);
