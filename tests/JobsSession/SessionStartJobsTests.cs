@@ -207,6 +207,22 @@ public sealed class SessionStartJobsTests : IDisposable
         Assert.Equal(new[] { "R-7", "" }, Uploaded("liveFile").Single().Tables["tVerkauflinie"]?.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Text"]));
     }
 
+    [Fact]
+    public void A_closed_tour_is_uploaded_once_with_its_closed_state()
+    {
+        _app.WalkToTourList();
+        var tours = Shown<ViewGroup>("tourlist_list");
+        Assert.True(AppHost.Swipe(tours, 0, true));
+        Tap("btnMessageBox1");
+        Shown<Button>("btnTourUndoClose");
+        Tap("btnMessageBox1");
+        Until(() => !Texts(tours).Contains("T-0001"), "the closed tour leaves the list");
+        PickFromDrawer("Data Transfer");
+        Until(() => Uploaded("liveFile").Count() == 2, "the close's and the data transfer's live files are uploaded");
+        Assert.Equal(new[] { "T-0001,2" }, Uploaded("liveFile").SelectMany(data => data.Tables["tTour"]?.Rows.Cast<System.Data.DataRow>() ?? [])
+            .Select(r => $"{r["nr"]},{r["state"]}"));
+    }
+
     /// <summary>The export files of the kind uploaded to the server, read as the server does.</summary>
     private IEnumerable<System.Data.DataSet> Uploaded(string kind)
     {

@@ -354,12 +354,13 @@ namespace DortaRia.Core.Tour
             }
         }
 
+        /// <summary>Sets the tour's state, marked (skz 0) for the next export to send it.</summary>
         public void SetTourState(int tourId, TourState state)
         {
             using (var update = CreateUpdate(DBTables.tTour))
             {
                 update.Set(tTour.state, (byte)state);
-                update.Set(tTour.skz, 1);
+                update.Set(tTour.skz, 0);
                 update.SetCurrentDate(tTour.changeDate);
                 update.SetCondition(tTour.id, tourId);
                 update.Execute();
