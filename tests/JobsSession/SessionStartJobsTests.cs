@@ -207,10 +207,12 @@ public sealed class SessionStartJobsTests : IDisposable
         Assert.Equal(new[] { "R-7", "" }, Uploaded("liveFile").Single().Tables["tVerkauflinie"]?.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Text"]));
     }
 
+    private IEnumerable<System.Data.DataSet> Uploaded(string kind) => Uploaded(_app, kind);
+
     /// <summary>The export files of the kind uploaded to the server, read as the server does.</summary>
-    private IEnumerable<System.Data.DataSet> Uploaded(string kind)
+    internal static IEnumerable<System.Data.DataSet> Uploaded(AppOnDevice app, string kind)
     {
-        var upload = Path.Combine(_app.Server, "upload");
+        var upload = Path.Combine(app.Server, "upload");
         foreach (var file in Directory.Exists(upload) ? Directory.GetFiles(upload, $"*_{kind}.zip") : new string[0])
         {
             using var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(file) { Password = DortaRia.Mobile.Ppcc.Core.Configuration.Config.Password };

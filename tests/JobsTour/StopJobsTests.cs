@@ -193,6 +193,42 @@ public sealed class StopJobsTests : IDisposable
         Until(() => DeviceProgram.Find("btnReceiptCustomer") != null && DeviceProgram.Screen().Contains("Quarry Plant Hire"), "the receipt is for the plant hire");
     }
 
+    /// <summary>A loading at Harbour Depot from the depot menu (no planned one) of the products searched, booked.</summary>
+    private static void LoadAtTheDepot(params (string product, string quantity)[] lines)
+    {
+        Tap("btnDepotNewLoading");
+        Type("etSearchName", "Harb");
+        Row("lvLocations", 0);
+        Tap("btnOrderPlay");
+        foreach (var (product, quantity) in lines)
+        {
+            Tap("Add product");
+            Tap("Product search");
+            Type("searchfield", product);
+            Row("product_list", 0);
+            Type("etProductAmount", quantity);
+            Tap("btnProductDetailPlay");
+        }
+        Tap("btnOrderProductPlay");
+        Tap("btnMessageBox2");
+    }
+
+    [Fact]
+    public void A_second_loading_at_the_depot_changes_no_line_of_the_first_and_each_line_is_uploaded_once()
+    {
+        _app.WalkToLogin(2);
+        Login("Anna Berg", "1111");
+        LoadAtTheDepot(("Dies", "1200"), ("Heat", "800"));
+        LoadAtTheDepot(("AdBl", "6"));
+        // Both loadings have id 0: each line keeps its row (pos:artID:loaded), as booked in tLadung.
+        const string booked = "1:1:1200,2:2:800,1:3:6";
+        Until(() => _app.Scalar("SELECT group_concat(pos || ':' || artID || ':' || CAST(mengeIst AS INT)) FROM tTourBeladungPart") == booked, "the loadings' lines as booked");
+        PickFromDrawer("Data Transfer");
+        Until(() => JobsSession.SessionStartJobsTests.Uploaded(_app, "liveFile").Any(), "the live file is uploaded");
+        Assert.Equal(booked, string.Join(",", JobsSession.SessionStartJobsTests.Uploaded(_app, "liveFile").Single().Tables["tTourBeladungPart"].Rows
+            .Cast<System.Data.DataRow>().Select(r => $"{r["pos"]}:{r["artID"]}:{r["mengeIst"]}")));
+    }
+
     [Fact]
     public void The_depot_menu_reaches_new_loading_new_order_and_print()
     {

@@ -175,7 +175,10 @@ namespace DortaRia.Core.FVDB
         {
         }
 
-        /// <summary>The loaded quantity of the loading's line (a line added at the loading gets its row); marked changed for the export.</summary>
+        /// <summary>
+        /// The loaded quantity of the loading's line (a line added at the loading gets its row, as does each line of a
+        /// loading without a planned one, id 0, like its tLadung rows); marked changed for the export.
+        /// </summary>
         public void SetLoadedQuantity(int tourId, int loadingId, int pos, int artId, decimal quantity)
         {
             using (var update = CreateUpdate(DBTables.tTourBeladungPart))
@@ -186,7 +189,7 @@ namespace DortaRia.Core.FVDB
                 update.SetCondition(tTourBeladungPart.tourID, tourId);
                 update.SetCondition(tTourBeladungPart.beladeID, loadingId);
                 update.SetCondition(tTourBeladungPart.pos, pos);
-                if (update.Execute() == 1)
+                if (loadingId != 0 && update.Execute() == 1)
                     return;
             }
             using (var insert = CreateInsert(DBTables.tTourBeladungPart))
