@@ -175,6 +175,21 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_typed_quantity_is_held_to_the_compartments_room_and_a_tap_with_too_much_placed_gives_nothing()
+    {
+        AttachTrailer();
+        OpenLoadingLine("600");
+        PickCompartment("Compartment_2", () => Shown<Android.Views.View>("Play").Enabled);
+        // Compartment 2 (3000 of 4000) has room for 1000: 1500 typed is held to it, 400 l more than the line's 600.
+        TypeQuantity("1500", "-400");
+        PickCompartment("Compartment_1[1]", () => DeviceProgram.Find("0 L") != null);
+        PickCompartment("Compartment_2", () => DeviceProgram.Find("1000 L") != null);
+        TypeQuantity("600", "0");
+        BookLoadingInto("Compartment_2");
+        Until(() => Ladung() == "2,3600", "compartment 2 takes the 600 l, the trailer's compartment 1 nothing");
+    }
+
+    [Fact]
     public void Product_moved_from_one_compartment_into_another_is_booked_on_both()
     {
         Transfer("inventory_compartment_transfer_product", "Compartment_1", "Compartment_2", "3000", "500");

@@ -101,7 +101,7 @@ namespace DortaRia.Core.ViewModels
                 _selectedCompartment = value;
                 if (value != null && Fits(value) && CompartmentAdjustments.All(a => a.CompartmentId != value.Id || a.VehicleId != value.VehicleId))
                 {
-                    decimal quantity = Math.Min(RemainingAdjustment, Math.Max(0, Capacity(value)));
+                    decimal quantity = Math.Max(0, Math.Min(RemainingAdjustment, Capacity(value)));
                     CompartmentAdjustments.Add(new CompartmentAdjustment
                     {
                         VehicleId = value.VehicleId,
@@ -146,6 +146,8 @@ namespace DortaRia.Core.ViewModels
                 {
                     return;
                 }
+                // No more than a tap would give: the compartment's room (loading) or contents (delivery).
+                value = Math.Min(value, Math.Max(0, Capacity(SelectedCompartment)));
                 _selectedAdjustment = value;
                 adjustment.QuantityChange = SelectionMode == CompartmentSelectionMode.LoadProduct ? value : -value;
                 UpdateRemaining();
