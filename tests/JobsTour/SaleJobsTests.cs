@@ -26,10 +26,11 @@ public sealed class SaleJobsTests : IDisposable
 
     private string Receipt() => File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single());
 
-    /// <summary>Sells 500 of the first product at the tour's stop n, ending on Print sale.</summary>
-    private static void Sell(int stop, Action beforeProducts = null)
+    /// <summary>Sells 500 of the first product at the tour's stop n (from the tour list, else on the tour), ending on Print sale.</summary>
+    private static void Sell(int stop, Action beforeProducts = null, bool onTour = false)
     {
-        Row("tourlist_list", 0);
+        if (!onTour)
+            Row("tourlist_list", 0);
         Row("tour_list", stop);
         Tap("btnOrderPlay");
         beforeProducts?.Invoke();
@@ -190,10 +191,9 @@ public sealed class SaleJobsTests : IDisposable
         ReprintAndFind("Gate code 4711");
     }
 
-    [Fact]
-    public void The_driver_confirms_where_the_delivery_note_is_emailed_a_wrong_address_is_refused()
+    /// <summary>Sells 500 at Harbour Hospital (its delivery authorization signed), cash, up to its e-mail question.</summary>
+    private static void SellAtHarbourHospital()
     {
-        _app.WalkToTourList();
         Sell(3, () =>
         {
             Type("etDeliveryAuthorizationName", "H. Ward");
@@ -204,6 +204,13 @@ public sealed class SaleJobsTests : IDisposable
         Tap("btnPrintSaleCash");
         Tap("Customer not present");
         Tap("btnSignaturePlay");
+    }
+
+    [Fact]
+    public void The_driver_confirms_where_the_delivery_note_is_emailed_a_wrong_address_is_refused()
+    {
+        _app.WalkToTourList();
+        SellAtHarbourHospital();
         Assert.Equal("ward@hospital.example", Shown<TextView>("etText").Text);
         Type("etText", "ward@");
         Assert.False(Shown<View>("btnOk").Enabled);
@@ -536,6 +543,22 @@ public sealed class SaleJobsTests : IDisposable
         Restart();
         Shown<View>("tour_list");
         Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tVerkauf"));
+    }
+
+    [Fact]
+    public void A_sale_left_on_its_email_question_is_done_started_again_the_next_stop_sells_only_its_own_line_under_the_next_number()
+    {
+        _app.WalkToTourList();
+        SellAtHarbourHospital();
+        Shown<View>("etText"); // the e-mail question: the sale is stored
+        Restart();
+        Until(() => !Texts(Shown<View>("tour_list")).Contains("Harbour Hospital"), "the tour, Harbour Hospital's order closed");
+        Sell(0, onTour: true);
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT group_concat(Belegnr || ' ' || kundenID || ' ' || bestellID || ' ' || articleCount, ', ') FROM tVerkauf") == "10000 6 5 1, 10001 1 1 1",
+            "Lakeside Farm's sale is receipt 10001 of its own order and line");
     }
 
     private void Restart()

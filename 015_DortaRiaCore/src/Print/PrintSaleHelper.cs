@@ -85,8 +85,12 @@ namespace DortaRia.Core.Print
             }
 
             var verkaufId = StoreSale(wc, tempVerkauf, belegTyp, zahlart, firma, bereich, belegNr);
-            // Stored: started again from here (the print and its questions), the app resumes on the tour, not on the sale.
+            // Stored: started again from here (the print and its questions), the app resumes on the tour, not on the sale:
+            // the order is closed and the state kept without the sale, which is still printed from tempVerkauf.
+            wc.TM?.Bestellung.SetState(TourState.Closed);
+            wc.TempVerkauf = new VerkaufTable(wc);
             Utils.ViewStateSaver.SaveViewStateTourOrDepotMenu();
+            wc.TempVerkauf = tempVerkauf;
             hauptVerkID = new VerkaufIDBelegNr(firma, bereich, belegNr, verkaufId) { DruckVersion = 1 };
             printerBereichsCountDict[bereich] = 1;
             var printed = Print(wc, tempVerkauf, belegTyp, hauptVerkID, druckTyp, signature);
