@@ -450,4 +450,19 @@ public sealed class CompartmentJobsTests : IDisposable
         Until(() => Shown<Android.Views.View>(name).Enabled, $"{name} is enabled");
         Tap(name);
     }
+
+    [Fact]
+    public void A_compartment_given_diesel_by_a_loadings_line_is_not_offered_for_its_heating_oil_line()
+    {
+        SellFromCompartment2(3000);
+        Row("tour_list", 3);
+        Tap("btnOrderPlay");
+        Tap("btnCustomerTimeLogFinish");
+        Row("orderproductmvxlinlay", 0);
+        Tap("btnProductDetailPlay");
+        PickCompartment("Compartment_2", () => Shown<Android.Views.View>("Play").Enabled);
+        Tap("Play");
+        AddHeatingOil("1000");
+        Until(() => !Shown<Android.Views.View>("Compartment_2").Enabled, "compartment 2, given the diesel line's 3000 l, is not offered for heating oil");
+    }
 }

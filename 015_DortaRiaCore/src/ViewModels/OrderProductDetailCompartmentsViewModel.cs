@@ -35,7 +35,9 @@ namespace DortaRia.Core.ViewModels
             }
 
             WorkContext = workContext;
-            CompartmentInfo = workContext.CompartmentInfoAtTourPositionStart;
+            // The tab's own copy of the compartments at the stop's start, changed below by what the order's other lines were given or take.
+            var start = workContext.CompartmentInfoAtTourPositionStart;
+            CompartmentInfo = start == null ? null : new CompartmentInfo { Truck = start.Truck?.Clone(), Trailers = start.Trailers?.Select(t => t.Clone()).ToList() };
             CompartmentHolderTruck = CompartmentInfo?.Truck;
             CompartmentHolderList = CompartmentInfo?.Trailers ?? new List<CompartmentHolder>();
             SelectedProduct = workContext.GetViewParameterOrDefault<Product>(ViewParameter.SelectedProduct);
@@ -44,6 +46,23 @@ namespace DortaRia.Core.ViewModels
             var tourPosition = workContext.GetViewParameterOrDefault<TourPosition>(ViewParameter.TourPosition);
             SelectionMode = tourPosition?.IsLoading == true ? CompartmentSelectionMode.LoadProduct : CompartmentSelectionMode.UnloadProduct;
             RemainingAdjustment = PlannedAdjustment;
+
+            // The order's other lines fill (a loading's, kept till its end) or empty (a sale's) the compartments first: one given a
+            // product holds it, so another product does not fit, and its room or contents are what they left.
+            var given = SelectionMode == CompartmentSelectionMode.LoadProduct
+                ? tourPosition.Products.Where(p => p.Sold && p.Pos != SelectedProduct?.Pos)
+                    .SelectMany(p => (workContext.TempBeladung.Compartments.GetValueOrDefault(p.Pos) ?? []).Select(a => (p.ProductId, a)))
+                : workContext.TempVerkauf.ArtVerkInfo.Values.Where(i => i.Art.TInfo?.BestellEintrag != SelectedProduct?.Pos)
+                    .SelectMany(i => (i.Compartments ?? []).Select(a => (ProductId: i.Art.ID, a)));
+            foreach (var (productId, a) in given)
+            {
+                if (CompartmentInfo?.GetCompartment(a.VehicleId, a.CompartmentId) is { } compartment)
+                {
+                    compartment.ProductId = productId;
+                    compartment.CompartmentQuantity += a.QuantityChange;
+                    compartment.QuantityAvailable += a.QuantityChange;
+                }
+            }
 
             // A compartment chosen before for this line is taken again; a loading line's compartments kept for its quantity, all of them.
             if (SelectionMode == CompartmentSelectionMode.LoadProduct && SelectedProduct != null

@@ -110,6 +110,17 @@ namespace DortaRia.Core.Compartments.Data {
         /// False for both a null and an empty compartment list.
         /// </summary>
         public bool HasCompartments => NumberOfCompartments != 0;
+
+        /// <summary>
+        /// Shallow copy with copies of the compartments (<see cref="Compartment.Clone"/>), so changing them leaves this
+        /// holder's as they are.
+        /// </summary>
+        public CompartmentHolder Clone()
+        {
+            var copy = (CompartmentHolder)MemberwiseClone();
+            copy.CompartmentList = CompartmentList?.Select(c => c.Clone()).ToList();
+            return copy;
+        }
     }
 
 }
