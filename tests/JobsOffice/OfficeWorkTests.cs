@@ -207,6 +207,21 @@ public sealed class OfficeWorkTests : IDisposable
         Shown<View>("tourlist_list");
         Until(() => _app.Scalar("SELECT COUNT(*) FROM tZeiterfassung WHERE typ = 5 AND zeitID = 2") == "1", "the break is stored");
     }
+
+    [Fact]
+    public void The_break_dialog_shows_its_duration_as_hours_and_minutes()
+    {
+        Menu("action_timelog");
+        Menu("timelog_menu_break");
+        // The end first: set by hand, it no longer follows the clock.
+        foreach (var (field, time) in new[] { ("createtimelogto", "18:30"), ("createtimelogfrom", "18:10") })
+        {
+            Tap(field);
+            Assert.True(AppHost.Type(Shown<View>("IxrorioTimePickerDialog_Timepicker"), time));
+            Tap("okbtn");
+        }
+        Shown<TextView>("00:20");
+    }
 }
 
 /// <summary>The customer time log at a stop, switched on (ShowCustomerTimeLog, tSVZ 276) for Karl Moser in the company data.</summary>
