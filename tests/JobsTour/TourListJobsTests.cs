@@ -52,8 +52,8 @@ public sealed class TourListJobsTests : IDisposable
     {
         // The started new tour's close shows its trip summary, whose signature is cancelled and which is left.
         DeviceProgram.Run(new StringReader("tap New tour\nrow tourlist_list 0\ntap btnTourNew\nback\nswipe tourlist_list 0 left\n"), new StringWriter());
-        // With no stop closed the summary's own Play asks for the signature at once, over the screen then in front: the
-        // summary, or the tour list, where the dialog waits hidden behind the summary and shows once the summary is left.
+        // With no stop closed the summary's own Play asks for the signature at once, over the summary once it is shown
+        // (before, it could open over the tour list, hidden behind the summary; `behind` still covers that).
         bool asked = false, behind = false;
         Until(() =>
         {
@@ -64,6 +64,22 @@ public sealed class TourListJobsTests : IDisposable
         DeviceProgram.Run(new StringReader(behind ? "menu home\ntap btnCancel\n" : "tap btnCancel\nmenu home\n"), new StringWriter());
         var tours = Shown<ViewGroup>("tourlist_list");
         Until(() => Texts(tours).Contains("-1") && DeviceProgram.Find("btnTourUndoClose") is not { IsShown: true }, "the tour stays open");
+    }
+
+    [Fact]
+    public void A_close_with_no_stop_closed_asks_the_summary_signature_over_the_summary_once()
+    {
+        DeviceProgram.Run(new StringReader("row tourlist_list 0\nmenu action_dot\nmenu tour_menu_close\ntap btnMessageBox1\n"), new StringWriter());
+        Assert.True(AppHost.Draw(Shown<View>("signature")));
+        Activity under = null;
+        AppHost.RunOnUi(() => under = AppHost.TopActivity);
+        Assert.IsType<TourSummaryView>(under); // with no stop closed the signature is asked at once, over the summary
+        Type("etDataFieldText", "K. Hill");
+        Tap("btnOk");
+        Tap("btnMessageBox1");
+        var tours = Shown<ViewGroup>("tourlist_list");
+        Until(() => tours.ChildCount == 0 && AppHost.TopDialog == null, "the tour closes and no signature is asked again");
+        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tSignatur WHERE typ = 3"));
     }
 
     [Fact]

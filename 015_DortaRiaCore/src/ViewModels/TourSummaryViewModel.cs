@@ -112,6 +112,9 @@ public class TourSummaryViewModel : DortaRiaBaseViewModel, ITourSummaryViewModel
 
     private void Done()
     {
+        // Run from the constructor (no stop closed), the signature and the close wait for the view:
+        // a dialog opened before it would sit under it and the view could not be disposed.
+        UI.WaitUntilViewIsShown(this);
         if (_workContext.DB.svz.CaptureSignatureAtTourSummary > 0 && _workContext.DB.svz.SalesProtocolMode == SalesProtocolMode.SalesFromTrip)
         {
             var signatureDialog = UI.Resolve<ISignatureDialog>();
