@@ -124,6 +124,22 @@ public sealed class FreeSaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void Tanker_3s_new_customer_without_a_tank_is_sold_products_with_no_tank_asked()
+    {
+        _app.WalkToLogin(2);
+        Login("Anna Berg", "1111");
+        Tap("btnDepotNewOrder");
+        AppOnDevice.Menu("action_plus");
+        foreach (var (field, text) in new[] { ("etNewCustomerName", "Otto Vance"), ("etNewCustomerAddress", "Birch Lane"), ("etNewCustomerNr", "12"),
+            ("etNewCustomerPostal", "3050"), ("etNewCustomerCity", "Lowmoor") })
+            Type(field, text);
+        Tap("btnNewCustomerSave");
+        SellThreeCans(); // the product search opens at once: the customer has no tank to pick (an empty list, Ok disabled)
+
+        Until(() => _app.Scalar("SELECT artID || ':' || Menge || ':' || tanknr FROM tVerkauflinie") == "3:3.0:0", "the cans are sold with no tank");
+    }
+
+    [Fact]
     public void Tanker_3_puts_each_product_into_the_customers_tank_picked()
     {
         // Tanker 3 works from the depot and selects the customer's tanks (tSVZ 211 in its data).

@@ -675,12 +675,16 @@ namespace DortaRia.Core.ViewModels
 
         /// <summary>
         /// Where the company selects the tank before the product (tSVZ 211), the tank selection is asked first
-        /// unless a tank is pre-selected or it is a loading (no customer's tanks); the product search gives the product the tank.
+        /// unless a tank is pre-selected, it is a loading or the customer has no tank (a new customer) and none may
+        /// be added (an empty list, Ok disabled); the product search gives the product the tank.
         /// </summary>
         private void ShowProductSearch()
         {
             if (!_workContext.DB.svz.TankSelectionOptions.HasFlag(TankSelectionOptions.SelectTankBeforeSelectingProduct)
-                || _workContext.HasViewParameter(ViewParameter.PreSelectedTankNr) || _tourPosition?.IsLoading == true)
+                || _workContext.HasViewParameter(ViewParameter.PreSelectedTankNr) || _tourPosition?.IsLoading == true
+                || !_workContext.DB.svz.useNewCustomer.HasFlag(NewCustomerOptions.NewUnloadPoint)
+                    && (_workContext.GetViewParameterOrDefault<Customer>(ViewParameter.Customer) is not { } customer
+                        || _workContext.DB.UnloadPoint.GetFirstAbladeDetails(customer, null) == null))
             {
                 UI.ShowViewModel<IOrderProductSearchViewModel>();
                 return;
