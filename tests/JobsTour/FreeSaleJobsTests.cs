@@ -135,6 +135,8 @@ public sealed class FreeSaleJobsTests : IDisposable
             Type(field, text);
         Tap("btnNewCustomerSave");
         SellThreeCans(); // the product search opens at once: the customer has no tank to pick (an empty list, Ok disabled)
+        Type("etText", "4.50");
+        Tap("Ok");
 
         Until(() => _app.Scalar("SELECT artID || ':' || Menge || ':' || tanknr FROM tVerkauflinie") == "3:3.0:0", "the cans are sold with no tank");
     }
