@@ -314,6 +314,20 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_trailer_attached_after_a_removal_takes_the_place_after_the_last_one_attached()
+    {
+        AttachTrailer();
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        DeviceProgram.Run(new StringReader("menu action_dot\nmenu inventory_add_trailer\nrow lvVehicles 0\ntap btnOk\n"
+            + "menu action_dot\nmenu inventory_remove_trailer\nrow lvVehicles 0\ntap btnOk\ntap btnMessageBox1\n"), new StringWriter());
+        Until(() => _app.Scalar("SELECT group_concat(trailerKfzID || ',' || sequenceNo) FROM tDeviceTrailerSetup") == "21,2", "trailer A stays second, B is removed");
+        DeviceProgram.Run(new StringReader("menu action_dot\nmenu inventory_add_trailer\nrow lvVehicles 0\ntap btnOk\n"), new StringWriter());
+        Until(() => _app.Scalar("SELECT COUNT(*) FROM tDeviceTrailerSetup") == "2", "trailer B is attached again");
+        Assert.Equal("22,3", _app.Scalar("SELECT trailerKfzID || ',' || sequenceNo FROM tDeviceTrailerSetup WHERE trailerKfzID = 22"));
+    }
+
+    [Fact]
     public void A_refuelled_equipment_opened_again_shows_the_compartment_of_its_line()
     {
         Row("tourlist_list", 0);

@@ -56,7 +56,8 @@ namespace DortaRia.Core.Utils
             var detached = _isTrailerSwap ? attached.Where(id => selected.All(t => t.VehicleId != id)).ToList() : new List<int>();
             foreach (var id in detached)
                 SetTrailer(id, 0, false);
-            var sequenceNo = attached.Count - detached.Count;
+            // The next places after the last trailer still attached, so a removal before does not give two trailers one place.
+            var sequenceNo = TrailerInfoDb.LoadTrailers().Select(t => t.SequenceNo).DefaultIfEmpty().Max();
             selected = selected.Where(t => !attached.Contains(t.VehicleId)).ToList();
             foreach (var trailer in selected)
                 SetTrailer(trailer.VehicleId, ++sequenceNo, true);
