@@ -214,13 +214,33 @@ public sealed class OfficeWorkTests : IDisposable
         Menu("action_timelog");
         Menu("timelog_menu_break");
         // The end first: set by hand, it no longer follows the clock.
-        foreach (var (field, time) in new[] { ("createtimelogto", "18:30"), ("createtimelogfrom", "18:10") })
+        SetBreakTimes(("createtimelogto", "18:30"), ("createtimelogfrom", "18:10"));
+        Shown<TextView>("00:20");
+    }
+
+    [Fact]
+    public void A_break_ending_before_it_starts_tells_on_its_warning_icon_why_Save_is_disabled()
+    {
+        Menu("action_timelog");
+        Menu("timelog_menu_break");
+        SetBreakTimes(("createtimelogto", "00:00"), ("createtimelogfrom", "23:59"));
+        var printed = new StringWriter();
+        AppHost.Output = printed;
+        Tap("warningIcon");
+        AppHost.Output = Console.Out;
+        Assert.Contains("[toast] CreateTimeLog_0Seconds", printed.ToString());
+        Assert.False(Shown<View>("btnSave").Enabled);
+    }
+
+    /// <summary>Sets the open break dialog's times in the order given, each through its time picker.</summary>
+    private static void SetBreakTimes(params (string Field, string Time)[] times)
+    {
+        foreach (var (field, time) in times)
         {
             Tap(field);
             Assert.True(AppHost.Type(Shown<View>("IxrorioTimePickerDialog_Timepicker"), time));
             Tap("okbtn");
         }
-        Shown<TextView>("00:20");
     }
 }
 
