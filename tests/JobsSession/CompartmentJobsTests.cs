@@ -284,8 +284,14 @@ public sealed class CompartmentJobsTests : IDisposable
         Tap("North Quarry");
         Shown<Android.Views.View>("Add equipment");
         Assert.True(SpinWait.SpinUntil(() => AppHost.Scan("EQ-1001"), Wait), "the refuel list enables the scanner");
-        DeviceProgram.Run(new StringReader("tap Compartment\nrow lvListSelection 0\ntap btnOk\ntype etDataFieldDecimal 150\ntap btnEquipmentDetailsPlay\ntap Play\n"
-            + "tap btnOrderPlay\ntap btnCustomerTimeLogFinish\ntap btnOrderProductPlay\ntap btnPrintSaleCash\ntap Customer not present\ntap btnSignaturePlay\n"), new StringWriter());
+        Tap("Compartment");
+        Row("lvListSelection", 0);
+        Tap("btnOk");
+        Type("etDataFieldDecimal", "150");
+        Tap("btnEquipmentDetailsPlay");
+        Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay") == null, "the details' Play is gone, the refuel list's is tapped");
+        foreach (var id in new[] { "Play", "btnOrderPlay", "btnCustomerTimeLogFinish", "btnOrderProductPlay", "btnPrintSaleCash", "Customer not present", "btnSignaturePlay" })
+            Tap(id);
         Until(() => Ladung() == "1,4850", "the sale takes the diesel out of compartment 1");
     }
 
