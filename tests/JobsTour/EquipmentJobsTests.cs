@@ -87,7 +87,9 @@ public sealed class EquipmentJobsTests : IDisposable
     {
         ScanOnTheRefuelList("EQ-1001");
         DeviceProgram.Run(new StringReader("type etDataFieldDecimal 150\ntap btnEquipmentDetailsPlay\nscan EQ-1002\ntype etDataFieldDecimal 80\n"
-            + "tap btnEquipmentDetailsPlay\ntap Play\ntap btnOrderPlay\ntap btnOrderProductPlay\ntap btnPrintSaleCash\ntap Customer not present\n"
+            + "tap btnEquipmentDetailsPlay\n"), new StringWriter());
+        Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay") == null, "the details' Play is gone, the refuel list's is tapped");
+        DeviceProgram.Run(new StringReader("tap Play\ntap btnOrderPlay\ntap btnOrderProductPlay\ntap btnPrintSaleCash\ntap Customer not present\n"
             + "tap btnSignaturePlay\ntap North Quarry\ntap Play\ntap btnMessageBox1\n"), new StringWriter());
         Until(() => _app.Scalar("SELECT state FROM tBestellung WHERE id = 3") == "2", "the site order is closed");
         Assert.Equal("1:150,2:80", _app.Scalar("SELECT group_concat(tanknr || ':' || CAST(Menge AS INTEGER)) FROM (SELECT * FROM tVerkauflinie ORDER BY eintrag)"));
