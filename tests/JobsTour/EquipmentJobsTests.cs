@@ -125,6 +125,17 @@ public sealed class EquipmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void An_unknown_code_given_to_a_picked_equipment_opens_it_when_scanned_again()
+    {
+        ScanOnTheRefuelList("EQ-9999");
+        DeviceProgram.Run(new StringReader("tap btnMessageBox1\ntype etSearchName Plant\nrow lvLocations 0\nrow lvEquipments 1\n"
+            + "type etDataFieldDecimal 40\ntap btnEquipmentDetailsPlay\nscan EQ-9999\n"), new StringWriter());
+        Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay")?.Parent is ViewGroup details && Texts(details).Contains("Generator G-2") && Texts(details).Contains("40"),
+            "the picked equipment took the code and opens its booked line without asking");
+        Assert.Equal("EQ-9999", _app.Scalar("SELECT barcode FROM tAbladestelle WHERE kundenID = 5 AND Name = 'Generator G-2'"));
+    }
+
+    [Fact]
     public void An_equipment_picked_then_scanned_opens_its_booked_line()
     {
         _app.WalkToTourList();

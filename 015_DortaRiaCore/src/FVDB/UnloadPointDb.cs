@@ -97,6 +97,20 @@ namespace DortaRia.Core.FVDB
             }
         }
 
+        /// <summary>Gives the tank the code scanned for it (an unknown code the driver picked the tank for).</summary>
+        public void SetBarcode(int kundenId, int kundenPos, int id, string barcode)
+        {
+            using (var update = CreateUpdate(DBTables.tAbladestelle))
+            {
+                update.Set(tAbladestelle.barcode, barcode);
+                update.SetCurrentDate(tAbladestelle.changeDate);
+                update.SetCondition(tAbladestelle.kundenID, kundenId);
+                update.SetCondition(tAbladestelle.kundenPos, kundenPos);
+                update.SetCondition(tAbladestelle.id, id);
+                update.Execute();
+            }
+        }
+
         /// <summary>Stores a tank added on the device (with its scanned code, if any) and returns its id (0 if it could not be stored).</summary>
         public int SaveNewUnloadPoint(int kundenId, int kundenPos, int artikelId, string tankNr, string name, string barcode = null)
         {

@@ -26,6 +26,7 @@ namespace DortaRia.Core.ViewContracts
 		IsRunningUiAutomation = 17,
 		SearchFilterPreselectedLocations = 18,
 		IsProductSearchForNewEquipment = 19,
+		EquipmentSearchScannedCode = 20,
 
 		// Names the views use for keys above; they share the number, so set and read meet.
 		UploadImageStore = ImageStore,

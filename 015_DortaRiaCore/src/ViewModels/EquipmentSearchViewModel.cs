@@ -19,6 +19,7 @@ namespace DortaRia.Core.ViewModels
         private readonly IWorkContext _workContext;
         private readonly List<SearchEquipment> _allEquipments = new List<SearchEquipment>();
         private string _searchName;
+        private readonly string _scannedCode;
 
         public EquipmentSearchViewModel()
         {
@@ -29,6 +30,7 @@ namespace DortaRia.Core.ViewModels
 
             TourPosition = _workContext.GetViewParameterOrDefault<TourPosition>(ViewParameter.TourPosition);
             var customer = _workContext.GetViewParameterOrDefault<Customer>(ViewParameter.Customer);
+            _scannedCode = _workContext.TakeViewParameterOrDefault<string>(ViewParameterNotSerialized.EquipmentSearchScannedCode);
             ShowAllEquipments = _workContext.DB.svz.TankSelectionOptions.HasFlag(TankSelectionOptions.ShowAllUnloadPointsFromBillingCustomer);
             if (customer != null)
             {
@@ -81,6 +83,8 @@ namespace DortaRia.Core.ViewModels
 
         private void Select(SearchEquipment equipment)
         {
+            if (_scannedCode != null)
+                _workContext.DB.UnloadPoint.SetBarcode(equipment.SelectedCustomerId, equipment.CustomerPos, equipment.UnloadLocationId, _scannedCode);
             _workContext.ViewParametersNotSerialized[ViewParameterNotSerialized.EquipmentSearchSelected] = equipment;
             Dispose();
         }

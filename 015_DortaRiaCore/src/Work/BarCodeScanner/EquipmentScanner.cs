@@ -76,7 +76,11 @@ namespace DortaRia.Core.Work.BarCodeScanner
                 var answer = FVMsgBox.ShowMsg(string.Format(TextMsgNg.UnknownCode_OverrideEquipment_Message, code),
                     TextMsgNg.UnknownCode_OverrideEquipment_Title, MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button1);
                 if (answer == DialogResult.Yes)
+                {
+                    // The equipment picked in the search takes the scanned code (EquipmentSearchViewModel.Select).
+                    context.ViewParametersNotSerialized[ViewParameterNotSerialized.EquipmentSearchScannedCode] = code;
                     ShowForCustomer(context, customer, typeof(IEquipmentSearchViewModel));
+                }
                 else if (answer == DialogResult.No)
                 {
                     // The new equipment takes the scanned code (AddNewEquipmentViewModel.Product).
