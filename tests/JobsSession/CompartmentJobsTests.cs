@@ -494,4 +494,21 @@ public sealed class CompartmentJobsTests : IDisposable
         AddHeatingOil("1000");
         Until(() => !Shown<Android.Views.View>("Compartment_2").Enabled, "compartment 2, given the diesel line's 3000 l, is not offered for heating oil");
     }
+
+    [Fact]
+    public void An_empty_trailer_compartment_is_counted_with_the_product_picked_for_it()
+    {
+        AttachTrailer();
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        Menu("action_dot");
+        Menu("inventory_stock_reconciliation");
+        PickCompartment("Compartment_1[1]", () => Shown<Android.Views.View>("spCompartmentProduct").Enabled);
+        Tap("spCompartmentProduct");
+        Row("spCompartmentProduct", 1);
+        Type("etCompartmentQuantity", "500");
+        TapWhenEnabled("Play");
+        Until(() => _app.Scalar("SELECT kfzID || ',' || artID || ',' || CAST(compartmentInventory AS INTEGER) FROM tLadung WHERE sessID > 0") == "22,2,500",
+            "500 l of heating oil are booked into trailer B's compartment 1");
+    }
 }

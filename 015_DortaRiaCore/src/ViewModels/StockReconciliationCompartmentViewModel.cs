@@ -78,6 +78,11 @@ namespace DortaRia.Core.ViewModels
             }
         }
 
+        /// <summary>
+        /// The products an empty compartment can be given (while ProductSelectionEnabled).
+        /// </summary>
+        public List<Product> Products => _products;
+
         public Product SelectedProduct
         {
             get => _selectedProduct;
