@@ -55,6 +55,19 @@ public sealed class AppOnDevice : IDisposable
         return Convert.ToString(command.ExecuteScalar());
     }
 
+    /// <summary>The export files of the kind uploaded to the server, read as the server does.</summary>
+    public IEnumerable<System.Data.DataSet> Uploaded(string kind)
+    {
+        var upload = Path.Combine(Server, "upload");
+        foreach (var file in Directory.Exists(upload) ? Directory.GetFiles(upload, $"*_{kind}.zip") : new string[0])
+        {
+            using var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(file) { Password = DortaRia.Mobile.Ppcc.Core.Configuration.Config.Password };
+            var data = new System.Data.DataSet();
+            data.ReadXml(zip.GetInputStream(zip[0]), System.Data.XmlReadMode.ReadSchema);
+            yield return data;
+        }
+    }
+
     public static T Shown<T>(string id, string text = null) where T : View
     {
         T view = null;

@@ -223,20 +223,7 @@ public sealed class SessionStartJobsTests : IDisposable
             .Select(r => $"{r["nr"]},{r["state"]}"));
     }
 
-    private IEnumerable<System.Data.DataSet> Uploaded(string kind) => Uploaded(_app, kind);
-
-    /// <summary>The export files of the kind uploaded to the server, read as the server does.</summary>
-    internal static IEnumerable<System.Data.DataSet> Uploaded(AppOnDevice app, string kind)
-    {
-        var upload = Path.Combine(app.Server, "upload");
-        foreach (var file in Directory.Exists(upload) ? Directory.GetFiles(upload, $"*_{kind}.zip") : new string[0])
-        {
-            using var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(file) { Password = DortaRia.Mobile.Ppcc.Core.Configuration.Config.Password };
-            var data = new System.Data.DataSet();
-            data.ReadXml(zip.GetInputStream(zip[0]), System.Data.XmlReadMode.ReadSchema);
-            yield return data;
-        }
-    }
+    private IEnumerable<System.Data.DataSet> Uploaded(string kind) => _app.Uploaded(kind);
 
     private string Query(string sql)
     {

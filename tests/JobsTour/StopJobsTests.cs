@@ -224,8 +224,8 @@ public sealed class StopJobsTests : IDisposable
         const string booked = "1:1:1200,2:2:800,1:3:6";
         Until(() => _app.Scalar("SELECT group_concat(pos || ':' || artID || ':' || CAST(mengeIst AS INT)) FROM tTourBeladungPart") == booked, "the loadings' lines as booked");
         PickFromDrawer("Data Transfer");
-        Until(() => JobsSession.SessionStartJobsTests.Uploaded(_app, "liveFile").Any(), "the live file is uploaded");
-        Assert.Equal(booked, string.Join(",", JobsSession.SessionStartJobsTests.Uploaded(_app, "liveFile").Single().Tables["tTourBeladungPart"].Rows
+        Until(() => _app.Uploaded("liveFile").Any(), "the live file is uploaded");
+        Assert.Equal(booked, string.Join(",", _app.Uploaded("liveFile").Single().Tables["tTourBeladungPart"].Rows
             .Cast<System.Data.DataRow>().Select(r => $"{r["pos"]}:{r["artID"]}:{r["mengeIst"]}")));
     }
 

@@ -3,7 +3,6 @@ using Android.Views;
 using Android.Widget;
 using DeviceProgram = AndroidDevice.Device;
 using DortaRia.Core.MultiplatformClasses;
-using DortaRia.Droid.Dialogs;
 using DortaRia.Droid.Views;
 using DortaRia.Tests.AppStart;
 using MvvmCross.Platforms.Android.Core;
@@ -52,16 +51,14 @@ public sealed class TourListJobsTests : IDisposable
     {
         // The started new tour's close shows its trip summary, whose signature is cancelled and which is left.
         DeviceProgram.Run(new StringReader("tap New tour\nrow tourlist_list 0\ntap btnTourNew\nback\nswipe tourlist_list 0 left\n"), new StringWriter());
-        // With no stop closed the summary's own Play asks for the signature at once, over the summary once it is shown
-        // (before, it could open over the tour list, hidden behind the summary; `behind` still covers that).
-        bool asked = false, behind = false;
+        // With no stop closed the summary's own Play asks for the signature at once, over the summary.
+        bool asked = false;
         Until(() =>
         {
-            AppHost.RunOnUi(() => asked = AppHost.TopActivity is TourSummaryView && (DeviceProgram.Find("btnCancel") is { IsShown: true }
-                || (behind = AppHost.Activities.OfType<MainMenuView>().Single().SupportFragmentManager.Fragments.OfType<SignatureDialog>().Any())));
+            AppHost.RunOnUi(() => asked = AppHost.TopActivity is TourSummaryView && DeviceProgram.Find("btnCancel") is { IsShown: true });
             return asked;
         }, "the summary asks for its signature");
-        DeviceProgram.Run(new StringReader(behind ? "menu home\ntap btnCancel\n" : "tap btnCancel\nmenu home\n"), new StringWriter());
+        DeviceProgram.Run(new StringReader("tap btnCancel\nmenu home\n"), new StringWriter());
         var tours = Shown<ViewGroup>("tourlist_list");
         Until(() => Texts(tours).Contains("-1") && DeviceProgram.Find("btnTourUndoClose") is not { IsShown: true }, "the tour stays open");
     }
