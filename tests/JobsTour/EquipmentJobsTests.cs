@@ -138,6 +138,16 @@ public sealed class EquipmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void An_unknown_code_whose_location_search_is_left_goes_to_no_equipment_picked_later()
+    {
+        ScanOnTheRefuelList("EQ-6666");
+        DeviceProgram.Run(new StringReader("tap btnMessageBox1\ntype etSearchName Plant\nback\ntap North Quarry\ntap Add equipment\ntype etSearchName Plant\n"
+            + "row lvLocations 0\nrow lvEquipments 0\n"), new StringWriter());
+        Assert.Contains("Excavator EX-7", Texts(Shown<View>("btnEquipmentDetailsPlay").Parent as ViewGroup));
+        Assert.Equal("EQ-1001,EQ-1002", _app.Scalar("SELECT group_concat(barcode) FROM (SELECT barcode FROM tAbladestelle WHERE kundenID = 5 ORDER BY id)"));
+    }
+
+    [Fact]
     public void An_equipment_picked_then_scanned_opens_its_booked_line()
     {
         _app.WalkToTourList();

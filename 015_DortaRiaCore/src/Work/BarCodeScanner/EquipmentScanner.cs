@@ -78,14 +78,14 @@ namespace DortaRia.Core.Work.BarCodeScanner
                 if (answer == DialogResult.Yes)
                 {
                     // The equipment picked in the search takes the scanned code (EquipmentSearchViewModel.Select).
-                    context.ViewParametersNotSerialized[ViewParameterNotSerialized.EquipmentSearchScannedCode] = code;
-                    ShowForCustomer(context, customer, typeof(IEquipmentSearchViewModel));
+                    ShowForCustomer(context, customer, typeof(IEquipmentSearchViewModel),
+                        () => context.ViewParametersNotSerialized[ViewParameterNotSerialized.EquipmentSearchScannedCode] = code);
                 }
                 else if (answer == DialogResult.No)
                 {
                     // The new equipment takes the scanned code (AddNewEquipmentViewModel.Product).
-                    context.ViewParameters[ViewParameter.OsrProduct] = new ProductOrder { UnloadLocationBarcode = code };
-                    ShowForCustomer(context, customer, typeof(IAddNewEquipmentViewModel));
+                    ShowForCustomer(context, customer, typeof(IAddNewEquipmentViewModel),
+                        () => context.ViewParameters[ViewParameter.OsrProduct] = new ProductOrder { UnloadLocationBarcode = code });
                 }
                 return false;
             }
@@ -113,18 +113,21 @@ namespace DortaRia.Core.Work.BarCodeScanner
 
         /// <summary>
         /// Opens the equipment search or the new equipment for the customer; without one the OSR location
-        /// search asks for the customer first, as Add equipment does.
+        /// search asks for the customer first, as Add equipment does. The scanned code is handed on only as the view
+        /// opens, so a location search left without a pick leaves it to no equipment.
         /// </summary>
-        private static void ShowForCustomer(IWorkContext context, Customer customer, Type viewModel)
+        private static void ShowForCustomer(IWorkContext context, Customer customer, Type viewModel, Action handOnCode)
         {
             if (customer != null)
             {
+                handOnCode();
                 UI.ShowViewModel(viewModel);
                 return;
             }
             context.ViewParametersNotSerialized[ViewParameterNotSerialized.LocationSearchVmResult] = new Func<SearchLocation, bool>(location =>
             {
                 context.ViewParameters[ViewParameter.Customer] = context.DB.Customer.getKundenDetails(location.Id, location.Pos, null);
+                handOnCode();
                 UI.ShowViewModel(viewModel);
                 return true;
             });
