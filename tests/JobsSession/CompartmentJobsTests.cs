@@ -512,6 +512,7 @@ public sealed class CompartmentJobsTests : IDisposable
         PickCompartment("Compartment_1[1]", () => Shown<Android.Views.View>("spCompartmentProduct").Enabled);
         Tap("spCompartmentProduct");
         Row("spCompartmentProduct", 1);
+        Until(() => DeviceProgram.Find("Heating oil") != null, "the picked product's name is shown above the picker at once");
         Type("etCompartmentQuantity", "500");
         TapWhenEnabled("Play");
         Until(() => _app.Scalar("SELECT kfzID || ',' || artID || ',' || CAST(compartmentInventory AS INTEGER) FROM tLadung WHERE sessID > 0") == "22,2,500",

@@ -89,6 +89,7 @@ namespace DortaRia.Core.ViewModels
             set
             {
                 _selectedProduct = value;
+                RaisePropertyChanged(nameof(SelectedProduct));
                 RaiseChanged();
             }
         }
