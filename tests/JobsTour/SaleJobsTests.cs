@@ -624,6 +624,22 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_signed_sale_left_on_its_last_issued_receipt_question_reprinted_after_a_restart_prints_its_signer()
+    {
+        _app.WalkToTourList();
+        Sell(0);
+        Tap("btnPrintSaleDecideAfterPrint");
+        Tap("signatureButton3");
+        Assert.True(AppHost.Draw(Shown<View>("receiversignatureView")));
+        Tap("btnSignaturePlay");
+        Shown<View>("lvListSelection"); // "Last issued Receipt": the sale is stored
+        Restart();
+        Shown<View>("tour_list");
+        Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tSignatur WHERE sign1 IS NOT NULL AND sign1Name = 'J. Lake'"));
+        ReprintAndFind("Signed: J. Lake");
+    }
+
+    [Fact]
     public void A_sale_whose_customer_is_not_present_reprinted_from_the_receipts_prints_its_signer_line_again()
     {
         _app.WalkToTourList();

@@ -49,7 +49,8 @@ namespace DortaRia.Core.Print
         /// </summary>
         public static PrintPrinted StartPrinter(VerkaufTable tempVerkauf, ref BelegTyp belegTyp, ZKonditionenKondi zahlart, PrintDruckTyp druckTyp,
             out VerkaufIDBelegNr hauptVerkID, out bool childPrintCancel, out Dictionary<BereichsTyp, int> printerBereichsCountDict,
-            ReprintOrStornoData reprintOrStornoData, decimal? nettoWert, string signature, string nettoBelegNettoWert, bool returnSheetReprint)
+            ReprintOrStornoData reprintOrStornoData, decimal? nettoWert, string signature, string nettoBelegNettoWert, bool returnSheetReprint,
+            Action<int> stored = null)
         {
             var wc = UI.Resolve<IWorkContext>();
             childPrintCancel = false;
@@ -85,6 +86,7 @@ namespace DortaRia.Core.Print
             }
 
             var verkaufId = StoreSale(wc, tempVerkauf, belegTyp, zahlart, firma, bereich, belegNr);
+            stored?.Invoke(verkaufId);
             // Stored: started again from here (the print and its questions), the app resumes on the tour, not on the sale:
             // the order is closed and the state kept without the sale, which is still printed from tempVerkauf.
             wc.TM?.Bestellung.SetState(TourState.Closed);

@@ -161,22 +161,24 @@ namespace DortaRia.Core.ViewModels
         public static bool FinishSale(IWorkContext workContext, BelegTyp belegTyp, ZKonditionenKondi payment,
             byte[] customerSignature = null, byte[] delivererSignature = null, string signerName = null)
         {
+            string zipPassword = workContext.DB.PPCCManage.Settings.ZIPPassword;
+            void SaveSignature(int saleId, string email) => SignatureDb.SaveSaleEndSignature(saleId,
+                customerSignature == null ? null : SignatureHelper.Zip(customerSignature, zipPassword),
+                delivererSignature == null ? null : SignatureHelper.Zip(delivererSignature, zipPassword),
+                email, signerName, null);
+            // The signatures go with the sale as it is stored, before the print and its questions (quit there, the sale is done).
             var printed = PrintSaleHelper.StartPrinter(workContext.TempVerkauf, ref belegTyp, payment, PrintDruckTyp.Normal,
-                out VerkaufIDBelegNr saleId, out _, out _, null, null, signerName, null, returnSheetReprint: false);
+                out VerkaufIDBelegNr saleId, out _, out _, null, null, signerName, null, returnSheetReprint: false,
+                stored: id => { if (customerSignature != null || delivererSignature != null || signerName != null) SaveSignature(id, null); });
             if (printed != PrintPrinted.printed)
             {
                 return false;
             }
 
+            // A confirmed address goes with the sale, its signature row saved again with it (replacing the one stored).
             var email = AskEmail(workContext);
-            if (customerSignature != null || delivererSignature != null || email != null || signerName != null)
-            {
-                string zipPassword = workContext.DB.PPCCManage.Settings.ZIPPassword;
-                SignatureDb.SaveSaleEndSignature(saleId.VerkaufID,
-                    customerSignature == null ? null : SignatureHelper.Zip(customerSignature, zipPassword),
-                    delivererSignature == null ? null : SignatureHelper.Zip(delivererSignature, zipPassword),
-                    email, signerName, null);
-            }
+            if (email != null)
+                SaveSignature(saleId.VerkaufID, email);
 
             workContext.TM?.Bestellung.SetState(TourState.Closed);
             workContext.DB.LiveDataSender?.DataHasChanged();
