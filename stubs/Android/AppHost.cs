@@ -474,11 +474,11 @@ namespace Android.App
             return ok;
         }
 
-        /// <summary>Picks row n of a list as a tap on it does: see TapRow; in an auto-complete field, the suggestion.</summary>
+        /// <summary>Picks row n of a list as a tap on it does: see TapRow; in an auto-complete field, the suggestion. False when the list is hidden or disabled.</summary>
         public static bool PickRow(View list, int n)
         {
             var ok = false;
-            RunOnUi(() => ok = list switch
+            RunOnUi(() => ok = list.IsShown && list.Enabled && list switch
             {
                 AutoCompleteTextView ac => ac.Adapter != null && n < ac.Adapter.Count && Complete(ac, n),
                 ViewGroup g => n >= 0 && n < g.ChildCount && TapRow(g, n),

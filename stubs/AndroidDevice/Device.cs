@@ -127,7 +127,7 @@ namespace AndroidDevice
                     case "row" when words.Length > 1 && int.TryParse(words[^1], out var n):
                         var listName = string.Join(' ', words[..^1]);
                         return Await(listName, v => ((v as AutoCompleteTextView)?.Adapter?.Count ?? (v as ViewGroup)?.ChildCount) > n) is { } list
-                            ? (AppHost.PickRow(list, n) ? null : $"! {listName} has no row {n}") : $"! no list {listName} on the screen";
+                            ? (AppHost.PickRow(list, n) ? null : list.Enabled ? $"! {listName} has no row {n}" : $"! {listName} did nothing") : $"! no list {listName} on the screen";
                     case "swipe" when words.Length > 2 && int.TryParse(words[^2], out var r) && words[^1].ToLowerInvariant() is "left" or "right":
                         var swiped = string.Join(' ', words[..^2]);
                         return Await(swiped, v => (v as ViewGroup)?.ChildCount > r) is { } rows
