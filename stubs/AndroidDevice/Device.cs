@@ -201,7 +201,7 @@ namespace AndroidDevice
                 var name = line[..end].TrimEnd();
                 var text = end < line.Length ? line[(end + 1)..] : "";
                 View field = null;
-                AppHost.RunOnUi(() => field = Search(v => IdName(v) == name) ?? Search(v => Typeable(v) && Shows(v, name)) ?? FieldAfter(name));
+                AppHost.RunOnUi(() => field = Search(v => IdName(v) == name) ?? Search(v => Typeable(v) && Shows(v, name)) ?? FieldAfter(name) ?? (Nth(name) is { } nth && Typeable(nth) ? nth : null));
                 if (field != null) return (field, name, text);
             }
             return default;

@@ -205,6 +205,25 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_source_picked_on_the_transfers_source_tab_is_played_and_booked()
+    {
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        Menu("action_dot");
+        Menu("inventory_compartment_transfer_product");
+        PickCompartment("Compartment_2", () => DeviceProgram.Find("3000") != null);
+        TapWhenEnabled("Play");
+        Tap("btnMessageBox2");
+        TapWhenEnabled("Play");
+        PickCompartment("Compartment_1", () => DeviceProgram.Find("5000") != null);
+        Type("etTransferQuantity", "800");
+        Type("etTransferMeterNumber", "6");
+        TapWhenEnabled("Play");
+        Tap("btnMessageBox1");
+        Until(() => Ladung() == "2,2200;1,5800", "the transfer leaves the picked compartment 2 and enters compartment 1");
+    }
+
+    [Fact]
     public void The_line_emptied_into_another_compartment_is_booked_on_both()
     {
         Transfer("inventory_compartment_transfer_line", "Compartment_1", "Compartment_2", "3000", "200");

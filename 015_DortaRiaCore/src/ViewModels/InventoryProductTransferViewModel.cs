@@ -175,6 +175,7 @@ namespace DortaRia.Core.ViewModels
             RaisePropertyChanged(nameof(AmountAfterTransfer));
             RaisePropertyChanged(nameof(CompartmentAdjustments));
             (ChildViewModel as IDestinationProductTransferViewModel)?.RaisePropertyChangedOfPlayButtonEnabled();
+            (ChildViewModel as ISourceProductTransferViewModel)?.RaisePropertyChangedOfPlayButtonEnabled();
         }
 
         #endregion
