@@ -44,9 +44,10 @@ public sealed class OfficeWorkTests : IDisposable
     }
 
     /// <summary>From the first stop's order screen: a payment receipt R-7 of the amount, paid in cash, saved with Play.</summary>
-    internal static void SavePaymentReceipt(string amount)
+    internal static void SavePaymentReceipt(string amount, bool onTour = false)
     {
-        Row("tourlist_list", 0);
+        if (!onTour)
+            Row("tourlist_list", 0);
         Row("tour_list", 0);
         Menu("action_dot");
         Menu("order_paymentreceipt");
@@ -83,6 +84,26 @@ public sealed class OfficeWorkTests : IDisposable
         Assert.Equal("R-7", _app.Scalar("SELECT Text FROM tVerkauflinie WHERE eintrag = 1"));
         Printed(1, @"payment receipt 10000\s+Lakeside Farm\s+Paid\s+50");
         Assert.Equal("1", _app.Scalar("SELECT DRUCKKZ FROM tVerkauf"));
+    }
+
+    [Fact]
+    public void A_payment_receipt_after_a_sale_that_followed_a_payment_receipt_is_saved_too()
+    {
+        SavePaymentReceipt("50");
+        AppHost.Back();
+        Row("tour_list", 1);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "500");
+        Tap("btnProductDetailPlay");
+        Tap("btnOrderProductPlay");
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT COUNT(*) FROM tVerkauf") == "2", "the sale is stored");
+
+        SavePaymentReceipt("20", onTour: true);
+        Until(() => _app.Scalar("SELECT COUNT(*) FROM tVerkauf WHERE Belegart = 9") == "2", "the second payment receipt is stored");
     }
 
     /// <summary>Waits for the n-th printout in the device's out folder to show the pattern.</summary>

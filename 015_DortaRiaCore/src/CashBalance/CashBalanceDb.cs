@@ -143,9 +143,9 @@ namespace DortaRia.Core.CashBalance
             using (var transaction = conn.BeginTransaction())
             {
                 var activeData = new ActiveDataDB();
-                int verkaufId = int.TryParse(activeData.GetDeviceSetting(transaction, ActiveDataID.activeVerkaufID), out var next) && next > 0
-                    ? next
-                    : NextId(conn, transaction, $"SELECT IFNULL(MAX({tVerkauf.id}), 0) + 1 FROM {DBTables.tVerkauf}");
+                // A sale stored since takes the next free id (PrintSaleHelper), so the receipt takes the higher of the two.
+                int verkaufId = Math.Max(int.TryParse(activeData.GetDeviceSetting(transaction, ActiveDataID.activeVerkaufID), out var next) ? next : 0,
+                    NextId(conn, transaction, $"SELECT IFNULL(MAX({tVerkauf.id}), 0) + 1 FROM {DBTables.tVerkauf}"));
                 int belegNr = firma?.GetInfoNextFreeBelegNr(BereichsTyp.verkauf) ?? 0;
 
                 using (var insert = new SqlInsert(conn, DBTables.tVerkauf))
