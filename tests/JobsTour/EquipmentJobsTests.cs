@@ -98,6 +98,24 @@ public sealed class EquipmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void An_equipment_left_open_resumes_after_a_restart_and_its_quantity_counts_in_the_total()
+    {
+        ScanOnTheRefuelList("EQ-1001");
+        DeviceProgram.Run(new StringReader("type etDataFieldDecimal 75\ntap btnEquipmentDetailsPlay\nscan EQ-1002\n"), new StringWriter());
+        Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay")?.Parent is ViewGroup details && Texts(details).Contains("Generator G-2"), "the generator's details");
+        // The app ends as its process does: the next start reads the state kept up to then.
+        var viewState = Path.Combine(_app.Folder, "device", "external", "viewstate.json");
+        var kept = File.ReadAllText(viewState);
+        AppHost.Reset();
+        File.WriteAllText(viewState, kept);
+        MvvmCross.Platforms.Android.Core.MvxAndroidSetupSingleton.ClearSingleton();
+        _app.Boot();
+        Type("etDataFieldDecimal", "30");
+        Tap("btnEquipmentDetailsPlay");
+        Until(() => Texts(Shown<ViewGroup>("main_content_frame")).Take(3).SequenceEqual(new[] { "North Quarry", "Diesel", "105" }), "the resumed equipment's 30 l count with the 75 l");
+    }
+
+    [Fact]
     public void Add_equipment_finds_the_customer_lists_its_equipment_and_adds_a_new_one()
     {
         _app.WalkToTourList();

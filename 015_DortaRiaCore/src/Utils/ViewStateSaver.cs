@@ -29,6 +29,7 @@ namespace DortaRia.Core.Utils
         {
             TypeNameHandling = TypeNameHandling.Auto,
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+            PreserveReferencesHandling = PreserveReferencesHandling.Objects,
             ConstructorHandling = ConstructorHandling.AllowNonPublicDefaultConstructor,
             ContractResolver = new ViewStateContractResolver { IgnoreSerializableInterface = false },
             Converters = { new DictionaryJsonConverter() },
