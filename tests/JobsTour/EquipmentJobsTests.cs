@@ -70,6 +70,21 @@ public sealed class EquipmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void Left_for_the_stops_the_site_leaves_a_new_orders_search_its_new_customer()
+    {
+        _app.WalkToTourList();
+        OpenStop("North Quarry");
+        Until(() => DeviceProgram.Find("CheckRunPosition") != null, "the progress dialog shows");
+        DeviceProgram.Run(new StringReader("back\n"), new StringWriter());
+        Shown<View>("btnOrderPlay");
+        AppHost.Back();
+        DeviceProgram.Run(new StringReader("tap btnTourNew\ntap btnTourNewOrder\n"), new StringWriter());
+        Shown<View>("etSearchName");
+        Menu("action_plus");
+        Shown<View>("etNewCustomerName");
+    }
+
+    [Fact]
     public void A_scanned_equipment_is_refuelled_and_counts_in_the_refuel_list_total()
     {
         ScanOnTheRefuelList("EQ-1001");

@@ -419,6 +419,8 @@ namespace DortaRia.Core.ViewModels
         public void ViewResumed()
         {
             _context.ViewParameters[ViewParameter.IsTrailerSwap] = IsTrailerSwapVisible;
+            // Back on the stops no OSR site is on (a stop's search is no OSR search); tapping the site sets it again.
+            _context.ViewParameters.Remove(ViewParameter.OsrTourPosition);
             // Stops may have been finished or skipped on the order screens.
             LoadTourPositions();
         }
