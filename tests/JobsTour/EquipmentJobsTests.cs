@@ -74,13 +74,11 @@ public sealed class EquipmentJobsTests : IDisposable
     {
         _app.WalkToTourList();
         OpenStop("North Quarry");
-        Until(() => DeviceProgram.Find("CheckRunPosition") != null, "the progress dialog shows");
-        DeviceProgram.Run(new StringReader("back\n"), new StringWriter());
+        Until(() => AppHost.TopDialog == null && DeviceProgram.Find("Add equipment") != null, "the refuel list, its register ready");
+        AppHost.Back();
         Shown<View>("btnOrderPlay");
         AppHost.Back();
-        DeviceProgram.Run(new StringReader("tap btnTourNew\ntap btnTourNewOrder\n"), new StringWriter());
-        Shown<View>("etSearchName");
-        Menu("action_plus");
+        DeviceProgram.Run(new StringReader("tap btnTourNew\ntap btnTourNewOrder\nmenu action_plus\n"), new StringWriter());
         Shown<View>("etNewCustomerName");
     }
 
