@@ -70,6 +70,19 @@ public sealed class EquipmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void Left_for_the_stops_the_site_leaves_a_new_orders_search_its_new_customer()
+    {
+        _app.WalkToTourList();
+        OpenStop("North Quarry");
+        Until(() => AppHost.TopDialog == null && DeviceProgram.Find("Add equipment") != null, "the refuel list, its register ready");
+        AppHost.Back();
+        Shown<View>("btnOrderPlay");
+        AppHost.Back();
+        DeviceProgram.Run(new StringReader("tap btnTourNew\ntap btnTourNewOrder\nmenu action_plus\n"), new StringWriter());
+        Shown<View>("etNewCustomerName");
+    }
+
+    [Fact]
     public void A_scanned_equipment_is_refuelled_and_counts_in_the_refuel_list_total()
     {
         ScanOnTheRefuelList("EQ-1001");
@@ -95,6 +108,24 @@ public sealed class EquipmentJobsTests : IDisposable
         Assert.Equal("1:150,2:80", _app.Scalar("SELECT group_concat(tanknr || ':' || CAST(Menge AS INTEGER)) FROM (SELECT * FROM tVerkauflinie ORDER BY eintrag)"));
         Assert.Equal("5,4|2,1", _app.Scalar("SELECT (SELECT kundenID || ',' || bestellID FROM tVerkauf) || '|' || state || ',' || verkaufID FROM tBestellung WHERE id = 4"));
         Assert.DoesNotContain("North Quarry", Texts(Shown<ViewGroup>("tour_list")));
+    }
+
+    [Fact]
+    public void An_equipment_left_open_resumes_after_a_restart_and_its_quantity_counts_in_the_total()
+    {
+        ScanOnTheRefuelList("EQ-1001");
+        DeviceProgram.Run(new StringReader("type etDataFieldDecimal 75\ntap btnEquipmentDetailsPlay\nscan EQ-1002\n"), new StringWriter());
+        Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay")?.Parent is ViewGroup details && Texts(details).Contains("Generator G-2"), "the generator's details");
+        // The app ends as its process does: the next start reads the state kept up to then.
+        var viewState = Path.Combine(_app.Folder, "device", "external", "viewstate.json");
+        var kept = File.ReadAllText(viewState);
+        AppHost.Reset();
+        File.WriteAllText(viewState, kept);
+        MvvmCross.Platforms.Android.Core.MvxAndroidSetupSingleton.ClearSingleton();
+        _app.Boot();
+        Type("etDataFieldDecimal", "30");
+        Tap("btnEquipmentDetailsPlay");
+        Until(() => Texts(Shown<ViewGroup>("main_content_frame")).Take(3).SequenceEqual(new[] { "North Quarry", "Diesel", "105" }), "the resumed equipment's 30 l count with the 75 l");
     }
 
     [Fact]
