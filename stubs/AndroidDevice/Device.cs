@@ -98,6 +98,10 @@ namespace AndroidDevice
                 var message = Execute(cmd, space < 0 ? "" : line[(space + 1)..].Trim());
                 if (message != null) output.WriteLine(message);
                 AppHost.WaitForIdle();
+                // A wait dialog in front (nothing to read or tap) is the app still at work off the UI thread: the screen
+                // is printed once something else is in front (up to WaitMillis), not at the moment the UI thread idles.
+                Until(() => AppHost.TopDialog is not { } d || Shown(d.Window.DecorView).Any(v => v is TextView));
+                AppHost.WaitForIdle();
                 output.Write(Screen());
             }
         }
