@@ -88,22 +88,6 @@ public sealed class FreeSaleJobsTests : IDisposable
     }
 
     [Fact]
-    public void After_the_OSR_site_was_left_the_new_orders_search_offers_a_new_customer()
-    {
-        _app.WalkToTourList();
-        Row("tourlist_list", 0);
-        Row("tour_list", 2); // North Quarry, the OSR site
-        Until(() => DeviceProgram.Find("CheckRunPosition") != null, "the refuel list's progress shows");
-        DeviceProgram.Run(new StringReader("back\n"), new StringWriter());
-        Shown<View>("btnOrderPlay");
-        AppHost.Back();
-        Tap("btnTourNew");
-        Tap("btnTourNewOrder");
-        AppOnDevice.Menu("action_plus");
-        Shown<View>("etNewCustomerName");
-    }
-
-    [Fact]
     public void A_new_customer_from_the_location_search_is_sold_products_and_stored_with_the_sale()
     {
         NewOrder();

@@ -122,7 +122,6 @@ namespace DortaRia.Core.Tour
             context.ViewParameters.Remove(ViewParameter.TourPosition);
             context.ViewParameters.Remove(ViewParameter.Customer);
             context.ViewParameters.Remove(ViewParameter.LoadLocation);
-            context.ViewParameters.Remove(ViewParameter.OsrTourPosition);
             context.ViewParameters[ViewParameter.OrderActionTyp] = type;
             UI.ShowViewModel<ILocationSearchViewModel>();
         }
