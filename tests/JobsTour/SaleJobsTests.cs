@@ -477,6 +477,29 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_line_deleted_by_swiping_stays_deleted_after_a_restart()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "500");
+        Tap("btnProductDetailPlay");
+        Row("orderproductmvxlinlay", 1);
+        Type("etProductAmount", "700");
+        Tap("btnProductDetailPlay");
+        Assert.True(AppHost.Swipe(Shown<ViewGroup>("orderproductmvxlinlay"), 1, true));
+        Until(() => Texts(AppHost.ScreenRoot).Count(t => t == "725.00") == 2, "the sum is the diesel line's alone");
+        Restart();
+        Tap("btnOrderProductPlay");
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT group_concat(artID || ' ' || Menge) FROM tVerkauflinie") == "1 500.0", "the sale has the diesel line alone");
+    }
+
+    [Fact]
     public void A_sale_left_on_print_sale_resumes_after_a_restart_and_is_paid_and_the_next_sale_takes_the_next_number()
     {
         _app.WalkToTourList();

@@ -313,6 +313,8 @@ namespace DortaRia.Core.ViewModels
                 _tourPosition.Products.Remove(product);
             }
             ApplySearch();
+            // The open sale is kept without the line, as a booked line is (the screen shown again keeps it).
+            ViewStateSaver.SaveViewState();
         }
 
         public void DeleteProductWithPendingAction(Product product)
