@@ -343,6 +343,16 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_line_the_sale_added_and_deleted_by_swiping_leaves_the_order()
+    {
+        A_product_found_by_search_is_added_to_the_order();
+        var list = Shown<ViewGroup>("orderproductmvxlinlay");
+        Until(() => list.ChildCount == 3, "Lakeside Farm's two lines and AdBlue");
+        Assert.True(AppHost.Swipe(list, 2, true));
+        Until(() => list.ChildCount == 2, "the added line is gone (a planned one stays, unsold)");
+    }
+
+    [Fact]
     public void A_booked_line_transformed_is_sold_as_its_replacement_only()
     {
         _app.WalkToTourList();

@@ -48,17 +48,16 @@ namespace DortaRia.Core.Tour
         }
 
         /// <summary>
-        /// A new entry number of the order for the article: after the planned entries, the lines
-        /// of the sale and the numbers given before.
+        /// A new entry number of the order for the article, below 1 as a line added on the device has
+        /// it (Product.IsNew, Article.IsNew): below the lines of the sale and the numbers given before.
         /// </summary>
         public int tmGetNewBestellungID(int artID)
         {
             var context = Tm.Context;
-            var inDb = new TourStateDb(context).GetMaxOrderEntry(Tm.TourID, tmGetBestellID());
             var inSale = context.TempVerkauf.Verkauf.Rows.Cast<DataRow>()
                 .Select(r => r[(int)TONr.BestellEintrag] is int e ? e : 0)
-                .DefaultIfEmpty(0).Max();
-            _lastIssuedEintrag = Math.Max(Math.Max(inDb, inSale), _lastIssuedEintrag) + 1;
+                .DefaultIfEmpty(0).Min();
+            _lastIssuedEintrag = Math.Min(inSale, _lastIssuedEintrag) - 1;
             return _lastIssuedEintrag;
         }
 
@@ -252,16 +251,6 @@ namespace DortaRia.Core.Tour
     {
         public TourStateDb(IWorkContext context) : base(context.DB)
         {
-        }
-
-        public int GetMaxOrderEntry(int tourId, int orderId)
-        {
-            using (var select = CreateSelect())
-            {
-                select.SELECT(tBestellInfo.eintrag);
-                select.WHERE().EQUAL(tBestellInfo.tourID, tourId).AND().EQUAL(tBestellInfo.id, orderId);
-                return select.ExecuteQuerySingleColumn<int>().DefaultIfEmpty(0).Max();
-            }
         }
 
         public decimal GetOrderedQuantity(int tourId, int orderId, int entry)
