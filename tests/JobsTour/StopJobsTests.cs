@@ -112,6 +112,30 @@ public sealed class StopJobsTests : IDisposable
     }
 
     [Fact]
+    public void Navigate_to_a_first_open_stop_without_coordinates_opens_the_map_at_its_customers_address()
+    {
+        var log = new LogEvents();
+        Log.RegisterLogger(log);
+        try
+        {
+            StartTheTour();
+            for (var stop = 0; stop < 2; stop++) // Lakeside Farm and Hilltop Garage skipped: North Quarry has no coordinates
+            {
+                Assert.True(AppHost.Swipe(Shown<View>("tour_list"), stop, true));
+                Tap("btnMessageBox1");
+                Until(() => _app.Scalar($"SELECT state FROM tBestellung WHERE id = {stop + 1}") == ((int)DortaRia.Common.DB.Enums.TourState.JumpOver).ToString(), "the stop is skipped");
+            }
+            AppOnDevice.Menu("action_dot");
+            AppOnDevice.Menu("tour_menu_navigate");
+            Until(() => log.Has("DefaultNavi.OpenGeoUri geo:0,0?q=Quarry Road 1, 1040 Northfield"), "the map opens at North Quarry's address");
+        }
+        finally
+        {
+            Log.UnregisterLogger(log);
+        }
+    }
+
+    [Fact]
     public void With_the_Cyradex_app_set_navigate_hands_the_stop_to_it()
     {
         var data = Path.Combine(_app.Server, "data", "Grunddaten_0_1.xml");

@@ -274,14 +274,14 @@ namespace DortaRia.Core.ViewModels
         public IMvxCommand TourNavigateCommand => new MvxCommand(NavigateTourViaCyradex);
 
         /// <summary>
-        /// Navigates to the first open stop.
+        /// Navigates to the first open stop (a customer's stop without coordinates: to its customer's address).
         /// </summary>
         public void NavigateTourViaCyradex()
         {
             var next = VisibleTourPositions.FirstOrDefault(IsStartable);
-            if (next != null)
+            if (next != null && !NavigationHelper.NavigateRoute(next) && !next.IsLoading)
             {
-                NavigationHelper.NavigateRoute(next);
+                NavigationHelper.NavigateToAddress(OrderActionTyp.customer, _context.DB.Customer.getKundenDetails(next.DataId, next.DataPos, null));
             }
         }
 
