@@ -45,6 +45,20 @@ public sealed class AppOnDevice : IDisposable
     public void Boot() => DeviceProgram.Boot(Path.Combine(AppFolder(), "AndroidManifest.xml"),
         Path.Combine(AppFolder(), "DortaRia.Droid.Application.dll"), Path.Combine(Folder, "device"));
 
+    /// <summary>The app ends as its process does, with no screen closed: the next start reads the state kept up to then.</summary>
+    public void Restart()
+    {
+        var viewState = Path.Combine(Folder, "device", "external", "viewstate.json");
+        var kept = File.ReadAllText(viewState);
+        AppHost.Reset();
+        File.WriteAllText(viewState, kept);
+        MvxAndroidSetupSingleton.ClearSingleton();
+        // A new process has no stock view registered yet.
+        DortaRia.Core.FvRegistry.Register<DortaRia.Core.Work.LagerstandsView>(null);
+        DortaRia.Core.FvRegistry.Register<DortaRia.Core.Work.ILagerstandInfo>(null);
+        Boot();
+    }
+
     /// <summary>The first value the query gives in the app's database.</summary>
     public string Scalar(string sql)
     {

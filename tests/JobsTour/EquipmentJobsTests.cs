@@ -116,13 +116,7 @@ public sealed class EquipmentJobsTests : IDisposable
         ScanOnTheRefuelList("EQ-1001");
         DeviceProgram.Run(new StringReader("type etDataFieldDecimal 75\ntap btnEquipmentDetailsPlay\nscan EQ-1002\n"), new StringWriter());
         Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay")?.Parent is ViewGroup details && Texts(details).Contains("Generator G-2"), "the generator's details");
-        // The app ends as its process does: the next start reads the state kept up to then.
-        var viewState = Path.Combine(_app.Folder, "device", "external", "viewstate.json");
-        var kept = File.ReadAllText(viewState);
-        AppHost.Reset();
-        File.WriteAllText(viewState, kept);
-        MvvmCross.Platforms.Android.Core.MvxAndroidSetupSingleton.ClearSingleton();
-        _app.Boot();
+        _app.Restart();
         Type("etDataFieldDecimal", "30");
         Tap("btnEquipmentDetailsPlay");
         Until(() => Texts(Shown<ViewGroup>("main_content_frame")).Take(3).SequenceEqual(new[] { "North Quarry", "Diesel", "105" }), "the resumed equipment's 30 l count with the 75 l");

@@ -3,11 +3,8 @@ using Android.App;
 using Android.Views;
 using Android.Widget;
 using DeviceProgram = AndroidDevice.Device;
-using DortaRia.Core;
-using DortaRia.Core.Work;
 using DortaRia.Tests.AppStart;
 using Microsoft.Data.Sqlite;
-using MvvmCross.Platforms.Android.Core;
 using Xunit;
 using static DortaRia.Tests.AppStart.AppOnDevice;
 
@@ -449,7 +446,7 @@ public sealed class SaleJobsTests : IDisposable
         _app.WalkToTourList();
         Row("tourlist_list", 0);
         Shown<View>("tour_list");
-        Restart();
+        _app.Restart();
         Row("tour_list", 0);
         Tap("btnOrderPlay");
         Until(() => Texts(Shown<View>("orderproductmvxlinlay")).Contains("Heating oil"), "the order's products are listed");
@@ -461,7 +458,7 @@ public sealed class SaleJobsTests : IDisposable
         _app.WalkToTourList();
         Row("tourlist_list", 0);
         Shown<View>("tour_list");
-        Restart();
+        _app.Restart();
         Shown<View>("tour_list");
         Shown<ImageView>("ivUnreadMessages");
     }
@@ -477,7 +474,7 @@ public sealed class SaleJobsTests : IDisposable
         Type("etProductAmount", "1100");
         Tap("btnProductDetailPlay");
         Shown<View>("btnOrderProductPlay");
-        Restart();
+        _app.Restart();
         Tap("btnOrderProductPlay");
         Tap("btnPrintSaleCash");
         Tap("Customer not present");
@@ -501,7 +498,7 @@ public sealed class SaleJobsTests : IDisposable
         Tap("btnProductDetailPlay");
         Assert.True(AppHost.Swipe(Shown<ViewGroup>("orderproductmvxlinlay"), 1, true));
         Until(() => Texts(AppHost.ScreenRoot).Count(t => t == "725.00") == 2, "the sum is the diesel line's alone");
-        Restart();
+        _app.Restart();
         Tap("btnOrderProductPlay");
         Tap("btnPrintSaleCash");
         Tap("Customer not present");
@@ -515,7 +512,7 @@ public sealed class SaleJobsTests : IDisposable
         _app.WalkToTourList();
         Sell(0);
         Shown<View>("btnPrintSaleCash");
-        Restart();
+        _app.Restart();
         Tap("btnOrderProductPlay");
         Tap("btnPrintSaleCash");
         Tap("Customer not present");
@@ -544,7 +541,7 @@ public sealed class SaleJobsTests : IDisposable
         Tap("btnOk");
         DeviceProgram.Run(new StringReader("menu action_dot\nmenu orderproduct_receiveFromRegister\ntap btnReceiveOk\n"), new StringWriter());
         Until(() => Shown<View>("btnOrderProductPlay").Enabled, "the delivery is booked");
-        Restart();
+        _app.Restart();
         Until(() => Texts(Shown<View>("orderproductmvxlinlay")).Contains("725.00"), "the 500 l delivered are still booked");
     }
 
@@ -559,7 +556,7 @@ public sealed class SaleJobsTests : IDisposable
         Tap("btnProductDetailPlay"); // the planned 3000 l
         Tap("btnOrderProductPlay");
         Shown<View>("btnMessageBox1", "Yes"); // "After Loading Documents": the loading is booked
-        Restart();
+        _app.Restart();
         Until(() => Texts(Shown<ViewGroup>("tour_list")) is var stops && stops.Contains("Riverside School") && !stops.Contains("Harbour Depot"), "the tour, the loading closed");
         Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tLadung WHERE beladeID = 7"));
     }
@@ -573,7 +570,7 @@ public sealed class SaleJobsTests : IDisposable
         Tap("Customer not present");
         Tap("btnSignaturePlay");
         Shown<View>("lvListSelection"); // "Last issued Receipt": the sale is stored
-        Restart();
+        _app.Restart();
         Shown<View>("tour_list");
         Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tVerkauf"));
     }
@@ -584,7 +581,7 @@ public sealed class SaleJobsTests : IDisposable
         _app.WalkToTourList();
         SellAtHarbourHospital();
         Shown<View>("etText"); // the e-mail question: the sale is stored
-        Restart();
+        _app.Restart();
         Until(() => !Texts(Shown<View>("tour_list")).Contains("Harbour Hospital"), "the tour, Harbour Hospital's order closed");
         Sell(0, onTour: true);
         Tap("btnPrintSaleCash");
@@ -592,20 +589,6 @@ public sealed class SaleJobsTests : IDisposable
         Tap("btnSignaturePlay");
         Until(() => _app.Scalar("SELECT group_concat(Belegnr || ' ' || kundenID || ' ' || bestellID || ' ' || articleCount, ', ') FROM tVerkauf") == "10000 6 5 1, 10001 1 1 1",
             "Lakeside Farm's sale is receipt 10001 of its own order and line");
-    }
-
-    private void Restart()
-    {
-        // The app ends as its process does, with no screen closed: the next start reads the state kept up to then.
-        var viewState = Path.Combine(_app.Folder, "device", "external", "viewstate.json");
-        var kept = File.ReadAllText(viewState);
-        AppHost.Reset();
-        File.WriteAllText(viewState, kept);
-        MvxAndroidSetupSingleton.ClearSingleton();
-        // A new process has no stock view registered yet.
-        FvRegistry.Register<LagerstandsView>(null);
-        FvRegistry.Register<ILagerstandInfo>(null);
-        _app.Boot();
     }
 
     /// <summary>Sells 500 of Lakeside Farm's 2000 l diesel (and what beforeProducts books), ending on the tour's stops.</summary>
@@ -625,7 +608,7 @@ public sealed class SaleJobsTests : IDisposable
         SellAtLakeside(() => Tap("Customer not present"));
         AppHost.Back();
         Shown<View>("tourlist_list");
-        Restart();
+        _app.Restart();
         Row("tourlist_list", 0);
         Until(() => Texts(AppHost.ScreenRoot).Contains("5404"), "the total has the 500 l sold, not the 2000 l planned (6904)");
     }
@@ -644,7 +627,7 @@ public sealed class SaleJobsTests : IDisposable
             Tap("btnProductDetailPlay");
         });
         Until(() => Texts(AppHost.ScreenRoot).Contains("5407"), "the total has the 500 l diesel sold and the 3 AdBlue the sale added");
-        Restart();
+        _app.Restart();
         Until(() => Texts(AppHost.ScreenRoot).Contains("5407"), "started again, the total still has the added line (without it 5404)");
     }
 
@@ -666,7 +649,7 @@ public sealed class SaleJobsTests : IDisposable
         Assert.True(AppHost.Draw(Shown<View>("receiversignatureView")));
         Tap("btnSignaturePlay");
         Shown<View>("lvListSelection"); // "Last issued Receipt": the sale is stored
-        Restart();
+        _app.Restart();
         Shown<View>("tour_list");
         Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tSignatur WHERE sign1 IS NOT NULL AND sign1Name = 'J. Lake'"));
         ReprintAndFind("Signed: J. Lake");
