@@ -20,6 +20,10 @@ public sealed class AppOnDevice : IDisposable
     public string Server => Path.Combine(Folder, "server");
     public PortalServerStandIn Portal { get; }
 
+    // On a device each app has a process of its own; here the apps of earlier tests leave workers waiting on dialogs that
+    // never close, so the pool keeps room beside them for a new app's workers (its splash screen's load among them).
+    static AppOnDevice() => ThreadPool.SetMinThreads(100, 100);
+
     public AppOnDevice()
     {
         CompanyServerFolder.Prepare(Server);
