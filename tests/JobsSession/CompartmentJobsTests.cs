@@ -487,8 +487,8 @@ public sealed class CompartmentJobsTests : IDisposable
     {
         AppHost.WaitForIdle();
         AppHost.Tap(Shown<Android.Views.View>(compartment));
-        AppHost.WaitForIdle();
-        return picked();
+        // A tap toggles the compartment: the next one waits until this one had time to show.
+        return SpinWait.SpinUntil(() => { AppHost.WaitForIdle(); return picked(); }, TimeSpan.FromSeconds(5));
     }, $"{compartment} is picked");
 
     /// <summary>Types the picked compartment's quantity into the field after the Blend button, until the rest to place shows.</summary>
