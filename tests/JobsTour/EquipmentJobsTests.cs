@@ -83,6 +83,31 @@ public sealed class EquipmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void The_refuel_lists_Scan_button_reads_an_equipment_with_the_camera()
+    {
+        _app.WalkToTourList();
+        OpenStop("North Quarry");
+        Until(() => AppHost.TopDialog == null && AppHost.Scanner != null, "the refuel list enables the scanner");
+        var laser = AppHost.Scanner;
+        Tap("Scan");
+        Until(() => AppHost.Scanner != laser, "the camera scan runs");
+        Assert.True(AppHost.Scan("EQ-1002"));
+        Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay")?.Parent is ViewGroup details && Texts(details).Contains("Generator G-2"), "the generator's details");
+    }
+
+    [Fact]
+    public void The_equipment_details_Scan_button_switches_to_the_equipment_the_camera_reads()
+    {
+        ScanOnTheRefuelList("EQ-1001");
+        Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay")?.Parent is ViewGroup details && Texts(details).Contains("Excavator EX-7"), "the excavator's details");
+        var before = AppHost.Scanner;
+        Tap("Scan");
+        Until(() => AppHost.Scanner != before && AppHost.Scanner != null, "the camera scan runs");
+        Assert.True(AppHost.Scan("EQ-1002"));
+        Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay")?.Parent is ViewGroup details && Texts(details).Contains("Generator G-2"), "the generator's details");
+    }
+
+    [Fact]
     public void A_scanned_equipment_is_refuelled_and_counts_in_the_refuel_list_total()
     {
         ScanOnTheRefuelList("EQ-1001");

@@ -67,6 +67,7 @@ namespace DortaRia.Core.ViewModels
             if (!_workContext.IsTestbed)
             {
                 BarcodeScanner = UI.Resolve<IBarcodeScanner>();
+                BarcodeScanner.Init(true, false);
                 NfcScanner = UI.Resolve<INfcScanner>();
             }
         }

@@ -176,7 +176,7 @@ namespace DortaRia.Core.ViewModels
 
         public void ScanBarcode()
         {
-            EquipmentScanner.Scan(null, null, Parent);
+            EquipmentScanner.Scan(null, BarcodeScanner, Parent);
         }
 
         void EnableLaserScanner()
