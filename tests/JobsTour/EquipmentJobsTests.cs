@@ -98,7 +98,10 @@ public sealed class EquipmentJobsTests : IDisposable
     [Fact]
     public void The_equipment_details_Scan_button_switches_to_the_equipment_the_camera_reads()
     {
-        ScanOnTheRefuelList("EQ-1001");
+        _app.WalkToTourList();
+        OpenStop("North Quarry");
+        Until(() => AppHost.TopDialog == null && DeviceProgram.Find("Add equipment") != null, "the refuel list, its register ready");
+        Assert.True(SpinWait.SpinUntil(() => AppHost.Scan("EQ-1001"), Wait));
         Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay")?.Parent is ViewGroup details && Texts(details).Contains("Excavator EX-7"), "the excavator's details");
         var before = AppHost.Scanner;
         Tap("Scan");
