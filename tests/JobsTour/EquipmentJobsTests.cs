@@ -234,4 +234,14 @@ public sealed class EquipmentJobsTests : IDisposable
         Assert.Equal("1", _app.Scalar("SELECT deliveryAuthID FROM tBestellung WHERE id = 5 AND skz = 0"));
         Assert.Equal("1", _app.Scalar("SELECT COUNT(*) FROM tSignatur"));
     }
+
+    [Fact]
+    public void A_left_new_equipments_code_goes_not_to_one_added_from_a_later_codes_search()
+    {
+        ScanOnTheRefuelList("EQ-6666");
+        DeviceProgram.Run(new StringReader("tap btnMessageBox2\ntype etSearchName Plant\nrow lvLocations 0\nback\nscan EQ-8888\ntap btnMessageBox1\n"
+            + "menu action_plus\ntype Tank: P5\ntap Add\nrow product_list 0\ntap Play\n"), new StringWriter());
+        Assert.Contains("P5", Texts(Shown<View>("btnEquipmentDetailsPlay").Parent as ViewGroup));
+        Assert.Equal("EQ-1001,EQ-1002,EQ-8888", _app.Scalar("SELECT group_concat(barcode) FROM (SELECT barcode FROM tAbladestelle WHERE kundenID = 5 ORDER BY id)"));
+    }
 }

@@ -128,6 +128,7 @@ namespace DortaRia.Core.ViewModels
 
         public void Cancel()
         {
+            _workContext.ViewParameters.Remove(ViewParameter.OsrProduct);
             Dispose();
         }
     }

@@ -97,6 +97,7 @@ namespace DortaRia.Core.ViewModels
 
         public void AddNewEquipment()
         {
+            _workContext.ViewParameters[ViewParameter.OsrProduct] = new ProductOrder { UnloadLocationBarcode = _scannedCode };
             UI.ShowViewModel<IAddNewEquipmentViewModel>();
             Dispose();
         }
