@@ -57,6 +57,51 @@ public sealed class SaleOrderLinesTests : IDisposable
         Assert.Contains("Gate code 4711", File.ReadAllText(Directory.GetFiles(Path.Combine(_app.Folder, "device", "external", "out"), "SaleReceipt_*.lst").Single()));
     }
 
+    /// <summary>Books 100 of the stop's diesel and adds the texts as text lines.</summary>
+    private void BookDieselWithTexts(int stop, params string[] texts)
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", stop);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "100");
+        Tap("btnProductDetailPlay");
+        Tap("Add product");
+        foreach (var text in texts)
+        {
+            Tap("Text product");
+            Type("Text", text);
+            Tap("Done");
+            Shown<View>(text);
+        }
+    }
+
+    /// <summary>Sells the order for cash; the texts of the sale stored.</summary>
+    private string SoldTexts()
+    {
+        SellForCash();
+        Until(() => _app.Scalar("SELECT count(*) FROM tVerkauf") == "1", "the sale is stored");
+        return _app.Scalar("SELECT group_concat(Text, '|') FROM tVerkauflinie WHERE artID = 0");
+    }
+
+    [Fact]
+    public void A_text_line_deleted_by_swiping_leaves_the_sale_and_the_other_text_stays()
+    {
+        BookDieselWithTexts(0, "Gate code 4711", "Ring bell twice");
+        Assert.True(AppHost.Swipe(Shown<ViewGroup>("orderproductmvxlinlay"), 2, true));
+        Until(() => !Texts(Shown<ViewGroup>("orderproductmvxlinlay")).Contains("Gate code 4711"), "the swiped text is gone");
+        Assert.Equal("Ring bell twice", SoldTexts());
+    }
+
+    [Fact]
+    public void A_text_line_added_stays_with_the_sale_after_a_restart()
+    {
+        BookDieselWithTexts(1, "Call ahead");
+        _app.Restart();
+        Assert.Equal("Call ahead", SoldTexts());
+    }
+
     [Fact]
     public void A_line_is_sold_on_the_contract_picked_for_the_customer_at_its_price()
     {

@@ -714,9 +714,11 @@ namespace DortaRia.Core.ViewModels
 
         public IMvxCommand AddNewTextProductCommand => new MvxCommand(() => Task.Run(() =>
         {
-            UI.Resolve<INewProductTextDialog>().ShowDialog(0);
+            // The text line gets an order entry of its own, below 1 as an added line has it (deleted by it alone).
+            var pos = _workContext.TM.Bestellung.tmGetNewBestellungID(0);
+            UI.Resolve<INewProductTextDialog>().ShowDialog(pos);
             // The sale's new text line (kept unless the dialog was cancelled) shows as a text product of the order.
-            var line = _workContext.TempVerkauf.GetAllTextArticles().LastOrDefault(r => (int)r[(int)TONr.BestellEintrag] == 0);
+            var line = _workContext.TempVerkauf.GetAllTextArticles().LastOrDefault(r => (int)r[(int)TONr.BestellEintrag] == pos);
             if (line != null)
                 UI.RunOnUiThread(() =>
                 {
@@ -725,6 +727,8 @@ namespace DortaRia.Core.ViewModels
                         _tourPosition.Products.Add(product = new ProductOrder());
                     product.Set(line);
                     ApplySearch();
+                    // The open sale is kept with the line, as a booked or deleted line is.
+                    ViewStateSaver.SaveViewState();
                 });
         }));
 
