@@ -108,6 +108,10 @@ public sealed class EquipmentJobsTests : IDisposable
         Until(() => AppHost.Scanner != before && AppHost.Scanner != null, "the camera scan runs");
         Assert.True(AppHost.Scan("EQ-1002"));
         Until(() => DeviceProgram.Find("btnEquipmentDetailsPlay")?.Parent is ViewGroup details && Texts(details).Contains("Generator G-2"), "the generator's details");
+        Type("etDataFieldDecimal", "150");
+        Tap("btnEquipmentDetailsPlay");
+        Until(() => Texts(Shown<ViewGroup>("main_content_frame")).Take(3).SequenceEqual(new[] { "North Quarry", "Diesel", "150" }),
+            "the generator's details replaced the excavator's: Play returns to the refuel list with the quantity in its total");
     }
 
     [Fact]

@@ -164,7 +164,7 @@ namespace DortaRia.Core.ViewModels
             ScanOrProcessBarcode(args.GetNfcData(), TextMsgNg.CodeType_NfcTag);
 
         /// <summary>
-        /// A scanned equipment code switches to that equipment, as on the refuel list.
+        /// A scanned equipment code switches to that equipment, as on the refuel list: the details shown end unbooked.
         /// </summary>
         public bool ScanOrProcessBarcode(string code = null, string codeType = null)
         {
@@ -176,6 +176,7 @@ namespace DortaRia.Core.ViewModels
             {
                 return false;
             }
+            EndDelivery();
             EquipmentScanner.ProcessScannedCode(code, null, codeType: codeType);
             return true;
         }
