@@ -350,6 +350,23 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_booked_line_the_sale_added_given_another_product_is_sold_with_that_product_only()
+    {
+        A_product_found_by_search_is_added_to_the_order();
+        Row("orderproductmvxlinlay", 2);
+        Tap("Product");
+        Row("product_list", 1);
+        Until(() => !Texts(Shown<View>("btnProductDetailPlay").Parent as View).Contains("pcs"), "the detail shows heating oil's unit");
+        Type("etProductAmount", "400");
+        Tap("btnProductDetailPlay");
+        Tap("btnOrderProductPlay");
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT group_concat(artID || ' ' || Menge, '|') FROM tVerkauflinie") == "2 400.0", "only the heating oil line is sold");
+    }
+
+    [Fact]
     public void A_booked_line_transformed_is_sold_as_its_replacement_only()
     {
         _app.WalkToTourList();

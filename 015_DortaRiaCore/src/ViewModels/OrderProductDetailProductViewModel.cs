@@ -363,8 +363,12 @@ namespace DortaRia.Core.ViewModels
                 var article = new ArtikelDB().GetArtikelDetails(found.Id);
                 article.Customer = Product.Customer;
                 article.TInfo = Product.TInfo;
+                // A line booked before leaves the sale with its old product; Play books the new one.
+                if (_line.Sold)
+                    _workContext.TempVerkauf.RemoveArticle(_line.ProductId, _line.Pos);
                 _line.SetDataFromArticle(article);
                 Product = article;
+                AmountStockUnit = _amountField.Unit = article.MengeEinheit;
                 RaiseAllPropertiesChanged();
             });
             UI.ShowViewModel<IOrderProductSearchViewModel>();
