@@ -523,6 +523,26 @@ public sealed class CompartmentJobsTests : IDisposable
     [Fact]
     public void An_empty_trailer_compartment_is_counted_with_the_product_picked_for_it()
     {
+        PickHeatingOilForTrailerCompartment1();
+        Until(() => DeviceProgram.Find("Heating oil") != null, "the picked product's name is shown above the picker at once");
+        Type("etCompartmentQuantity", "500");
+        TapWhenEnabled("Play");
+        Until(() => _app.Scalar("SELECT kfzID || ',' || artID || ',' || CAST(compartmentInventory AS INTEGER) FROM tLadung WHERE sessID > 0") == "22,2,500",
+            "500 l of heating oil are booked into trailer B's compartment 1");
+    }
+
+    [Fact]
+    public void An_empty_trailer_compartment_counted_stays_shown_as_picked_once_given_its_product()
+    {
+        PickHeatingOilForTrailerCompartment1();
+        Type("etCompartmentQuantity", "500");
+        Until(() => !Shown<Android.Views.View>("Compartment_2[1]").Enabled, "the trailer's other empty compartment, without heating oil, is greyed");
+        Assert.True(Shown<Android.Views.View>("Compartment_1[1]").Enabled, $"the counted compartment is shown disabled:\n{DeviceProgram.Screen()}");
+    }
+
+    /// <summary>Attaches trailer B and, on the compartments' stock reconciliation, picks heating oil for its empty compartment 1.</summary>
+    private void PickHeatingOilForTrailerCompartment1()
+    {
         AttachTrailer();
         PickFromDrawer("Transfer");
         Tap("Compartments");
@@ -531,10 +551,5 @@ public sealed class CompartmentJobsTests : IDisposable
         PickCompartment("Compartment_1[1]", () => Shown<Android.Views.View>("spCompartmentProduct").Enabled);
         Tap("spCompartmentProduct");
         Row("spCompartmentProduct", 1);
-        Until(() => DeviceProgram.Find("Heating oil") != null, "the picked product's name is shown above the picker at once");
-        Type("etCompartmentQuantity", "500");
-        TapWhenEnabled("Play");
-        Until(() => _app.Scalar("SELECT kfzID || ',' || artID || ',' || CAST(compartmentInventory AS INTEGER) FROM tLadung WHERE sessID > 0") == "22,2,500",
-            "500 l of heating oil are booked into trailer B's compartment 1");
     }
 }

@@ -128,7 +128,7 @@ namespace DortaRia.Core.ViewModels
         public EditableDataFieldWithDualEntry StockAdjustmentWithDualEntry { get; set; }
 
         public List<CompartmentAdjustment> CompartmentAdjustments =>
-            SelectedCompartment == null || SelectedAdjustment == 0
+            SelectedCompartment == null
                 ? new List<CompartmentAdjustment>()
                 : new List<CompartmentAdjustment> { new CompartmentAdjustment { VehicleId = SelectedCompartment.VehicleId, CompartmentId = SelectedCompartment.Id, QuantityChange = SelectedAdjustment } };
 
