@@ -367,6 +367,18 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_booked_line_given_another_product_and_left_unbooked_is_open_again()
+    {
+        A_product_found_by_search_is_added_to_the_order();
+        Row("orderproductmvxlinlay", 2);
+        Tap("Product");
+        Row("product_list", 1);
+        Until(() => !Texts(Shown<View>("btnProductDetailPlay").Parent as View).Contains("pcs"), "the detail shows heating oil");
+        AppHost.Back();
+        Until(() => !Shown<View>("btnOrderProductPlay").Enabled, "no line is booked: the sale is not sold without the line shown");
+    }
+
+    [Fact]
     public void A_booked_line_transformed_is_sold_as_its_replacement_only()
     {
         _app.WalkToTourList();
@@ -387,6 +399,25 @@ public sealed class SaleJobsTests : IDisposable
         Tap("Customer not present");
         Tap("btnSignaturePlay");
         Until(() => _app.Scalar("SELECT group_concat(artID || ' ' || Menge, '|') FROM tVerkauflinie") == "2 500.0", "only the heating oil line is sold");
+    }
+
+    [Fact]
+    public void A_booked_line_transformed_and_left_unbooked_is_open_again()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Tap("btnProductDetailPlay");
+        Row("orderproductmvxlinlay", 0);
+        Menu("action_dot");
+        Menu("orderproductdetail_transformProduct");
+        Row("lvTransformationProducts", 0);
+        Tap("btnGetMoreResults1");
+        Shown<View>("Heating oil, low sulphur");
+        AppHost.Back();
+        Until(() => !Shown<View>("btnOrderProductPlay").Enabled, "no line is booked: the sale is not sold without the line shown");
     }
 
     [Fact]

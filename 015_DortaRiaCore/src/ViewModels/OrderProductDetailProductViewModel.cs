@@ -297,9 +297,12 @@ namespace DortaRia.Core.ViewModels
                 article.TankNr = Product.TankNr;
                 UI.RunOnUiThread(() =>
                 {
-                    // A line booked before leaves the sale with its old product; Play books the replacement.
+                    // A line booked before leaves the sale with its old product and is open until Play books the replacement.
                     if (_line.Sold)
+                    {
                         _workContext.TempVerkauf.RemoveArticle(_line.ProductId, _line.Pos);
+                        _line.Sold = false;
+                    }
                     _line.Update(replacement.Value);
                     Product = article;
                     AmountStockUnit = article.MengeEinheit;
@@ -363,9 +366,12 @@ namespace DortaRia.Core.ViewModels
                 var article = new ArtikelDB().GetArtikelDetails(found.Id);
                 article.Customer = Product.Customer;
                 article.TInfo = Product.TInfo;
-                // A line booked before leaves the sale with its old product; Play books the new one.
+                // A line booked before leaves the sale with its old product and is open until Play books the new one.
                 if (_line.Sold)
+                {
                     _workContext.TempVerkauf.RemoveArticle(_line.ProductId, _line.Pos);
+                    _line.Sold = false;
+                }
                 _line.SetDataFromArticle(article);
                 Product = article;
                 AmountStockUnit = _amountField.Unit = article.MengeEinheit;
