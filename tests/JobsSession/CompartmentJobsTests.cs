@@ -103,6 +103,24 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_line_the_sale_added_given_a_product_without_compartments_is_booked_without_the_compartments_tab()
+    {
+        Row("tourlist_list", 0);
+        Row("tour_list", 1);
+        Tap("btnOrderPlay");
+        Tap("btnCustomerTimeLogFinish");
+        AddHeatingOil("300");
+        Tap("Compartment_3");
+        Tap("Play");
+        Row("orderproductmvxlinlay", 2);
+        Tap("Product");
+        Row("product_list", 2);
+        Type("etProductAmount", "2");
+        Tap("btnProductDetailPlay");
+        Until(() => Shown<Android.Views.View>("btnOrderProductPlay").Enabled, "AdBlue is booked on the products, no compartment asked");
+    }
+
+    [Fact]
     public void A_loading_books_no_compartment_that_takes_nothing()
     {
         AttachTrailer();

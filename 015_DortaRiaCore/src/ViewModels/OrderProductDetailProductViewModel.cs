@@ -375,6 +375,9 @@ namespace DortaRia.Core.ViewModels
                 _line.SetDataFromArticle(article);
                 Product = article;
                 AmountStockUnit = _amountField.Unit = article.MengeEinheit;
+                // The compartments tab follows the new product (a liquid only), as the detail opened for it has it.
+                if (Parent is OrderProductDetailViewModel host)
+                    host.ShowTabButtons = _workContext.DB.svz.Compartments && article.liquid;
                 RaiseAllPropertiesChanged();
             });
             UI.ShowViewModel<IOrderProductSearchViewModel>();
