@@ -385,14 +385,7 @@ public sealed class SaleJobsTests : IDisposable
         // Lakeside Farm's diesel line, booked, then turned into heating oil (and booked again by Sell).
         Sell(0, () =>
         {
-            Row("orderproductmvxlinlay", 0);
-            Tap("btnProductDetailPlay");
-            Row("orderproductmvxlinlay", 0);
-            Menu("action_dot");
-            Menu("orderproductdetail_transformProduct");
-            Row("lvTransformationProducts", 0);
-            Tap("btnGetMoreResults1");
-            Shown<View>("Heating oil, low sulphur");
+            TransformBookedFirstLine();
             Tap("btnProductDetailPlay");
         });
         Tap("btnPrintSaleCash");
@@ -408,6 +401,14 @@ public sealed class SaleJobsTests : IDisposable
         Row("tourlist_list", 0);
         Row("tour_list", 0);
         Tap("btnOrderPlay");
+        TransformBookedFirstLine();
+        AppHost.Back();
+        Until(() => !Shown<View>("btnOrderProductPlay").Enabled, "no line is booked: the sale is not sold without the line shown");
+    }
+
+    /// <summary>Books the products' first line (Lakeside Farm's diesel) and turns it into heating oil on its detail.</summary>
+    private static void TransformBookedFirstLine()
+    {
         Row("orderproductmvxlinlay", 0);
         Tap("btnProductDetailPlay");
         Row("orderproductmvxlinlay", 0);
@@ -416,8 +417,6 @@ public sealed class SaleJobsTests : IDisposable
         Row("lvTransformationProducts", 0);
         Tap("btnGetMoreResults1");
         Shown<View>("Heating oil, low sulphur");
-        AppHost.Back();
-        Until(() => !Shown<View>("btnOrderProductPlay").Enabled, "no line is booked: the sale is not sold without the line shown");
     }
 
     [Fact]
