@@ -88,6 +88,7 @@ namespace Android.App
                 lock (gate) { dialogs.Clear(); services.Clear(); receivers.Clear(); }
                 Popup = null;
                 Scanner = null;
+                CameraScanning = false;
                 InBackground = false;
                 Application = null;
             });
@@ -412,6 +413,9 @@ namespace Android.App
 
         /// <summary>The device's hardware scanner, as the scanner SDK the app set up hands it on; null while none is set up.</summary>
         public static Action<string> Scanner { get; set; }
+
+        /// <summary>True while a camera scan runs: the camera, in front of any dialog, reads the next code.</summary>
+        public static bool CameraScanning { get; set; }
 
         /// <summary>The trigger pressed over a code: the scanner reads it; false when the app has set up no scanner.</summary>
         public static bool Scan(string code)

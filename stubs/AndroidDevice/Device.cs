@@ -99,8 +99,9 @@ namespace AndroidDevice
                 if (message != null) output.WriteLine(message);
                 AppHost.WaitForIdle();
                 // A wait dialog in front (nothing to read or tap) is the app still at work off the UI thread: the screen
-                // is printed once something else is in front (up to WaitMillis), not at the moment the UI thread idles.
-                Until(() => AppHost.TopDialog is not { } d || Shown(d.Window.DecorView).Any(v => v is TextView));
+                // is printed once something else is in front (up to WaitMillis), not at the moment the UI thread idles; a
+                // camera scan (the camera in front) waits for the code.
+                Until(() => AppHost.CameraScanning || AppHost.TopDialog is not { } d || Shown(d.Window.DecorView).Any(v => v is TextView));
                 AppHost.WaitForIdle();
                 output.Write(Screen());
             }
@@ -139,7 +140,7 @@ namespace AndroidDevice
                     case "draw" when rest.Length > 0:
                         return Await(rest) is { } pad ? (AppHost.Draw(pad) ? null : $"! {rest} takes no stroke now") : $"! no view {rest} on the screen";
                     case "scan" when rest.Length > 0:
-                        Until(() => AppHost.Scanner != null && AppHost.TopDialog == null);
+                        Until(() => AppHost.Scanner != null && (AppHost.TopDialog == null || AppHost.CameraScanning));
                         return AppHost.Scan(rest) ? null : "! the app has switched on no scanner";
                     default: return Commands;
                 }

@@ -42,6 +42,7 @@ namespace ZXing.Mobile
             _running = new TaskCompletionSource<Result>(TaskCreationOptions.RunContinuationsAsynchronously);
             _laserScanner = AppHost.Scanner;
             AppHost.Scanner = code => Finish(new Result(code, null, null, BarcodeFormat.All_1D));
+            AppHost.CameraScanning = true;
             AppHost.Print($"[camera] {TopText}");
             return _running.Task;
         }
@@ -53,6 +54,7 @@ namespace ZXing.Mobile
         {
             if (_running == null) return;
             AppHost.Scanner = _laserScanner;
+            AppHost.CameraScanning = false;
             var running = _running;
             _running = null;
             running.TrySetResult(result);

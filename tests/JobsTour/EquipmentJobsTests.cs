@@ -155,6 +155,21 @@ public sealed class EquipmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_site_left_for_the_stops_after_a_restart_keeps_its_refuelled_quantity()
+    {
+        ScanOnTheRefuelList("EQ-1001");
+        DeviceProgram.Run(new StringReader("type etDataFieldDecimal 150\ntap btnEquipmentDetailsPlay\n"), new StringWriter());
+        _app.Restart();
+        Until(() => AppHost.TopDialog == null && DeviceProgram.Find("Add equipment") != null, "the refuel list, its register ready");
+        AppHost.Back();
+        Shown<View>("btnOrderPlay");
+        AppHost.Back();
+        Tap("North Quarry");
+        Until(() => Texts(Shown<ViewGroup>("main_content_frame")).Take(3).SequenceEqual(new[] { "North Quarry", "Diesel", "150" }),
+            "the site opened again from the stops keeps the 150 l");
+    }
+
+    [Fact]
     public void Add_equipment_finds_the_customer_lists_its_equipment_and_adds_a_new_one()
     {
         _app.WalkToTourList();

@@ -136,6 +136,9 @@ namespace DortaRia.Core.Utils
             state.WorkContext.CurrentlyShownFragmentViewModel = state.ViewModelType == null ? null : Type.GetType(state.ViewModelType);
             UI.Register(new ViewableAppStates());
             UI.Register<IWorkContext>(state.WorkContext);
+            // The stops keep the OSR site's refuelled lines, as the running app keeps its loaded stops.
+            if (state.WorkContext.GetViewParameterOrDefault<ViewContracts.Data.TourPosition>(ViewParameter.OsrTourPosition) is { } site)
+                ViewContracts.Data.TourPositionsLoader.KeepOsrSite(state.WorkContext, site);
             if (new FVDB.ShortMessages.ShortMessageDB().ShortMessageExists())
                 FvRegistry.Resolve<Forms.MessageNotify.IShortmessageShow>().NewMessagesAvailable();
             UI.ShowViewModel<IMainMenuViewModel>();

@@ -38,6 +38,21 @@ namespace DortaRia.Core.ViewContracts.Data
                 (withLoadings || !p.IsLoading) && (withOsrChildren || p.IsLoading || p.ParentId == 0 || !ids.Contains(p.ParentId))));
         }
 
+        /// <summary>
+        /// After a restart the stops load the kept OSR site and its child orders in place of those read from the
+        /// database, so their refuelled lines stay with them, as the running app's kept positions keep them.
+        /// </summary>
+        public static void KeepOsrSite(IWorkContext context, TourPosition site)
+        {
+            var children = site.ChildTourPositions.ToDictionary(c => c.Id);
+            context.ViewParametersNotSerialized[ViewParameterNotSerialized.LastLoadedTourPositions] = new LoadedTourPositions
+            {
+                TourId = site.TourId,
+                Positions = DBLoader.LoadTourPositions(site.TourId)
+                    .Select(p => p.IsLoading ? p : p.Id == site.Id ? site : children.GetValueOrDefault(p.Id, p)).ToList()
+            };
+        }
+
         /// <summary>The next load reads the positions from the database again.</summary>
         public static void ClearLastLoadedTourPositions(IWorkContext context)
         {
