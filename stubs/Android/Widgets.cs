@@ -128,6 +128,9 @@ namespace Android.Widget
         /// <summary>Types characters at the selection as a keyboard would: the key listener and filters decide.</summary>
         internal void TypeText(string input)
         {
+            // Nothing typed over a selection deletes it, as the delete key would.
+            if (input.Length == 0 && SelectionStart != SelectionEnd)
+                Replace(Math.Min(SelectionStart, SelectionEnd), Math.Max(SelectionStart, SelectionEnd), "", Math.Min(SelectionStart, SelectionEnd));
             foreach (var c in input)
             {
                 if (!Accepts(c)) continue;

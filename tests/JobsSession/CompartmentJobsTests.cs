@@ -238,7 +238,12 @@ public sealed class CompartmentJobsTests : IDisposable
         var received = Shown<Android.Views.ViewGroup>("measuringsystemreceivelist");
         Until(() => Texts(received).Contains("3000"), "the register's delivery out of compartment 2 is listed");
         Tap("Ok");
-        TapWhenEnabled("Play");
+        // Play is enabled by the register's quantity while its step still ends, and a tap till then is ignored.
+        Until(() =>
+        {
+            TapWhenEnabled("Play");
+            return SpinWait.SpinUntil(() => !Shown<Android.Views.View>("Destination").Enabled, TimeSpan.FromSeconds(5));
+        }, "the destination tab is shown");
         PickCompartment("Compartment_1", () => DeviceProgram.Find("8000") != null);
         Assert.Equal(("3000", "1"), (Shown<TextView>("etTransferQuantity").Text, Shown<TextView>("etTransferMeterNumber").Text));
         TapWhenEnabled("Play");
