@@ -264,6 +264,15 @@ namespace DortaRia.Core.ViewModels
             CloseDetail();
         }
 
+        /// <summary>A line booked before leaves the sale with its old product and is open until Play books the new one.</summary>
+        private void TakeBookedLineOutOfSale()
+        {
+            if (!_line.Sold)
+                return;
+            _workContext.TempVerkauf.RemoveArticle(_line.ProductId, _line.Pos);
+            _line.Sold = false;
+        }
+
         private void CloseDetail()
         {
             _workContext.ViewParameters.Remove(ViewParameter.SelectedProduct);
@@ -297,12 +306,7 @@ namespace DortaRia.Core.ViewModels
                 article.TankNr = Product.TankNr;
                 UI.RunOnUiThread(() =>
                 {
-                    // A line booked before leaves the sale with its old product and is open until Play books the replacement.
-                    if (_line.Sold)
-                    {
-                        _workContext.TempVerkauf.RemoveArticle(_line.ProductId, _line.Pos);
-                        _line.Sold = false;
-                    }
+                    TakeBookedLineOutOfSale();
                     _line.Update(replacement.Value);
                     Product = article;
                     AmountStockUnit = article.MengeEinheit;
@@ -366,12 +370,7 @@ namespace DortaRia.Core.ViewModels
                 var article = new ArtikelDB().GetArtikelDetails(found.Id);
                 article.Customer = Product.Customer;
                 article.TInfo = Product.TInfo;
-                // A line booked before leaves the sale with its old product and is open until Play books the new one.
-                if (_line.Sold)
-                {
-                    _workContext.TempVerkauf.RemoveArticle(_line.ProductId, _line.Pos);
-                    _line.Sold = false;
-                }
+                TakeBookedLineOutOfSale();
                 _line.SetDataFromArticle(article);
                 Product = article;
                 AmountStockUnit = _amountField.Unit = article.MengeEinheit;
