@@ -103,7 +103,7 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
-    public void A_line_the_sale_added_given_a_product_without_compartments_is_booked_without_the_compartments_tab()
+    public void A_line_the_sale_added_given_a_product_without_compartments_is_booked_without_the_compartments_tab_and_shows_no_compartment()
     {
         Row("tourlist_list", 0);
         Row("tour_list", 1);
@@ -118,6 +118,7 @@ public sealed class CompartmentJobsTests : IDisposable
         Type("etProductAmount", "2");
         Tap("btnProductDetailPlay");
         Until(() => Shown<Android.Views.View>("btnOrderProductPlay").Enabled, "AdBlue is booked on the products, no compartment asked");
+        Until(() => Texts(Shown<Android.Views.View>("orderproductmvxlinlay")).Count(t => t == "AdBlue") == 2, "the line shows no compartment of its heating oil");
     }
 
     [Fact]

@@ -374,7 +374,8 @@ namespace DortaRia.Core.ViewModels
                 _line.SetDataFromArticle(article);
                 Product = article;
                 AmountStockUnit = _amountField.Unit = article.MengeEinheit;
-                // The compartments tab follows the new product (a liquid only), as the detail opened for it has it.
+                // The compartments tab follows the new product (a liquid only) with no compartment of the old one picked, as the detail opened for it has it.
+                _line.VehicleId = _line.CompartmentId = null;
                 if (Parent is OrderProductDetailViewModel host)
                     host.ShowTabButtons = _workContext.DB.svz.Compartments && article.liquid;
                 RaiseAllPropertiesChanged();
