@@ -169,6 +169,42 @@ public sealed class EquipmentJobsTests : IDisposable
             "the site opened again from the stops keeps the 150 l");
     }
 
+    /// <summary>Refuels EX-7 with 150 l on North Quarry's refuel list and leaves the site for the stops.</summary>
+    private void RefuelAndLeaveTheSiteForTheStops()
+    {
+        ScanOnTheRefuelList("EQ-1001");
+        DeviceProgram.Run(new StringReader("type etDataFieldDecimal 150\ntap btnEquipmentDetailsPlay\n"), new StringWriter());
+        Until(() => AppHost.TopDialog == null && Texts(Shown<ViewGroup>("main_content_frame")).Take(3).SequenceEqual(new[] { "North Quarry", "Diesel", "150" }),
+            "the 150 l in the total");
+        AppHost.Back();
+        Shown<View>("btnOrderPlay");
+        AppHost.Back();
+        Shown<View>("tour_list");
+    }
+
+    [Fact]
+    public void A_site_left_for_the_stops_keeps_its_refuelled_quantity_when_another_stop_is_skipped()
+    {
+        RefuelAndLeaveTheSiteForTheStops();
+        Assert.True(AppHost.Swipe(Shown<View>("tour_list"), 0, true));
+        Tap("btnMessageBox1");
+        Until(() => _app.Scalar("SELECT state FROM tBestellung WHERE id = 1") == "1", "Lakeside Farm's order is skipped");
+        Thread.Sleep(500);
+        Tap("North Quarry");
+        Until(() => Texts(Shown<ViewGroup>("main_content_frame")).Take(3).SequenceEqual(new[] { "North Quarry", "Diesel", "150" }),
+            "the stops read again after the skip keep the site's 150 l");
+    }
+
+    [Fact]
+    public void A_site_left_for_the_stops_keeps_its_refuelled_quantity_after_a_restart_there()
+    {
+        RefuelAndLeaveTheSiteForTheStops();
+        _app.Restart();
+        Tap("North Quarry");
+        Until(() => Texts(Shown<ViewGroup>("main_content_frame")).Take(3).SequenceEqual(new[] { "North Quarry", "Diesel", "150" }),
+            "the stops restored keep the site's 150 l");
+    }
+
     [Fact]
     public void Add_equipment_finds_the_customer_lists_its_equipment_and_adds_a_new_one()
     {

@@ -21,6 +21,8 @@ namespace DortaRia.Core.Utils
             public string AppVersion { get; set; }
             public string ViewModelType { get; set; }
             public WorkContext WorkContext { get; set; }
+            /// <summary>The kept open OSR site, also on the stops, where the work context has none.</summary>
+            public ViewContracts.Data.TourPosition OsrSite { get; set; }
         }
 
         private static readonly object FileLock = new object();
@@ -79,6 +81,7 @@ namespace DortaRia.Core.Utils
                         ViewModelType = (viewModelType ?? context.CurrentlyShownFragmentViewModel)?.AssemblyQualifiedName
                                         ?? (File.Exists(FilePath) ? (string)JObject.Parse(File.ReadAllText(FilePath))[nameof(ViewState.ViewModelType)] : null),
                         WorkContext = context,
+                        OsrSite = ViewContracts.Data.TourPositionsLoader.KeptOsrSite(context),
                     };
                     var tempFile = FilePath + ".tmp";
                     File.WriteAllText(tempFile, JsonConvert.SerializeObject(state, Settings));
@@ -137,7 +140,7 @@ namespace DortaRia.Core.Utils
             UI.Register(new ViewableAppStates());
             UI.Register<IWorkContext>(state.WorkContext);
             // The stops keep the OSR site's refuelled lines, as the running app keeps its loaded stops.
-            if (state.WorkContext.GetViewParameterOrDefault<ViewContracts.Data.TourPosition>(ViewParameter.OsrTourPosition) is { } site)
+            if ((state.WorkContext.GetViewParameterOrDefault<ViewContracts.Data.TourPosition>(ViewParameter.OsrTourPosition) ?? state.OsrSite) is { } site)
                 ViewContracts.Data.TourPositionsLoader.KeepOsrSite(state.WorkContext, site);
             if (new FVDB.ShortMessages.ShortMessageDB().ShortMessageExists())
                 FvRegistry.Resolve<Forms.MessageNotify.IShortmessageShow>().NewMessagesAvailable();

@@ -39,7 +39,7 @@ namespace DortaRia.Core.ViewContracts.Data
         }
 
         /// <summary>
-        /// After a restart the stops load the kept OSR site and its child orders in place of those read from the
+        /// After a restart or a clear the stops load the kept OSR site and its child orders in place of those read from the
         /// database, so their refuelled lines stay with them, as the running app's kept positions keep them.
         /// </summary>
         public static void KeepOsrSite(IWorkContext context, TourPosition site)
@@ -53,10 +53,18 @@ namespace DortaRia.Core.ViewContracts.Data
             };
         }
 
-        /// <summary>The next load reads the positions from the database again.</summary>
+        /// <summary>The open OSR site of the kept positions: its refuelled lines live only there until its sale or close.</summary>
+        public static TourPosition KeptOsrSite(IWorkContext context) =>
+            (context?.ViewParametersNotSerialized.GetValueOrDefault(ViewParameterNotSerialized.LastLoadedTourPositions) as LoadedTourPositions)?.Positions
+            .FirstOrDefault(p => p.IsOsr && p.ParentId == 0 && !p.Closed);
+
+        /// <summary>The next load reads the positions from the database again, but for the kept open OSR site.</summary>
         public static void ClearLastLoadedTourPositions(IWorkContext context)
         {
-            context?.ViewParametersNotSerialized.Remove(ViewParameterNotSerialized.LastLoadedTourPositions);
+            if (KeptOsrSite(context) is { } site)
+                KeepOsrSite(context, site);
+            else
+                context?.ViewParametersNotSerialized.Remove(ViewParameterNotSerialized.LastLoadedTourPositions);
         }
 
         /// <summary>
