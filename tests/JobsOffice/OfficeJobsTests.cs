@@ -38,6 +38,18 @@ public sealed class OfficeJobsTests : IDisposable
     }
 
     [Fact]
+    public void An_emptied_expense_amount_is_no_amount_and_nothing_is_stored()
+    {
+        PickFromDrawer("Cash balance");
+        Shown<TextView>("tvCashBalanceSum");
+        Menu("action_dot");
+        Menu("cashBalance_newExpense");
+        Type("etExpenseAmount", "12.50");
+        Type("etExpenseAmount", "");
+        Assert.False(Shown<Button>("btnExpensePlay").Enabled, "the 12.50 typed before is not stored");
+    }
+
+    [Fact]
     public void The_office_message_is_listed_and_a_message_sent_to_the_office_is_stored_as_outgoing()
     {
         PickFromDrawer("Messages");

@@ -467,6 +467,18 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void An_emptied_quantity_is_no_quantity_and_the_line_is_not_booked()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "");
+        Assert.False(Shown<View>("btnProductDetailPlay").Enabled, "the 2000 L shown before is not booked");
+    }
+
+    [Fact]
     public void A_preset_set_by_swiping_a_line_is_what_the_register_delivers()
     {
         _app.WalkToTourList();
