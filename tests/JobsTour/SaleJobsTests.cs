@@ -579,7 +579,7 @@ public sealed class SaleJobsTests : IDisposable
         Until(() => _app.Scalar("SELECT kundenID || ' ' || (SELECT artID || ' ' || Menge FROM tVerkauflinie) FROM tVerkauf") == "1 1 500.0",
             "Lakeside Farm's diesel line paid");
         // The resumed sale's company is a copy kept with the screen; the device's company counts on too.
-        Shown<View>("tour_list");
+        Until(() => !Texts(Shown<View>("tour_list")).Contains("Lakeside Farm"), "the tour no longer lists the sold stop");
         AppHost.Back();
         Sell(0);
         Tap("btnPrintSaleCash");
