@@ -9,6 +9,12 @@ namespace DortaRia.Droid.Converter
 	/// </summary>
 	public class EmptyTextToZeroValueConverter : MvxValueConverter
 	{
+		// The decimal is shown as it is (the untyped base converter gives no value).
+		public override object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+		{
+			return value;
+		}
+
 		public override object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
 			return string.IsNullOrEmpty(value as string) ? 0m : value;
