@@ -206,6 +206,22 @@ public sealed class EquipmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_site_left_for_the_stops_keeps_its_refuelled_quantity_after_another_tour_is_opened()
+    {
+        RefuelAndLeaveTheSiteForTheStops();
+        AppHost.Back();
+        Tap("New tour");
+        Until(() => Texts(Shown<ViewGroup>("tourlist_list")).Contains("-1"), "the new tour is listed");
+        Row("tourlist_list", 0);
+        Until(() => DeviceProgram.Find("North Quarry") == null && DeviceProgram.Find("btnTourPlay") != null, "the new tour's stops");
+        AppHost.Back();
+        Row("tourlist_list", 1);
+        Tap("North Quarry");
+        Until(() => Texts(Shown<ViewGroup>("main_content_frame")).Take(3).SequenceEqual(new[] { "North Quarry", "Diesel", "150" }),
+            "the tour opened again keeps the site's 150 l");
+    }
+
+    [Fact]
     public void Add_equipment_finds_the_customer_lists_its_equipment_and_adds_a_new_one()
     {
         _app.WalkToTourList();

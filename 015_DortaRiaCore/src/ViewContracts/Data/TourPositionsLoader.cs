@@ -14,6 +14,8 @@ namespace DortaRia.Core.ViewContracts.Data
         {
             public int TourId;
             public List<TourPosition> Positions;
+            /// <summary>The open OSR site of another tour loaded before, kept until that tour is loaded again.</summary>
+            public TourPosition OsrSite;
         }
 
         /// <summary>
@@ -29,8 +31,13 @@ namespace DortaRia.Core.ViewContracts.Data
                 loaded = kept as LoadedTourPositions;
             if (loaded == null || loaded.TourId != tourId)
             {
-                loaded = new LoadedTourPositions { TourId = tourId, Positions = DBLoader.LoadTourPositions(tourId) };
-                context.ViewParametersNotSerialized[ViewParameterNotSerialized.LastLoadedTourPositions] = loaded;
+                var site = loaded == null ? null : KeptOsrSite(context);
+                if (site?.TourId == tourId)
+                    KeepOsrSite(context, site);
+                else
+                    context.ViewParametersNotSerialized[ViewParameterNotSerialized.LastLoadedTourPositions] =
+                        new LoadedTourPositions { TourId = tourId, Positions = DBLoader.LoadTourPositions(tourId), OsrSite = site };
+                loaded = (LoadedTourPositions)context.ViewParametersNotSerialized[ViewParameterNotSerialized.LastLoadedTourPositions];
             }
 
             var ids = new HashSet<int>(loaded.Positions.Where(p => !p.IsLoading).Select(p => p.Id));
@@ -55,8 +62,8 @@ namespace DortaRia.Core.ViewContracts.Data
 
         /// <summary>The open OSR site of the kept positions: its refuelled lines live only there until its sale or close.</summary>
         public static TourPosition KeptOsrSite(IWorkContext context) =>
-            (context?.ViewParametersNotSerialized.GetValueOrDefault(ViewParameterNotSerialized.LastLoadedTourPositions) as LoadedTourPositions)?.Positions
-            .FirstOrDefault(p => p.IsOsr && p.ParentId == 0 && !p.Closed);
+            context?.ViewParametersNotSerialized.GetValueOrDefault(ViewParameterNotSerialized.LastLoadedTourPositions) is LoadedTourPositions loaded
+                ? loaded.Positions.FirstOrDefault(p => p.IsOsr && p.ParentId == 0 && !p.Closed) ?? loaded.OsrSite : null;
 
         /// <summary>The next load reads the positions from the database again, but for the kept open OSR site.</summary>
         public static void ClearLastLoadedTourPositions(IWorkContext context)
