@@ -580,6 +580,7 @@ public sealed class SaleJobsTests : IDisposable
             "Lakeside Farm's diesel line paid");
         // The resumed sale's company is a copy kept with the screen; the device's company counts on too.
         Until(() => !Texts(Shown<View>("tour_list")).Contains("Lakeside Farm"), "the tour no longer lists the sold stop");
+        Until(() => Texts(AppHost.ScreenRoot).Contains("5404"), "the total has the 500 l sold, not the 2000 l planned (6904)");
         AppHost.Back();
         Sell(0);
         Tap("btnPrintSaleCash");

@@ -83,9 +83,13 @@ namespace DortaRia.Core.Tour
             var tourPosition = Tm.Context.GetViewParameterOrDefault<TourPosition>(ViewParameter.TourPosition);
             if (tourPosition != null && tourPosition.Id == bestellId && !tourPosition.IsLoading)
                 tourPosition.OrderState = state;
-            // Started again, the stop shown is a copy of the one the stops keep: that one takes the state too.
+            // Started again, the stop shown is a copy of the one the stops keep: that one takes the state and its lines too.
             foreach (var kept in TourPositionsLoader.LoadTourPositions(Tm.Context, Tm.TourID, false, false, true).Where(p => p.Id == bestellId && p != tourPosition))
+            {
                 kept.OrderState = state;
+                if (tourPosition?.Id == bestellId)
+                    kept.Products = tourPosition.Products;
+            }
             _lastIssuedEintrag = 0;
             Tm.DataAvailableForExport = true;
         }
