@@ -412,6 +412,17 @@ public sealed class CompartmentJobsTests : IDisposable
         Shown<Android.Views.View>("compartmentinfotestid");
     }
 
+    [Fact]
+    public void The_vehicle_inspection_names_the_vehicle_and_its_plate_as_text_not_markup()
+    {
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        Menu("action_dot");
+        Menu("inventory_vehicleInspection");
+        var header = Shown<ListView>("lvSafetyCheck").Parent as Android.Views.View;
+        Until(() => Texts(header).First().EndsWith(" Tanker 1\nLicense Plate:HF-101"), "the header is styled text");
+    }
+
     private void StartAgain()
     {
         AppHost.Reset();
