@@ -621,6 +621,26 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_loading_resumed_after_a_restart_and_booked_leaves_the_tour()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 4);
+        Tap("btnOrderPlay");
+        Row("orderproductmvxlinlay", 0);
+        Type("etProductAmount", "2800");
+        Tap("btnProductDetailPlay");
+        Type("supervisor_authorization_dialog_driver_id", "Karl Moser");
+        Type("Password", "2222");
+        Tap("Ok");
+        Shown<View>("btnOrderProductPlay");
+        _app.Restart();
+        Tap("btnOrderProductPlay");
+        Tap("btnMessageBox1"); // "After Loading Documents"
+        Until(() => Texts(Shown<ViewGroup>("tour_list")) is var stops && stops.Contains("Riverside School") && !stops.Contains("Harbour Depot"), "the tour, the loading closed");
+    }
+
+    [Fact]
     public void A_sale_left_on_its_last_issued_receipt_question_resumes_on_the_tour_and_is_not_sold_again()
     {
         _app.WalkToTourList();

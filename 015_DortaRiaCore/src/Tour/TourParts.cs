@@ -162,6 +162,9 @@ namespace DortaRia.Core.Tour
             }
             new TourStateDb(context).SetPartState(_tm.TourID, loading.AufbauId, loading.AufbauPartPos, TourAufbauState.Closed);
             loading.OrderState = TourState.Closed;
+            // Started again, the loading shown is a copy of the one the stops keep: that one is closed too.
+            foreach (var kept in TourPositionsLoader.LoadTourPositions(context, _tm.TourID, false, true, false).Where(p => p.IsLoading && p.Id == loading.Id && p != loading))
+                kept.OrderState = TourState.Closed;
             context.TempBeladung.Compartments.Clear();
             // Booked: started again from here (the time and print dialogs below), the app resumes on the tour.
             Utils.ViewStateSaver.SaveViewStateTourOrDepotMenu();
