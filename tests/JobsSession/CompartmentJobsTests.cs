@@ -171,6 +171,29 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_sale_line_split_over_two_compartments_opened_again_keeps_its_split()
+    {
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Tap("btnOrderPlay");
+        Tap("btnCustomerTimeLogFinish");
+        Row("orderproductmvxlinlay", 0);
+        Tap("btnProductDetailPlay"); // the ordered 2000 l
+        PickCompartment("Compartment_1", () => DeviceProgram.Find("2000 L") != null);
+        TypeQuantity("1200", "800");
+        PickCompartment("Compartment_2", () => Shown<Android.Views.View>("Play").Enabled);
+        Tap("Play");
+        Row("orderproductmvxlinlay", 0);
+        Tap("btnProductDetailPlay");
+        TapWhenEnabled("Play");
+        Tap("btnOrderProductPlay");
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => Ladung() == "1,3800;2,2200", "compartment 1 gives 1200 l and compartment 2 the other 800 l");
+    }
+
+    [Fact]
     public void A_loading_line_split_by_a_typed_quantity_is_booked_so_and_opened_again_is_changed_by_the_quantity_fields_list()
     {
         Count("Compartment_1", "Diesel", "4600");

@@ -64,9 +64,11 @@ namespace DortaRia.Core.ViewModels
                 }
             }
 
-            // A compartment chosen before for this line is taken again; a loading line's compartments kept for its quantity, all of them.
-            if (SelectionMode == CompartmentSelectionMode.LoadProduct && SelectedProduct != null
-                && workContext.TempBeladung.Compartments.GetValueOrDefault(SelectedProduct.Pos) is { } kept && kept.Sum(a => a.QuantityChange) == PlannedAdjustment)
+            // A compartment chosen before for this line is taken again; the line's compartments kept for its quantity (a loading's, a sale's), all of them.
+            var kept = SelectedProduct == null ? null : SelectionMode == CompartmentSelectionMode.LoadProduct
+                ? workContext.TempBeladung.Compartments.GetValueOrDefault(SelectedProduct.Pos)
+                : workContext.TempVerkauf.ArtVerkInfo.Values.FirstOrDefault(i => i.Art.TInfo?.BestellEintrag == SelectedProduct.Pos)?.Compartments;
+            if (kept != null && kept.Sum(a => Math.Abs(a.QuantityChange)) == PlannedAdjustment)
             {
                 CompartmentAdjustments = kept.Select(a => new CompartmentAdjustment { VehicleId = a.VehicleId, CompartmentId = a.CompartmentId, QuantityChange = a.QuantityChange }).ToList();
                 UpdateRemaining();
