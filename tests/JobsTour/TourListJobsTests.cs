@@ -47,6 +47,15 @@ public sealed class TourListJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_closed_tours_papers_are_printed_before_the_driver_is_told_so()
+    {
+        // Left on the print message (the app quit there), the closed tour still has its papers.
+        Assert.True(AppHost.Swipe(Shown<ViewGroup>("tourlist_list"), 0, true));
+        Tap("btnMessageBox1");
+        Until(() => DeviceProgram.Find("btnMessageBox1") is { IsShown: true } && Printed("tour papers T-0001") != null, "the papers are printed under the message");
+    }
+
+    [Fact]
     public void A_close_whose_trip_summary_is_left_keeps_the_tour_open()
     {
         // The started new tour's close shows its trip summary, whose signature is cancelled and which is left.

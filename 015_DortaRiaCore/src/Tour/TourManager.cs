@@ -224,8 +224,8 @@ namespace DortaRia.Core.Tour
 
         private void PrintOnTourClose(int tourID)
         {
-            FVMsgBox.ShowMsg(Context.StatusBar, MessageID.printTourLieferschein);
             PrintProgsHelper.PrintTourDocuments(Context, tourID, PrintSelect.TourPapiere);
+            FVMsgBox.ShowMsg(Context.StatusBar, MessageID.printTourLieferschein);
         }
 
         public void PrintBestellung()
