@@ -322,6 +322,23 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_customer_photo_taken_before_a_restart_is_in_the_site_images_after_it()
+    {
+        _app.WalkToTourList();
+        Row("tourlist_list", 0);
+        Row("tour_list", 1);
+        Shown<View>("btnOrderPlay");
+        Menu("action_dot");
+        Menu("order_photo");
+        Row("lvUnloadLocations", 1);
+        Tap("buttonOk");
+        Shown<View>("btnOrderPlay");
+        _app.Restart();
+        Tap("Images");
+        Until(() => ((AppHost.TopActivity as DortaRia.Droid.Views.FullImageView)?.ViewModel as DortaRia.Core.ViewModels.FullImageViewModel)?.CurrentImage?.FullImagePath.Contains("IMG_2_") == true, "the site's images show the photo");
+    }
+
+    [Fact]
     public void A_product_found_by_search_is_added_to_the_order()
     {
         _app.WalkToTourList();

@@ -139,6 +139,8 @@ namespace DortaRia.Core.Utils
             state.WorkContext.CurrentlyShownFragmentViewModel = state.ViewModelType == null ? null : Type.GetType(state.ViewModelType);
             UI.Register(new ViewableAppStates());
             UI.Register<IWorkContext>(state.WorkContext);
+            // The customer's photos were read while the work context was restored, before it was registered, so none were found.
+            state.WorkContext.GetViewParameterOrDefault<Work.Customer>(ViewParameter.Customer)?.ImageManager?.Refresh();
             // The stops keep the OSR site's refuelled lines, as the running app keeps its loaded stops.
             if ((state.WorkContext.GetViewParameterOrDefault<ViewContracts.Data.TourPosition>(ViewParameter.OsrTourPosition) ?? state.OsrSite) is { } site)
                 ViewContracts.Data.TourPositionsLoader.KeepOsrSite(state.WorkContext, site);
