@@ -292,7 +292,7 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
-    public void Photos_are_kept_a_customer_photo_pinned_to_an_unload_point_shows_in_the_sites_images()
+    public void Photos_are_kept_a_customer_photo_pinned_to_an_unload_point_shows_in_the_sites_images_also_after_a_restart()
     {
         _app.WalkToTourList();
         Row("tourlist_list", 0);
@@ -304,6 +304,8 @@ public sealed class SaleJobsTests : IDisposable
         Tap("buttonOk");
         var pictures = Path.Combine(_app.Folder, "device", "external", "Pictures", "DortaRia");
         Until(() => Directory.Exists(Path.Combine(pictures, "2-0")) && Directory.GetFiles(Path.Combine(pictures, "2-0"), "IMG_2_*").Length == 2, "the photo and its thumbnail are kept for the Workshop tank");
+        // Started again on the stop, its photos are read again.
+        _app.Restart();
         Tap("Images");
         Until(() => ((AppHost.TopActivity as DortaRia.Droid.Views.FullImageView)?.ViewModel as DortaRia.Core.ViewModels.FullImageViewModel)?.CurrentImage?.FullImagePath.Contains("IMG_2_") == true, "the site's images show the photo");
 
@@ -319,23 +321,6 @@ public sealed class SaleJobsTests : IDisposable
         Menu("action_dot");
         Menu("order_siteImages");
         Until(() => ((AppHost.TopActivity as DortaRia.Droid.Views.FullImageView)?.ViewModel as DortaRia.Core.ViewModels.FullImageViewModel)?.ImageManager.ImageCount == 2, "the site's images show both photos");
-    }
-
-    [Fact]
-    public void A_customer_photo_taken_before_a_restart_is_in_the_site_images_after_it()
-    {
-        _app.WalkToTourList();
-        Row("tourlist_list", 0);
-        Row("tour_list", 1);
-        Shown<View>("btnOrderPlay");
-        Menu("action_dot");
-        Menu("order_photo");
-        Row("lvUnloadLocations", 1);
-        Tap("buttonOk");
-        Shown<View>("btnOrderPlay");
-        _app.Restart();
-        Tap("Images");
-        Until(() => ((AppHost.TopActivity as DortaRia.Droid.Views.FullImageView)?.ViewModel as DortaRia.Core.ViewModels.FullImageViewModel)?.CurrentImage?.FullImagePath.Contains("IMG_2_") == true, "the site's images show the photo");
     }
 
     [Fact]
