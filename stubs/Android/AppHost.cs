@@ -465,7 +465,7 @@ namespace Android.App
                     return;
                 }
                 var a = TopActivity;
-                if (a == null || TopDialog != null) return;
+                if (a == null || InBackground || TopDialog != null) return;
                 if (a.OptionsMenu != null) a.OnPrepareOptionsMenu(a.OptionsMenu);
                 var item = a.OptionsMenu?.FindItem(id);
                 if (item == null && id == Android.Resource.Id.Home) item = new MenuBuilder(a).Add(0, id, 0, "home");
