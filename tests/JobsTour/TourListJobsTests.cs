@@ -89,6 +89,23 @@ public sealed class TourListJobsTests : IDisposable
     }
 
     [Fact]
+    public void Quit_on_the_print_message_of_a_close_from_the_tour_the_app_comes_back_on_the_tour_list()
+    {
+        DeviceProgram.Run(new StringReader("row tourlist_list 0\nmenu action_dot\nmenu tour_menu_close\ntap btnMessageBox1\n"), new StringWriter());
+        Assert.True(AppHost.Draw(Shown<View>("signature")));
+        Type("etDataFieldText", "K. Hill");
+        Tap("btnOk");
+        bool told = false;
+        Until(() =>
+        {
+            AppHost.RunOnUi(() => told = AppHost.TopActivity is MainMenuView && DeviceProgram.Find("btnMessageBox1") is { IsShown: true });
+            return told;
+        }, "the print message is shown over the tour");
+        _app.Restart();
+        Until(() => DeviceProgram.Find("tourlist_list") is { IsShown: true }, "the app comes back on the tour list");
+    }
+
+    [Fact]
     public void Play_waits_while_the_tour_is_being_closed_and_starts_it_again_after_Undo()
     {
         Assert.True(AppHost.Swipe(Shown<ViewGroup>("tourlist_list"), 0, true));

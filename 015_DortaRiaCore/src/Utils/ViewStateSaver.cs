@@ -137,6 +137,10 @@ namespace DortaRia.Core.Utils
             }
 
             state.WorkContext.CurrentlyShownFragmentViewModel = state.ViewModelType == null ? null : Type.GetType(state.ViewModelType);
+            // A tour closed on its print message comes back on the tour list, as after the message.
+            if (state.WorkContext.CurrentlyShownFragmentViewModel == typeof(ViewModels.TourViewModel)
+                && new Tour.TourStateDb(state.WorkContext).IsTourClosed(state.WorkContext.GetViewParameter<ViewContracts.Data.Tour>(ViewParameter.Tour).Id))
+                state.WorkContext.CurrentlyShownFragmentViewModel = null;
             UI.Register(new ViewableAppStates());
             UI.Register<IWorkContext>(state.WorkContext);
             // The customer's photos were read while the work context was restored, before it was registered, so none were found.
