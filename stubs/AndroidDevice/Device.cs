@@ -25,7 +25,9 @@ namespace AndroidDevice
                 return 2;
             }
             Boot(args[0], args[1], args.Length > 2 ? args[2] : Path.Combine(Environment.CurrentDirectory, "device-data"));
-            Run(Console.In, Console.Out);
+            // The app's standard output goes to logcat on Android: here to logcat.txt with its debug output, off the screen.
+            Console.SetOut(new LogcatWriter());
+            Run(Console.In, AppHost.Output);
             return 0;
         }
 
@@ -105,6 +107,15 @@ namespace AndroidDevice
                 AppHost.WaitForIdle();
                 output.Write(Screen());
             }
+        }
+
+        /// <summary>Standard output written on as debug output (Trace), which the host keeps in logcat.txt.</summary>
+        sealed class LogcatWriter : TextWriter
+        {
+            public override Encoding Encoding => Encoding.UTF8;
+            public override void Write(char value) => System.Diagnostics.Trace.Write(value.ToString());
+            public override void Write(string value) => System.Diagnostics.Trace.Write(value);
+            public override void WriteLine(string value) => System.Diagnostics.Trace.WriteLine(value);
         }
 
         const string Commands = "! commands: show, tap <id|text>, type <id|text|label> <text>, menu <id>, row <list> <n>, swipe <list> <n> left|right, "
