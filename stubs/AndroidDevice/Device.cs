@@ -24,9 +24,11 @@ namespace AndroidDevice
                 Console.Error.WriteLine("usage: AndroidDevice <AndroidManifest.xml> <app assembly> [data folder]");
                 return 2;
             }
-            Boot(args[0], args[1], args.Length > 2 ? args[2] : Path.Combine(Environment.CurrentDirectory, "device-data"));
-            // The app's standard output goes to logcat on Android: here to logcat.txt with its debug output, off the screen.
+            // The app's standard output goes to logcat on Android: here to logcat.txt with its debug output, off the screen,
+            // from before the app boots (a restart restores its screen while booting); the screens keep the console.
+            AppHost.Output = Console.Out;
             Console.SetOut(new LogcatWriter());
+            Boot(args[0], args[1], args.Length > 2 ? args[2] : Path.Combine(Environment.CurrentDirectory, "device-data"));
             Run(Console.In, AppHost.Output);
             return 0;
         }
