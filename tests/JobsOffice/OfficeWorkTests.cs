@@ -106,6 +106,29 @@ public sealed class OfficeWorkTests : IDisposable
         Until(() => _app.Scalar("SELECT COUNT(*) FROM tVerkauf WHERE Belegart = 9") == "2", "the second payment receipt is stored");
     }
 
+    [Fact]
+    public void An_emptied_payment_amount_shows_a_warning_that_tells_why_and_goes_once_an_amount_is_typed()
+    {
+        Row("tourlist_list", 0);
+        Row("tour_list", 0);
+        Menu("action_dot");
+        Menu("order_paymentreceipt");
+        Tap("etDataFieldDecimal");
+        Until(() => AppHost.TopDialog != null, "the payment details are shown");
+        var cash = FieldAfter("Cash Amount:");
+        Assert.True(AppHost.Type(cash, ""));
+        Tap("btnOk");
+        var warning = Shown<Button>("warningIcon");
+        var printed = new StringWriter();
+        AppHost.Output = printed;
+        Assert.True(AppHost.Tap(warning));
+        Until(() => printed.ToString().Contains("Payment amount must be entered"), "the warning's tap shows the message");
+        AppHost.Output = Console.Out;
+        Assert.True(AppHost.Type(cash, "50"));
+        Tap("btnOk");
+        Until(() => warning.Visibility != ViewStates.Visible, "the warning is gone");
+    }
+
     /// <summary>Waits for the n-th printout in the device's out folder to show the pattern.</summary>
     private void Printed(int n, string pattern)
     {
