@@ -4,10 +4,13 @@
 // through the LCR protocol on the meter stand-in, which measures gross and net and numbers the sale, the
 // receipt, on from the last number, kept in the PPCC's folder), counts it on the article's totalizer,
 // reports the register status and transaction events the app waits for, holds the finished orders until
-// the app asks for the delivery data, takes its time to come to the run position, end a delivery or set its
-// no-flow timer, and checks the app's articles against its own article table.
+// the app asks for the delivery data (they and the totalizers are kept in the PPCC's folder across an app
+// restart), takes its time to come to the run position, end a delivery or set its no-flow timer, and checks
+// the app's articles against its own article table.
 using System.Buffers.Binary;
+using System.Globalization;
 using System.Text;
+using System.Text.Json;
 using DortaRia.Mobile.Ppcc.Core;
 using DortaRia.Mobile.Ppcc.Core.Configuration;
 using DortaRia.Mobile.Ppcc.Core.MeasuringSystem.Tasks;
@@ -90,7 +93,10 @@ namespace DortaRia.Mobile.Ppcc.Shared
                     break;
                 case TaskMSysClear _:
                     lock (_finishedOrders)
+                    {
                         _finishedOrders.RemoveAll(o => registers.Exists(r => r.Id == o.MSysId));
+                        KeepFinishedOrders();
+                    }
                     foreach (var register in registers)
                         SendStatus(register, StatusMeasuringSystem.Ready, TransactStat.WaitingForOrder);
                     break;
@@ -113,6 +119,7 @@ namespace DortaRia.Mobile.Ppcc.Shared
                     {
                         finished = _finishedOrders.Where(o => registers.Exists(r => r.Id == o.MSysId)).ToList();
                         _finishedOrders.RemoveAll(finished.Contains);
+                        KeepFinishedOrders();
                     }
                     foreach (var order in finished)
                         EventManager.SendEvent(new EventMeasuringSystemOrderFinished(order));
@@ -172,6 +179,7 @@ namespace DortaRia.Mobile.Ppcc.Shared
                     {
                         _totalizers.TryGetValue((register.Id, product.MSysArticleId), out var counted);
                         _totalizers[(register.Id, product.MSysArticleId)] = counted + product.Quantity;
+                        File.WriteAllLines(TotalizersFile, _totalizers.Select(t => $"{t.Key.Item1};{t.Key.Item2};{t.Value.ToString(CultureInfo.InvariantCulture)}"));
                     }
                     product.End = DateTime.Now;
                 }
@@ -180,7 +188,10 @@ namespace DortaRia.Mobile.Ppcc.Shared
                 SendStatus(register, StatusMeasuringSystem.Ready, TransactStat.MeasurementFinished_WaitingForPrinter);
                 SendStatus(register, StatusMeasuringSystem.Ready, TransactStat.OrderPrinted_WaitingForNextOrder);
                 lock (_finishedOrders)
+                {
                     _finishedOrders.Add(order);
+                    KeepFinishedOrders();
+                }
             }
             SendStatus(register, StatusMeasuringSystem.WaitingForOrders, TransactStat.WaitingForOrder);
         }
@@ -240,6 +251,25 @@ namespace DortaRia.Mobile.Ppcc.Shared
         /// The last sale number of the register's meter, kept in the PPCC's folder as the meter keeps it while off.
         /// </summary>
         private static string MeterSaleFile(int mSysId) => Path.Combine(Config.SettingsPathDefault, "meter" + mSysId + ".txt");
+
+        /// <summary>
+        /// The finished orders not fetched yet and the totalizers, kept in the PPCC's folder as the registers keep
+        /// them while the app is off.
+        /// </summary>
+        private static string FinishedOrdersFile => Path.Combine(Config.SettingsPathDefault, "finishedorders.json");
+
+        private static string TotalizersFile => Path.Combine(Config.SettingsPathDefault, "totalizers.txt");
+
+        private void KeepFinishedOrders() => File.WriteAllText(FinishedOrdersFile, JsonSerializer.Serialize(_finishedOrders));
+
+        private void ReadRegisterData()
+        {
+            if (File.Exists(FinishedOrdersFile))
+                _finishedOrders.AddRange(JsonSerializer.Deserialize<List<Order>>(File.ReadAllText(FinishedOrdersFile)));
+            if (File.Exists(TotalizersFile))
+                foreach (var parts in File.ReadLines(TotalizersFile).Select(l => l.Split(';')))
+                    _totalizers[(int.Parse(parts[0]), parts[1])] = decimal.Parse(parts[2], CultureInfo.InvariantCulture);
+        }
 
         private static decimal Volume(LCRProtocol lcr, byte field)
         {

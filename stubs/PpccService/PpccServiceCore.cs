@@ -54,6 +54,7 @@ namespace DortaRia.Mobile.Ppcc.Shared
             ServerFolder = serverFolder;
             PrintFolder = printFolder;
             BluetoothAddressFile = Path.Combine(dataFolder, "bluetooth.txt");
+            ReadRegisterData();
             Settings = new PPCCSettings
             {
                 DBPath = Path.Combine(dataFolder, "lagerverk.dll"),
