@@ -343,6 +343,8 @@ namespace Android.App
             var done = false;
             RunOnUi(() =>
             {
+                // An open popup menu is modal: a touch outside it closes it and reaches nothing under it.
+                if (Popup != null) { done = ClosePopup(); return; }
                 if (!view.IsShown || !view.Enabled) return;
                 TopActivity?.OnUserInteraction();
                 for (var v = view; v != null && !done; v = v.Parent as View)
@@ -482,7 +484,7 @@ namespace Android.App
         public static bool PickRow(View list, int n)
         {
             var ok = false;
-            RunOnUi(() => ok = list.IsShown && list.Enabled && list switch
+            RunOnUi(() => ok = Popup != null ? ClosePopup() : list.IsShown && list.Enabled && list switch
             {
                 AutoCompleteTextView ac => ac.Adapter != null && n < ac.Adapter.Count && Complete(ac, n),
                 ViewGroup g => n >= 0 && n < g.ChildCount && TapRow(g, n),
@@ -490,6 +492,8 @@ namespace Android.App
             });
             return ok;
         }
+
+        static bool ClosePopup() { Popup = null; return true; }
 
         static bool Complete(AutoCompleteTextView ac, int n) { ac.PerformCompletion(n); return true; }
 
