@@ -2,6 +2,7 @@ using Android.App;
 using Android.Views;
 using DortaRia.Tests.AppStart;
 using Xunit;
+using DeviceProgram = AndroidDevice.Device;
 using static DortaRia.Tests.AppStart.AppOnDevice;
 
 namespace DortaRia.Tests.JobsTour;
@@ -149,8 +150,8 @@ public sealed class SaleOrderLinesTests : IDisposable
         Assert.Equal("5000", _app.Scalar("SELECT quantityAvailable FROM tCustomerContract WHERE id = 1"));
     }
 
-    [Fact]
-    public void A_loadings_quantity_is_allocated_to_an_order_of_the_tour_by_swiping()
+    /// <summary>Opens the loading's order adjustment and adds Riverside School's order, which gets the 3000 l.</summary>
+    private void AllocateToRiversideSchool()
     {
         _app.WalkToTourList();
         Row("tourlist_list", 0);
@@ -160,6 +161,12 @@ public sealed class SaleOrderLinesTests : IDisposable
         Tap("Add order");
         Type("etSearchName", "River");
         Row("lvLocations", 0);
+    }
+
+    [Fact]
+    public void A_loadings_quantity_is_allocated_to_an_order_of_the_tour_by_swiping()
+    {
+        AllocateToRiversideSchool();
         Shown<View>("Riverside School");
         Tap("Play");
 
@@ -167,6 +174,22 @@ public sealed class SaleOrderLinesTests : IDisposable
         Assert.Equal(("Riverside School", 3000m), (allocated.Name, allocated.Quantity));
         Until(() => _app.Scalar("SELECT targetOrderRef || ' ' || productID || ' ' || quantity FROM tAllocatedStock") == "O-1006 1 3000.0", "the allocation is stored");
         Until(() => Texts(Shown<ViewGroup>("orderproductmvxlinlay")).SequenceEqual(new[] { "Diesel", "3000 L", "0.00" }), "the loading's row shows numbers");
+    }
+
+    [Fact]
+    public void A_refused_allocated_quantity_shows_a_warning_that_tells_why_and_keeps_play_off()
+    {
+        AllocateToRiversideSchool();
+        DeviceProgram.Run(new StringReader("type Riverside School -5\n"), new StringWriter());
+        var warning = Shown<View>("warningIcon");
+        Assert.False(Shown<View>("Play").Enabled);
+        var printed = new StringWriter();
+        AppHost.Output = printed;
+        Assert.True(AppHost.Tap(warning));
+        Until(() => printed.ToString().Contains("Positive amount required!"), "the warning's tap shows the message");
+        AppHost.Output = Console.Out;
+        DeviceProgram.Run(new StringReader("type Riverside School 3000\n"), new StringWriter());
+        Until(() => warning.Visibility != ViewStates.Visible && Shown<View>("Play").Enabled, "the warning is gone and Play is on");
     }
 
     [Fact]
