@@ -81,6 +81,12 @@ public class ContractTests
         Assert.Contains("\"points\":[]", "".ToCyradexJsonString());
     }
 
+    [Fact]
+    public void Route_text_never_filled_exports_no_points()
+    {
+        Assert.Contains("\"points\":[]", ((string)null).ToCyradexJsonString());
+    }
+
     private static UnsignedReceipt Receipt() => new UnsignedReceipt
     {
         DeviceId = 7, SaleId = 12, CompanyId = 3, ReceiptNumber = "R-1", Type = ReceiptType.Cash,
