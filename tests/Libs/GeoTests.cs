@@ -117,6 +117,15 @@ public class GeoTests
     }
 
     [Fact]
+    public void Bearing_filter_flags_a_point_off_to_the_other_side_of_north()
+    {
+        // Approach heads north-east, the skip north-west: a turn of about 90 degrees.
+        var before = new[] { new MapPoint(48.0, 11.0) };
+        var after = new[] { new MapPoint(48.0018, 10.9973) };
+        Assert.True(new BearingOutlierFilter().QualifiesAsOutlier(new MapPoint(48.0009, 11.00135), before, after));
+    }
+
+    [Fact]
     public void Analysis_rejects_bad_input_and_grades_certainty()
     {
         var analyser = new PathAnalyser();

@@ -46,7 +46,8 @@ namespace DortaRia.Common.Geo.PathAnalysis.OutlierFilters
             bearingDifferenceBefore /= nodesBefore.Length;
             bearingDifferenceAfter /= (nodesBefore.Length*nodesAfter.Length);
 
-            var bearingDiff = Math.Abs(Math.Abs(bearingDifferenceAfter) - Math.Abs(bearingDifferenceBefore));
+            var bearingDiff = Math.Abs(bearingDifferenceAfter - bearingDifferenceBefore);
+            if (bearingDiff > 180) bearingDiff = 360 - bearingDiff;
 
             isOutlier = bearingDiff >= BearingToleranceDegrees;
             return true;
