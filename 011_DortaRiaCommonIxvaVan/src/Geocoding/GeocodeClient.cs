@@ -128,7 +128,7 @@ namespace DortaRia.Common.IxvaVan.Geocoding
         private static GeoStatus GetGeoStatus(MatchLevel? matchLevel, MatchType? matchType, AttributeQuality matchQuality)
         {
             // level 4
-            if (matchQuality.City < 1 && matchQuality.PostalCode < 1 && matchQuality.Street[0] < 1)
+            if (matchQuality == null || (matchQuality.City < 1 && matchQuality.PostalCode < 1 && (matchQuality.Street?.FirstOrDefault() ?? 0) < 1))
                 return GeoStatus.CalculatedApproximate;
 
             // level 1 or 2
