@@ -53,9 +53,11 @@ namespace DortaRia.Common.IxvaVan.SpeedCheck
             }
             catch (Exception e)
             {
-                // A failed request is tracked and swallowed, so this method returns null instead
-                // of throwing.
+                // A failed request is tracked, recorded as an unsuccessful event and rethrown to
+                // the caller.
                 TrackException(e);
+                TrackEvent(nameof(MatchRouteAsync), false);
+                throw;
             }
 
             // The event records success only when the response arrived and held at least one route
