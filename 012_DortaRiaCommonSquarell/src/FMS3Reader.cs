@@ -237,24 +237,32 @@ namespace DortaRia.Common.Squarell
             return ReadSingleParameter(line, SetDriver2ID, 17);
         }
         /// <summary>
-        /// A parse failure here throws out of the reader, unlike the tacho setters.
+        /// A parse failure here leaves the value at 0, like the tacho setters.
         /// </summary>
         private void SetOdometer(string[] values, FMS3 fms3)
         {
-            var odometerKm = double.Parse(values[16], SquarellHelper.SquarellCi.NumberFormat);
-            fms3.Odometer = odometerKm;
+            try
+            {
+                var odometerKm = double.Parse(values[16], SquarellHelper.SquarellCi.NumberFormat);
+                fms3.Odometer = odometerKm;
+            }
+            catch (Exception) { }
         }
         public IFMS ReadOdometerOnly(string line)
         {
             return ReadSingleParameter(line, SetOdometer, 17);
         }
         /// <summary>
-        /// Like SetOdometer, a malformed value makes this throw to the caller instead of leaving 0.
+        /// Like SetOdometer, a malformed value leaves 0.
         /// </summary>
         private void SetTotalFuel(string[] values, FMS3 fms3)
         {
-            var total_fuel_litres = double.Parse(values[17], SquarellHelper.SquarellCi.NumberFormat);
-            fms3.TotalFuel = total_fuel_litres;
+            try
+            {
+                var total_fuel_litres = double.Parse(values[17], SquarellHelper.SquarellCi.NumberFormat);
+                fms3.TotalFuel = total_fuel_litres;
+            }
+            catch (Exception) { }
         }
         public IFMS ReadTotalFuelOnly(string line)
         {

@@ -76,4 +76,12 @@ public class SquarellTests
         Assert.Null(((FMS3)new FMS3Reader().ReadDriver1IDOnly(Fms3Short)).Driver1ID);
         Assert.Equal(DateTime.MinValue, ((FMS2)new FMS2Reader().ReadDateOnly("$FMS2,V,R,2024,13,1,10,20,30,0,2")).Date);
     }
+
+    [Fact]
+    public void Long_fms3_line_with_an_empty_odometer_keeps_the_record()
+    {
+        var fms3 = Assert.IsType<FMS3>(new SquarellReader().Read(Fms3Short + ",DRV1,DRV2,,8012.25"));
+        Assert.Equal(0, fms3.Odometer);
+        Assert.Equal(8012.25, fms3.TotalFuel);
+    }
 }
