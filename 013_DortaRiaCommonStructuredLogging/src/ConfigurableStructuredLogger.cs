@@ -107,8 +107,8 @@ namespace DortaRia.Common.StructuredLogging
             // NLog config isn't thread safe, so changes to it are serialized.
             lock (configLock)
             {
-                // A path already set through LogPath is kept; otherwise it is joined from
-                // directory and file name.
+                // A path already set is kept; setting the directory or file name clears it, so it
+                // is joined again from directory and file name.
                 if (_logFullPath == null)
                 {
                     _logFullPath = Path.Combine(_logDirectory, _logFileName);
@@ -151,13 +151,14 @@ namespace DortaRia.Common.StructuredLogging
             _logFullPath = filePath;
             // The file name is set before the directory, so the config is applied only once, when
             // the directory is set.
-            LogFileName = Path.GetFileName(this.LogPath);
-            LogDirectory = Path.GetDirectoryName(this.LogPath);
+            LogFileName = Path.GetFileName(filePath);
+            LogDirectory = Path.GetDirectoryName(filePath);
         }
 
         private void SetLogDirectory(string logDirectory)
         {
             _logDirectory = logDirectory;
+            _logFullPath = null;
 
             // directory and filename are needed before we can complete the config.
             if (LogPathExists())
@@ -169,6 +170,7 @@ namespace DortaRia.Common.StructuredLogging
         private void SetLogFileName(string fileName)
         {
             _logFileName = fileName;
+            _logFullPath = null;
 
             _logFileExtension = Path.GetExtension(_logFileName);
             if (!string.IsNullOrEmpty(_logFileExtension))

@@ -122,6 +122,21 @@ public class LoggingAndTextTests : IDisposable
     }
 
     [Fact]
+    public void Configurable_log_moves_to_a_new_file_name()
+    {
+        LoggerManager.SetServiceInfo(_dir, "Svc");
+        using (var logger = LoggerManager.GetConfigurableLogger())
+        {
+            logger.LogDirectory = _dir;
+            logger.LogFileName = "first.log";
+            logger.Info("to the first file");
+            logger.LogFileName = "second.log";
+            logger.Info("to the second file");
+        }
+        Assert.EndsWith("to the second file", File.ReadAllLines(Path.Combine(_dir, "second.log")).Last());
+    }
+
+    [Fact]
     public void Local_logger_keeps_formatted_exceptions_in_memory()
     {
         using var local = LoggerManager.GetLocalLogger();
