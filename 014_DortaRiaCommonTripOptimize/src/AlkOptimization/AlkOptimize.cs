@@ -58,11 +58,13 @@ namespace DortaRia.Common.TripOptimize.AlkOptimization
 
             var byteArray = Encoding.UTF8.GetBytes(requestJson);
             request.ContentType = "application/json";
-            var stream = await request.GetRequestStreamAsync();
-            // The body is written in full before the response is requested, which completes the
-            // send.
-            await stream.WriteAsync(byteArray, 0, byteArray.Length);
-            await stream.FlushAsync();
+            using (var stream = await request.GetRequestStreamAsync())
+            {
+                // The body is written in full before the response is requested, which completes the
+                // send.
+                await stream.WriteAsync(byteArray, 0, byteArray.Length);
+                await stream.FlushAsync();
+            }
             string responseJson;
             try
             {
@@ -70,6 +72,11 @@ namespace DortaRia.Common.TripOptimize.AlkOptimization
             }
             catch (WebException ex)
             {
+                if (ex.Response == null)
+                {
+                    throw;
+                }
+
                 responseJson = await GetStringAsync(ex.Response);
             }
 
