@@ -42,8 +42,8 @@ namespace DortaRia.Common.TripOptimize.OrtecOptimization
             // carries an error.
             if (optimizeResultUri.responseUri != null)
             {
-                // Waits before the first poll, then retries once per second; any failure to read
-                // the result is swallowed and polled again.
+                // Waits before the first poll, then retries once per second; an error response is
+                // read as the result, other failures to read it are swallowed and polled again.
                 await Task.Delay(TimeSpan.FromSeconds(5), cancellationToken);
 
                 while (!cancellationToken.IsCancellationRequested)
@@ -51,6 +51,11 @@ namespace DortaRia.Common.TripOptimize.OrtecOptimization
                     try
                     {
                         optimizeResultJson = await GetResultAsync(optimizeResultUri.responseUri);
+                        break;
+                    }
+                    catch (WebException ex) when (ex.Response != null)
+                    {
+                        optimizeResultJson = await GetStringAsync(ex.Response);
                         break;
                     }
                     catch
