@@ -118,6 +118,7 @@ namespace DortaRia.Core.Compartments.Data
         /// <summary>
         /// Creates the list on first read, so reading this property never returns null.
         /// </summary>
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public List<int> LoadedMixProductIds => _loadedMixProducts ??= [];
 
         public bool IsOverrideStoreProduct { get; set;}
