@@ -456,11 +456,15 @@ namespace DortaRia.Core.DB
         public int SaveLoginData(SessionStatus sessState, decimal newKassastand, DateTime newWorkingDate,
             string infoText, decimal newKmStand, List<SafetyCheckValue> safetyCheckValues, byte[] signature)
         {
-            // When the cash balance is hidden, the stored balance is forced to 0; the
-            // newKassastand parameter is never applied.
+            // When the cash balance is hidden, the stored balance is forced to 0; otherwise the
+            // entered newKassastand is stored.
             if (svz.CashBalanceOptions == CashBalanceProperties.KassastandNotVisible)
             {
                 _activeDataInfo.KassaStand = 0.0M;
+            }
+            else
+            {
+                _activeDataInfo.KassaStand = newKassastand;
             }
 
             _activeDataInfo.WorkingDate = newWorkingDate;
