@@ -213,4 +213,18 @@ public sealed class FahrverkDBTests : IDisposable
         Assert.True(reloaded[1].Closed);
         Assert.Single(TourPositionsLoader.GetVisibleTourPositions(context, reloaded, false));
     }
+
+    [Fact]
+    public void NewFieldTemplatesOfTwoTableTypesAreMadeUnderTheirOwnTableType()
+    {
+        var fields = new[] { ZusFeldTabTyp.zftOrder, ZusFeldTabTyp.zftOrderDefault }.Select(tabTyp => new AdditionalField(1, 1, 1, 0,
+            ZusFeldDatenTyp.Text, false, "Gate code", "4711", ZusFeldStatus.DbModified, ZusFeldErfassungsart.manuell, StoreDataTyp.neueDaten,
+            1, 0, 0, 0, 0, null, tabTyp, AdditionalFieldViewLocation.None, AdditionalFieldViewLocation.None)).ToList();
+
+        mDb.AdditionalFields.SaveAdditionalFieldsOrder(fields, 50);
+
+        using var cmd = mDb.GetDBConnection().CreateCommand();
+        cmd.CommandText = "SELECT group_concat(tabTyp, '|') FROM (SELECT tabTyp FROM tZusFeldVorgabe WHERE extID2 = 50 ORDER BY tabTyp)";
+        Assert.Equal($"{(int)ZusFeldTabTyp.zftOrder}|{(int)ZusFeldTabTyp.zftOrderDefault}", cmd.ExecuteScalar());
+    }
 }

@@ -221,8 +221,8 @@ namespace DortaRia.Core.FVDB
                                 updateCommand.Prepare();
                                 insertCommand.Prepare();
 
-                                // Decides whether to fall back to UPDATE; it is reset only on the
-                                // DbModified path, so DBNotExist and DbTemp always set it again.
+                                // Decides whether to fall back to UPDATE; it is reset on the
+                                // DbModified path and for other statuses, so DBNotExist and DbTemp always set it again.
                                 bool CommandRowsAffectedMissing = false;
                                 var allSaved = true;
 
@@ -262,10 +262,11 @@ namespace DortaRia.Core.FVDB
                                         //insert new tZusFeldVorgabe              
                                         if (allowCreationFromTemplate && NewDataStore == (byte)StoreDataTyp.neueDaten)
                                         {
-                                            // The template command is built once and reused across
-                                            // all groups; extId2 and the table type are written
-                                            // into its text on first use, so later fields reuse
-                                            // those first values.
+                                            // The template command is rebuilt for each field,
+                                            // since extId2 and the table type are written into
+                                            // its text.
+                                            updateTemplateCommand?.Dispose();
+                                            updateTemplateCommand = null;
                                             if (updateTemplateCommand == null)
                                             {
                                                 updateTemplateCommand = CreateCommand();
@@ -345,12 +346,13 @@ namespace DortaRia.Core.FVDB
                                                     CommandRowsAffectedMissing = true;
                                                     break;
                                                 }
-                                            // Any other status writes nothing, but
-                                            // CommandRowsAffectedMissing keeps its earlier value,
-                                            // so an update may still run with this field's values.
+                                            // Any other status writes nothing, and
+                                            // CommandRowsAffectedMissing is cleared so no update
+                                            // runs for this field.
                                             default:
                                                 {
                                                     Log.ErrorSwitchIncomplete(dataStatus, this, nameof(SaveAdditionalFields));
+                                                    CommandRowsAffectedMissing = false;
                                                     break;
                                                 }
                                         }
@@ -373,12 +375,12 @@ namespace DortaRia.Core.FVDB
 
                                         }
 
-                                        // Stops only this table-type group; the other groups still
-                                        // run and the transaction is still committed.
+                                        // Aborts the whole save; a local transaction is rolled
+                                        // back and a caller's transaction gets the exception.
                                         if (!allSaved)
                                         {
                                             Log.Error($"{GetType().Name}.SaveAdditionalFields: Error saving additional fields to DB.");
-                                            break;
+                                            throw new InvalidOperationException($"{GetType().Name}.SaveAdditionalFields: Error saving additional fields to DB.");
                                         }
                                     }
                                 }
@@ -471,9 +473,8 @@ namespace DortaRia.Core.FVDB
                 // and fill them in instead of adding duplicates.
                 var hasData = (i != 0 && wert != null);
 
-                // The byte counter is safe: GetByte caps anz at 255, and the loop stops after i1
-                // reaches anz.
-                for (byte i1 = 1; i1 <= numberOfValues; i1++)
+                // The byte counter wraps to 0 after 255, so the loop also stops when i1 becomes 0.
+                for (byte i1 = 1; i1 <= numberOfValues && i1 != 0; i1++)
                 {
                     AdditionalField newField = null;
                     if (hasData)
