@@ -227,4 +227,16 @@ public sealed class FahrverkDBTests : IDisposable
         cmd.CommandText = "SELECT group_concat(tabTyp, '|') FROM (SELECT tabTyp FROM tZusFeldVorgabe WHERE extID2 = 50 ORDER BY tabTyp)";
         Assert.Equal($"{(int)ZusFeldTabTyp.zftOrder}|{(int)ZusFeldTabTyp.zftOrderDefault}", cmd.ExecuteScalar());
     }
+
+    [Fact]
+    public void ACustomerFoundByNumberGetsItsOwnNote()
+    {
+        var conn = mDb.GetDBConnection();
+        Insert(conn, DBTables.tKunde, (tKunde.id, 21), (tKunde.pos, 0), (tKunde.Nr, "K1"), (tKunde.Name1, "Customer 1"), (tKunde.firmenID, 1));
+        Insert(conn, DBTables.tKundenInfo, (tKundenInfo.kundenID, 21), (tKundenInfo.kundenPos, 0), (tKundenInfo.info, "Gate code 4711"));
+
+        var customer = mDb.Customer.getKundenDetails(0, 0, null, "K1");
+
+        Assert.Equal((21, "Gate code 4711"), (customer.ID, customer.ZusatzInfo));
+    }
 }

@@ -242,11 +242,11 @@ namespace DortaRia.Core.FVDB.Kunde
                         }
 
                         // Get additional Cust. Info
-                        newCustomer.ZusatzInfo = getKundenInfo(searchID.ToString(), newCustomer.POS);
+                        newCustomer.ZusatzInfo = getKundenInfo(newCustomer.ID.ToString(), newCustomer.POS);
 
-                        // Also keyed by searchID; the unloading point is preset only when exactly
+                        // Also keyed by the found customer's id; the unloading point is preset only when exactly
                         // one exists, unless the caller forces the first one.
-                        newCustomer.AbladeCount = _unloadPointDb.getAbladeCount(searchID.ToString(), newCustomer.POS);
+                        newCustomer.AbladeCount = _unloadPointDb.getAbladeCount(newCustomer.ID.ToString(), newCustomer.POS);
                         if (newCustomer.AbladeCount == 1 || alwaysTakeFirstAbladestelle)
                         {
                             var ablDetailsDB = _unloadPointDb.GetFirstAbladeDetails(newCustomer, abladeNr: null, newCustomer.POS);
