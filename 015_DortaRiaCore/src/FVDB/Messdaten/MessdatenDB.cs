@@ -92,8 +92,8 @@ namespace DortaRia.Core.FVDB.Messdaten
         public Int32 Store(Int32 sessID, Messdaten ms, IDbTransaction sqlTrans = null)
         {
 
-            // Stays 0 if the ID query fails before assignment. The value already assigned is still
-            // returned after a rollback of a local transaction.
+            // Stays 0 if the ID query fails before assignment. 0 is also returned after a rollback
+            // of a local transaction.
             Int32 newID = 0;
 
             IDbConnection conn = _dbManager.GetDBConnection();
@@ -240,6 +240,7 @@ namespace DortaRia.Core.FVDB.Messdaten
                 }
 
                 sqlTrans.Rollback();
+                newID = 0;
                 Log.Error(ex);
             }
             finally
@@ -360,6 +361,11 @@ namespace DortaRia.Core.FVDB.Messdaten
 			}
 			catch (DbException ex)
 			{
+				if (sqlTrans != null)
+				{
+					throw;
+				}
+
 				Log.Error(ex);
 			}		
 
