@@ -542,11 +542,15 @@ namespace DortaRia.Core.FVDB.Messsystem
 			{
 				using (SQLSelect sel = DBManageTable.SQLCommandBuilderHelper.GetSelect(con))
 				{
-					// In direct liquid mode no filter is applied, so every article is returned
-					// regardless of searchArtIds.
+					// In direct liquid mode only liquid articles among searchArtIds are returned.
 					if(registerReceiveMatchAllLiquidProducts)
                     {
 						sel.SELECT(tArtikel.id, tArtikel.artNr);
+
+						SQLWhere whereLiquid = sel.WHERE();
+						whereLiquid.IN(tArtikel.id, searchArtIds);
+						whereLiquid.AND();
+						whereLiquid.EQUAL(tArtikel.liquid, 1);
 					}
 					else
                     {
