@@ -113,12 +113,12 @@ namespace DortaRia.Core.FVDB.SQL
             {
                 var columnEnum = columnsToCreate[i];
                 var id = Convert.ToInt32(columnEnum);
-                // The id bound is the number of registered tables, not the column count, so a
-                // table with three registrations accepts column ids 0..2 only.
-                if (id < 0 || id >= tableDefinition.Count)
+                // The id bound is the column count of the table, so a table with three
+                // columns accepts column ids 0..2 only.
+                if (id < 0 || id >= tableDef.colTypes.Count)
                 {
                     throw new IndexOutOfRangeException($"{nameof(CreateTableCreateString)}: {aTableName}.{columnEnum} "
-                                                       + $"should be in 0..{tableDefinition.Count - 1}, but is {id}");
+                                                       + $"should be in 0..{tableDef.colTypes.Count - 1}, but is {id}");
                 }
 
                 // Duplicates are only caught by comparing neighbours, which depends on the sort
