@@ -237,9 +237,10 @@ namespace DortaRia.Core.FVDB.SQL
 
         public DateTimeOffset GetDateTimeOffset(Enum aColumn, DateTimeOffset defaultValue)
         {
-            // The value is stored as text and parsed with invariant culture; the default is passed
-            // in as an object, so the string cast fails when the column is null.
-            return DateTimeOffset.Parse((string)ConvertToType(aColumn, typeof(string), defaultValue), CultureInfo.InvariantCulture);
+            // The value is stored as text and parsed with invariant culture; a null column
+            // yields the default value.
+            var text = (string)ConvertToType(aColumn, typeof(string), null);
+            return text == null ? defaultValue : DateTimeOffset.Parse(text, CultureInfo.InvariantCulture);
         }
 
         public T? GetValueOrNull<T>(Enum aColumn) where T : struct
