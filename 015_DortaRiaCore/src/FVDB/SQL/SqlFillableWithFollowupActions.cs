@@ -15,8 +15,8 @@ namespace DortaRia.Core.FVDB.SQL
         /// constructor.
         /// </summary>
         [NonSerialized]
-        private readonly List<Action> _followupActions = new List<Action>();
-        public List<Action> FollowupActions => _followupActions;
+        private List<Action> _followupActions = new List<Action>();
+        public List<Action> FollowupActions => _followupActions ?? (_followupActions = new List<Action>());
 
         /// <summary>
         /// Actions run in the order they were added and are cleared only after all have run; if one
