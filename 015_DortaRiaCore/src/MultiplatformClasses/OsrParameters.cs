@@ -120,11 +120,11 @@ namespace DortaRia.Core.MultiplatformClasses
             if (context.Osr.LastUsedCustomerIdAndUnloadLocationIdPerRegister.TryGetValue(tourMsData.RegisterId, out var entry))
             {
                 // The tuple read here is stored per register id as (vehicleId, customerId,
-                // unloadLocationId, customerProductId); customerId takes its first element and
-                // unloadLocationId its second, and GetRegisterEndDeliveryData later matches these
+                // unloadLocationId, customerProductId); customerId and unloadLocationId take the
+                // elements of the same name, and GetRegisterEndDeliveryData later matches these
                 // against DataId and DataPos.
-                customerId = entry.vehicleId;
-                unloadLocationId = entry.customerId;
+                customerId = entry.customerId;
+                unloadLocationId = entry.unloadLocationId;
             }
             else
             {
