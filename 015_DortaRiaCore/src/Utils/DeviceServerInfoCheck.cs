@@ -37,8 +37,9 @@ namespace DortaRia.Core.Utils
 
         public static void ClearLastReceivedEvent()
         {
-            // Only the stored file is cleared. LastReceivedEvent keeps its current value.
+            // The stored file and LastReceivedEvent are both cleared.
             Store.Clear();
+            LastReceivedEvent = null;
         }
 
         private static void HandleEvent(object sender, PpccEventArgs<EventDeviceServerInfo> args)
