@@ -137,8 +137,8 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
 
         private void UpdateSelectedValue()
         {
-            // _value must not be null here, or ToString throws.
-            var value = CurrentValue.ToString();
+            // _value may be null here, e.g. when the input is cleared.
+            var value = CurrentValue?.ToString();
             // Nothing changes when the selection is stable and already matches the text.
             if (Equals(_previousSelectedValue, SelectedValue) && Equals(value, SelectedValue?.ToString())) return;
 
@@ -150,7 +150,7 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
             SelectedValue = null;
 
             // if value is the same as on the last update it can be set again
-            if (value.Equals(_previousSelectedValue?.ToString()))
+            if (Equals(value, _previousSelectedValue?.ToString()))
             {
                 SelectedValue = _previousSelectedValue;
             }
