@@ -54,7 +54,7 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
                 var dialog = UI.Resolve<IDatePickerDialog>();
                 // Unparsable or empty text gives DateTime.MinValue; reading SelectedDate
                 // afterwards turns that into today.
-                DateTime.TryParse(Value.ToString(), out var date);
+                DateTime.TryParse(Value?.ToString(), out var date);
                 dialog.SetDate(date);
                 SelectedDate = dialog.ShowDialog();
             });
