@@ -45,9 +45,9 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
             get { return _usesViewModelProperty2 ? _getValue2() : _value2; }
             set
             {
-                // Compares with _value2, which is never set in view-model mode, so in that mode
-                // the view model always receives the write.
-                if (Equals(_value2, value)) return;
+                // Only compared outside view-model mode, where _value2 holds the value; in that
+                // mode the view model always receives the write, null included.
+                if (!_usesViewModelProperty2 && Equals(_value2, value)) return;
 
                 if (_usesViewModelProperty2)
                 {
