@@ -96,7 +96,12 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
                 // other source changes without updating the display.
                 if (!IsShortSource)
                 {
-                    UIDetails = _longDetails;
+                    if (_longDetails == null)
+                    {
+                        IsShortSource = true;
+                    }
+
+                    UIDetails = IsShortSource ? _shortDetails : _longDetails;
                 }
             }
         }
