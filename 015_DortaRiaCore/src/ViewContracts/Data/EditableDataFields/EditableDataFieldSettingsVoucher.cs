@@ -35,6 +35,7 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
                 LoadBelegBereichtTyp(_firms[_firmSelectedIndex]);
 
                 TypeComboboxValue = _typesCombo.ToArray();
+                OnPropertyChanged(nameof(TypeComboboxValue));
                 TypeValue = _typesCombo[_typeSelectedIndex];
 
                 OnPropertyChanged(nameof(FirmValue));
@@ -49,6 +50,14 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
                 _typeValue = value;
 
                 _typeSelectedIndex = _typesCombo.IndexOf(value);
+
+                if (_typeSelectedIndex >= _types.Count)
+                {
+                    VoucherState = 3;
+                    OnPropertyChanged(nameof(TypeValue));
+                    OnPropertyChanged(nameof(VoucherState));
+                    return;
+                }
 
                 var firma = _firms[_firmSelectedIndex];
                 var type = _types[_typeSelectedIndex];
@@ -282,9 +291,10 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
             else
             {
                 // With no known types, a single empty entry is added so the combobox still has
-                // something to show. _types stays empty, so using that entry's index fails in
-                // TypeValue.
+                // something to show. _types stays empty, so TypeValue treats that entry as having
+                // no usable range.
                 _typesCombo.Add("");
+                _typeSelectedIndex = 0;
             }
         }
     }
