@@ -64,7 +64,7 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
                 DateTime currentTime;
                 // If Value does not parse, currentTime stays at DateTime.MinValue and the picker
                 // starts from that value.
-                DateTime.TryParse(Value.ToString(), out currentTime);
+                DateTime.TryParse(Value?.ToString(), out currentTime);
                 timePicker.SetTime(currentTime);
                 SelectedTime = timePicker.ShowDialog();
             });
