@@ -193,6 +193,22 @@ public sealed class SaleOrderLinesTests : IDisposable
     }
 
     [Fact]
+    public void A_refused_allocated_quantity_left_with_back_is_put_back_and_play_is_on_again()
+    {
+        AllocateToRiversideSchool();
+        Tap("Play");
+        Until(() => _app.Scalar("SELECT targetOrderRef || ' ' || quantity FROM tAllocatedStock") == "O-1006 3000.0", "the allocation is stored");
+        Assert.True(AppHost.Swipe(Shown<ViewGroup>("orderproductmvxlinlay"), 0, false));
+        DeviceProgram.Run(new StringReader("type Riverside School -5\n"), new StringWriter());
+        Shown<View>("warningIcon");
+        AppHost.Back();
+
+        Assert.True(AppHost.Swipe(Shown<ViewGroup>("orderproductmvxlinlay"), 0, false));
+        Shown<View>("Riverside School");
+        Until(() => DeviceProgram.Find("warningIcon") == null && Shown<View>("Play").Enabled, "the 3000 is back, no warning and Play is on");
+    }
+
+    [Fact]
     public void A_loadings_changed_quantity_is_booked_once_a_supervisor_authorises_it()
     {
         _app.WalkToTourList();

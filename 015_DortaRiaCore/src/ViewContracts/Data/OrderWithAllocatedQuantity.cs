@@ -165,8 +165,8 @@ namespace DortaRia.Core.ViewContracts.Data
             }
 
             // This depends on the helper created from a tour position; a line built without one
-            // has no helper to call here.
-            if (!_productQuantityCheckHelper.CheckCustomerProductRestrictions(quantity, PlannedQuantity, Product.IsNew, out var message))
+            // has no helper, so the customer restrictions are not checked.
+            if (_productQuantityCheckHelper != null && !_productQuantityCheckHelper.CheckCustomerProductRestrictions(quantity, PlannedQuantity, Product.IsNew, out var message))
             {
                 _quantityField.ValidationMessage = message;
                 return false;
@@ -176,12 +176,12 @@ namespace DortaRia.Core.ViewContracts.Data
         }
 
         /// <summary>
-        /// This writes the backing field directly, so no validation runs and no PropertyChanged is
-        /// raised for Quantity.
+        /// This goes through the Quantity setter, so the field is revalidated and PropertyChanged
+        /// is raised for Quantity.
         /// </summary>
         public void RevertQuantity()
         {
-            _quantity = _startEditQuantity;
+            Quantity = _startEditQuantity;
         }
 
         public bool IsChanged => Quantity != PlannedQuantity;
