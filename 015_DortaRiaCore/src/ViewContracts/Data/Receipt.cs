@@ -44,7 +44,7 @@ namespace DortaRia.Core.ViewContracts.Data
         public bool IsBlocked { get; set; }
 
         /// <summary>
-        /// Changing cancellation raises IsEnabled and IconConfig, the two bindings derived from it.
+        /// Changing cancellation raises IsStorno and the bindings derived from it: IsEnabled, Cancelled and IconConfig.
         /// Setting the same value raises nothing.
         /// </summary>
         public bool IsStorno
@@ -54,6 +54,8 @@ namespace DortaRia.Core.ViewContracts.Data
             {
                 if (value == _isStorno) return;
                 _isStorno = value;
+                OnPropertyChanged(nameof(IsStorno));
+                OnPropertyChanged(nameof(Cancelled));
                 OnPropertyChanged(nameof(IsEnabled));
                 OnPropertyChanged(nameof(IconConfig));
             }
