@@ -155,6 +155,10 @@ namespace DortaRia.Core.ViewModels
 
       // The result is written before the callback runs, so the caller sees the saved assessment.
       AssessmentDb.SaveAssessmentResult(this._wc, _currentAssessmentForm, this._assessmentResultType);
+      if (this._assessmentResultType == AssessmentResultType.ACCEPPTANCE)
+        this._wc.ViewParameters.Remove(ViewParameter.DeliveryPointAssessment);
+      else if (this._assessmentResultType == AssessmentResultType.LOADING)
+        this._wc.ViewParameters.Remove(ViewParameter.LoadingPointAssessment);
 
 #pragma warning disable CS4014 // Da dieser Aufruf nicht abgewartet wird, wird die Ausführung der aktuellen Methode fortgesetzt, bevor der Aufruf abgeschlossen ist.
       // The callback runs on a worker thread while disposal is marshalled back to the UI thread.
