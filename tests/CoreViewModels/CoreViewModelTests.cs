@@ -56,6 +56,18 @@ public sealed class CoreViewModelTests : IDisposable
         public bool CreateThumbnail(string pictureFilePath) => false;
     }
 
+    /// <summary>The platform evaluates an assessment's conditions; the forms here have none.</summary>
+    private sealed class NoScript : DortaRia.Core.ViewContracts.Utils.IJavaScriptEvaluator
+    {
+        public void Evaluate(string javaScript, Action<bool> resultCallback)
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
     private sealed class Presenter : MvxViewPresenter
     {
         public List<IMvxViewModel> Shown { get; } = new();
@@ -309,6 +321,26 @@ public sealed class CoreViewModelTests : IDisposable
         vm.Locations[0].SelectLocationAction(vm.Locations[0]);
         Assert.Equal(CustomerId, chosen?.Id);
         Assert.Contains(vm, mPresenter.Closed);
+    }
+
+    [Fact]
+    public void AnAssessmentWithAYesNoQuestionWithoutOptionsOpensWithItsOtherQuestions()
+    {
+        var conn = mContext.DB.GetDBConnection();
+        Insert(conn, DBTables.tAssessmentForm, (tAssessmentForm.id, 1), (tAssessmentForm.name, "Site check"));
+        Insert(conn, DBTables.tAssessmentSection, (tAssessmentSection.formID, 1), (tAssessmentSection.id, 1), (tAssessmentSection.name, "Site"),
+            (tAssessmentSection.sequenceNo, 1));
+        Insert(conn, DBTables.tAssessmentField, (tAssessmentField.formID, 1), (tAssessmentField.sectionID, 1), (tAssessmentField.id, 1),
+            (tAssessmentField.name, "Tank vented"), (tAssessmentField.type, (int)AssessmentFieldType.YesNo), (tAssessmentField.sequenceNo, 1));
+        Insert(conn, DBTables.tAssessmentField, (tAssessmentField.formID, 1), (tAssessmentField.sectionID, 1), (tAssessmentField.id, 2),
+            (tAssessmentField.name, "Fire extinguisher on board"), (tAssessmentField.type, (int)AssessmentFieldType.Checkbox), (tAssessmentField.sequenceNo, 2));
+        UI.Register<DortaRia.Core.ViewContracts.Utils.IJavaScriptEvaluator>(new NoScript());
+        mContext.ViewParameters[ViewParameter.AssessmentId] = 1;
+
+        var vm = new AssessmentViewModel();
+
+        Assert.Equal(new[] { "Fire extinguisher on board" }, vm.CurrentSectionShownFields.OfType<EditableDataFieldBool>().Select(f => f.Title));
+        Assert.True(vm.IsPlayButtonEnabled);
     }
 
     [Fact]

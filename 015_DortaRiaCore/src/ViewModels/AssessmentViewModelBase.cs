@@ -256,7 +256,7 @@ namespace DortaRia.Core.ViewModels
                 // Conditions run once per section when its tab is added, so the first visibility
                 // state is set before the first page is selected.
                 CheckConditions(section);
-                CheckSectionCompleteness(section.Fields.Where(f => f.Visible).Select(f => f.EditableDataField), tab);
+                CheckSectionCompleteness(section.Fields.Where(f => f.EditableDataField != null && f.Visible).Select(f => f.EditableDataField), tab);
             }
 
             // The first section is selected, which assumes the form has at least one section.
@@ -270,7 +270,7 @@ namespace DortaRia.Core.ViewModels
             var variables =
                 GetJavaScriptVariables(
                     _currentAssessmentForm.Sections.SelectMany(s =>
-                            s.Fields.Where(f => !string.IsNullOrWhiteSpace(f.VariableName) && f.EditableDataField != null))
+                            s.Fields?.Where(f => !string.IsNullOrWhiteSpace(f.VariableName) && f.EditableDataField != null) ?? Enumerable.Empty<AssessmentField>())
                         .ToList());
 
             CheckSectionConditions(variables);
@@ -367,7 +367,7 @@ namespace DortaRia.Core.ViewModels
 
                         // The restored tab gets its tick from its own visible fields, because a
                         // hidden section's tick is not updated while it is hidden.
-                        CheckSectionCompleteness(section.Fields.Where(f => f.Visible).Select(f => f.EditableDataField), section.Tab);
+                        CheckSectionCompleteness(section.Fields.Where(f => f.EditableDataField != null && f.Visible).Select(f => f.EditableDataField), section.Tab);
                     }
                 });
             }
@@ -429,10 +429,12 @@ namespace DortaRia.Core.ViewModels
 
             // On the last tab the main button saves, so it is enabled only when every tab is
             // ticked. On other tabs it depends only on the current page.
-            if (tab == Tabs.Last())
+            var shownTab = Tabs.FirstOrDefault(t => t.IsActive) ?? tab;
+
+            if (shownTab == Tabs.Last())
                 IsPlayButtonEnabled = Tabs.All(t => t.ShowChecked);
             else
-                IsPlayButtonEnabled = checkForm;
+                IsPlayButtonEnabled = shownTab.ShowChecked;
         }
 
         private void NextOrSave()
