@@ -133,9 +133,12 @@ namespace DortaRia.Core.ViewModels
                         .ToList(),
                         -1, null,
                         string.Format(Dortaria.TextMessage.TextMsgNg.ProductBlend_SelectBlend, ProductTransferVM.CompartmentTransferDestination.VehicleDefinition), true);
-                // The selected item is used without a null check, so a cancelled dialog would fail
-                // on selectedProduct.Text.
+                // A cancelled dialog returns null, and then no product change is booked.
                 SimpleListItem selectedProduct = selectionDialog.ShowDialog();
+                if (selectedProduct == null)
+                {
+                    return null;
+                }
                 FVMsgBox.ShowMsg(
                             string.Format(Dortaria.TextMessage.TextMsgNg.ProductTransformation_TransformationSuccessful, ProductTransferVM.CompartmentTransferDestination.VehicleDefinition, selectedProduct.Text),
                             Dortaria.TextMessage.TextMsgNg.ProductBlend_BlendSuccessful_Title,
@@ -200,9 +203,13 @@ namespace DortaRia.Core.ViewModels
                     .ToList(),
                     -1, null,
                     string.Format(Dortaria.TextMessage.TextMsgNg.ProductBlend_SelectBlend, compartmentName), true);
-                // With several matching blends the user must choose; as above, the result is not
-                // checked for null.
+                // With several matching blends the user must choose; a cancelled dialog books no
+                // blend.
                 SimpleListItem selectedProduct = selectionDialog.ShowDialog();
+                if (selectedProduct == null)
+                {
+                    return default;
+                }
 
                 return (selectedProduct.Id, selectedProduct.Text, true);
             }
@@ -266,13 +273,12 @@ namespace DortaRia.Core.ViewModels
                 }
 
                 // Total in the compartment after the transfer, e.g. 300 available plus 100 moved
-                // gives 400; the replaced product keeps 400 - 100 = 300 in the first case and 400
-                // - 300 = 100 in the second.
+                // gives 400; the replaced product is left with exactly 0 in both cases.
                 decimal absolutQuantity = ProductTransferVM.CompartmentTransferDestination.QuantityAvailable + (ProductTransferVM.SourceTransferAdjustment.QuantityChange * -1);
                 //Abzug beim ersetzten Produkt
                 lagerLadungDb.SetLagerstand(absQuantity * -1, substituteProductId, false, DateTime.Now,
                     0, 0, 0, 0, 0, LadungTyp.Depot, default, default, ProductTransferVM.CompartmentTransferDestination.VehicleId, ProductTransferVM.CompartmentTransferDestination.Id,
-                    absolutQuantity - absQuantity, true, default, default, transaction, CompartmentDb.IsDestinationExternalTruckOrTrailer);
+                    0, true, default, default, transaction, CompartmentDb.IsDestinationExternalTruckOrTrailer);
 
                 //Eintrag im transformierten Produkt
                 lagerLadungDb.SetLagerstand(absQuantity, transformToProduct, false, DateTime.Now,
