@@ -106,9 +106,10 @@ public class BulkPlantTankSelectionViewModel : DortaRiaBaseViewModel, IBulkPlant
 
     private void SearchBulkPlantTanks()
     {
-        // Rebuilt from BulkPlantTanks each time, so narrowing the search never loses items. This
-        // needs InitializeBulkPlantTanks to have run.
+        // Rebuilt from BulkPlantTanks each time, so narrowing the search never loses items. Before
+        // InitializeBulkPlantTanks has made the list, nothing is found.
         Collection.Clear();
+        if (BulkPlantTanks == null) return;
         // Case-insensitive substring match on the tank name; an empty search matches every tank, a
         // null one throws.
         foreach (SelectableItem<object> bulkPlantTank in BulkPlantTanks.Where(item =>
