@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using MvvmCross.Commands;
 using DortaRia.Core.ViewContracts.Dialogs;
 
@@ -48,7 +49,7 @@ public class ChillerTemperatureDialogViewModel : DortaRiaBaseViewModel, IChiller
         string[] splitDecimal = etText.Split('.');
         // Valid only with one dot and exactly two decimals: "4.50" passes, "4.5" and "4" fail. A
         // null value throws.
-        IsValid = decimal.TryParse(etText, out decimal result) && splitDecimal.Length == 2 &&
+        IsValid = decimal.TryParse(etText, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result) && splitDecimal.Length == 2 &&
                   splitDecimal[1].Length == MaxDecimalPlaces;
         return result;
     }
