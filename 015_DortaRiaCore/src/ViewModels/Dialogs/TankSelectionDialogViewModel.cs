@@ -103,6 +103,7 @@ public class TankSelectionDialogViewModel : DortaRiaBaseViewModel, ITankSelectio
     private void SearchUnloadingPoints()
     {
         Collection.Clear();
+        if (UnloadingPoints == null) return;
         // UnloadingPoints is set only when a customer was passed in; without one it is null. A
         // null SearchName also makes IndexOf throw.
         foreach (SelectableItem<object> item in UnloadingPoints.Where(item => item.Name.IndexOf(SearchName, StringComparison.OrdinalIgnoreCase) != -1))
