@@ -306,38 +306,43 @@ namespace DortaRia.Core.ViewModels
         /// </summary>
         private void UpdateSearchResults()
         {
-            switch (_searchType)
+            try
             {
-                case OrderActionTyp.customer:
-                case OrderActionTyp.orderAdjustment:
-                    UpdateSearchResultsCustomer(false);
-                    break;
-                case OrderActionTyp.customerWithoutWaypoints:
-                case OrderActionTyp.specificCustomers:
-                    UpdateSearchResultsCustomer(true);
-                    break;
-                case OrderActionTyp.loadloc:
-                    UpdateSearchResultsLoadloc();
-                    break;
-                default:
-                    throw new NotSupportedException("Not supported searchType: " + _searchType.ToString());
-            }
-
-            // The search itself runs outside the lock; only the running and changed flags are
-            // checked under it, so edits made meanwhile set the flag and cause exactly one
-            // follow-up search with the latest fields instead of queuing one per keystroke.
-            lock (_searchLockObj)
-            {
-                if (_searchFieldsHaveBeenChangedWhileSearchRunning)
+                switch (_searchType)
                 {
-                    _searchFieldsHaveBeenChangedWhileSearchRunning = false;
-                    // _searchRunning stays true here, so the follow-up search keeps ownership and
-                    // no parallel search can start.
-                    Task.Run(()=> UpdateSearchResults());
+                    case OrderActionTyp.customer:
+                    case OrderActionTyp.orderAdjustment:
+                        UpdateSearchResultsCustomer(false);
+                        break;
+                    case OrderActionTyp.customerWithoutWaypoints:
+                    case OrderActionTyp.specificCustomers:
+                        UpdateSearchResultsCustomer(true);
+                        break;
+                    case OrderActionTyp.loadloc:
+                        UpdateSearchResultsLoadloc();
+                        break;
+                    default:
+                        throw new NotSupportedException("Not supported searchType: " + _searchType.ToString());
                 }
-                else
+            }
+            finally
+            {
+                // The search itself runs outside the lock; only the running and changed flags are
+                // checked under it, so edits made meanwhile set the flag and cause exactly one
+                // follow-up search with the latest fields instead of queuing one per keystroke.
+                lock (_searchLockObj)
                 {
-                    _searchRunning = false;
+                    if (_searchFieldsHaveBeenChangedWhileSearchRunning)
+                    {
+                        _searchFieldsHaveBeenChangedWhileSearchRunning = false;
+                        // _searchRunning stays true here, so the follow-up search keeps ownership and
+                        // no parallel search can start.
+                        Task.Run(()=> UpdateSearchResults());
+                    }
+                    else
+                    {
+                        _searchRunning = false;
+                    }
                 }
             }
         }
