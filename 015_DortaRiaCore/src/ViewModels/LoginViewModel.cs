@@ -44,6 +44,7 @@ namespace DortaRia.Core.ViewModels
         private DriverAuthenticationHelper _driverAuthenticationHelper;
         private List<ComboBoxItem<FahrerInfo>>? _drivers;
         private string? _kennz;
+        private string? _kennzLabel;
         private string? _password;
         private LoginResult _loginCommandResult;
         private string? _autoCompleteText;
@@ -142,11 +143,11 @@ namespace DortaRia.Core.ViewModels
         {
             get
             {
-                return _kennz;
+                return _kennzLabel;
             }
             set
             {
-                _kennz = value;
+                _kennzLabel = value;
                 RaisePropertyChanged(nameof(Kennz));
             }
         }
