@@ -110,6 +110,26 @@ public sealed class SaleJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_cancelled_sale_never_printed_puts_its_articles_back_into_the_stock_and_contract()
+    {
+        _app.WalkToTourList();
+        Sell(5);
+        Tap("btnPrintSaleCash");
+        Tap("Customer not present");
+        Tap("btnSignaturePlay");
+        Until(() => _app.Scalar("SELECT STAND || ' ' || quantityAvailable FROM tLager, tCustomerContract WHERE artID = 2") == "2500.0 4500.0", "the sale takes 500 l heating oil on the contract");
+        Shown<View>("tour_list");
+        _app.Scalar("UPDATE tVerkauf SET DRUCKKZ = 0");
+        PickFromDrawer("Receipts & payments");
+        Row("lvReceipts", 0);
+        Menu("action_dot");
+        Menu("order_cancelsale");
+        Tap("btnMessageBox1");
+        Until(() => _app.Scalar("SELECT Storno FROM tVerkauf") == "1", "the receipt is cancelled");
+        Until(() => _app.Scalar("SELECT STAND || ' ' || quantityAvailable FROM tLager, tCustomerContract WHERE artID = 2") == "3000.0 5000.0", "the cancellation puts the 500 l back");
+    }
+
+    [Fact]
     public void The_purchase_order_number_typed_on_the_signatures_order_tab_is_stored_with_the_order()
     {
         _app.WalkToTourList();

@@ -261,7 +261,7 @@ namespace DortaRia.Core.Print
         /// Books the sale's articles off the stock on board, a line taken from compartments each compartment's share with
         /// what is left in it, and a line sold on a contract off the contract's quantity.
         /// </summary>
-        private static void BookStock(IWorkContext wc, VerkaufTable sale, int verkaufId, int tourId, LadungTyp typ, IDbTransaction transaction)
+        internal static void BookStock(IWorkContext wc, VerkaufTable sale, int verkaufId, int tourId, LadungTyp typ, IDbTransaction transaction)
         {
             var ladung = wc.DB.GetLagerLadungDB();
             var compartments = sale.ArtVerkInfo.Values.Any(i => i.Compartments != null) ? Compartments.CompartmentDb.LoadInventoryCompartments() : null;

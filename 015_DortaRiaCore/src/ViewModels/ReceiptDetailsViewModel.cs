@@ -184,6 +184,13 @@ namespace DortaRia.Core.ViewModels
                 {
                     verkID = reprintOrStornoData.OldIDs;
                     printingResult = PrintPrinted.printed;
+
+                    // Without a printout the quantities are still reversed and booked, so the stock is restored.
+                    if (reprintOrStornoData.StartDruck == printStartTyp.storno)
+                    {
+                        NegateTempSaleQuantities();
+                        PrintSaleHelper.BookStock(_wc, _wc.TempVerkauf, verkID.VerkaufID, verkAuf.TourID, LadungTyp.CancelSale, null);
+                    }
                 }
 
                 if (printingResult == PrintPrinted.printed)
@@ -224,6 +231,34 @@ namespace DortaRia.Core.ViewModels
                 {
                     // Restore previous TourPosition view parameter
                     _wc.ViewParameters[ViewParameter.TourPosition] = previousTourPosition;
+                }
+            }
+        }
+
+        private void NegateTempSaleQuantities()
+        {
+            var lagerstandsView = FvRegistry.Resolve<LagerstandsView>();
+            for (int i = 0; i < _wc.TempVerkauf.Verkauf.Rows.Count; i++)
+            {
+                // On a cancellation every row's quantity and extra quantity is negated in the
+                // loaded temporary sale, so the printout and the later stock booking run in
+                // reverse; e.g. a row of 3 becomes -3.
+                _wc.TempVerkauf.Verkauf.Rows[i][(int)TONr.Menge] = (decimal)_wc.TempVerkauf.Verkauf.Rows[i][(int)TONr.Menge] * -1.0m;
+                _wc.TempVerkauf.Verkauf.Rows[i][(int)TONr.Menge_Mehr] = (decimal)_wc.TempVerkauf.Verkauf.Rows[i][(int)TONr.Menge_Mehr] * -1.0m;
+                lagerstandsView.ToggleSprayFillInfoIfExisting((int)_wc.TempVerkauf.Verkauf.Rows[i][(int)TONr.ArtID], true);
+            }
+
+            foreach (ArticleVerkaufInfo artVerkInfo in _wc.TempVerkauf.ArtVerkInfo.Values)
+            {
+                if (artVerkInfo.Compartments != null)
+                {
+                    foreach (CompartmentAdjustment compAdj in artVerkInfo.Compartments)
+                    {
+                        // Compartment changes are flipped the same way as the row quantities,
+                        // so the stock moves back into the compartments the sale originally
+                        // took it from.
+                        compAdj.QuantityChange *= decimal.MinusOne;
+                    }
                 }
             }
         }
@@ -287,30 +322,7 @@ namespace DortaRia.Core.ViewModels
             // print.
             if (reprintOrStornoData.StartDruck == printStartTyp.storno || (reprintOrStornoData.OldStornoKZ == VerkaufStornoKZ.Storno && reprintOrStornoData.StartDruck == 0))
             {
-                var lagerstandsView = FvRegistry.Resolve<LagerstandsView>();
-                for (int i = 0; i < _wc.TempVerkauf.Verkauf.Rows.Count; i++)
-                {
-                    // On a cancellation every row's quantity and extra quantity is negated in the
-                    // loaded temporary sale, so the printout and the later stock booking run in
-                    // reverse; e.g. a row of 3 becomes -3.
-                    _wc.TempVerkauf.Verkauf.Rows[i][(int)TONr.Menge] = (decimal)_wc.TempVerkauf.Verkauf.Rows[i][(int)TONr.Menge] * -1.0m;
-                    _wc.TempVerkauf.Verkauf.Rows[i][(int)TONr.Menge_Mehr] = (decimal)_wc.TempVerkauf.Verkauf.Rows[i][(int)TONr.Menge_Mehr] * -1.0m;
-                    lagerstandsView.ToggleSprayFillInfoIfExisting((int)_wc.TempVerkauf.Verkauf.Rows[i][(int)TONr.ArtID], true);
-                }
-
-                foreach (ArticleVerkaufInfo artVerkInfo in _wc.TempVerkauf.ArtVerkInfo.Values)
-                {
-                    if (artVerkInfo.Compartments != null)
-                    {
-                        foreach (CompartmentAdjustment compAdj in artVerkInfo.Compartments)
-                        {
-                            // Compartment changes are flipped the same way as the row quantities,
-                            // so the stock moves back into the compartments the sale originally
-                            // took it from.
-                            compAdj.QuantityChange *= decimal.MinusOne;
-                        }
-                    }
-                }
+                NegateTempSaleQuantities();
 
                 // The receipt net value is negated with the quantities; when it is null it stays
                 // null.
