@@ -36,7 +36,7 @@ namespace DortaRia.Core.ViewModels
 
         public IMvxCommand OnItemClickedCommand => new MvxCommand<Receipt>(OnItemClicked);
 
-        public List<SearchFilter<Receipt>> Filters { get; set; }
+        public List<SearchFilter<Receipt>> Filters { get; set; } = new List<SearchFilter<Receipt>>();
 
         public bool AnyFilterSelected => Filters.Any(f => f.Selected);
 
@@ -108,8 +108,8 @@ namespace DortaRia.Core.ViewModels
 
         private void CreateFilters()
         {
-            // With no receipts, Filters stays null; AnyFilterSelected and UpdateReceiptList would
-            // then throw on Filters, so this path relies on the list being non-empty.
+            // With no receipts, Filters stays an empty list, so AnyFilterSelected and
+            // UpdateReceiptList see no selected filter.
             if (_allReceipts == null || _allReceipts.Count < 1) return;
 
             var selectedFilterChangedHandler = new PropertyChangedEventHandler((sender, args) =>
