@@ -84,6 +84,7 @@ namespace DortaRia.Core.ViewModels
 
         bool _isRegisterInitDialogFinished;
         bool _isResumed;
+        volatile bool _isDisposed;
         public bool EnforcePlannedProductsForOsr => _workContext.DB.svz.EnforcePlannedProducts.HasFlag(DBEnum.EnforcePlannedProducts.OSR);
 
         private readonly object _lock = new object();
@@ -114,9 +115,21 @@ namespace DortaRia.Core.ViewModels
                 // run either way.
                 SpinWait.SpinUntil(() => _isRegisterInitDialogFinished, TimeSpan.FromSeconds(_workContext.DB.svz.RemoteRegisterSystemTimeoutInSec));
 
+                if (_isDisposed)
+                {
+                    return;
+                }
+
                 ResumeEquipmentDetailsIfDeliveryIsInProgress();
 
-                EnableLaserScanner();
+                lock (_lock)
+                {
+                    if (_isDisposed)
+                    {
+                        return;
+                    }
+                    EnableLaserScanner();
+                }
 
             });
         }
@@ -397,6 +410,11 @@ namespace DortaRia.Core.ViewModels
 
         public override void Dispose()
         {
+            lock (_lock)
+            {
+                _isDisposed = true;
+            }
+
             _workContext.DB.PPCCManage.GetEventHandle<EventNewDataFromExternalScanner>().Received -= OnNewDataFromExternalScanner;
 
             if (BarcodeScanner != null)
