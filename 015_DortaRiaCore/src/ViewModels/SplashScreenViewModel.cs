@@ -126,7 +126,8 @@ namespace DortaRia.Core.ViewModels
                     break;
             }
 
-            LoadSettings();
+            if (!LoadSettings())
+                return;
             LogConfig();
 
             UI.ShowViewModel<ILoginViewModel>();
