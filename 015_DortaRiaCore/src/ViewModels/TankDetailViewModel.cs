@@ -216,7 +216,7 @@ public class TankDetailViewModel : DortaRiaBaseViewModel, ITankDetailViewModel, 
             ValueType = SaleTempLine.AllowDecimalInput ? DataFieldValueType.Double : DataFieldValueType.Int,
             MaxDecimalPlaces = SaleTempLine.article.QuantityDecimalPlaces,
             Editable = true,
-            Hint = GetDisplayQuantity(_amount, ShowQuantityOnFields.WithHint, null)?.ToString(),
+            Hint = GetDisplayQuantity(plannedAmount, ShowQuantityOnFields.WithHint, null)?.ToString(),
             IconType = DataFieldIconType.Unloading
         };
         
