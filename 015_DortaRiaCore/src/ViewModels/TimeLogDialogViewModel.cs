@@ -268,11 +268,12 @@ public class TimeLogDialogViewModel : DortaRiaBaseViewModel, ITimeLogDialogViewM
       int editId = 0;
       _workContext.TryGetViewParameter(ViewParameter.EditTimeLogEntryId, ref editId);
 
-      // The view parameter is read twice; this check decides whether to cancel, but loading still
-      // continues after Cancel.
+      // The view parameter is read twice; this check decides whether to cancel, and loading stops
+      // after Cancel.
       if (!_workContext.TryGetViewParameter(ViewParameter.EditTimeLogEntryId, ref editId) || editId == 0)
       {
          Cancel();
+         return;
       }
 
       _allEntries = _workContext.DB.timeDB.GetAllTimeEntries().allEntries;
@@ -289,11 +290,11 @@ public class TimeLogDialogViewModel : DortaRiaBaseViewModel, ITimeLogDialogViewM
       {
          int i;
          // Suspend entries of type StgSuspend are skipped, so the lower bound is the end of the
-         // nearest earlier entry of another type. If every earlier entry is StgSuspend, i becomes
-         // -1 and the lookup throws.
+         // nearest earlier entry of another type. If every earlier entry is StgSuspend, the
+         // entry's own start is used.
          for (i = index - 1; i >= 0 && _allEntries[i].TimeType == ZeiterfassungTyp.StgSuspend; i--)
             ;
-         timeFrom = _allEntries[i].To;
+         timeFrom = i >= 0 ? _allEntries[i].To : ClearSeconds(Entry.From);
       }
       // The bound is rounded up to the next full minute, for example 10:15:30 gives 10:16:00 and
       // 10:15:00 stays 10:15:00.
@@ -310,12 +311,12 @@ public class TimeLogDialogViewModel : DortaRiaBaseViewModel, ITimeLogDialogViewM
       else
       {
          int i;
-         // Searches forward the same way; if only StgSuspend entries follow, i reaches Count and
-         // indexing throws.
+         // Searches forward the same way; if only StgSuspend entries follow, there is no upper
+         // bound.
          for (i = index + 1; i <= _allEntries.Count - 1 && _allEntries[i].TimeType == ZeiterfassungTyp.StgSuspend; i++)
             ;
 
-         _maxDate = ClearSeconds(_allEntries[i].From);
+         _maxDate = i <= _allEntries.Count - 1 ? ClearSeconds(_allEntries[i].From) : (DateTime?)null;
       }
    }
 
@@ -570,8 +571,7 @@ public class TimeLogDialogViewModel : DortaRiaBaseViewModel, ITimeLogDialogViewM
       }
 
       var kmStand = _workContext.DB.gpsDB.GetKMStand();
-      // A missing tour manager records tour 0 here, whereas BreakCancel and BreakEnd read TM
-      // without a null check.
+      // A missing tour manager records tour 0 here, as in BreakCancel and BreakEnd.
       var tourId = _workContext.TM?.TourID ?? 0;
       // The returned start GPS record id is kept so that BreakEnd can pair the end record with it.
       gpsInfoStart = _workContext.DB.gpsDB.SetPause(BreakState.Started, tourId, kmStand, timeStamp);
@@ -587,7 +587,7 @@ public class TimeLogDialogViewModel : DortaRiaBaseViewModel, ITimeLogDialogViewM
 
       var kmStand = _workContext.DB.gpsDB.GetKMStand();
       var tourId = 0;
-      tourId = _workContext.TM.TourID;
+      tourId = _workContext.TM?.TourID ?? 0;
 
       gpsInfoStart = _workContext.DB.gpsDB.SetPause(BreakState.Canceled, tourId, kmStand, null);
       FvRegistry.Resolve<FVEvents>().PauseCancel(gpsInfoStart, tourId, kmStand);
@@ -601,7 +601,7 @@ public class TimeLogDialogViewModel : DortaRiaBaseViewModel, ITimeLogDialogViewM
       }
 
       var tourId = 0;
-      tourId = _workContext.TM.TourID;
+      tourId = _workContext.TM?.TourID ?? 0;
 
       var kmStand = _workContext.DB.gpsDB.GetKMStand();
       var gpsInfoEnde = _workContext.DB.gpsDB.SetPause(BreakState.Ended, tourId, kmStand, null);
