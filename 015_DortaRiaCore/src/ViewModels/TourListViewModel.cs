@@ -529,7 +529,7 @@ namespace DortaRia.Core.ViewModels
 
 			// The model is disposed after the tour view is shown; it is not used again after a
 			// tour starts.
-			this.Dispose();
+			UI.RunOnUiThread(this.Dispose);
 		}
 
 		private void CommitCloseTour(Tour tour)
