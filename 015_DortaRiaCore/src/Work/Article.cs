@@ -994,6 +994,10 @@ namespace DortaRia.Core.Work
                         newart.SetFenlelixMessSystemFaktor(_fenlelixFaktorTmp);
                     }
                 }
+                else
+                {
+                    newart.Faktor = _faktor;
+                }
             }
             else
             {
