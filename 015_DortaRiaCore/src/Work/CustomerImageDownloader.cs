@@ -162,10 +162,9 @@ namespace DortaRia.Core.Work
             Log.Trace("CustomerImageDownloader-Start UpdateCustomerImages");
             Log.Trace("CustomerImages Details for CustomerImageDownloader: " + string.Join(", ", customerImages.Select(x => $"({x.Id},{x.CustomerId},{x.CustomerPos},{x.ImageName},{x.ModifiedDateStr})")));
 
-            // Every local image whose id is missing from the server list is deleted. This covers
-            // all customers loaded by the last GetCustomerImages call, not only those in this
-            // result.
-            var imagesToDelete = _customerImagesLocal.Where(image => customerImages.All(x => x.Id != image.Id)).ToList();
+            // Every local image of a requested customer whose id is missing from the server list
+            // is deleted. Customers that were not part of this request keep their images.
+            var imagesToDelete = _customerImagesLocal.Where(image => customerKeys.Any(k => k.Id == image.CustomerId && k.Pos == image.CustomerPos) && customerImages.All(x => x.Id != image.Id)).ToList();
             if (imagesToDelete.Count > 0)
             {
                 DeleteCustomerImages(imagesToDelete);
