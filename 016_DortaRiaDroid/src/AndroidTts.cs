@@ -14,6 +14,7 @@ namespace DortaRia.Droid
     public class AndroidTts : ITextToSpeech
     {
         private TextToSpeech _tts;
+        private bool _initialised;
 
         /// <summary>
         /// Holds the first message until the engine is ready, and speaks it only if the forced
@@ -33,9 +34,14 @@ namespace DortaRia.Droid
             public void OnInit(OperationResult status)
             {
                 Log.Event("TextToSpeech.IOnInitListener.OnInit");
-                var activity = AndroidUI.GetTopActivity();
+                _tts._initialised = true;
+                if (!AndroidUI.TryGetTopActivity(out var activity))
+                {
+                    Log.Error("Could not retrieve TopActivity for TTS");
+                    return;
+                }
                 // The language falls back to "en" when none is forced. The stored value "default"
-                // would be passed on as it is.
+                // selects the device locale.
                 var lang = PreferenceManager.GetDefaultSharedPreferences(activity.ApplicationContext).GetString(DortaRia.Droid.App.FORCE_LOCALE, "en");
                 if (status == OperationResult.Success)
                 {
@@ -103,7 +109,7 @@ namespace DortaRia.Droid
             }
             else
             {
-                PlayMessage(msg, true);
+                PlayMessage(msg, _initialised);
             }
         }
 
@@ -147,7 +153,9 @@ namespace DortaRia.Droid
             if (_tts == null)
                 return LanguageAvailableResult.NotSupported;
 
-            var result = _tts.SetLanguage(new Locale(lang));
+            var parts = lang.Split('-', '_');
+            var locale = lang == "default" ? Locale.Default : new Locale(parts[0], parts.Length > 1 ? parts[1] : "");
+            var result = _tts.SetLanguage(locale);
 
             if (result == LanguageAvailableResult.MissingData || result == LanguageAvailableResult.NotSupported)
             {
@@ -176,6 +184,7 @@ namespace DortaRia.Droid
             finally
             {
                 _tts = null;
+                _initialised = false;
             }
         }
     }
