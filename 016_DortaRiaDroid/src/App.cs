@@ -80,7 +80,8 @@ namespace DortaRia.Droid
             }
             else if (!TextUtils.IsEmpty(lang))
             {
-                prev = new Locale(lang);
+                var ls = lang.Split('-');
+                prev = ls.Length == 2 ? new Locale(ls[0], ls[1].ToUpper()) : new Locale(ls[0]);
             }
 
             if ((int)Build.VERSION.SdkInt >= 17)
