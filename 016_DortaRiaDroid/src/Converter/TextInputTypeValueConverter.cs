@@ -28,7 +28,7 @@ namespace DortaRia.Droid.Converter
 				// Visible password with no suggestions gives a plain text field with no
 				// autocorrect or suggestions.
 				default:
-					return (InputTypes.TextVariationVisiblePassword | InputTypes.TextFlagNoSuggestions);
+					return (InputTypes.ClassText | InputTypes.TextVariationVisiblePassword | InputTypes.TextFlagNoSuggestions);
 			}
 		}
 	}
