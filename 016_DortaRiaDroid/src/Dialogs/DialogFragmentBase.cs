@@ -101,6 +101,7 @@ namespace DortaRia.Droid.Dialogs
                 FragmentActivity topActivity = AndroidUI.GetTopActivity() as FragmentActivity;
                 if (topActivity == null || topActivity.IsDestroyed)
                 {
+                    _canBeClosed.Set();
                     return;
                 }
 
@@ -126,8 +127,8 @@ namespace DortaRia.Droid.Dialogs
         }
 
         /// <summary>
-        /// Blocks the calling thread until Dispose runs, so it must never be called from the UI
-        /// thread or it deadlocks.
+        /// Blocks the calling thread until Dispose runs or the dialog cannot be opened, so it must
+        /// never be called from the UI thread or it deadlocks.
         /// </summary>
         public void ShowDialog()
         {
