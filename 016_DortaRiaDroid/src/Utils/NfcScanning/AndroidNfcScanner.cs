@@ -76,7 +76,7 @@ namespace DortaRia.Droid.Utils.NfcScanning
                                 if (encodeBit == 0)
                                     enc = Encoding.UTF8;
                                 else if (encodeBit == 128)
-                                    enc = Encoding.Unicode;
+                                    enc = Encoding.BigEndianUnicode;
 
                                 // The low six bits hold the language-code length; skipping that
                                 // many bytes plus the status byte leaves the text, e.g. "en" skips
@@ -84,6 +84,16 @@ namespace DortaRia.Droid.Utils.NfcScanning
                                 int langBit = (payload[0] & 63) + 1;
 
                                 byte[] textPayload = payload.Skip(langBit).Take(payload.Length - langBit).ToArray();
+                                if (encodeBit == 128 && textPayload.Length >= 2)
+                                {
+                                    if (textPayload[0] == 0xFF && textPayload[1] == 0xFE)
+                                    {
+                                        enc = Encoding.Unicode;
+                                        textPayload = textPayload.Skip(2).ToArray();
+                                    }
+                                    else if (textPayload[0] == 0xFE && textPayload[1] == 0xFF)
+                                        textPayload = textPayload.Skip(2).ToArray();
+                                }
                                 string text = enc?.GetString(textPayload);
 
                                 ndefMessageData.NdefRecords.Add(text);
