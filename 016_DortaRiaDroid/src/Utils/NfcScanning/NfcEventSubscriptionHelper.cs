@@ -70,6 +70,7 @@ namespace DortaRia.Droid.Utils.NfcScanning
                         viewModelWithScannersAndCloseViewAction.CloseView = () =>
                         {
                             view.ViewTreeObserver.RemoveOnWindowFocusChangeListener(helper);
+                            HandleWindowFocusChange(false, viewModelWithScanners);
                             helper._viewModel = null;
                         };
                     }
