@@ -41,7 +41,7 @@ namespace DortaRia.Droid.Utils
 			var path = GetMaskPath(iconShape, size);
 			var listOfColors = new List<Color>();
 
-			if (enabled)
+			if (enabled && productList.Count > 0)
 			{
 				// One stripe per product, in list order, so duplicate colors give duplicate
 				// stripes.
