@@ -68,7 +68,8 @@ namespace DortaRia.Droid.ViewBaseClasses
             if (IsFinishing)
             {
                 var dialogId = Intent.GetStringExtra(DialogKey);
-                OpenActions.Remove(dialogId);
+                if (dialogId != null)
+                    OpenActions.Remove(dialogId);
             }
         }
     }
