@@ -305,6 +305,18 @@ public sealed class CompartmentJobsTests : IDisposable
     }
 
     [Fact]
+    public void A_compartment_picked_for_counting_leaves_the_truck_listed_once()
+    {
+        PickFromDrawer("Transfer");
+        Tap("Compartments");
+        Menu("action_dot");
+        Menu("inventory_stock_reconciliation");
+        PickCompartment("Compartment_1", () => DeviceProgram.Find("Diesel") != null);
+        // The pick sets the truck again: it replaces the truck's holder, not adds a second one.
+        Assert.Single(Shown<DortaRia.Droid.ViewHelpers.Controls.CompartmentView.CompartmentInfoView>("compartmentinfotestid").CompartmentHolderList);
+    }
+
+    [Fact]
     public void A_compartment_counted_from_the_tour_list_after_the_tour_info_is_booked_without_a_tour()
     {
         Row("tourlist_list", 0);

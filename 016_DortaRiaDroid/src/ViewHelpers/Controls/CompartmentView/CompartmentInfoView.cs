@@ -326,9 +326,10 @@ public class CompartmentInfoView : LinearLayout, INotifyPropertyChanged
     /// <param name="holder"></param>
     public void SetTruck(CompartmentHolder holder)
     {
-        // Clears child views but not CompartmentHolderList, so a new truck is appended after any
-        // holders already listed.
+        // Clears child views and CompartmentHolderList, so a new truck replaces any holders
+        // already listed.
         RemoveAllViews();
+        CompartmentHolderList.Clear();
         var compartmentHolder = CreateTruckHolder(holder.ImageType);
         compartmentHolder.VehicleId = holder.VehicleId;
         compartmentHolder.Name = holder.VehicleName;
