@@ -69,7 +69,7 @@ namespace DortaRia.Droid.ViewHelpers.Controls.CompartmentView
             }
         }
 
-        public override MvxBindingMode DefaultMode => MvxBindingMode.OneWay;
+        public override MvxBindingMode DefaultMode => MvxBindingMode.OneWayToSource;
 
         public override Type TargetValueType => typeof(Compartment);
     }
