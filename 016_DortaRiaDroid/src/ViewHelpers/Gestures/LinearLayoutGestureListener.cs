@@ -106,8 +106,8 @@ namespace DortaRia.Droid.ViewHelpers.Gestures
 
         /// <summary>
         /// Returns the first child whose left edge is at or before x and whose bottom is at or
-        /// below y. This overwrites each child's Tag with its index. With no match, it falls back
-        /// to the adapter's item id for position 0.
+        /// below y. This overwrites each child's Tag with its index. With no match, it returns
+        /// RecyclerView.NoPosition.
         /// </summary>
         private int GetListIndex(MotionEvent evt)
         {
@@ -122,7 +122,7 @@ namespace DortaRia.Droid.ViewHelpers.Gestures
                 if (evt.GetX() >= v.Left && evt.GetY() <= v.Bottom)
                     return _listView.IndexOfChild(v);
             }
-            return (int)_listView.Adapter.GetItemId(0);
+            return RecyclerView.NoPosition;
         }
 
         private void RaiseOnSwipeEvent(int listIdx, SwipeDirection direction)
