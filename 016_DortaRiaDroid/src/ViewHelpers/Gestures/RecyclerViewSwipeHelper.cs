@@ -16,8 +16,8 @@ namespace DortaRia.Droid.ViewHelpers.Gestures
         #region Fields
 
         /// <summary>
-        /// Not a true constant: DrawButtons overwrites it per item (150 or 250), so hit tests and
-        /// clamps use whatever the last drawn button set.
+        /// Not a true constant: DrawButtons overwrites it per item (150 or 250), so hit tests use
+        /// whatever the last drawn button set.
         /// </summary>
         public static float ButtonWidth = 150;
         public const int PaddingBetweenButtons = 2;
@@ -109,7 +109,7 @@ namespace DortaRia.Droid.ViewHelpers.Gestures
                 {
                     // Holds the row at least as far open as its buttons, e.g. two left buttons at
                     // 150 keep dX at 300 or more.
-                    dX = ButtonState == SwipeButtonsStates.LeftVisible ? System.Math.Max(dX, ButtonWidth * NumOfLeftButtons) : System.Math.Min(dX, -(ButtonWidth * NumOfRightButtons));
+                    dX = ButtonState == SwipeButtonsStates.LeftVisible ? System.Math.Max(dX, TotalButtonWidth(SwipeDirection.Right)) : System.Math.Min(dX, -TotalButtonWidth(SwipeDirection.Left));
 
                     // Call super class
                     base.OnChildDraw(c, recyclerView, viewHolder, dX, dY, actionState, isCurrentlyActive);
@@ -130,6 +130,11 @@ namespace DortaRia.Droid.ViewHelpers.Gestures
             
             // Remembered so OnDraw can paint buttons beneath this row.
             CurrentItemViewHolder = viewHolder;
+        }
+
+        private float TotalButtonWidth(SwipeDirection direction)
+        {
+            return MenuItems?.Where(i => i.SwipeDirection == direction).Sum(i => i.Title.Length > 7 ? 250f : 150f) ?? 0f;
         }
 
         public void SetItemsClickable(AndroidX.RecyclerView.Widget.RecyclerView recyclerView, bool isClickable)
@@ -153,8 +158,8 @@ namespace DortaRia.Droid.ViewHelpers.Gestures
             
             var p = new Paint();
 
-            var buttonWidthWithoutPadding = 0;
-            var corners = 0;
+            var buttonWidthWithoutPadding = 0f;
+            var corners = 0f;
 
             for (var i = 0; i < MenuItems.Count; i++)
             {
@@ -171,17 +176,17 @@ namespace DortaRia.Droid.ViewHelpers.Gestures
                 {
                     // Right buttons stack inward: the first spans [Right-150, Right], the second
                     // [Right-300, Right-150-2].
-                    leftBound = itemView.Right - (corners + 1) * ButtonWidth;
-                    rightBound = itemView.Right - corners * ButtonWidth - (corners > 0 ? PaddingBetweenButtons : 0);
+                    leftBound = itemView.Right - corners - ButtonWidth;
+                    rightBound = itemView.Right - corners - (corners > 0 ? PaddingBetweenButtons : 0);
 
-                    corners++;
+                    corners += ButtonWidth;
                 }
                 else // Left
                 {
-                    leftBound = itemView.Left + buttonWidthWithoutPadding * ButtonWidth + (buttonWidthWithoutPadding > 0 ? PaddingBetweenButtons : 0);
-                    rightBound = itemView.Left + (buttonWidthWithoutPadding + 1) * ButtonWidth;
+                    leftBound = itemView.Left + buttonWidthWithoutPadding + (buttonWidthWithoutPadding > 0 ? PaddingBetweenButtons : 0);
+                    rightBound = itemView.Left + buttonWidthWithoutPadding + ButtonWidth;
 
-                    buttonWidthWithoutPadding++;
+                    buttonWidthWithoutPadding += ButtonWidth;
                 }
 
                 // The stored rectangle is what SwipeTouchListener hit-tests on tap, so it must be
