@@ -52,6 +52,7 @@ namespace DortaRia.Droid.Views
         {
             // we have to reload the default layout when orientation is changed, otherwise, it won't work.
             SetContentView(Resource.Layout.PrintSaleLayout);
+            AttachArrowHandlers();
             base.OnConfigurationChanged(newConfig);
         }
 
@@ -67,6 +68,11 @@ namespace DortaRia.Droid.Views
             SupportActionBar.SetDisplayUseLogoEnabled(false);
             SupportActionBar.Title = Resources.GetString(Resource.String.ActionBar_printsale);
 
+            AttachArrowHandlers();
+        }
+
+        private void AttachArrowHandlers()
+        {
             // toggle on buttons.
             var scrollView = FindViewById<HorizontalScrollView>(Resource.Id.scroll);
             var leftBtn = FindViewById<RelativeLayout>(Resource.Id.leftArrowLayout);
