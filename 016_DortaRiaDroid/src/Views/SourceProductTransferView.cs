@@ -97,7 +97,7 @@ namespace DortaRia.Droid.Views
                     // can reflect it.
                     UI.RunOnUiThread(() => _animationHelperReceive.StopAnimation());
                 }
-                ((AppCompatActivity)Activity).InvalidateOptionsMenu();
+                (Activity as AppCompatActivity)?.InvalidateOptionsMenu();
             }
         }
     }
