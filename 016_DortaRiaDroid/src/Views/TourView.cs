@@ -57,7 +57,8 @@ namespace DortaRia.Droid.Views
             /// </summary>
             public override int GetMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder)
             {
-                if (Items[viewHolder.LayoutPosition].Closed || Items[viewHolder.LayoutPosition].IsJumpOver)
+                int position = viewHolder.LayoutPosition;
+                if (position < 0 || position >= Items.Count || Items[position].Closed || Items[position].IsJumpOver)
                     return 0;
 
                 return base.GetMovementFlags(recyclerView, viewHolder);
@@ -78,7 +79,7 @@ namespace DortaRia.Droid.Views
                             : Math.Min(dX, -(ButtonWidth * NumOfRightButtons));
 
                         // Doing this to not display the AdapterPosition -1 when selecting a different row
-                        if (viewHolder.LayoutPosition >= 0)
+                        if (viewHolder.LayoutPosition >= 0 && viewHolder.LayoutPosition < Items.Count)
                             Items[viewHolder.LayoutPosition].IsSwipeMenuVisible = true;
 
                         base.OnChildDraw(c, recyclerView, viewHolder, dX, dY, actionState, isCurrentlyActive);
@@ -96,7 +97,7 @@ namespace DortaRia.Droid.Views
                 if (ButtonState == SwipeButtonsStates.Gone)
                 {
                     // Doing this to not display the AdapterPosition -1 when selecting a different row
-                    if (viewHolder.LayoutPosition >= 0)
+                    if (viewHolder.LayoutPosition >= 0 && viewHolder.LayoutPosition < Items.Count)
                         Items[viewHolder.LayoutPosition].IsSwipeMenuVisible = false;
 
                     base.OnChildDraw(c, recyclerView, viewHolder, dX, dY, actionState, isCurrentlyActive);
