@@ -73,8 +73,9 @@ namespace DortaRia.Droid.Application
             AppInformation.DeviceSerialNumber = DeviceInformation.GetDeviceSerialNr();
 
             // GetExternalFilesDir can return null when external storage is unavailable.
-            // AbsolutePath would then throw and construction of Setup would fail.
-            FvApplication.ImagePath = Path.Combine(Android.App.Application.Context.GetExternalFilesDir(Android.OS.Environment.DirectoryPictures).AbsolutePath, "DortaRia");
+            // The internal files directory is used instead in that case.
+            var picturesDir = Android.App.Application.Context.GetExternalFilesDir(Android.OS.Environment.DirectoryPictures) ?? Android.App.Application.Context.FilesDir;
+            FvApplication.ImagePath = Path.Combine(picturesDir!.AbsolutePath, "DortaRia");
         }
 
         protected override IMvxApplication CreateApp(IMvxIoCProvider iocProvider)
