@@ -49,7 +49,7 @@ namespace DortaRia.Droid.Controls.AutoCompleteSpinner {
             return result;
         }
         public override bool OnTouchEvent (MotionEvent e) {
-            if (e.Action == MotionEventActions.Up &&
+            if (e.Action == MotionEventActions.Up && GetCompoundDrawables()[2] != null &&
                 e.GetX() >= Right - Left - GetCompoundDrawables()[2].Bounds.Width() - CompoundDrawablePadding) {
                 Text = "";
             }
