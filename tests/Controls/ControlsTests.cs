@@ -7,7 +7,10 @@ using Android.Views;
 using Android.Widget;
 using DortaRia.Droid.Controls;
 using DortaRia.Droid.Controls.IxrorioMvxListView;
+using DortaRia.Droid.Controls.IxrorioMvxRecyclerView;
 using DortaRia.Mobile.Ppcc.Droid.Helpers;
+using MvvmCross.DroidX.RecyclerView;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.Views;
 using Xunit;
 
@@ -119,6 +122,23 @@ namespace DortaRia.Tests.Controls
             Assert.Equal("Petrol", ((TextView)adapter.GetView(2, null, null)).Text);
             Assert.Same(footer, adapter.GetView(3, null, null));
             Assert.Equal(2, adapter.GetPosition("Petrol"));
+        }
+
+        [Fact]
+        public void RecyclerListWithHeaderAndFooterBindsEachRowToItsOwnItem()
+        {
+            var adapter = new IxrorioMvxRecyclerViewHeaderFooterAdapter { HeaderLayoutId = 7, FooterLayoutId = 8, ItemsSource = new[] { "Diesel", "Petrol" } };
+            object BoundAt(int position)
+            {
+                var row = new MvxRecyclerViewHolder(new View(_host), new MvxAndroidBindingContext(_host, null));
+                adapter.OnBindViewHolder(row, position);
+                return row.DataContext;
+            }
+
+            Assert.Equal(4, adapter.ItemCount);
+            Assert.Equal(new object[] { "Diesel", "Petrol" }, new[] { BoundAt(1), BoundAt(2) });
+            // The header type is -1 and the footer's 1; the items between them have the base adapter's 0.
+            Assert.Equal(new[] { -1, 0, 0, 1 }, Enumerable.Range(0, 4).Select(adapter.GetItemViewType));
         }
 
         [Fact]

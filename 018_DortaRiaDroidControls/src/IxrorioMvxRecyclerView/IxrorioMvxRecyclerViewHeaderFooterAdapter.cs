@@ -74,7 +74,7 @@ namespace DortaRia.Droid.Controls.IxrorioMvxRecyclerView
                 return;
             }
 
-            base.OnBindViewHolder(holder, position);
+            base.OnBindViewHolder(holder, HeaderLayoutId != DefaultLayoutId ? position - 1 : position);
         }
 
         public override int GetItemViewType(int position)
@@ -84,14 +84,16 @@ namespace DortaRia.Droid.Controls.IxrorioMvxRecyclerView
                 return ViewHolderTypeHeader;
             }
 
+            int headerCount = HeaderLayoutId != DefaultLayoutId ? 1 : 0;
+
             // base.ItemCount counts only the bound items, so with 3 items and a header the footer
-            // sits at position 3.
-            if (position == base.ItemCount && FooterLayoutId != DefaultLayoutId)
+            // sits at position 4.
+            if (position == base.ItemCount + headerCount && FooterLayoutId != DefaultLayoutId)
             {
                 return ViewHolderTypeFooter;
             }
 
-            return base.GetItemViewType(position);
+            return base.GetItemViewType(position - headerCount);
         }
 
         /// <summary>
