@@ -97,6 +97,7 @@ namespace DortaRia.Droid.Controls
 				v.SetImageResource(GetBarColor(barIndex));
 				var layoutPrms = v.LayoutParameters as MarginLayoutParams;
 				layoutPrms.TopMargin = GetBarTopMargin(this, av, barIndex);
+				v.LayoutParameters = layoutPrms;
 			}
 		}
 
