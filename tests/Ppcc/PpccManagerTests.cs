@@ -208,6 +208,20 @@ public sealed class PpccManagerTests : IDisposable
     }
 
     [Fact]
+    public void A_config_file_that_cannot_be_read_for_a_moment_keeps_its_settings()
+    {
+        Config.Settings.Device.DeviceId = 101;
+        Config.Save();
+        Config.ClearMemoryCopy();
+
+        using (File.Open(Config.SettingsFilePath, FileMode.Open, FileAccess.Read, FileShare.None))
+            Assert.Equal(0, Config.Settings.Device.DeviceId);
+
+        Config.ClearMemoryCopy();
+        Assert.Equal(101, Config.Settings.Device.DeviceId);
+    }
+
+    [Fact]
     public void A_request_nobody_answers_returns_the_fallback_after_waiting_for_a_handler()
     {
         var manager = Connect();

@@ -56,12 +56,12 @@ namespace DortaRia.Mobile.Ppcc.Core.Configuration
             }
           }
 
-          // A missing or unreadable file both end here: defaults are used and written out, and a
-          // write failure is only logged so the getter still returns them.
+          // A missing or unreadable file both end here: defaults are used, and written out only when
+          // no file exists; a write failure is only logged so the getter still returns them.
           if (_settings == null)
           {
             _settings = new Settings();
-            try { Save(); } catch (Exception ex) { Log.Error(ex, "Config.Settings - Error creating the (default) config file."); }
+            if (!Exists) { try { Save(); } catch (Exception ex) { Log.Error(ex, "Config.Settings - Error creating the (default) config file."); } }
           }
 
           return _settings;
