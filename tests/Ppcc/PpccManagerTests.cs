@@ -222,6 +222,19 @@ public sealed class PpccManagerTests : IDisposable
     }
 
     [Fact]
+    public void A_manager_stopped_and_started_again_gets_the_services_events()
+    {
+        var manager = Connect();
+        manager.Stop();
+        Assert.True(manager.Start());
+        var prints = new Received<EventPrint>(manager);
+
+        var taskId = manager.Print(new byte[] { 0x41 });
+
+        Assert.Equal(TaskPrinterStatus.Printed, prints.First(e => e.TaskId == taskId && e.Ended).Status);
+    }
+
+    [Fact]
     public void A_request_nobody_answers_returns_the_fallback_after_waiting_for_a_handler()
     {
         var manager = Connect();

@@ -49,6 +49,7 @@ public class PPCCManager : IDisposable, IPPCCManagerGps, IFileUploader, IPPCCMan
 
     private ClientConnectionBase? connection;
     private ConnectionStatus connectionStatus;
+    private volatile bool eventHandlerRegistered;
     private PPCCVersion? ppccVersion;
 
     private enum ConnectionStatus
@@ -312,6 +313,11 @@ public class PPCCManager : IDisposable, IPPCCManagerGps, IFileUploader, IPPCCMan
         // connects or gives up.
         lock (lockPipeObject)
         {
+            if (!eventHandlerRegistered)
+            {
+                RegisterToPpccEvents();
+            }
+
             if (connection is not null)
             {
                 // already connected
@@ -353,6 +359,7 @@ public class PPCCManager : IDisposable, IPPCCManagerGps, IFileUploader, IPPCCMan
         ConnectionClose();
         ChangeStatusDisconnected();
         PpccSendReceivePorts.UnregisterEventFromPpccHandler(ProcessPpccEvent);
+        eventHandlerRegistered = false;
     }
 
     private void Stop(Exception ex)
@@ -769,6 +776,7 @@ public class PPCCManager : IDisposable, IPPCCManagerGps, IFileUploader, IPPCCMan
     public void RegisterToPpccEvents()
     {
         PpccSendReceivePorts.RegisterEventFromPpccHandler(ProcessPpccEvent);
+        eventHandlerRegistered = true;
     }
 
     /// <summary>
