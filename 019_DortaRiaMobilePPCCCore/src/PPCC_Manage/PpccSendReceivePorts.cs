@@ -89,8 +89,7 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Manage
         /// </summary>
         public static object ReceiveResponseFromPpcc()
         {
-            var response = _lastReceivedResponse;
-            _lastReceivedResponse = null;
+            var response = Interlocked.Exchange(ref _lastReceivedResponse, null);
 
             return response;
         }
