@@ -235,6 +235,15 @@ public sealed class PpccManagerTests : IDisposable
     }
 
     [Fact]
+    public void An_upload_queued_again_after_an_unreadable_stream_has_not_ended()
+    {
+        var retry = new EventUpload(1, UploadStatus.Queue_LastError_StreamNotReadable);
+
+        Assert.False(retry.Ended);
+        Assert.True(retry.Error);
+    }
+
+    [Fact]
     public void A_request_nobody_answers_returns_the_fallback_after_waiting_for_a_handler()
     {
         var manager = Connect();

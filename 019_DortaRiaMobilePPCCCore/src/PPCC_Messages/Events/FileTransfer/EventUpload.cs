@@ -57,8 +57,9 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.FileTransfer
 				case UploadStatus.Transfer85Percent:
 				case UploadStatus.Transfer90Percent:
 				case UploadStatus.Transfer95Percent:
-				// Queue_LastError_StreamNotReadable is not in this list, so it reaches default and
-				// counts as ended.
+				// Queue_LastError_StreamNotReadable is in this list, so it does not reach default and
+				// does not count as ended.
+				case UploadStatus.Queue_LastError_StreamNotReadable:
 				case UploadStatus.Queue_LastError_Unknown:
 				case UploadStatus.Queue_LastError_Transfer:
 				case UploadStatus.Queue_LastError_TimeoutNoWorkingConnection:
