@@ -31,9 +31,9 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Print
         public String ExtraInfo { get; set; }
         public override String ToString()
         {
-            // ExtraInfo.ToString() throws when ExtraInfo is null, which the parameterless
+            // ExtraInfo is passed as is, since it may be null, which the parameterless
             // constructor leaves it as.
-            return String.Format("SelPrint: {0} {1}", Connection, ExtraInfo.ToString());
+            return String.Format("SelPrint: {0} {1}", Connection, ExtraInfo);
         }
 
         public override string LogCategory
