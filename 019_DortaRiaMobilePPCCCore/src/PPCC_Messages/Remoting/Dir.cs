@@ -40,12 +40,12 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Remoting
             }
         }
 
-        public bool AttributesSet => attributes > FileAttributesNotSet;
+        public bool AttributesSet => (attributes & AllOtherChildListCompleteAttr) > FileAttributesNotSet;
         public void SetDoesNotExist() =>  attributes = DirDoesNotExist;
         /// <summary>
         /// A missing dir also counts as attributes not set.
         /// </summary>
-        public bool Exists => attributes > DirDoesNotExist;
+        public bool Exists => (attributes & AllOtherChildListCompleteAttr) > DirDoesNotExist;
         public void SetChildListComplete() => attributes |= ChildListCompleteAttr;
         public bool ChildListComplete => ((attributes & ChildListCompleteAttr) != 0);
 
