@@ -85,17 +85,18 @@ namespace DortaRia.Common.TripOptimize.OrtecOptimization
             var byteArray = Encoding.UTF8.GetBytes(requestJson);
 
             request.ContentType = "application/json";
-            var stream = await request.GetRequestStreamAsync();
+            using (var stream = await request.GetRequestStreamAsync())
+            {
+                await stream.WriteAsync(byteArray, 0, byteArray.Length);
 
-            await stream.WriteAsync(byteArray, 0, byteArray.Length);
-
-            await stream.FlushAsync();
+                await stream.FlushAsync();
+            }
 
             try
             {
                 return await GetResponseAsync(request);
             }
-            catch (WebException ex)
+            catch (WebException ex) when (ex.Response != null)
             {
                 // A non-success status still returns its body so the caller can read the error.
                 return await GetStringAsync(ex.Response);
