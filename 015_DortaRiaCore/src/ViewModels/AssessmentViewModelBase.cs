@@ -296,7 +296,7 @@ namespace DortaRia.Core.ViewModels
                         {
                             CurrentSectionShownFields.Remove(field.EditableDataField);
                         }
-                        else
+                        else if (field.EditableDataField != null)
                         {
                             // This uses the field's own section, not the one passed in, because
                             // the callback captures the field and the section lookup must match
@@ -308,7 +308,7 @@ namespace DortaRia.Core.ViewModels
                             // earlier visible field of its section, which keeps the shown order
                             // the same as the form order. If no earlier field is visible, it goes
                             // to the top.
-                            var prev = fields.Take(fieldIndex).LastOrDefault(f => f.Visible);
+                            var prev = fields.Take(fieldIndex).LastOrDefault(f => f.Visible && f.EditableDataField != null);
 
                             if (prev != null)
                             {
