@@ -132,7 +132,7 @@ namespace DortaRia.Droid.ViewHelpers.Gestures
             CurrentItemViewHolder = viewHolder;
         }
 
-        private float TotalButtonWidth(SwipeDirection direction)
+        internal float TotalButtonWidth(SwipeDirection direction)
         {
             return MenuItems?.Where(i => i.SwipeDirection == direction).Sum(i => i.Title.Length > 7 ? 250f : 150f) ?? 0f;
         }

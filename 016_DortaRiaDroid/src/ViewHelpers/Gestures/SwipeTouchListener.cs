@@ -42,11 +42,11 @@ namespace DortaRia.Droid.ViewHelpers.Gestures
                 {
                     // The row must have been dragged past the full width of that side's buttons,
                     // e.g. more than 300px for two right buttons at 150.
-                    if (_dX < -(RecyclerViewSwipeHelper.ButtonWidth * _swipeHelper.NumOfRightButtons))
+                    if (_dX < -_swipeHelper.TotalButtonWidth(SwipeDirection.Left))
                     {
                         _swipeHelper.ButtonState = SwipeButtonsStates.RightVisible;
                     }
-                    else if (_dX > RecyclerViewSwipeHelper.ButtonWidth * _swipeHelper.NumOfLeftButtons)
+                    else if (_dX > _swipeHelper.TotalButtonWidth(SwipeDirection.Right))
                     {
                         _swipeHelper.ButtonState = SwipeButtonsStates.LeftVisible;
                     }
