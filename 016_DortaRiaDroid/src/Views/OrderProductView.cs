@@ -440,7 +440,7 @@ namespace DortaRia.Droid.Views
                 }
                 // Rebuilds the options menu so OnCreateOptionsMenu picks the register or order
                 // menu for the new state.
-                this.Activity.InvalidateOptionsMenu();
+                this.Activity?.InvalidateOptionsMenu();
             }
             else if (e.PropertyName.Equals("IsReceivingData"))
             {
@@ -458,7 +458,7 @@ namespace DortaRia.Droid.Views
                     UI.RunOnUiThread(() => _animationHelperReceive.StopAnimation());
                 }
 
-                this.Activity.InvalidateOptionsMenu();
+                this.Activity?.InvalidateOptionsMenu();
             }
             else if (e.PropertyName.Equals("LoadingVisible"))
             {
