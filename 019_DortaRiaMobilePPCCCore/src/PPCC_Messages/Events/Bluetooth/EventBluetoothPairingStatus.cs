@@ -1,7 +1,7 @@
 namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Bluetooth
 {
 	/// <summary>
-	/// Reports a pairing status. ToString throws if Device is null.
+	/// Reports a pairing status. ToString shows a null Device as empty.
 	/// </summary>
 	public class EventBluetoothPairingStatus
 		: PPCCEvent
@@ -12,7 +12,7 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Bluetooth
 		public override string ToString()
 		{
 			return string.Format("{0}: Device[{1}, {2}], Status: [{3}]",
-				"EventBluetoothPairingStatus", Device.Address, Device.Name, Status);
+				"EventBluetoothPairingStatus", Device?.Address, Device?.Name, Status);
 		}
 	}
 }
