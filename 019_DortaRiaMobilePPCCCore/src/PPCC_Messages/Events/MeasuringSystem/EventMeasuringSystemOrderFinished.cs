@@ -22,8 +22,11 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.MeasuringSystem
         public override String ToString()
         {
             StringBuilder sb = new StringBuilder();
-            // Order and its Products must be non-null here; the parameterless constructor leaves
-            // Order null.
+            // The parameterless constructor leaves Order null; an order's Products must be non-null.
+            if (Order == null)
+            {
+                return "Delivery: ";
+            }
             sb.Append("Delivery: " + Order.Name1 + " ProdCount: " + Order.Products.Length);
             foreach (Product p in Order.Products)
             {
