@@ -73,11 +73,14 @@ namespace DortaRia.Mobile.Ppcc.Core.GPSDevice
             }
 
             // Reached when the file is missing, unreadable or deserializes to null; the default is
-            // written back so later loads find a file. Load never returns null.
+            // written only when no file exists, so an unreadable one is not lost. Load never returns null.
             if (ret == null)
             {
                 ret = new GpsDistanceFactor();
-                Save(ret);
+                if (!File.Exists(filePath))
+                {
+                    Save(ret);
+                }
             }
 
             return ret;
