@@ -208,6 +208,42 @@ public sealed class PpccManagerTests : IDisposable
     }
 
     [Fact]
+    public void A_config_file_that_cannot_be_read_for_a_moment_keeps_its_settings()
+    {
+        Config.Settings.Device.DeviceId = 101;
+        Config.Save();
+        Config.ClearMemoryCopy();
+
+        using (File.Open(Config.SettingsFilePath, FileMode.Open, FileAccess.Read, FileShare.None))
+            Assert.Equal(0, Config.Settings.Device.DeviceId);
+
+        Config.ClearMemoryCopy();
+        Assert.Equal(101, Config.Settings.Device.DeviceId);
+    }
+
+    [Fact]
+    public void A_manager_stopped_and_started_again_gets_the_services_events()
+    {
+        var manager = Connect();
+        manager.Stop();
+        Assert.True(manager.Start());
+        var prints = new Received<EventPrint>(manager);
+
+        var taskId = manager.Print(new byte[] { 0x41 });
+
+        Assert.Equal(TaskPrinterStatus.Printed, prints.First(e => e.TaskId == taskId && e.Ended).Status);
+    }
+
+    [Fact]
+    public void An_upload_queued_again_after_an_unreadable_stream_has_not_ended()
+    {
+        var retry = new EventUpload(1, UploadStatus.Queue_LastError_StreamNotReadable);
+
+        Assert.False(retry.Ended);
+        Assert.True(retry.Error);
+    }
+
+    [Fact]
     public void A_request_nobody_answers_returns_the_fallback_after_waiting_for_a_handler()
     {
         var manager = Connect();

@@ -42,8 +42,8 @@ namespace DortaRia.Common.TripOptimize.OrtecOptimization
             // carries an error.
             if (optimizeResultUri.responseUri != null)
             {
-                // Waits before the first poll, then retries once per second; any failure to read
-                // the result is swallowed and polled again.
+                // Waits before the first poll, then retries once per second; an error response is
+                // read as the result, other failures to read it are swallowed and polled again.
                 await Task.Delay(TimeSpan.FromSeconds(5), cancellationToken);
 
                 while (!cancellationToken.IsCancellationRequested)
@@ -51,6 +51,11 @@ namespace DortaRia.Common.TripOptimize.OrtecOptimization
                     try
                     {
                         optimizeResultJson = await GetResultAsync(optimizeResultUri.responseUri);
+                        break;
+                    }
+                    catch (WebException ex) when (ex.Response != null)
+                    {
+                        optimizeResultJson = await GetStringAsync(ex.Response);
                         break;
                     }
                     catch
@@ -80,17 +85,18 @@ namespace DortaRia.Common.TripOptimize.OrtecOptimization
             var byteArray = Encoding.UTF8.GetBytes(requestJson);
 
             request.ContentType = "application/json";
-            var stream = await request.GetRequestStreamAsync();
+            using (var stream = await request.GetRequestStreamAsync())
+            {
+                await stream.WriteAsync(byteArray, 0, byteArray.Length);
 
-            await stream.WriteAsync(byteArray, 0, byteArray.Length);
-
-            await stream.FlushAsync();
+                await stream.FlushAsync();
+            }
 
             try
             {
                 return await GetResponseAsync(request);
             }
-            catch (WebException ex)
+            catch (WebException ex) when (ex.Response != null)
             {
                 // A non-success status still returns its body so the caller can read the error.
                 return await GetStringAsync(ex.Response);
