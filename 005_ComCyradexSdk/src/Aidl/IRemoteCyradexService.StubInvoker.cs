@@ -6,7 +6,7 @@ namespace Com.Cyradex.Sdk.Aidl {
 
 	public partial interface IRemoteCyradexService {
 
-		// The rest of the generated StubInvoker (IRemoteCyradexService.15.cs holds its first members): the
+		// The rest of the generated StubInvoker (IRemoteCyradexService.Stub.ShowBitmap-IsRunning.cs holds its first members): the
 		// other abstract service methods, each invoked on the Java Stub object.
 		internal partial class StubInvoker {
 
