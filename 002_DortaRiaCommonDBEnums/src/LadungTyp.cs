@@ -79,7 +79,7 @@ namespace DortaRia.Common.DB.Enums
         RemoveTrailer = 33,
 
         /// <summary>
-        /// Highest value; new movement types continue from 35.
+        /// New movement types continue from 37, after Depot and Inventurübernahme.
         /// </summary>
         Reallocation = 34,
         // Names the code also uses for these values.

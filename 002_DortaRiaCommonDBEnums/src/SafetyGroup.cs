@@ -1,7 +1,7 @@
 namespace DortaRia.Common.DB.Enums
 {
     /// <summary>
-    /// Starts at one; a default value matches no group.
+    /// Groups start at one; zero is NotSet, so a default value matches no group.
     /// </summary>
     public enum SafetyGroup
     {

@@ -1,7 +1,7 @@
 namespace DortaRia.Common.Squarell
 {
     /// <summary>
-    /// Counter record for lines starting "$FMS4"; no reader for it appears here.
+    /// Counter record for lines starting "$FMS4", filled by FMS4Reader.
     /// </summary>
     public class FMS4 : IFMS
     {

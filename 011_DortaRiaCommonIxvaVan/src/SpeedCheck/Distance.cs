@@ -55,7 +55,7 @@ namespace DortaRia.Common.IxvaVan.SpeedCheck
         }
 
         /// <summary>
-        /// http://en.wikipedia.org/wiki/Great-circle_distance (haversine formula)
+        /// http://en.wikipedia.org/wiki/Great-circle_distance (spherical law of cosines)
         /// </summary>
         public static float GetDistanceKmExact(float lat1, float lon1, float lat2, float lon2)
         { // generally used geo measurement function
