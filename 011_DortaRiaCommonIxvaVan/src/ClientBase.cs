@@ -150,7 +150,7 @@ namespace DortaRia.Common.IxvaVan
             // A logger assigned through the property belongs to the caller and is left open.
             if (!this._isLoggerSetPublicly)
             {
-                ((IDisposable)this.Logger).Dispose();
+                this.Logger.Dispose();
             }
 
             // Flush sends buffered telemetry before the client goes away.
