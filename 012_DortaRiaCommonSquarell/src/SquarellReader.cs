@@ -53,16 +53,11 @@ namespace DortaRia.Common.Squarell
         /// </summary>
         private void AddList()
         {
-            var reader1 = new FMS1Reader();
-            FMSReaders.Add(reader1);
-            var reader2 = new FMS2Reader();
-            FMSReaders.Add(reader2);
-            var reader3 = new FMS3Reader();
-            FMSReaders.Add(reader3);
-            var reader4 = new FMS4Reader();
-            FMSReaders.Add(reader4);
-            var reader5 = new VersionFMSReader();
-            FMSReaders.Add(reader5);
+            FMSReaders.Add(new FMS1Reader());
+            FMSReaders.Add(new FMS2Reader());
+            FMSReaders.Add(new FMS3Reader());
+            FMSReaders.Add(new FMS4Reader());
+            FMSReaders.Add(new VersionFMSReader());
         }
     }
 

@@ -16,8 +16,7 @@ namespace DortaRia.Common.IxvaVan.SpeedCheck
         {
             // Atan2 gives -180..180; adding 360 and taking the remainder maps it to 0..360, e.g.
             // -90 becomes 270.
-            float bearing = (CalculateAngle(lat1, lon1, lat2, lon2) + 360) % 360;
-            return bearing;
+            return (CalculateAngle(lat1, lon1, lat2, lon2) + 360) % 360;
         }
 
         /// <summary>

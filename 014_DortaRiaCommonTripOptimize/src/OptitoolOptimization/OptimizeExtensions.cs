@@ -13,15 +13,13 @@ namespace DortaRia.Common.TripOptimize.OptitoolOptimization
         {
             // Nulls are dropped and dates are converted to UTC and written with milliseconds and a
             // literal Z, e.g. 2020-01-02T03:04:05.000Z.
-            var result = JsonConvert.SerializeObject(obj, new JsonSerializerSettings
+            return JsonConvert.SerializeObject(obj, new JsonSerializerSettings
             {
                 Formatting = Formatting.None,
                 NullValueHandling = NullValueHandling.Ignore,
                 DateFormatString = "yyyy-MM-dd'T'HH:mm:ss.fff'Z'",
                 DateTimeZoneHandling = DateTimeZoneHandling.Utc
             });
-
-            return result;
         }
 
         /// <summary>
@@ -32,13 +30,11 @@ namespace DortaRia.Common.TripOptimize.OptitoolOptimization
         {
             try
             {
-                var result = JsonConvert.DeserializeObject<Rootobject>(json, new JsonSerializerSettings
+                return JsonConvert.DeserializeObject<Rootobject>(json, new JsonSerializerSettings
                 {
                     NullValueHandling = NullValueHandling.Ignore,
                     DateTimeZoneHandling = DateTimeZoneHandling.Utc
                 });
-
-                return result;
             }
             catch (Exception)
             {

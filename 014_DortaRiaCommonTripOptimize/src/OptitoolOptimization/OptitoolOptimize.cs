@@ -23,9 +23,7 @@ namespace DortaRia.Common.TripOptimize.OptitoolOptimization
             }
 
             // A blank or unparsable answer yields null.
-            var result = string.IsNullOrWhiteSpace(jsonResult) ? null : jsonResult.ToRootobject();
-
-            return result;
+            return string.IsNullOrWhiteSpace(jsonResult) ? null : jsonResult.ToRootobject();
         }
     }
 }
