@@ -25,41 +25,41 @@ namespace DortaRia.Common.Geo.PathAnalysis.OutlierFilters
                                         out bool isOutlier)
         {
             isOutlier = false;
-            MapPoint belf = null;
-            MapPoint afnf = null;
+            MapPoint nearestBefore = null;
+            MapPoint nearestAfter = null;
 
             if (nodesBefore.Length >= 1)
             {
                 // Only the nearest neighbour on each side is used: the last before and the first
                 // after.
-                belf = nodesBefore.Last();
+                nearestBefore = nodesBefore.Last();
             }
 
             if (nodesAfter.Length >= 1)
             {
-                afnf = nodesAfter.First();
+                nearestAfter = nodesAfter.First();
             }
 
-            if (belf != null && afnf != null)
+            if (nearestBefore != null && nearestAfter != null)
             {
                 //have both nodes to analyse from the path
-                var distBefore = DortaRia.Common.Geo.Distance.GetDistanceKmExact(coord.Latitude, coord.Longitude, belf.Latitude, belf.Longitude);
-                var distAfter = DortaRia.Common.Geo.Distance.GetDistanceKmExact(coord.Latitude, coord.Longitude, afnf.Latitude, afnf.Longitude);
+                var distBefore = DortaRia.Common.Geo.Distance.GetDistanceKmExact(coord.Latitude, coord.Longitude, nearestBefore.Latitude, nearestBefore.Longitude);
+                var distAfter = DortaRia.Common.Geo.Distance.GetDistanceKmExact(coord.Latitude, coord.Longitude, nearestAfter.Latitude, nearestAfter.Longitude);
 
                 isOutlier = distBefore >= DistanceToleranceKm &&
                             distAfter >= DistanceToleranceKm;
 
             }
-            else if (belf != null && afnf == null)
+            else if (nearestBefore != null && nearestAfter == null)
             {
                 //we're analysing the last node
-                var distBefore = DortaRia.Common.Geo.Distance.GetDistanceKmExact(coord.Latitude, coord.Longitude, belf.Latitude, belf.Longitude);
+                var distBefore = DortaRia.Common.Geo.Distance.GetDistanceKmExact(coord.Latitude, coord.Longitude, nearestBefore.Latitude, nearestBefore.Longitude);
 
                 isOutlier = distBefore >= DistanceToleranceKm;
             }
-            else if (belf == null && afnf != null)
+            else if (nearestBefore == null && nearestAfter != null)
             {
-                var distAfter = DortaRia.Common.Geo.Distance.GetDistanceKmExact(coord.Latitude, coord.Longitude, afnf.Latitude, afnf.Longitude);
+                var distAfter = DortaRia.Common.Geo.Distance.GetDistanceKmExact(coord.Latitude, coord.Longitude, nearestAfter.Latitude, nearestAfter.Longitude);
                 isOutlier = distAfter >= DistanceToleranceKm;
             }
             else return false;
