@@ -71,14 +71,14 @@ namespace DortaRia.Common.Geo.PathAnalysis
                 return result;
             }
 
-            var matchedNodes = FindMatchableNodes(
+            var unmatchedNodes = FindMatchableNodes(
                 options.PathDeviationThresholdKm,
                 sourcePath,
                 actualPath,
                 out result.PathNodesMatchPercentage,
                 out result.MaxDeviationKm);
 
-            result.DifferentSegments = BuildUnmatchedSegments(matchedNodes, options.NewPathSegmentKmThreshold);
+            result.DifferentSegments = BuildUnmatchedSegments(unmatchedNodes, options.NewPathSegmentKmThreshold);
             result.LengthMatchPercentage = LengthMatchPercentageDifference(result.SourcePathLengthKm,
                                                                            result.ActualPathLengthKm);
 
@@ -107,7 +107,7 @@ namespace DortaRia.Common.Geo.PathAnalysis
             maxDeviationKm = 0;
 
             //find node matches in both paths within the given threshold
-            var matched = new List<PathNode>();
+            var unmatched = new List<PathNode>();
             for (int i = 0; i < actualPath.Count; i++)
             {
                 var curNode = actualPath[i];
@@ -139,7 +139,7 @@ namespace DortaRia.Common.Geo.PathAnalysis
                 }
                 else
                 {
-                    matched.Add(curNode);
+                    unmatched.Add(curNode);
                     if (maxDeviationKm < lowestDist)
                     {
                         maxDeviationKm = lowestDist;
@@ -147,7 +147,7 @@ namespace DortaRia.Common.Geo.PathAnalysis
                 }
             }
 
-            return matched;
+            return unmatched;
         }
 
         /// <summary>
