@@ -28,10 +28,10 @@ namespace DortaRia.Common.IxvaVan.Optimize
         public async Task<OptimizeResponse> OptimizeAsync(Point start, List<Point> wayPoints, Point end, RouteCalculationOptions options, DateTime departure)
         {
             // Request
-            var pricingString = $"[{start.latitude} {start.longitude}] to [{end.latitude} {end.longitude}]";
+            var parameterString = $"[{start.latitude} {start.longitude}] to [{end.latitude} {end.longitude}]";
             // The telemetry operation is disposed when the method returns, so it spans the
             // request, the tracking calls and the return.
-            using var insightsTelemetry = StartTelemetryOperation(nameof(OptimizeAsync), pricingString);
+            using var insightsTelemetry = StartTelemetryOperation(nameof(OptimizeAsync), parameterString);
 
             var request = await GetFlurlRequestAsync("routes/waypointssequence", default);
             var requestObject = new
