@@ -149,10 +149,10 @@ namespace DortaRia.Core.DB
 			
             // Both files are written independently. A failure on one is logged and does not stop
             // the other.
-            SaveDBImageToFile(36, _lvDb.imageType, portraitFilePath);            
+            SaveDBImageToFile((int)ImageValues.splash, _lvDb.imageType, portraitFilePath);            
 
             var horizontalFilePath = FvApplication.GetSplashScreenPathHorizontal();
-            SaveDBImageToFile(170, _lvDb.imageType, horizontalFilePath);
+            SaveDBImageToFile((int)ImageValues.splash_horizontal, _lvDb.imageType, horizontalFilePath);
         }
 
         public IDbConnection CreateImageDBConn(bool setThreadingMode, bool setJournalMode)

@@ -286,7 +286,7 @@ namespace DortaRia.Core.FVDB
                                                 sb2.Append(@",@extID3, @extID4, @feldTyp, @anz, @mussEingabe,");
                                                 // Every template row created here gets erfassungsart
                                                 // 3, whatever the field's own value is.
-                                                sb2.Append((byte)3);
+                                                sb2.Append((byte)ZusFeldErfassungsart.Manuell);
                                                 sb2.Append(@",datetime('now','localtime'));");
 
                                                 updateTemplateCommand.CommandText = sb2.ToString();

@@ -204,7 +204,7 @@ namespace DortaRia.Core.FVDB
                         {
                             sign.SetTransaction(transaction);
                             sign.Set(tSignatur.deviceID, DeviceId);
-                            sign.Set(tSignatur.typ, 2);
+                            sign.Set(tSignatur.typ, (int)SignatureType.SafetyCheck);
                             sign.Set(tSignatur.ext1, sessId);
                             sign.Set(tSignatur.ext2, id);
                             sign.Set(tSignatur.sign1, signature);

@@ -263,7 +263,7 @@ namespace DortaRia.Core.FVDB.Messsystem
 					SQLWhere whereEx = sel.WHERE();
 					whereEx.EQUAL(tBestellInfo.tourID, tourID);
 					whereEx.AND();
-					whereEx.EQUAL(tTourAufbauPart.typ, 2);
+					whereEx.EQUAL(tTourAufbauPart.typ, (int)TourAufbauPartTyp.Bestellung);
 					// Zero means all orders of the tour.
 					if (bestellID != 0)
 					{
