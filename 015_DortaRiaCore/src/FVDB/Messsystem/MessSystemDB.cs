@@ -42,7 +42,7 @@ namespace DortaRia.Core.FVDB.Messsystem
 					{
 						while (reader.Read())
 						{
-							byte anMSgesendet = reader.GetByte((Enum)tBestellung.anMSgesendet, 0);
+							byte anMSgesendet = reader.GetByte(tBestellung.anMSgesendet, 0);
 							int bestellId = reader.GetInt32(tBestellung.id, 0);
 							dic[bestellId] = anMSgesendet;
 						}
