@@ -77,8 +77,7 @@ namespace DortaRia.Core.DB
             try
             {
                 // Only grayscale images are requested here, whatever the id.
-                ImageType imageType = ImageType.ImageGrayScale;
-                var bitmap = LoadBitmap(imageID, imageType);
+                var bitmap = LoadBitmap(imageID, ImageType.ImageGrayScale);
                 if (bitmap is not null)
                 {                   
                     _imageList.Add(imageID, bitmap);

@@ -460,9 +460,7 @@ namespace DortaRia.Core.FVDB.Messsystem
 				{
 					foreach (var art in stockArticles)
 					{
-						var setStockAvailability = stockInfo.GetLagerStand(art.ArtID);
-						var setStock = setStockAvailability.Verfuegbar;
-						art.Lagerstand = setStock;
+						art.Lagerstand = stockInfo.GetLagerStand(art.ArtID).Verfuegbar;
 					}
 				}
 			}
