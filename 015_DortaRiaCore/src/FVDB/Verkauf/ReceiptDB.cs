@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections.Generic;
+using DortaRia.Common.DB.Enums;
 using DortaRia.Common.MobileLogging;
 using DortaRia.Core.DB;
 using DortaRia.Core.FVDB.DBEnum;
@@ -168,7 +169,7 @@ namespace DortaRia.Core.FVDB.Verkauf
                                 // The tour state is checked only when the session did not already
                                 // lock the receipt. State 2 or higher locks it.
                                 if (!isBlocked && !reader.IsDBNull(tTour.state))
-                                    isBlocked = reader.GetByte(tTour.state) >= 2;
+                                    isBlocked = reader.GetByte(tTour.state) >= (byte)TourState.Closed;
 
                                 receipt.IsBlocked = isBlocked;
                                 receipt.CurrencySymbol = currencySymbol;
