@@ -631,11 +631,11 @@ namespace DortaRia.Core.DB
 
                 LoadSVZVariables();
 
-                var svdb = new ActiveDataDB();
+                var activeDataDb = new ActiveDataDB();
                 // svz must be loaded before this line because UsingWorkingDateChange affects how
                 // the active data is loaded. Errors are logged and recorded, not thrown, so
                 // callers go on with the old or null values.
-                _activeDataInfo = svdb.LoadActiveData(svz.UsingWorkingDateChange);
+                _activeDataInfo = activeDataDb.LoadActiveData(svz.UsingWorkingDateChange);
             }
             catch (Exception e)
             {
@@ -730,11 +730,11 @@ namespace DortaRia.Core.DB
                 {
                     sqlCeCmd.CommandType = CommandType.Text;
 
-                    string delQuery = "SELECT titel, info  FROM tPersonalInfo" +
+                    string selectQuery = "SELECT titel, info  FROM tPersonalInfo" +
                                       "  WHERE von <= " + DBUtils.DBConvert.GetDBDateStr(now) +
                                       " AND bis >= " + DBUtils.DBConvert.GetDBDateStr(now);
 
-                    sqlCeCmd.CommandText = delQuery;
+                    sqlCeCmd.CommandText = selectQuery;
 
                     using (var sqlCeReader = sqlCeCmd.ExecuteReader())
                     {
@@ -813,13 +813,13 @@ namespace DortaRia.Core.DB
         public bool showBelegNrWarning(Firma firma)
         {
             bool showBelegNrWarning = true;
-            Firma.BelegNrBereich never = firma.GetBelegBereichStatus();
+            Firma.BelegNrBereich status = firma.GetBelegBereichStatus();
             // noCheck should never happen here; the assert reports it, and the user still sees the
             // BelegNrNull message.
-            Log.Assert(never != Firma.BelegNrBereich.noCheck,
+            Log.Assert(status != Firma.BelegNrBereich.noCheck,
                 "Receipt number range reserve was not checked yet, this should have happened at program start.");
 
-            switch (never)
+            switch (status)
             {
                 case Firma.BelegNrBereich.ok:
                     // Only ok returns false. Every other state shows a message and returns true.
@@ -845,7 +845,7 @@ namespace DortaRia.Core.DB
                     break;
 
                 default:
-                    Log.ErrorSwitchIncomplete(never, this);
+                    Log.ErrorSwitchIncomplete(status, this);
                     break;
             }
 
