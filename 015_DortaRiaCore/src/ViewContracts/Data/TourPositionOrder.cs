@@ -263,10 +263,10 @@ namespace DortaRia.Core.ViewContracts.Data
             // Order type 1 marks a pick position; other types add no tag.
             TourPositionTag |= type == 1 ? TourPositionTag.Pick : TourPositionTag.None;
 
-            // if zero --> no parent --> do nothing
+            // if NULL --> no OSR order --> do nothing; zero marks the OSR site order itself
             var parentId = reader.GetInt32OrDBNull(tBestellung.parentID);
 
-            // Any parent order makes this a follow-up order and adds the OSR tag.
+            // Any parent ID (zero for the OSR site order, the site's id for its child orders) adds the OSR tag.
             if (parentId is int)
             {
                 ParentId = (int)parentId;
