@@ -149,7 +149,7 @@ namespace DortaRia.Core.ViewModels
                 () => { CallAsyncAndCloseDrawer(UI.ShowViewModel<ITimeLogListViewModel>); })
                 );
 
-            //Belegslogik #1180
+            //Belegslogik
             if (!deactivateProductsAndBillingLogic)
             {
                 MenuItems.Add(new MenuItem(
@@ -158,7 +158,7 @@ namespace DortaRia.Core.ViewModels
                  );
             }
 
-            // Neu: Kassenbuch #1557 je nach SVZ-Option
+            // Neu: Kassenbuch je nach SVZ-Option
             if (svz != null && svz.CashBalanceOptions != CashBalanceOptions.off)
             {
                 MenuItems.Add(new MenuItem(
