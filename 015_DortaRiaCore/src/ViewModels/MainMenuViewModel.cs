@@ -120,7 +120,7 @@ namespace DortaRia.Core.ViewModels
         {
             // The resolved object may not be an SVZ; the cast then yields null and the defaults
             // below apply.
-            SVZ svz = FvRegistry.Resolve<SVZ>() as SVZ;
+            SVZ svz = FvRegistry.Resolve<SVZ>();
             bool deactivateProductsAndBillingLogic = svz?.DeactivateProductsAndBillingLogic ?? false;
             bool inventoryManagementDisabled = svz?.DepotVersionOptions.HasFlag(DepotVersionOptions.InventoryManagementDisabled) ?? false;
             // The list is built once in the constructor from the SVZ options; an SVZ change later

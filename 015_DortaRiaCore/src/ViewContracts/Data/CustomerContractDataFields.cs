@@ -86,7 +86,7 @@ namespace DortaRia.Core.ViewContracts.Data
                     ContractQuantity.Value = null;
 
                     _verkTempLine.article.CustomerContractID = 0;
-                    ((ProductOrder)_productOrder).CustomerContractID = null;
+                    _productOrder.CustomerContractID = null;
 
                     _updateContractInfo?.Invoke(null, newSelection.UnitPrice, null);
                 }
@@ -97,7 +97,7 @@ namespace DortaRia.Core.ViewContracts.Data
                     ContractQuantity.Value = _prevSelectedCustomerContract.Quantity;
 
                     _verkTempLine.article.CustomerContractID = _prevSelectedCustomerContract.ID;
-                    ((ProductOrder)_productOrder).CustomerContractID = _prevSelectedCustomerContract.ID;
+                    _productOrder.CustomerContractID = _prevSelectedCustomerContract.ID;
 
                     _updateContractInfo?.Invoke(_prevSelectedCustomerContract.ID, 
                         _prevSelectedCustomerContract.Price, _prevSelectedCustomerContract.PercentagePaid);
