@@ -63,8 +63,7 @@ public class TimeLogListViewModel : DortaRiaBaseViewModel, ITimeLogListViewModel
       }
 
       Duration = timeLog.sumTime;
-      var date = FvRegistry.Resolve<ActiveDataInfo>().WorkingDate;
-      Date = date;
+      Date = FvRegistry.Resolve<ActiveDataInfo>().WorkingDate;
 
       // Entries, Duration and Date have private setters without notification, so one broad refresh
       // updates the view.

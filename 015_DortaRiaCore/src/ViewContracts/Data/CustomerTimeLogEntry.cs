@@ -109,8 +109,7 @@ namespace DortaRia.Core.ViewContracts.Data
         private void UpdateTimeDuration(object objectInfo)
         {
             UI.RunOnUiThread(() => {
-                TimeSpan timeSpan = new TimeSpan(0, 0, 1);
-                TimeDuration = TimeDuration.Add(timeSpan);
+                TimeDuration = TimeDuration.Add(new TimeSpan(0, 0, 1));
             });
         }
         /// <summary>

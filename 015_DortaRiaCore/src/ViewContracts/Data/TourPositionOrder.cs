@@ -294,8 +294,7 @@ namespace DortaRia.Core.ViewContracts.Data
             var customerTypeValue = reader.GetInt32(tBestellung.customerType);
             // Order customer type wins when positive; otherwise the customer's type, or -1 when
             // that is missing too.
-            var customerTypeCustomer = customerTypeValue > 0 ? customerTypeValue : reader.GetInt32(tKunde.typ, -1);
-            ImageType = customerTypeCustomer;
+            ImageType = customerTypeValue > 0 ? customerTypeValue : reader.GetInt32(tKunde.typ, -1);
 
             AssessmentFormId = reader.GetInt32(tBestellung.assessmentFormID, svz.DefaultDeliveryPointAssessmentFormID);
             AssessmentMandatory = reader.GetBool(tBestellung.assessmentMandatory, false);

@@ -24,8 +24,7 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
         private void ToggleCheckboxChecked()
         {
             // A null value converts to false, so the first toggle sets it to true.
-            var value = Convert.ToBoolean(Value);
-            Value = !value;
+            Value = !Convert.ToBoolean(Value);
         }
     }
 }

@@ -177,8 +177,7 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
         public EditableDataFieldSettingsVoucher()
         {
             LoadFirmen();
-            var localFirmStrings = _firms.Select(firm => firm.Name).ToArray();
-            FirmComboboxValues = localFirmStrings;
+            FirmComboboxValues = _firms.Select(firm => firm.Name).ToArray();
             FirmValue = _firms[_firmSelectedIndex].Name;
 
             LoadBelegBereichtTyp(_firms[_firmSelectedIndex]);
