@@ -30,7 +30,7 @@ namespace DortaRia.Core.ViewContracts.Data
         public int UnloadPointId { get; set; }
 
         /// <summary>
-        /// Cache for the merged product list of a finished follow-up order; serialized with JSON so
+        /// Cache for the merged product list of a finished OSR order; serialized with JSON so
         /// it survives a round trip.
         /// </summary>
         [JsonProperty]
@@ -336,7 +336,7 @@ namespace DortaRia.Core.ViewContracts.Data
         }
 
         /// <summary>
-        /// Only closed follow-up orders get merged lines; all others return Products unchanged.
+        /// Only closed OSR orders get merged lines; all others return Products unchanged.
         /// </summary>
         public override ObservableCollection<Product> AggregatedProducts
         {
