@@ -742,7 +742,7 @@ namespace DortaRia.Core.Work
         {
             // The quantity is rounded to 3 decimals via double, which can lose decimal precision.
             // An EinheitDiff of 0 throws.
-            return (decimal)FVRound.round((double)(double)(menge / EinheitDiff), 3);
+            return (decimal)FVRound.round((double)(menge / EinheitDiff), 3);
         }
 
         public string getProMengeEinheit()
