@@ -13,8 +13,7 @@ namespace DortaRia.Core.Utils
             var utcDate = dateTime.ToUniversalTime();
             try
             {
-                var converteDate = System.TimeZoneInfo.ConvertTime(utcDate, System.TimeZoneInfo.Utc, LocalTimeZone);
-                return converteDate;
+                return System.TimeZoneInfo.ConvertTime(utcDate, System.TimeZoneInfo.Utc, LocalTimeZone);
             }
             catch
             {

@@ -31,8 +31,7 @@ namespace DortaRia.Core.Compartments.Data {
             get {
                 // Truck always comes first, then Trailers in list order. A null Truck is yielded
                 // as a null element, and a null Trailers throws when enumerated.
-                var lst = new[] { Truck }.Concat(Trailers);
-                return lst;
+                return new[] { Truck }.Concat(Trailers);
             }
         }
 
