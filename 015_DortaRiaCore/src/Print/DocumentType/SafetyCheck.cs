@@ -221,7 +221,7 @@ namespace DortaRia.Core.Print.DocumentType
                     var where = selFields.WHERE().EQUAL(tGPSInfo.deviceID, deviceID).AND().EQUAL(tGPSInfo.sessID, sessId);
                     if (typeList != null)
                     {
-                        where.AND().EQUAL(tGPSInfo.typ, 7).AND().IN(tGPSInfo.extID1, typeList);
+                        where.AND().EQUAL(tGPSInfo.typ, (int)GPSInfoTyp.Session).AND().IN(tGPSInfo.extID1, typeList);
                     }
                     else
                     {
@@ -274,7 +274,7 @@ namespace DortaRia.Core.Print.DocumentType
                 selFields.WHERE().EQUAL(tSignatur.deviceID, deviceID)
                     .AND().EQUAL(tSignatur.ext1, sessId)
                     .AND().EQUAL(tSignatur.ext2, safetyResultId)
-                    .AND().EQUAL(tSignatur.typ, 2);
+                    .AND().EQUAL(tSignatur.typ, (int)SignatureType.SafetyCheck);
 
                 using (var reader = selFields.Do())
                 {
