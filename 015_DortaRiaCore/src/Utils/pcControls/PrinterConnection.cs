@@ -20,7 +20,7 @@ namespace DortaRia.Core.Utils.pcControls;
 /// </summary>
 public class PrinterConnection
 {
-    static volatile CanConnect _cs;
+    static volatile CanConnect _connectionStatus;
     static volatile TypSerialPort _connectionType;
     static volatile bool _printerConnected;
 
@@ -149,14 +149,14 @@ public class PrinterConnection
 
     public static CanConnect ConnectionStatus
     {
-        get => _cs;
+        get => _connectionStatus;
         private set
         {
             // Handlers run only on a real change, on whichever thread set the value.
-            if (_cs == value)
+            if (_connectionStatus == value)
                 return;
 
-            _cs = value;
+            _connectionStatus = value;
             PrinterConnectionChanged?.Invoke(value);
         }
     }
