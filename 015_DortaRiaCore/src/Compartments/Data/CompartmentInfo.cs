@@ -30,7 +30,7 @@ namespace DortaRia.Core.Compartments.Data {
         public IEnumerable<CompartmentHolder> CompartmentHolders {
             get {
                 // Truck always comes first, then Trailers in list order. A null Truck is yielded
-                // as a null element, and a null Trailers throws when enumerated.
+                // as a null element, and a null Trailers throws when the property is read.
                 return new[] { Truck }.Concat(Trailers);
             }
         }
