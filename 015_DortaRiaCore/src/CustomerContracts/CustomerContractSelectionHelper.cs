@@ -8,9 +8,9 @@ namespace DortaRia.Core.CustomerContracts
 {
     public static class CustomerContractSelectionHelper
     {
-        public static bool IsCustomerContractSelectionRequired(ProductOrder produtOrder)
+        public static bool IsCustomerContractSelectionRequired(ProductOrder productOrder)
         {
-            List<CustomerContract>? customerContracts = produtOrder.CustomerContracts;
+            List<CustomerContract>? customerContracts = productOrder.CustomerContracts;
             return customerContracts != null && customerContracts.Any() ;
         }
 
