@@ -243,7 +243,7 @@ namespace DortaRia.Core.Tour
         }
 
         /// <summary>The order holds an article more than once (several tanks), so lines go by tank number.</summary>
-        public bool MultiArtice => new TourStateDb(_tm.Context).HasArticleOnSeveralEntries(_tm.TourID, _tm.Bestellung.tmGetBestellID());
+        public bool MultiArticle => new TourStateDb(_tm.Context).HasArticleOnSeveralEntries(_tm.TourID, _tm.Bestellung.tmGetBestellID());
 
         /// <summary>Raised when the stock of an article in the order list changed (deleted: the line was removed).</summary>
         public event Action<Article, bool> ListChanged;

@@ -91,7 +91,7 @@ namespace DortaRia.Core.Utils
                 var tourInfo = new TourInfo();
                 tourInfo.SetBestellung(bestellID, bestellEintrag);
 
-                bool usesTankNumbers = tour.BestellList.MultiArtice;
+                bool usesTankNumbers = tour.BestellList.MultiArticle;
                 int tankNumber, TankID;
 
                 (tankNumber, TankID) = TankNumberHelper.SearchTankNr(boundArtID, usesTankNumbers, _workContext);
