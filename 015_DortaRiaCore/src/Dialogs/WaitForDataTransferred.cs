@@ -56,7 +56,7 @@ public class WaitForDataTransferred
         //warten bis die Daten empfangen wurden.
         ppccManager.GetEventHandle<EventUploadsInQueue>().Received -= WaitFor_UploadsInQueue_Received;
         timeOutTimer.Dispose();
-        // Number of uploads done; if no event arrived, -1 minus 0 gives -1.
+        // Number of uploads still open at the last report; if no event arrived, -1 minus 0 gives -1.
         return maxItemCount - currentItemCount;
     }
 
