@@ -70,7 +70,7 @@ namespace DortaRia.Core.Work
             return new KeywordAttributes()
             {
                 bold = this.bold,
-                val = (Object)this.val,
+                val = this.val,
                 italic = this.italic,
                 decimalPlaces = this.decimalPlaces,
                 underline = this.underline
