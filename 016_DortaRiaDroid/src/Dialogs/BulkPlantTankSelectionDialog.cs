@@ -79,9 +79,8 @@ namespace DortaRia.Droid.Dialogs
 
         int? IBulkPlantTankSelectionDialog.ShowDialog()
         {
-            // The selection must be a SelectableItem<object>, or the cast throws. No selection
-            // gives null.
-            return ShowDialog(() => ((SelectableItem<object>)ViewModel.SelectedBulkPlantTank)?.Number);
+            // No selection gives null.
+            return ShowDialog(() => ViewModel.SelectedBulkPlantTank?.Number);
         }
     }
 }

@@ -88,8 +88,8 @@ namespace DortaRia.Droid.Dialogs
         /// <inheritdoc />
         public new (int? TankId, int? PresetQuantity) ShowDialog() => base.ShowDialog(() => 
         (
-            ((SelectableItem<object>)ViewModel.SelectedTank)?.Number, 
-            (((Abladestelle)((SelectableItem<object>)ViewModel.SelectedTank)?.Item)?.CustomerPos ?? 0)
+            ViewModel.SelectedTank?.Number, 
+            (((Abladestelle)ViewModel.SelectedTank?.Item)?.CustomerPos ?? 0)
         ));
     }
 }

@@ -30,7 +30,7 @@ namespace DortaRia.Droid.Dialogs
 
         public TourInfoDialog()
         {
-            ViewModel = (ITourInfoViewModel)UI.Resolve<ITourInfoViewModel>();
+            ViewModel = UI.Resolve<ITourInfoViewModel>();
         }
 
         public new ITourInfoViewModel ViewModel { get => (ITourInfoViewModel)base.ViewModel; set => base.ViewModel = value; }

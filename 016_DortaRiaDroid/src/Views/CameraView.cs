@@ -167,7 +167,7 @@ namespace DortaRia.Droid.Views
             // px tall photo with density 2 (target 240 px) gives 12.
             var scaleFactor = Math.Max(finalHeight / targetHeight, 1);
 
-            bmOptions.InSampleSize = (int)scaleFactor;
+            bmOptions.InSampleSize = scaleFactor;
 
             Log.Trace("CreateThumbnail: Thumbnail created");
             WritePictureFile(bmOptions, _pictureFile.AbsolutePath, ImageThumbnail.GetThumbnailPath(_pictureFile.AbsolutePath));

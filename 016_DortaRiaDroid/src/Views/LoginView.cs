@@ -129,7 +129,7 @@ namespace DortaRia.Droid.Views
                 }
             };
 
-            AutoCompleteSpinner driverList = (AutoCompleteSpinner)FindViewById<AutoCompleteSpinner>(Resource.Id.spDriverNames);
+            AutoCompleteSpinner driverList = FindViewById<AutoCompleteSpinner>(Resource.Id.spDriverNames);
             ((TextView)driverList).EditorAction += (sender, e) =>
             {
                 switch (e.ActionId)
