@@ -56,7 +56,7 @@ namespace DortaRia.Droid.Views
             Log.Trace("EquipmentDetailsView.OnCreate end");
         }
 
-        private void dw(IMenu m)
+        private void HideCancelRegisterConnectionWhenNotReceiving(IMenu m)
         {
             if (!ViewModel.IsReceivingDataFromRegister)
             {
