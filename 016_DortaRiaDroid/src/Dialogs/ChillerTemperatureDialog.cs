@@ -38,16 +38,16 @@ namespace DortaRia.Droid.Dialogs
             view.FindViewById<Android.Widget.TextView>(Resource.Id.dialogTitle).Text
                 = Dortaria.TextMessage.TextMsgNg.ChillerTemperature_Dialog_Title;
 
-            var etChinillerTemperature = view.FindViewById<Android.Widget.EditText>(Resource.Id.etText);
+            var etChillerTemperature = view.FindViewById<Android.Widget.EditText>(Resource.Id.etText);
             // The current result is shown both as hint and as text, with exactly MaxDecimalPlaces
             // digits; for example 4 with two places gives "4.00" in an English culture.
-            etChinillerTemperature.Hint = etChinillerTemperature.Text = ViewModel.Result.ToString("N" + ViewModel.MaxDecimalPlaces);
+            etChillerTemperature.Hint = etChillerTemperature.Text = ViewModel.Result.ToString("N" + ViewModel.MaxDecimalPlaces);
             // The filter limits digits before and after the separator, so the view model never
             // receives more precision than it allows.
-            etChinillerTemperature.SetFilters(new Android.Text.IInputFilter[] { new DecimalTextInputFilter(ViewModel.MaxDecimalPlaces, ViewModel.MaxLengthBeforeDecimalPlaces) });
+            etChillerTemperature.SetFilters(new Android.Text.IInputFilter[] { new DecimalTextInputFilter(ViewModel.MaxDecimalPlaces, ViewModel.MaxLengthBeforeDecimalPlaces) });
 
             // The signed flag is needed because chiller temperatures can be below zero.
-            etChinillerTemperature.InputType = Android.Text.InputTypes.ClassNumber
+            etChillerTemperature.InputType = Android.Text.InputTypes.ClassNumber
                 | Android.Text.InputTypes.NumberFlagDecimal
                 | Android.Text.InputTypes.NumberFlagSigned;
 
