@@ -52,10 +52,10 @@ namespace DortaRia.Droid.Dialogs
                 | Android.Text.InputTypes.NumberFlagSigned;
 
 
-            var tt = view.FindViewById<Android.Widget.Button>(Resource.Id.warningIcon);
+            var warningIcon = view.FindViewById<Android.Widget.Button>(Resource.Id.warningIcon);
             // The warning icon does not close the window; it only shows the error text in the
             // status bar.
-            tt.Click += (sender, args) =>
+            warningIcon.Click += (sender, args) =>
             {
                 UI.Resolve<IStatusBarNotify>().SetStatusText(Dortaria.TextMessage.TextMsgNg.ChillerTemperature_Dialog_Error);
             };
