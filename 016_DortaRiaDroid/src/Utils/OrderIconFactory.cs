@@ -33,7 +33,7 @@ namespace DortaRia.Droid.Utils
 		public static Drawable CreateIcon(ICollection<Product> productList, bool enabled, Color disabledColor, int iconSize = -1)
 		{
 			var resources = Application.Context.Resources;
-			var hub = UI.Resolve<IWorkContext>();
+			var workContext = UI.Resolve<IWorkContext>();
 			var size = iconSize == -1 ? (int)(resources.GetDimension(Resource.Dimension.icon_large_circle)) : iconSize;
 			// The shape comes from the product with the largest planned amount; an empty list
 			// yields the enum default.
@@ -56,7 +56,7 @@ namespace DortaRia.Droid.Utils
 
 			// Sum of planned amounts divided by the configured factor and rounded, e.g. 1400 + 900
 			// with factor 1000 gives 2.3, shown as "2".
-			var quantityToShow = ((int)Math.Round(productList.Sum(x => x.PlannedAmount) / (decimal)(hub.DB?.svz.OrderIconQuantityDivisionFactor ?? DefaultQuantityDivisionFactor))).ToString();
+			var quantityToShow = ((int)Math.Round(productList.Sum(x => x.PlannedAmount) / (decimal)(workContext.DB?.svz.OrderIconQuantityDivisionFactor ?? DefaultQuantityDivisionFactor))).ToString();
 
 			// Triangles get their text moved down because their visual center sits below the
 			// bitmap center.
