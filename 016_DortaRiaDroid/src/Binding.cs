@@ -122,7 +122,7 @@ namespace DortaRia.Droid
 
         public void Include(INotifyPropertyChanged changed)
         {
-            changed.PropertyChanged += (sender, e) => { var foo = e.PropertyName; };
+            changed.PropertyChanged += (sender, e) => { var propertyName = e.PropertyName; };
         }
 
         public void Include(RecyclerView.ViewHolder viewHolder, MvxRecyclerView list)
