@@ -39,7 +39,7 @@ namespace DortaRia.Droid.Controls.IxrorioMvxListView
 
         private void ApplyAttributes(Context c, IAttributeSet attrs)
         {
-            // -1 means "no view". GetBoundView checks that same literal.
+            // -1 means "no view". GetBoundView checks that same constant.
             _headerId = DEFAULT_HEADER_ID;
             _footerId = DEFAULT_HEADER_ID;
 
@@ -111,7 +111,7 @@ namespace DortaRia.Droid.Controls.IxrorioMvxListView
 
         private View? GetBoundView(int id)
         {
-            if (id == -1)
+            if (id == DEFAULT_HEADER_ID)
             {
                 return null;
             }
