@@ -67,8 +67,8 @@ namespace DortaRia.Droid.Views
             public override void OnChildDraw(Android.Graphics.Canvas c, RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder, float dX, float dY,
                 int actionState, bool isCurrentlyActive)
             {
-                // While swiping with buttons revealed, dX is clamped so the row never slides past
-                // the total width of its buttons.
+                // While swiping with buttons revealed, dX is clamped so the row stays open at least
+                // the last drawn button width times the number of buttons on that side.
                 if (actionState == ItemTouchHelper.ActionStateSwipe)
                 {
                     if (ButtonState != SwipeButtonsStates.Gone)

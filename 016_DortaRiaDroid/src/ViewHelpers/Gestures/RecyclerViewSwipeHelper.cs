@@ -16,8 +16,8 @@ namespace DortaRia.Droid.ViewHelpers.Gestures
         #region Fields
 
         /// <summary>
-        /// Not a true constant: DrawButtons overwrites it per item (150 or 250), so hit tests use
-        /// whatever the last drawn button set.
+        /// Not a true constant: DrawButtons overwrites it per item (150 or 250), so TourView's
+        /// swipe clamp uses whatever the last drawn button set.
         /// </summary>
         public static float ButtonWidth = 150;
         public const int PaddingBetweenButtons = 2;
