@@ -158,8 +158,8 @@ namespace DortaRia.Droid.ViewHelpers.Gestures
             
             var p = new Paint();
 
-            var buttonWidthWithoutPadding = 0f;
-            var corners = 0f;
+            var leftButtonsWidth = 0f;
+            var rightButtonsWidth = 0f;
 
             for (var i = 0; i < MenuItems.Count; i++)
             {
@@ -176,17 +176,17 @@ namespace DortaRia.Droid.ViewHelpers.Gestures
                 {
                     // Right buttons stack inward: the first spans [Right-150, Right], the second
                     // [Right-300, Right-150-2].
-                    leftBound = itemView.Right - corners - ButtonWidth;
-                    rightBound = itemView.Right - corners - (corners > 0 ? PaddingBetweenButtons : 0);
+                    leftBound = itemView.Right - rightButtonsWidth - ButtonWidth;
+                    rightBound = itemView.Right - rightButtonsWidth - (rightButtonsWidth > 0 ? PaddingBetweenButtons : 0);
 
-                    corners += ButtonWidth;
+                    rightButtonsWidth += ButtonWidth;
                 }
                 else // Left
                 {
-                    leftBound = itemView.Left + buttonWidthWithoutPadding + (buttonWidthWithoutPadding > 0 ? PaddingBetweenButtons : 0);
-                    rightBound = itemView.Left + buttonWidthWithoutPadding + ButtonWidth;
+                    leftBound = itemView.Left + leftButtonsWidth + (leftButtonsWidth > 0 ? PaddingBetweenButtons : 0);
+                    rightBound = itemView.Left + leftButtonsWidth + ButtonWidth;
 
-                    buttonWidthWithoutPadding += ButtonWidth;
+                    leftButtonsWidth += ButtonWidth;
                 }
 
                 // The stored rectangle is what SwipeTouchListener hit-tests on tap, so it must be
