@@ -18,8 +18,7 @@ namespace DortaRia.Droid
         /// </summary>
         public string GetCurrentLanguage()
         {
-            var current = Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(AndroidUI.GetTopActivity()).GetString(DortaRia.Droid.App.FORCE_LOCALE, "default");
-            return current;
+            return Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(AndroidUI.GetTopActivity()).GetString(DortaRia.Droid.App.FORCE_LOCALE, "default");
         }
 
         public string GetDefaultLanguage()

@@ -20,8 +20,7 @@ namespace DortaRia.Droid
             var task = Task.Run(() =>
             {
                 var client = MobileDevicePortalClient.ConnectToService(portalUri);                
-                var response = client.RequestConfigurationFile(companyName, companyPassword, fileName);
-                return response;
+                return client.RequestConfigurationFile(companyName, companyPassword, fileName);
             });
             task.Wait();
             return task.Result;
