@@ -270,10 +270,10 @@ namespace DortaRia.Droid.Views
                     else
                         closeSearchAreaMenuItem.SetVisible(false);
 
-                    var test = ViewModel.RegisterUi;
+                    var registerUi = ViewModel.RegisterUi;
                     // Send to register is hidden during loading, when RegisterUi is null, or when
                     // sending is disabled.
-                    if (ViewModel.TourPosition.IsLoading || (test == null || !test.IsSendToRegisterEnabled))
+                    if (ViewModel.TourPosition.IsLoading || (registerUi == null || !registerUi.IsSendToRegisterEnabled))
                     {
                         var item = m.FindItem(Resource.Id.orderproduct_sendToRegister);
                         if (item != null)
@@ -283,7 +283,7 @@ namespace DortaRia.Droid.Views
                     var menuApcdRegister = m.FindItem(Resource.Id.orderproduct_receiveFromRegister);
                     // && binds tighter than ||. The item is hidden when loading without register
                     // loading, or when RegisterUi is null, or when receiving is disabled.
-                    if (ViewModel.TourPosition.IsLoading && !ViewModel.IsRegisterLoadingEnabled || (test == null || !test.IsReceiveFromRegisterEnabled) )
+                    if (ViewModel.TourPosition.IsLoading && !ViewModel.IsRegisterLoadingEnabled || (registerUi == null || !registerUi.IsReceiveFromRegisterEnabled) )
                     {
                         if (menuApcdRegister != null)
                             menuApcdRegister.SetVisible(false);
@@ -295,7 +295,7 @@ namespace DortaRia.Droid.Views
                     var receiveMeteredIsEnabled = Config.Settings.MeasurementSystemList.List.Any(r => wc.DB.PPCCManage.HasRegisterFeature(r.Id, RegisterFeature.Receive));
 
                     // Gravity drop also needs metered receive and IsGravityDropAllowed.
-                    if (ViewModel.TourPosition.IsLoading && !ViewModel.IsRegisterLoadingEnabled || (test == null || !test.IsReceiveFromRegisterEnabled || !receiveMeteredIsEnabled || !ViewModel.IsGravityDropAllowed))
+                    if (ViewModel.TourPosition.IsLoading && !ViewModel.IsRegisterLoadingEnabled || (registerUi == null || !registerUi.IsReceiveFromRegisterEnabled || !receiveMeteredIsEnabled || !ViewModel.IsGravityDropAllowed))
                     {
                         var item = m.FindItem(Resource.Id.orderproduct_receiveGravityDropFromRegister);
                         if (item != null)
