@@ -112,13 +112,13 @@ namespace DortaRia.Droid.Utils
 
 			// Stripe width is rounded up so the stripes cover the full width, e.g. size 100 with 3
 			// colors gives widths 34, 34, 32.
-			var size2 = (int)Math.Ceiling((decimal)size / colors.Count);
+			var stripeWidth = (int)Math.Ceiling((decimal)size / colors.Count);
 
-			var xx = 0;
-			var xx2 = size2;
+			var stripeLeft = 0;
+			var stripeRight = stripeWidth;
 			foreach (var color in colors)
 			{
-				var rect = new Rect(xx, 0, xx2, size);
+				var rect = new Rect(stripeLeft, 0, stripeRight, size);
 				var paint = new Paint();
 				paint.SetStyle(Paint.Style.Fill);
 				paint.Color = color;
@@ -127,15 +127,15 @@ namespace DortaRia.Droid.Utils
 				paint.Color = Color.Black;
 				paint.StrokeWidth = 2;
 				canvas.DrawRect(rect, paint);
-				xx = xx2;
-				xx2 += size2;
+				stripeLeft = stripeRight;
+				stripeRight += stripeWidth;
 				// Clamps the last stripe to the bitmap edge; once a stripe would be empty the loop
 				// stops, so excess colors are dropped.
-				if (xx2 > size)
+				if (stripeRight > size)
 				{
-					xx2 = size;
+					stripeRight = size;
 				}
-				if (xx == xx2)
+				if (stripeLeft == stripeRight)
 				{
 					break;
 				}
