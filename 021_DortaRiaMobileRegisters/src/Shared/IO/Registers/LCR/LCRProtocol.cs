@@ -272,7 +272,7 @@ public class LCRProtocol : ILCRProtocol
         {
             lResult = LCRResult.LCP02Ra_QUEUEDREQUEST;
         }
-        else if (iNode < 1 || iNode > 250)
+        else if (iNode < LCRConstants.LCR_MIN_SLAVE_ADDR || iNode > LCRConstants.LCR_MAX_SLAVE_ADDR)
         {
             lResult = LCRResult.LCP02Ra_DEVICE;
         }
@@ -361,7 +361,7 @@ public class LCRProtocol : ILCRProtocol
         {
             lResult = LCRResult.LCP02Ra_QUEUEDREQUEST;
         }
-        else if (iNode < 1 || iNode > 250)
+        else if (iNode < LCRConstants.LCR_MIN_SLAVE_ADDR || iNode > LCRConstants.LCR_MAX_SLAVE_ADDR)
         {
             lResult = LCRResult.LCP02Ra_DEVICE;
         }
@@ -474,7 +474,7 @@ public class LCRProtocol : ILCRProtocol
     public LCRResult LCP02AreYouThere(byte iNode)
     {
         LCRResult lResult;
-        if (iNode <= 0 || iNode > 250)
+        if (iNode < LCRConstants.LCR_MIN_SLAVE_ADDR || iNode > LCRConstants.LCR_MAX_SLAVE_ADDR)
         {
             lResult = LCRResult.LCP02Ra_DEVICE;
         }
@@ -564,7 +564,7 @@ public class LCRProtocol : ILCRProtocol
         {
             lResult = LCRResult.LCP02Ra_QUEUEDREQUEST;
         }
-        else if (iNode < 1 || iNode > 250)
+        else if (iNode < LCRConstants.LCR_MIN_SLAVE_ADDR || iNode > LCRConstants.LCR_MAX_SLAVE_ADDR)
         {
             lResult = LCRResult.LCP02Ra_DEVICE;
         }
@@ -603,7 +603,7 @@ public class LCRProtocol : ILCRProtocol
         {
             lResult = LCRResult.LCP02Ra_QUEUEDREQUEST;
         }
-        else if (iNode < 1 || iNode > 250)
+        else if (iNode < LCRConstants.LCR_MIN_SLAVE_ADDR || iNode > LCRConstants.LCR_MAX_SLAVE_ADDR)
         {
             lResult = LCRResult.LCP02Ra_DEVICE;
         }
@@ -685,7 +685,7 @@ public class LCRProtocol : ILCRProtocol
         {
             lResult = LCRResult.LCP02Ra_QUEUEDREQUEST;
         }
-        else if (iNode < 1 || iNode > 250)
+        else if (iNode < LCRConstants.LCR_MIN_SLAVE_ADDR || iNode > LCRConstants.LCR_MAX_SLAVE_ADDR)
         {
             lResult = LCRResult.LCP02Ra_DEVICE;
         }
@@ -728,7 +728,7 @@ public class LCRProtocol : ILCRProtocol
         {
             lResult = LCRResult.LCP02Ra_QUEUEDREQUEST;
         }
-        else if (iNode < 1 || iNode > 250)
+        else if (iNode < LCRConstants.LCR_MIN_SLAVE_ADDR || iNode > LCRConstants.LCR_MAX_SLAVE_ADDR)
         {
             lResult = LCRResult.LCP02Ra_DEVICE;
         }
@@ -904,7 +904,7 @@ public class LCRProtocol : ILCRProtocol
         byte lBufferIndex = 0;
         byte lIndex = 0;
 
-        if (iNode < 1 || iNode > 250)
+        if (iNode < LCRConstants.LCR_MIN_SLAVE_ADDR || iNode > LCRConstants.LCR_MAX_SLAVE_ADDR)
         {
             lResult = LCRResult.LCP02Ra_DEVICE;
         }
@@ -962,7 +962,7 @@ public class LCRProtocol : ILCRProtocol
         {
             lResult = LCRResult.LCP02Ra_QUEUEDREQUEST;
         }
-        else if (iNode < 1 || iNode > 250)
+        else if (iNode < LCRConstants.LCR_MIN_SLAVE_ADDR || iNode > LCRConstants.LCR_MAX_SLAVE_ADDR)
         {
             lResult = LCRResult.LCP02Ra_DEVICE;
         }
@@ -997,7 +997,7 @@ public class LCRProtocol : ILCRProtocol
         {
             lResult = LCRResult.LCP02Ra_QUEUEDREQUEST;
         }
-        else if (iNode < 1 || iNode > 250)
+        else if (iNode < LCRConstants.LCR_MIN_SLAVE_ADDR || iNode > LCRConstants.LCR_MAX_SLAVE_ADDR)
         {
             lResult = LCRResult.LCP02Ra_DEVICE;
         }
