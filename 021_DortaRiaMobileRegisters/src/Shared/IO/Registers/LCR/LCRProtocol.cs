@@ -485,7 +485,7 @@ public class LCRProtocol : ILCRProtocol
             lResult = LCPGetProductInformation(iNode, ref lPID, ref lName);
             // The product must report PID 2. Any other device answering at this node is treated as
             // no response. lPID starts at HostNode so that a reply without a PID cannot pass as 2.
-            if (LCRResult.LCPR_OK == lResult && lPID != 2)
+            if (LCRResult.LCPR_OK == lResult && lPID != LCRConstants.LCP02_PID_LCR)
             {
                 lResult = LCRResult.LCPR_NoResponse;
             }
