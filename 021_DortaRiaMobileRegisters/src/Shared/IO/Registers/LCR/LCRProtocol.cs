@@ -433,8 +433,9 @@ public class LCRProtocol : ILCRProtocol
     public LCRResult LCP02AbortRequest(byte iNode)
     {
         LCRResult lResult = LCRResult.LCPR_GeneralError;
-        // 126 is 0x7E, the same value as the frame marker. LCPAppendByte escapes it on the wire.
-        byte[] lData = [126];
+        // LCR_ABORT_REQUEST is 0x7E, the same value as the frame marker. LCPAppendByte escapes
+        // it on the wire.
+        byte[] lData = [LCRConstants.LCR_ABORT_REQUEST];
         byte lOutputLength;
         byte[]? lOutput;
 
