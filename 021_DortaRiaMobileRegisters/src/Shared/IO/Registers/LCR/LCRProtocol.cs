@@ -745,7 +745,7 @@ public class LCRProtocol : ILCRProtocol
             // Type 0 is a text field. Its size is the width plus one, and it is shortened to the
             // data length plus one, so the last byte stays zero as a terminator. Data longer than
             // the width is rejected. Example: width 10 and 4 data bytes give a 5-byte payload.
-            if (mFieldTypes[(byte)iFieldNumber] == 0)
+            if (mFieldTypes[(byte)iFieldNumber] == LCRConstants.LCRT_TEXT)
             {
                 int iFieldLen = iFieldData.Length + 1;
                 if (lDataLen > iFieldLen)
@@ -787,12 +787,12 @@ public class LCRProtocol : ILCRProtocol
 
                     switch (lFieldType)
                     {
-                        case 1:
-                        case 4:
-                        case 5:
-                        case 6:
-                        case 80:
-                        case 90:
+                        case LCRConstants.LCRT_INTEGER:
+                        case LCRConstants.LCRT_LONG:
+                        case LCRConstants.LCRT_VOLUME:
+                        case LCRConstants.LCRT_FFLOAT:
+                        case LCRConstants.LCRT_UFLOAT:
+                        case LCRConstants.LCRT_SFLOAT:
                             // Numeric types are sent with their byte order reversed. The array is
                             // cloned first so the caller's array is left unchanged.
                             iFieldData = (byte[])iFieldData.Clone();
@@ -854,34 +854,34 @@ public class LCRProtocol : ILCRProtocol
             // set request is then sent with no data bytes.
             switch (lFieldType)
             {
-                case 0:
+                case LCRConstants.LCRT_TEXT:
                     lResult = (mFieldWidths[iFieldNumber] + 1);
                     break;
-                case 1:
+                case LCRConstants.LCRT_INTEGER:
                     lResult = 2;
                     break;
-                case 2:
+                case LCRConstants.LCRT_DATE:
                     lResult = 9;
                     break;
-                case 3:
+                case LCRConstants.LCRT_TIME:
                     lResult = 9;
                     break;
-                case 4:
+                case LCRConstants.LCRT_LONG:
                     lResult = 4;
                     break;
-                case 5:
+                case LCRConstants.LCRT_VOLUME:
                     lResult = 4;
                     break;
-                case 6:
+                case LCRConstants.LCRT_FFLOAT:
                     lResult = 4;
                     break;
-                case 50:
+                case LCRConstants.LCRT_LIST:
                     lResult = 1;
                     break;
-                case 80:
+                case LCRConstants.LCRT_UFLOAT:
                     lResult = 4;
                     break;
-                case 90:
+                case LCRConstants.LCRT_SFLOAT:
                     lResult = 4;
                     break;
                 default:
