@@ -13,8 +13,8 @@ public class LCRProtocol : ILCRProtocol
     private byte mStatus;
     private byte mFieldIndex;
     private byte mDeviceStatus;
-    private byte[] mFieldTypes = new byte[100];
-    private byte[] mFieldWidths = new byte[100];
+    private byte[] mFieldTypes = new byte[LCRConstants.LCR_NUM_FIELDS];
+    private byte[] mFieldWidths = new byte[LCRConstants.LCR_NUM_FIELDS];
     private LCRStatus mLCRStatus;
     private byte[]? mSecurityLevel;
     private byte[]? mFieldData;
