@@ -1085,7 +1085,7 @@ public class LCRProtocol : ILCRProtocol
             // Any other byte in between restarts the search.
             if (lState < 2)
             {
-                if (lByte != 0x7E)
+                if (lByte != LCRConstants.TILDE)
                 {
                     rResponse = new();
                     lState = 0;
@@ -1096,7 +1096,7 @@ public class LCRProtocol : ILCRProtocol
                     lState++;
                 }
             }
-            else if (lByte == 0x7E && !lPrecededByEsc)
+            else if (lByte == LCRConstants.TILDE && !lPrecededByEsc)
             {
                 if (lState > 2)
                 {
@@ -1112,7 +1112,7 @@ public class LCRProtocol : ILCRProtocol
                 rResponse.WriteByte(lByte);
                 // A 0x1B that itself follows an escape is data, so two 0x1B bytes in a row toggle
                 // back to unescaped.
-                lPrecededByEsc = lByte == 0x1B && !lPrecededByEsc;
+                lPrecededByEsc = lByte == LCRConstants.ESC && !lPrecededByEsc;
                 if (lPrecededByEsc)
                 {
                     lMessageSize++;
@@ -1159,13 +1159,13 @@ public class LCRProtocol : ILCRProtocol
         {
             // Unescapes as it goes. An escape byte is skipped, and the byte after it is taken
             // literally, even if it is 0x7E or 0x1B.
-            lPrecededByEsc = (lByteReceived == 0x1B) && !lPrecededByEsc;
+            lPrecededByEsc = (lByteReceived == LCRConstants.ESC) && !lPrecededByEsc;
             if (!lPrecededByEsc)
             {
                 switch (lState)
                 {
                     case MessageState.Header1:
-                        if (lByteReceived == 0x7E)
+                        if (lByteReceived == LCRConstants.TILDE)
                         {
                             lState = MessageState.Header2;
                         }
@@ -1176,7 +1176,7 @@ public class LCRProtocol : ILCRProtocol
                         break;
 
                     case MessageState.Header2:
-                        if (lByteReceived == 0x7E)
+                        if (lByteReceived == LCRConstants.TILDE)
                         {
                             lState = MessageState.To;
                         }
@@ -1266,8 +1266,8 @@ public class LCRProtocol : ILCRProtocol
         // CRC high. Every field after the header is escaped with 0x1B when it equals 0x1B or 0x7E.
         ushort lCRC;
 
-        rSend.WriteByte(0x7E);
-        rSend.WriteByte(0x7E);
+        rSend.WriteByte(LCRConstants.TILDE);
+        rSend.WriteByte(LCRConstants.TILDE);
         LCPAppendByte(iNode, rSend);
         LCPAppendByte(HostNode, rSend);
         LCPAppendByte(iStatus, rSend);
@@ -1292,9 +1292,9 @@ public class LCRProtocol : ILCRProtocol
     /// <param name="iStream">Message stream</param>
     private void LCPAppendByte(byte iByte, Stream iStream)
     {
-        if ((iByte == 0x1B) || (iByte == 0x7E))
+        if ((iByte == LCRConstants.ESC) || (iByte == LCRConstants.TILDE))
         {
-            iStream.WriteByte(0x1B);
+            iStream.WriteByte(LCRConstants.ESC);
         }
         iStream.WriteByte(iByte);
     }
@@ -1331,7 +1331,7 @@ public class LCRProtocol : ILCRProtocol
             {
                 iStream.Seek((long)i, SeekOrigin.End);
                 int lTempInt = iStream.ReadByte();
-                if ((lTempInt == 0x1B) || (lTempInt == 0x7E))
+                if ((lTempInt == LCRConstants.ESC) || (lTempInt == LCRConstants.TILDE))
                 {
                     lOffset--;
                     i--;
