@@ -47,7 +47,7 @@ namespace DortaRia.Mobile.Registers.Shared.IO.Registers.LCR
             }
 
             // Calculate the value we require
-            double dblValue = (double)((double)iValue / divisor);
+            double dblValue = (double)iValue / divisor;
 
             // Return it
             return dblValue;
