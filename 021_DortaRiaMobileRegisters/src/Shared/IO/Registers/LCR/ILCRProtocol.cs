@@ -172,8 +172,8 @@ namespace DortaRia.Mobile.Registers.Shared.IO.Registers.LCR
         void LCP02Close();
 
         /// <summary>
-        /// oFieldData is passed by ref so the implementation can replace the caller's buffer with
-        /// one sized to the returned field.
+        /// oFieldData is kept and filled in place with the returned field, never replaced, so it
+        /// must be large enough for the whole field; otherwise the call returns LCP02Ra_MSGSIZE.
         /// </summary>
         LCRResult LCP02GetField(byte iNode, LCRField iFieldNumber, ref byte[] oFieldData, out byte oDeviceStatus);
 
