@@ -49,7 +49,7 @@ namespace DortaRia.Mobile.Ppcc.Core
             RegisterState = RegisterConnectionState.Invisible;
 
             RegisterStates.Clear();
-            // Registers marked NotConfigured are left out, so they never count against the overall
+            // Registers with device None are left out, so they never count against the overall
             // state.
             foreach (var register in Config.Settings.MeasurementSystemList.List.Where(r => r.Device != MeasurementSystemDevice.None))
             {
