@@ -653,9 +653,9 @@ public class LCRProtocol : ILCRProtocol
         }
         else
         {
-            byte[] iData = new byte[1];
-            iData[0] = (byte)LCRRequest.LCR_GET_PRODINFO;
-            if (LCPSendRequest(iNode, mStatus, iData, 1, out byte[]? lOut, out byte lOutLen))
+            byte[] lData = new byte[1];
+            lData[0] = (byte)LCRRequest.LCR_GET_PRODINFO;
+            if (LCPSendRequest(iNode, mStatus, lData, 1, out byte[]? lOut, out byte lOutLen))
             {
                 // The first data byte must be 0 (OK). The second byte is the PID, and the rest is
                 // the name, copied only up to the caller's array length.
@@ -747,12 +747,12 @@ public class LCRProtocol : ILCRProtocol
             // the width is rejected. Example: width 10 and 4 data bytes give a 5-byte payload.
             if (mFieldTypes[(byte)iFieldNumber] == LCRConstants.LCRT_TEXT)
             {
-                int iFieldLen = iFieldData.Length + 1;
-                if (lDataLen > iFieldLen)
+                int lFieldLen = iFieldData.Length + 1;
+                if (lDataLen > lFieldLen)
                 {
-                    lDataLen = iFieldLen;
+                    lDataLen = lFieldLen;
                 }
-                else if (lDataLen < iFieldLen)
+                else if (lDataLen < lFieldLen)
                 {
                     lResult = LCRResult.LCP02Ra_FIELDDATA;
                 }
