@@ -89,9 +89,7 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Manage
         /// </summary>
         public static object ReceiveResponseFromPpcc()
         {
-            var response = Interlocked.Exchange(ref _lastReceivedResponse, null);
-
-            return response;
+            return Interlocked.Exchange(ref _lastReceivedResponse, null);
         }
 
         private static void RaiseOnPpccEvent(PPCCEvent evt)
