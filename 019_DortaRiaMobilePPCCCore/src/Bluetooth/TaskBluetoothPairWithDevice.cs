@@ -69,7 +69,7 @@ namespace DortaRia.Mobile.Ppcc.Core.Bluetooth
         public bool CanStartExecuting(IBluetooth bluetooth)
         {
             if (bluetooth.BluetoothStatus != BluetoothStatus.On
-                || Status != 0)
+                || Status != (int)BluetoothStatus.Unknown)
             {
                 return false;
             }
