@@ -40,6 +40,6 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages
         /// -1 as start version marks a full initial load, matching
         /// DataVersion.NotInstalledVersionNumber.
         /// </summary>
-        public bool IsInitialData => VersionFrom == -1;
+        public bool IsInitialData => VersionFrom == DataVersion.NotInstalledVersionNumber;
     }
 }
