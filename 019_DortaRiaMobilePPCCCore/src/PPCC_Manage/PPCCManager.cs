@@ -898,7 +898,7 @@ public class PPCCManager : IDisposable, IPPCCManagerGps, IFileUploader, IPPCCMan
 
         // Zero is the process's "no address" value and is mapped to null; the setters below map
         // null back to zero.
-        return (result != 0L) ? result : null;
+        return (result != BluetoothAddressGet.BluetoothAddressNull) ? result : null;
     }
 
     /// <summary>
@@ -911,7 +911,7 @@ public class PPCCManager : IDisposable, IPPCCManagerGps, IFileUploader, IPPCCMan
         SendObject(
             new BluetoothAddressSet
             {
-                DeviceType = deviceType, Address = bluetoothAddress ?? 0L
+                DeviceType = deviceType, Address = bluetoothAddress ?? BluetoothAddressGet.BluetoothAddressNull
             });
     }
 
@@ -931,7 +931,7 @@ public class PPCCManager : IDisposable, IPPCCManagerGps, IFileUploader, IPPCCMan
             MSysId = mSysId
         }, 0L);
 
-        return (result != 0L) ? result : null;
+        return (result != BluetoothAddressGet.BluetoothAddressNull) ? result : null;
     }
 
     /// <summary>
@@ -945,7 +945,7 @@ public class PPCCManager : IDisposable, IPPCCManagerGps, IFileUploader, IPPCCMan
         SendObject(new BluetoothAddressSet
         {
             DeviceType = deviceType,
-            Address = bluetoothAddress ?? 0,
+            Address = bluetoothAddress ?? BluetoothAddressGet.BluetoothAddressNull,
             MSysId = mSysId
         });
     }
