@@ -9,7 +9,7 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Manage
     public interface IPPCCManagerGps
     {
         /// <summary>
-        /// Is never null.
+        /// Null when neither a fresh fix nor the last known position could be read.
         /// </summary>
         GPS GetNewGPS();
         /// <summary>
