@@ -7,7 +7,7 @@ set -euo pipefail
 root="$(cd "$(dirname "$0")/.." && pwd)"
 data="$(realpath -m "${1:-run}")"
 out=bin/Debug/net10.0
-for project in 017_Application stubs/PortalServer stubs/AndroidDevice; do
+for project in DortaRia.Droid.Application stubs/PortalServer stubs/AndroidDevice; do
   dotnet build "$root/$project" -nologo -v q >&2
 done
 mkdir -p "$data"
@@ -15,4 +15,4 @@ dotnet "$root/stubs/PortalServer/$out/PortalServer.dll" "$data/server" >&2 &
 portal=$!
 trap 'kill $portal' EXIT
 DORTARIA_SERVER="$data/server" dotnet "$root/stubs/AndroidDevice/$out/AndroidDevice.dll" \
-  "$root/017_Application/$out/AndroidManifest.xml" "$root/017_Application/$out/DortaRia.Droid.Application.dll" "$data/device"
+  "$root/DortaRia.Droid.Application/$out/AndroidManifest.xml" "$root/DortaRia.Droid.Application/$out/DortaRia.Droid.Application.dll" "$data/device"

@@ -43,7 +43,7 @@ public sealed class AppOnDevice : IDisposable
     }
 
     private static string AppFolder([CallerFilePath] string source = "") =>
-        Path.Combine(Path.GetDirectoryName(source)!, "..", "..", "017_Application", "bin",
+        Path.Combine(Path.GetDirectoryName(source)!, "..", "..", "DortaRia.Droid.Application", "bin",
             new DirectoryInfo(AppContext.BaseDirectory).Parent!.Name, "net10.0");
 
     public void Boot() => DeviceProgram.Boot(Path.Combine(AppFolder(), "AndroidManifest.xml"),

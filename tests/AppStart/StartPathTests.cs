@@ -42,7 +42,7 @@ public sealed class StartPathTests : IDisposable
     }
 
     private static string AppFolder([CallerFilePath] string source = "") =>
-        Path.Combine(Path.GetDirectoryName(source)!, "..", "..", "017_Application", "bin",
+        Path.Combine(Path.GetDirectoryName(source)!, "..", "..", "DortaRia.Droid.Application", "bin",
             new DirectoryInfo(AppContext.BaseDirectory).Parent!.Name, "net10.0");
 
     private static T Shown<T>(string id, string text = null) where T : Android.Views.View

@@ -12,7 +12,7 @@ namespace DortaRia.Tests.Resources
     /// </summary>
     public class ResourceTests
     {
-        static readonly string[] Parts = { "016_DortaRiaDroid", "017_Application", "018_DortaRiaDroidControls", "020_DortaRiaMobilePpcc", "021_DortaRiaMobileRegisters" };
+        static readonly string[] Parts = { "DortaRia.Droid", "DortaRia.Droid.Application", "DortaRia.Droid.Controls", "DortaRia.Mobile.Ppcc", "DortaRia.Mobile.Registers" };
         static readonly XNamespace Android = "http://schemas.android.com/apk/res/android";
         static readonly Regex Reference = new(@"(?<!Android\.)Resource\s*\.\s*(Layout|Menu|Id)\s*\.\s*(\w+)");
 
@@ -91,7 +91,7 @@ namespace DortaRia.Tests.Resources
         [Fact]
         public void ManifestDeclaresEveryActivityAndTheSplashScreenAsLauncher()
         {
-            var manifest = XDocument.Load(Path.Combine(RepoRoot(), "017_Application", "AndroidManifest.xml"));
+            var manifest = XDocument.Load(Path.Combine(RepoRoot(), "DortaRia.Droid.Application", "AndroidManifest.xml"));
             var application = manifest.Root.Element("application");
             var declared = application.Elements("activity").Select(a => (string)a.Attribute(Android + "name")).ToHashSet();
             var launcher = application.Elements("activity").Single(a => a.Descendants("category").Any(c => (string)c.Attribute(Android + "name") == "android.intent.category.LAUNCHER"));
