@@ -92,18 +92,7 @@ public sealed class SaleJobsTests : IDisposable
     [Fact]
     public void A_cancelled_sale_puts_its_articles_back_into_the_stock_and_contract()
     {
-        _app.WalkToTourList();
-        Sell(5);
-        Tap("btnPrintSaleCash");
-        Tap("Customer not present");
-        Tap("btnSignaturePlay");
-        Until(() => _app.Scalar("SELECT STAND || ' ' || quantityAvailable FROM tLager, tCustomerContract WHERE artID = 2") == "2500.0 4500.0", "the sale takes 500 l heating oil on the contract");
-        Shown<View>("tour_list");
-        PickFromDrawer("Receipts & payments");
-        Row("lvReceipts", 0);
-        Menu("action_dot");
-        Menu("order_cancelsale");
-        Tap("btnMessageBox1");
+        SellAndCancelOnTheContract();
         Until(() => _app.Scalar("SELECT STAND || ' ' || quantityAvailable FROM tLager, tCustomerContract WHERE artID = 2") == "3000.0 5000.0", "the cancellation puts the 500 l back");
         var printed = Path.Combine(_app.Folder, "device", "external", "out");
         Until(() => Directory.GetFiles(printed).Any(f => Regex.IsMatch(File.ReadAllText(f), @"\s-500\s")), "the cancellation prints -500 l");
@@ -112,6 +101,15 @@ public sealed class SaleJobsTests : IDisposable
     [Fact]
     public void A_cancelled_sale_never_printed_puts_its_articles_back_into_the_stock_and_contract()
     {
+        SellAndCancelOnTheContract(() => _app.Scalar("UPDATE tVerkauf SET DRUCKKZ = 0"));
+        Until(() => _app.Scalar("SELECT Storno FROM tVerkauf") == "1", "the receipt is cancelled");
+        Until(() => _app.Scalar("SELECT STAND || ' ' || quantityAvailable FROM tLager, tCustomerContract WHERE artID = 2") == "3000.0 5000.0", "the cancellation puts the 500 l back");
+    }
+
+    /// <summary>Sells 500 l heating oil for cash on the contract, then cancels its receipt from the receipts list;
+    /// <paramref name="beforeCancel"/> runs between the two.</summary>
+    private void SellAndCancelOnTheContract(Action beforeCancel = null)
+    {
         _app.WalkToTourList();
         Sell(5);
         Tap("btnPrintSaleCash");
@@ -119,14 +117,12 @@ public sealed class SaleJobsTests : IDisposable
         Tap("btnSignaturePlay");
         Until(() => _app.Scalar("SELECT STAND || ' ' || quantityAvailable FROM tLager, tCustomerContract WHERE artID = 2") == "2500.0 4500.0", "the sale takes 500 l heating oil on the contract");
         Shown<View>("tour_list");
-        _app.Scalar("UPDATE tVerkauf SET DRUCKKZ = 0");
+        beforeCancel?.Invoke();
         PickFromDrawer("Receipts & payments");
         Row("lvReceipts", 0);
         Menu("action_dot");
         Menu("order_cancelsale");
         Tap("btnMessageBox1");
-        Until(() => _app.Scalar("SELECT Storno FROM tVerkauf") == "1", "the receipt is cancelled");
-        Until(() => _app.Scalar("SELECT STAND || ' ' || quantityAvailable FROM tLager, tCustomerContract WHERE artID = 2") == "3000.0 5000.0", "the cancellation puts the 500 l back");
     }
 
     [Fact]
