@@ -222,7 +222,8 @@ namespace DortaRia.Core.FVDB
                                 insertCommand.Prepare();
 
                                 // Decides whether to fall back to UPDATE; it is reset on the
-                                // DbModified path and for other statuses, so DBNotExist and DbTemp always set it again.
+                                // DbModified path and for other statuses, so DBNotExist and DbTemp
+                                // always set it again.
                                 bool CommandRowsAffectedMissing = false;
                                 var allSaved = true;
 

@@ -134,7 +134,13 @@ namespace DortaRia.Droid.ViewHelpers.Gestures
 
         internal float TotalButtonWidth(SwipeDirection direction)
         {
-            return MenuItems?.Where(i => i.SwipeDirection == direction).Sum(i => i.Title.Length > 7 ? 250f : 150f) ?? 0f;
+            return MenuItems?.Where(i => i.SwipeDirection == direction).Sum(WidthOf) ?? 0f;
+        }
+
+        /// <summary>Titles over seven characters get a wider 250px button.</summary>
+        private static float WidthOf(SwipeMenuItem menuItem)
+        {
+            return menuItem.Title.Length > 7 ? 250 : 150;
         }
 
         public void SetItemsClickable(AndroidX.RecyclerView.Widget.RecyclerView recyclerView, bool isClickable)
@@ -165,8 +171,7 @@ namespace DortaRia.Droid.ViewHelpers.Gestures
             {
                 var menuItem = MenuItems[i];
                 
-                // Titles over seven characters get a wider 250px button.
-                ButtonWidth = menuItem.Title.Length > 7 ? 250 : 150;
+                ButtonWidth = WidthOf(menuItem);
                 
                 float leftBound;
                 float rightBound;
