@@ -207,8 +207,8 @@ namespace DortaRia.Mobile.Ppcc.Shared
                 case FileUpload upload:
                     return Upload(upload.FilePath, upload.FileNameOnServer);
                 case PrintData print:
-                    // EventPrint counts every status but the connection checks as an end; a print not queued yet
-                    // has not ended, so the task ends once, when printed.
+                    // EventPrint counts every status but NotQueued, Queue, Transfer and the connection checks as an
+                    // end, so the task ends once, when printed.
                     return Queue(_printerQueue, new ServiceTask(print,
                         s => s != (int)TaskPrinterStatus.NotQueued && EventPrint.TaskEnded((TaskPrinterStatus)s), s => EventPrint.TaskError((TaskPrinterStatus)s),
                         (t, s) => EventManager.SendEvent(new EventPrint(t.TaskID, (TaskPrinterStatus)s))));

@@ -244,6 +244,18 @@ public sealed class PpccManagerTests : IDisposable
     }
 
     [Fact]
+    public void A_print_still_queued_or_in_transfer_has_not_ended_nor_failed()
+    {
+        var queued = new EventPrint(1, TaskPrinterStatus.Queue);
+        var sending = new EventPrint(1, TaskPrinterStatus.Transfer);
+
+        Assert.False(queued.Ended);
+        Assert.False(queued.Error);
+        Assert.False(sending.Ended);
+        Assert.False(sending.Error);
+    }
+
+    [Fact]
     public void A_request_nobody_answers_returns_the_fallback_after_waiting_for_a_handler()
     {
         var manager = Connect();

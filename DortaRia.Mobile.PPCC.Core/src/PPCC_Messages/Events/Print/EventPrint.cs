@@ -31,8 +31,11 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Print
         {
             switch (status)
             {
-                // The three connection checks are intermediate steps; every other listed status
-                // finishes the task.
+                // Not yet queued, queued, the transfer and the three connection checks are intermediate
+                // steps; every other listed status finishes the task.
+                case TaskPrinterStatus.NotQueued:
+                case TaskPrinterStatus.Queue:
+                case TaskPrinterStatus.Transfer:
                 case TaskPrinterStatus.CheckKlConnection:
 				case TaskPrinterStatus.CheckZebraConnection:
                 case TaskPrinterStatus.CheckAreaConnection:
@@ -57,6 +60,9 @@ namespace DortaRia.Mobile.Ppcc.Core.PPCC_Messages.Events.Print
         {
             switch (status)
             {
+                case TaskPrinterStatus.NotQueued:
+                case TaskPrinterStatus.Queue:
+                case TaskPrinterStatus.Transfer:
                 case TaskPrinterStatus.CheckKlConnection:
                 case TaskPrinterStatus.CheckZebraConnection:
                 case TaskPrinterStatus.CheckAreaConnection:
