@@ -324,6 +324,21 @@ public sealed class CoreViewModelTests : IDisposable
     }
 
     [Fact]
+    public void TheTankDetailOpensWithoutATourAndForAProductTheTourHasNoOrderFor()
+    {
+        Insert(mContext.DB.GetDBConnection(), DBTables.tAbladestelle, (tAbladestelle.kundenID, CustomerId), (tAbladestelle.kundenPos, 0), (tAbladestelle.id, 1));
+        var customer = mContext.DB.Customer.getKundenDetails(CustomerId, 0, null);
+        mContext.ViewParameters[ViewParameter.OrderActionTyp] = OrderActionTyp.customer;
+        mContext.ViewParameters[ViewParameter.SaleTmpLine] = new VerkTempLine(new Article { ID = ProductId, Customer = customer, TankNr = 1 });
+
+        Assert.Equal(0m, new TankDetailViewModel().Amount);
+        mContext.ViewParameters[ViewParameter.Tour] = new DortaRia.Core.ViewContracts.Data.Tour { Id = 50 };
+        Assert.Equal(500m, new TankDetailViewModel().Amount);
+        mContext.ViewParameters[ViewParameter.SaleTmpLine] = new VerkTempLine(new Article { ID = 2, Customer = customer, TankNr = 1 });
+        Assert.Equal(0m, new TankDetailViewModel().Amount);
+    }
+
+    [Fact]
     public void AnAssessmentWithAYesNoQuestionWithoutOptionsOpensWithItsOtherQuestions()
     {
         var conn = mContext.DB.GetDBConnection();

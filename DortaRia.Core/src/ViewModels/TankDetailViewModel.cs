@@ -159,14 +159,14 @@ public class TankDetailViewModel : DortaRiaBaseViewModel, ITankDetailViewModel, 
         if (workContext.ViewParameters.TryGetValue(ViewParameter.Tour, out var t))
             tour = (ViewContracts.Data.Tour)t;
 
-        _tourPositions = TourPositionsLoader.LoadTourPositions(workContext, tour.Id, false, false, false);
+        _tourPositions = tour == null ? new UiSafeObservableCollection<TourPosition>() : TourPositionsLoader.LoadTourPositions(workContext, tour.Id, false, false, false);
 
         SaleTempLine = workContext.GetViewParameter<VerkTempLine>(ViewParameter.SaleTmpLine);
 
         // The planned amount comes from the first product across all tour positions whose id
-        // matches the article.
+        // matches the article; without a tour or an order for the article it is zero.
         var plannedAmount = _tourPositions.ToList().SelectMany(p => p.Products).ToList()
-            .FirstOrDefault(p => p.ProductId == SaleTempLine.article.ID)!.PlannedAmount;
+            .FirstOrDefault(p => p.ProductId == SaleTempLine.article.ID)?.PlannedAmount ?? 0;
 
         var unloadPoint = workContext.DB.UnloadPoint.GetAbladestelle(SaleTempLine.article.Customer, SaleTempLine.article.TankNr, SaleTempLine.article.Customer.POS);
 
