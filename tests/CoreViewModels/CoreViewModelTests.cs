@@ -378,6 +378,21 @@ public sealed class CoreViewModelTests : IDisposable
     }
 
     [Fact]
+    public void AutoCompleteFieldsOfTheProductsKeepANumberEnteredAndSuggestIt()
+    {
+        var vm = new ProductsWithEditableDataFieldsViewModel();
+        var fields = Enumerable.Range(0, 3).Select(_ => new EditableDataFieldAutoComplete { Identifier = "seal" }).ToList();
+        vm.Products.AddRange(fields.Select(f => new ProductWithEditableDataFields(null, new EditableDataFieldList { f })));
+        vm.LinkAutoCompleteFields();
+
+        fields[0].Value = 4711;
+        fields[1].Value = "A-12";
+
+        Assert.Equal(4711, fields[0].Value);
+        Assert.Equal(new object[] { 4711, "A-12" }, fields[2].AutoCompleteValues);
+    }
+
+    [Fact]
     public void PaymentDetailsNeedAChequeNumberForAChequeAmount()
     {
         var vm = new PaymentDetailsDialogViewModel();

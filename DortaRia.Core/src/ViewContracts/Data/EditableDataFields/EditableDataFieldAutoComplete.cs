@@ -53,10 +53,9 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
         public object CurrentValue => _value;
 
         /// <summary>
-        /// Only non-empty strings count as filled; a number or other non-string value counts as
-        /// empty here.
+        /// A value counts as filled when its text is not empty, so a number is filled too.
         /// </summary>
-        public override bool IsValueEmpty => string.IsNullOrEmpty(_value as string);
+        public override bool IsValueEmpty => string.IsNullOrEmpty(_value?.ToString());
 
         /// <summary>
         /// !! must be object, otherwise we might have to jump thru hoops
@@ -177,11 +176,10 @@ namespace DortaRia.Core.ViewContracts.Data.EditableDataFields
                 return _autoCompleteValues;
             }
 
-            // Suggestions are the distinct values of the filled siblings; the cast assumes they
-            // are strings, which IsValueEmpty ensures.
+            // Suggestions are the distinct values of the filled siblings.
             return
                 GetMatchingFilledAutoCompleteFields()
-                    .Select(f => (string)f.CurrentValue)
+                    .Select(f => f.CurrentValue)
                     .Distinct();
         }
 
