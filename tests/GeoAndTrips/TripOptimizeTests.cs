@@ -68,6 +68,16 @@ namespace DortaRia.Tests.GeoAndTrips
         }
 
         [Fact]
+        public async Task Optimise_through_alk_maps_the_order_back_past_a_stop_without_coordinates()
+        {
+            GC.KeepAlive(Host);
+            var request = Request();
+            request.Trip.Stops.Insert(1, S("X", null));
+
+            AssertPlanned(await DortaRiaOptimization.OptimizeAsync(request, OptimizationServiceType.Alk), "WPLSG");
+        }
+
+        [Fact]
         public async Task Optimise_through_ortec_plans_the_route_and_waits_for_a_time_window()
         {
             GC.KeepAlive(Host);

@@ -105,11 +105,11 @@ namespace DortaRia.Common.TripOptimize.DortaRiaOptimization.OptimizeClients
             // stop's end, and then runs for its duration.
             DateTime previousEndTime = originalTrip.StartTime;
             DateTime minKnownETA = DateTime.MinValue;
+            var requestedStops = originalTrip.Stops.Where(d => d.HasCoordinates()).ToList();
             foreach (var alkStop in alkResponse.Stops)
             {
-                // OriginalPosition indexes the full stop list, while the request skipped stops
-                // without coordinates; those positions line up only when no stop was skipped.
-                var returnedStop = originalTrip.Stops[alkStop.OriginalPosition];
+                // OriginalPosition indexes the stops the request sent, those with coordinates.
+                var returnedStop = requestedStops[alkStop.OriginalPosition];
 
                 var stopDuration = returnedStop.GetDuration();
 
