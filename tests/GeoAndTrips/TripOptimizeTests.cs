@@ -59,6 +59,16 @@ namespace DortaRia.Tests.GeoAndTrips
         }
 
         [Fact]
+        public async Task Optimise_through_optitool_leaves_the_request_trip_its_stops()
+        {
+            GC.KeepAlive(Host);
+            var request = Request();
+
+            AssertPlanned(await DortaRiaOptimization.OptimizeAsync(request, OptimizationServiceType.Optitool), "WPLSG");
+            Assert.Equal("WSPLG", string.Concat(request.Trip.Stops.Select(s => s.StopId)));
+        }
+
+        [Fact]
         public async Task Optimise_through_alk_orders_nearest_first()
         {
             GC.KeepAlive(Host);

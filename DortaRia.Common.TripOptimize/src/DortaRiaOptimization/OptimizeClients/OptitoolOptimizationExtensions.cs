@@ -122,12 +122,13 @@ namespace DortaRia.Common.TripOptimize.DortaRiaOptimization.OptimizeClients
             }
 
             var offset = System.TimeSpan.Zero;
+            var unmatchedStops = originalTrip.Stops.ToList();
             foreach (var otStop in otResponse.features)
             {
-                // Results are matched back to input stops by coordinates; removing each match lets
-                // duplicate coordinates map to distinct stops in turn. This mutates the caller's
-                // trip: matched stops leave originalTrip.Stops, and unmatched results are dropped.
-                var returnedStop = originalTrip.Stops.FirstOrDefault(d =>
+                // Results are matched back to input stops by coordinates; removing each match from
+                // a copy of the trip's stops lets duplicate coordinates map to distinct stops in
+                // turn. Unmatched results are dropped.
+                var returnedStop = unmatchedStops.FirstOrDefault(d =>
                 {
                     var coords = d.Coordinates.ToCoords();
                     if (coords == null)
@@ -139,7 +140,7 @@ namespace DortaRia.Common.TripOptimize.DortaRiaOptimization.OptimizeClients
 
                 if (returnedStop != null)
                 {
-                    originalTrip.Stops.Remove(returnedStop);
+                    unmatchedStops.Remove(returnedStop);
 
                     var stopDuration = returnedStop.GetDuration();
 
