@@ -1,4 +1,5 @@
 using Xunit;
+using DortaRia.Common.TripOptimize.AlkOptimization.Classes;
 using DortaRia.Common.TripOptimize.Contract;
 using DortaRia.Common.TripOptimize.DortaRiaOptimization;
 using DortaRia.Common.TripOptimize.DortaRiaOptimization.OptimizeClients;
@@ -85,6 +86,17 @@ namespace DortaRia.Tests.GeoAndTrips
             request.Trip.Stops.Insert(1, S("X", null));
 
             AssertPlanned(await DortaRiaOptimization.OptimizeAsync(request, OptimizationServiceType.Alk), "WPLSG");
+        }
+
+        [Fact]
+        public void Alk_error_answer_without_stops_fails_the_optimisation()
+        {
+            var trip = new Trip { TripId = "T2", StartTime = Start, Stops = new List<Stop> { S("W", Wien), S("G", Graz) } };
+            var answer = Newtonsoft.Json.JsonConvert.DeserializeObject<AlkResponse>("{\"Message\":\"Authorization required\"}");
+
+            var response = answer.ToOptimizationResponse(trip);
+
+            Assert.Equal((false, "No valid result received from AlkOptimize"), (response.Success, response.Error));
         }
 
         [Fact]

@@ -94,7 +94,7 @@ namespace DortaRia.Common.TripOptimize.DortaRiaOptimization.OptimizeClients
                 }
             };
 
-            if (alkResponse == null)
+            if (alkResponse?.Stops == null)
             {
                 response.Success = false;
                 response.Error = "No valid result received from AlkOptimize";
