@@ -1,4 +1,5 @@
 using Xunit;
+using DortaRia.Common.TripOptimize.AlkOptimization.Classes;
 using DortaRia.Common.TripOptimize.Contract;
 using DortaRia.Common.TripOptimize.DortaRiaOptimization;
 using DortaRia.Common.TripOptimize.DortaRiaOptimization.OptimizeClients;
@@ -59,12 +60,43 @@ namespace DortaRia.Tests.GeoAndTrips
         }
 
         [Fact]
+        public async Task Optimise_through_optitool_leaves_the_request_trip_its_stops()
+        {
+            GC.KeepAlive(Host);
+            var request = Request();
+
+            AssertPlanned(await DortaRiaOptimization.OptimizeAsync(request, OptimizationServiceType.Optitool), "WPLSG");
+            Assert.Equal("WSPLG", string.Concat(request.Trip.Stops.Select(s => s.StopId)));
+        }
+
+        [Fact]
         public async Task Optimise_through_alk_orders_nearest_first()
         {
             GC.KeepAlive(Host);
             // The stops carry no time, so the service counts from midnight: each stop waits for
             // the end of the one before instead of starting before it.
             AssertPlanned(await DortaRiaOptimization.OptimizeAsync(Request(), OptimizationServiceType.Alk), "WPLSG");
+        }
+
+        [Fact]
+        public async Task Optimise_through_alk_maps_the_order_back_past_a_stop_without_coordinates()
+        {
+            GC.KeepAlive(Host);
+            var request = Request();
+            request.Trip.Stops.Insert(1, S("X", null));
+
+            AssertPlanned(await DortaRiaOptimization.OptimizeAsync(request, OptimizationServiceType.Alk), "WPLSG");
+        }
+
+        [Fact]
+        public void Alk_error_answer_without_stops_fails_the_optimisation()
+        {
+            var trip = new Trip { TripId = "T2", StartTime = Start, Stops = new List<Stop> { S("W", Wien), S("G", Graz) } };
+            var answer = Newtonsoft.Json.JsonConvert.DeserializeObject<AlkResponse>("{\"Message\":\"Authorization required\"}");
+
+            var response = answer.ToOptimizationResponse(trip);
+
+            Assert.Equal((false, "No valid result received from AlkOptimize"), (response.Success, response.Error));
         }
 
         [Fact]
