@@ -229,6 +229,16 @@ public sealed class FahrverkDBTests : IDisposable
     }
 
     [Fact]
+    public void AFieldWhoseStoredValueIsGoneIsNotReportedAsSaved()
+    {
+        var field = new AdditionalField(1, 1, 1, 0, ZusFeldDatenTyp.Text, false, "Gate code", "4711", ZusFeldStatus.DbTemp,
+            ZusFeldErfassungsart.manuell, StoreDataTyp.normaleDaten, 1, 0, 0, 0, 0, null, ZusFeldTabTyp.zftOrder,
+            AdditionalFieldViewLocation.None, AdditionalFieldViewLocation.None);
+
+        Assert.Throws<InvalidOperationException>(() => mDb.AdditionalFields.SaveAdditionalFieldsOrder(new List<AdditionalField> { field }, 50));
+    }
+
+    [Fact]
     public void ACustomerFoundByNumberGetsItsOwnNote()
     {
         var conn = mDb.GetDBConnection();

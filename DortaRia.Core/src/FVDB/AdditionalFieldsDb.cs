@@ -121,7 +121,7 @@ namespace DortaRia.Core.FVDB
         /// <summary>
         /// Writes value rows inside one transaction. When sqlTrans is given the caller owns it:
         /// nothing is committed here and errors are rethrown. Otherwise a local transaction is
-        /// committed, or rolled back and logged.
+        /// committed, or rolled back, logged and rethrown.
         /// </summary>
         [LocalizationRequired(false)]
         public void SaveAdditionalFields(List<AdditionalField> fields, int extId2, bool allowCreationFromTemplate, bool moveOneExtId, IDbTransaction sqlTrans = null)
@@ -409,6 +409,7 @@ namespace DortaRia.Core.FVDB
 
                 Log.Error(exc);
                 sqlTrans.Rollback();
+                throw;
             }
             finally
             {
