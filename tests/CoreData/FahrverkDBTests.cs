@@ -168,6 +168,23 @@ public sealed class FahrverkDBTests : IDisposable
     }
 
     [Fact]
+    public void AReceiptListThatCannotBeReadIsNotReturnedAsEmpty()
+    {
+        var conn = mDb.GetDBConnection();
+        Insert(conn, DBTables.tVerkauf, (tVerkauf.deviceID, DeviceId), (tVerkauf.id, 100), (tVerkauf.sessID, 1), (tVerkauf.Belegnr, 4711),
+            (tVerkauf.firmenID, 1), (tVerkauf.kundenID, 21), (tVerkauf.kundenPos, 0), (tVerkauf.abladeID, 0), (tVerkauf.Belegart, (byte)1),
+            (tVerkauf.fahrerID, 11), (tVerkauf.Verkaufsdatum, new DateTime(2024, 5, 2, 10, 0, 0)), (tVerkauf.Wertex, 100.0),
+            (tVerkauf.Wertmwst, 20.0), (tVerkauf.Wertin, 120.0), (tVerkauf.mwstCount, 1), (tVerkauf.articleCount, (byte)0),
+            (tVerkauf.DRUCKKZ, true), (tVerkauf.Storno, false), (tVerkauf.SKZ, (byte)0), (tVerkauf.version, 1),
+            (tVerkauf.tourverkauf, 50), (tVerkauf.belegTyp, 1));
+        using var cmd = conn.CreateCommand();
+        cmd.CommandText = "UPDATE tVerkauf SET Verkaufsdatum = 'no date'";
+        cmd.ExecuteNonQuery();
+
+        Assert.Throws<FormatException>(() => mDb.Receipt.GetAllReceipts());
+    }
+
+    [Fact]
     public void ATourIsLoadedWithItsPositionsAndTheirProducts()
     {
         var conn = mDb.GetDBConnection();

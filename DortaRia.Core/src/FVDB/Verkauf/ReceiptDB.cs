@@ -248,6 +248,7 @@ namespace DortaRia.Core.FVDB.Verkauf
             catch (Exception ex)
             {
                 Log.Error(ex);
+                throw;
             }
             return allReceipts;
         }
