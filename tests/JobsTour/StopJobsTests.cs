@@ -160,6 +160,27 @@ public sealed class StopJobsTests : IDisposable
         }
     }
 
+    [Fact]
+    public void With_the_GPX_app_set_navigate_hands_it_the_route_file_through_the_file_provider()
+    {
+        var data = Path.Combine(_app.Server, "data", "Grunddaten_0_1.xml");
+        File.WriteAllText(data, File.ReadAllText(data).Replace("</Grunddaten>", "<tSVZ><id>177</id><value>7</value></tSVZ></Grunddaten>"));
+        var printed = new StringWriter();
+        StartTheTour();
+        AppHost.Output = printed;
+        try
+        {
+            AppOnDevice.Menu("action_dot");
+            AppOnDevice.Menu("tour_menu_navigate");
+            Until(() => { lock (printed) return printed.ToString().Contains("[intent] android.intent.action.VIEW"); }, "the route is handed to the GPX app");
+        }
+        finally
+        {
+            AppHost.Output = Console.Out;
+        }
+        Assert.Contains("[intent] android.intent.action.VIEW content://dortaria.app.fileprovider/", printed.ToString());
+    }
+
     /// <summary>A navigation app that finds two points for every address and remembers where it was sent.</summary>
     private sealed class TwoPointNavi : INavi, INaviFactory
     {

@@ -53,8 +53,8 @@ namespace DortaRia.Droid.Navigation
             System.IO.File.WriteAllText(path, gpxString);
             var intent = new Intent();
             intent.SetAction(Intent.ActionView);
-            intent.SetDataAndType(Android.Net.Uri.FromFile(new Java.IO.File(path)), "");
-            intent.SetFlags(ActivityFlags.BroughtToFront | ActivityFlags.NewTask);
+            intent.SetDataAndType(AndroidX.Core.Content.FileProvider.GetUriForFile(Application.Context, "dortaria.app.fileprovider", new Java.IO.File(path)), "application/gpx+xml");
+            intent.SetFlags(ActivityFlags.BroughtToFront | ActivityFlags.NewTask | ActivityFlags.GrantReadUriPermission);
             AndroidUI.GetTopActivity().StartActivity(intent);
         }
     }
