@@ -137,4 +137,21 @@ public sealed class RegisterJobsTests : IDisposable
         Assert.Equal("40", _app.Scalar("SELECT menge FROM tMessdatendetails WHERE artID = 2 AND artIDVon = 1"));
         Shown<View>("orderproductmvxlinlay"); // the flush closes the product detail
     }
+
+    [Fact]
+    public void The_products_screen_recreated_follows_the_registers_state_once()
+    {
+        WalkToTheFirstOrder();
+        var list = Shown<View>("orderproductmvxlinlay");
+        // The app recreates its screen when the font scale or the theme changed while it was away.
+        AppHost.RunOnUi(() => AppHost.TopActivity.Recreate());
+        Until(() => DeviceProgram.Find("orderproductmvxlinlay") is { IsShown: true } shown && shown != list, "the recreated screen shows the products");
+
+        DortaRia.Core.Tour.IRegisterUI registerUi = null;
+        AppHost.RunOnUi(() => registerUi = ((AndroidX.Fragment.App.FragmentActivity)AppHost.TopActivity).SupportFragmentManager.Fragments
+            .OfType<DortaRia.Droid.Views.OrderProductView>().Single().ViewModel.RegisterUi);
+        var handlers = (System.ComponentModel.PropertyChangedEventHandler)typeof(DortaRia.Core.Tour.RegisterUI)
+            .GetField("PropertyChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(registerUi);
+        Assert.Single(handlers.GetInvocationList(), h => h.Target is DortaRia.Droid.Views.OrderProductView);
+    }
 }

@@ -424,6 +424,12 @@ namespace DortaRia.Droid.Views
             base.OnStop();
         }
 
+        public override void OnDestroyView()
+        {
+            ViewModel.RegisterUi.PropertyChanged -= ViewModel_PropertyChanged;
+            base.OnDestroyView();
+        }
+
         void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // Property names are matched as strings. Renaming those properties silently stops the
