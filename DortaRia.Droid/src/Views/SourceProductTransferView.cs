@@ -26,7 +26,7 @@ namespace DortaRia.Droid.Views
         public SourceProductTransferView()
         {
             // The fragment instance is kept across configuration changes, so the animation helper
-            // and view model subscription outlive the view.
+            // and view model subscription outlive the view; the subscription is made once.
             RetainInstance = true;
             // setting to false workaround IllegalStateExcpetion on Android 5.0
             SaveViewStateEnabled = false;
@@ -69,7 +69,8 @@ namespace DortaRia.Droid.Views
                     Resource.Id.loadinglayout_imageview5msr,
                 });
 
-            // A new handler is added each time the tab view is created.
+            // The tab view is created again on each configuration change; the handler stays one.
+            ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
             ViewModel.PropertyChanged += ViewModel_PropertyChanged;
 
             ListSwipe.InstallForMeasuringSystemReceiveList(view, ViewModel.RegisterUi);
