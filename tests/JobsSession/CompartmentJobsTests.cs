@@ -185,6 +185,7 @@ public sealed class CompartmentJobsTests : IDisposable
         Tap("Play");
         Row("orderproductmvxlinlay", 0);
         Tap("btnProductDetailPlay");
+        Shown<Android.Views.View>("compartmentinfotestid");
         TapWhenEnabled("Play");
         Tap("btnOrderProductPlay");
         Tap("btnPrintSaleCash");
