@@ -108,6 +108,15 @@ public sealed class FahrverkDBTests : IDisposable
         insert.Run();
     }
 
+    /// <summary>Sale 100 (receipt 4711) of 120 incl. tax with the given number of lines.</summary>
+    private static void InsertSale(IDbConnection conn, byte articleCount) =>
+        Insert(conn, DBTables.tVerkauf, (tVerkauf.deviceID, DeviceId), (tVerkauf.id, 100), (tVerkauf.sessID, 1), (tVerkauf.Belegnr, 4711),
+            (tVerkauf.firmenID, 1), (tVerkauf.kundenID, 21), (tVerkauf.kundenPos, 0), (tVerkauf.abladeID, 0), (tVerkauf.Belegart, (byte)1),
+            (tVerkauf.fahrerID, 11), (tVerkauf.Verkaufsdatum, new DateTime(2024, 5, 2, 10, 0, 0)), (tVerkauf.Wertex, 100.0),
+            (tVerkauf.Wertmwst, 20.0), (tVerkauf.Wertin, 120.0), (tVerkauf.mwstCount, 1), (tVerkauf.articleCount, articleCount),
+            (tVerkauf.DRUCKKZ, true), (tVerkauf.Storno, false), (tVerkauf.SKZ, (byte)0), (tVerkauf.version, 1),
+            (tVerkauf.tourverkauf, 50), (tVerkauf.belegTyp, 1));
+
     [Fact]
     public void LoginDataOfASessionIsSavedAndReadBack()
     {
@@ -130,12 +139,7 @@ public sealed class FahrverkDBTests : IDisposable
     public void ASaleWithItsLinesIsWrittenAndRead()
     {
         var conn = mDb.GetDBConnection();
-        Insert(conn, DBTables.tVerkauf, (tVerkauf.deviceID, DeviceId), (tVerkauf.id, 100), (tVerkauf.sessID, 1), (tVerkauf.Belegnr, 4711),
-            (tVerkauf.firmenID, 1), (tVerkauf.kundenID, 21), (tVerkauf.kundenPos, 0), (tVerkauf.abladeID, 0), (tVerkauf.Belegart, (byte)1),
-            (tVerkauf.fahrerID, 11), (tVerkauf.Verkaufsdatum, new DateTime(2024, 5, 2, 10, 0, 0)), (tVerkauf.Wertex, 100.0),
-            (tVerkauf.Wertmwst, 20.0), (tVerkauf.Wertin, 120.0), (tVerkauf.mwstCount, 1), (tVerkauf.articleCount, (byte)2),
-            (tVerkauf.DRUCKKZ, true), (tVerkauf.Storno, false), (tVerkauf.SKZ, (byte)0), (tVerkauf.version, 1),
-            (tVerkauf.tourverkauf, 50), (tVerkauf.belegTyp, 1));
+        InsertSale(conn, 2);
         foreach (var (line, quantity) in new[] { (1, 500.0), (2, 20.0) })
         {
             Insert(conn, DBTables.tArtikel, (tArtikel.id, line), (tArtikel.artNr, "A" + line), (tArtikel.bez, "Product " + line), (tArtikel.firmenID, 1));
@@ -171,12 +175,7 @@ public sealed class FahrverkDBTests : IDisposable
     public void AReceiptListThatCannotBeReadIsNotReturnedAsEmpty()
     {
         var conn = mDb.GetDBConnection();
-        Insert(conn, DBTables.tVerkauf, (tVerkauf.deviceID, DeviceId), (tVerkauf.id, 100), (tVerkauf.sessID, 1), (tVerkauf.Belegnr, 4711),
-            (tVerkauf.firmenID, 1), (tVerkauf.kundenID, 21), (tVerkauf.kundenPos, 0), (tVerkauf.abladeID, 0), (tVerkauf.Belegart, (byte)1),
-            (tVerkauf.fahrerID, 11), (tVerkauf.Verkaufsdatum, new DateTime(2024, 5, 2, 10, 0, 0)), (tVerkauf.Wertex, 100.0),
-            (tVerkauf.Wertmwst, 20.0), (tVerkauf.Wertin, 120.0), (tVerkauf.mwstCount, 1), (tVerkauf.articleCount, (byte)0),
-            (tVerkauf.DRUCKKZ, true), (tVerkauf.Storno, false), (tVerkauf.SKZ, (byte)0), (tVerkauf.version, 1),
-            (tVerkauf.tourverkauf, 50), (tVerkauf.belegTyp, 1));
+        InsertSale(conn, 0);
         using var cmd = conn.CreateCommand();
         cmd.CommandText = "UPDATE tVerkauf SET Verkaufsdatum = 'no date'";
         cmd.ExecuteNonQuery();
