@@ -52,20 +52,13 @@ namespace DortaRia.Tests.GeoAndTrips
         public async Task Optimise_orders_nearest_first_and_adds_the_drive_to_each_stop(OptimizationServiceType type)
         {
             GC.KeepAlive(Host);
-            var response = await DortaRiaOptimization.OptimizeAsync(Request(), type);
+            var request = Request();
+            var response = await DortaRiaOptimization.OptimizeAsync(request, type);
 
             AssertPlanned(response, "WPLSG");
             var gap = response.Trip.Stops[1].PlannedTime.Start - response.Trip.Stops[0].PlannedTime.End;
             Assert.Equal(DriveSeconds(Wien, StPoelten), gap.TotalSeconds, 2.0);
-        }
-
-        [Fact]
-        public async Task Optimise_through_optitool_leaves_the_request_trip_its_stops()
-        {
-            GC.KeepAlive(Host);
-            var request = Request();
-
-            AssertPlanned(await DortaRiaOptimization.OptimizeAsync(request, OptimizationServiceType.Optitool), "WPLSG");
+            // The request trip keeps its stops.
             Assert.Equal("WSPLG", string.Concat(request.Trip.Stops.Select(s => s.StopId)));
         }
 
